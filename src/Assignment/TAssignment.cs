@@ -1,0 +1,109 @@
+using RENNELIX.CommLayer;
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.Assignment
+{
+    public partial class TAssignment : System.IDisposable
+    {
+        /// <summary>
+        /// Wires a communication layer into both this wrapper and the inner assignment object and
+        /// subscribes to its messages. Calling it twice without removing first subscribes the
+        /// handler twice.
+        /// </summary>
+        public void AddCommLayerInternal(TCommLayer commLayer)
+        {
+            this._commlayer = commLayer;
+            this._assignment.Commlayer = commLayer;
+            this._commlayer.CommLayer.MessageEvent += new CommLayer.TCITCommunicationHandler(this.CommLayerMessageHandler);
+        }
+
+        /// <summary>
+        /// Undo of AddCommLayerInternal. It must run before _commlayer is nulled, since
+        /// unsubscribing goes through it; calling it with no layer attached throws a
+        /// NullReferenceException.
+        /// </summary>
+        public void RemoveCommLayerInternal()
+        {
+            // A new delegate over the same method and target compares equal, so this removes the
+            // handler added earlier.
+            this._commlayer.CommLayer.MessageEvent -= new CommLayer.TCITCommunicationHandler(this.CommLayerMessageHandler);
+            this.RemoveListener();
+            this._commlayer = null;
+            this._assignment.Commlayer = null;
+        }
+
+        /// <summary>
+        /// Throws WrongState once Dispose has run. The flag is read under the same lock Dispose
+        /// takes, so a call racing with Dispose either sees the flag or runs before it is set.
+        /// </summary>
+        private void CheckDisposed()
+        {
+            bool flag_true = true;
+            bool disposed = false;
+            System.Threading.Monitor.Enter(this);
+            disposed = this._disposed;
+            System.Threading.Monitor.Exit(this);
+            if (disposed == flag_true)
+            {
+                throw new TAPIException(TAPIError.WrongState);
+            }
+        }
+
+        public TCITAssignment Assignment
+        {
+            get
+            {
+                return this._assignment;
+            }
+        }
+
+        /// <summary>
+        /// With disposing true the flag is set first and then native cleanup runs; from a finalizer
+        /// only native cleanup runs, as the lock and managed objects must not be touched there.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.DisposeManaged();
+            }
+            else
+            {
+                this.csm();
+            }
+        }
+
+        /// <summary>
+        /// The flag is set before cleanup so that CheckDisposed rejects new calls while resources
+        /// are being released.
+        /// </summary>
+        private void DisposeManaged()
+        {
+            System.Threading.Monitor.Enter(this);
+            this._disposed = true;
+            System.Threading.Monitor.Exit(this);
+            this.csm();
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private TCITAssignment _assignment;
+        private unsafe IBLBase* _iblBase;
+        private bool _hasListener;
+        private bool _disposed;
+        private TCommLayer _commlayer;
+
+        protected unsafe IBLLLAssignment* _iblAssignment;
+
+        protected unsafe IBLLLAssignment2* _iblAssignment2;
+
+        protected unsafe IBLLLAssignment3* _iblAssignment3;
+
+        protected unsafe IBLLLAssignment5* _iblAssignment5;
+    }
+}

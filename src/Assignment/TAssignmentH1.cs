@@ -1,0 +1,111 @@
+using RENNELIX.Common;
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.Assignment
+{
+    public partial class TAssignmentH1 : System.IDisposable
+    {
+        /// <summary>
+        /// Port queries need only device id and link; node is 0 and the IP address, tag and last
+        /// field are empty.
+        /// </summary>
+        public TCLAddressSpec NewAddressSpecForIsPortPresent(string deviceID, ushort linkID)
+        {
+            TCLAddressSpec tAddressSpec = null;
+            tAddressSpec = null;
+            tAddressSpec = new TCLAddressSpec(deviceID, "", linkID, 0, "", "");
+            TCLAddressSpec result = tAddressSpec;
+            return result;
+        }
+
+        /// <summary>
+        /// Same as the port form but also names the H1 node on the link.
+        /// </summary>
+        public TCLAddressSpec NewAddressSpecForIsDevicePresent(ushort linkID, string deviceID, byte node)
+        {
+            TCLAddressSpec tCLAddressSpec = null;
+            tCLAddressSpec = null;
+            tCLAddressSpec = new TCLAddressSpec(deviceID, "", linkID, node, "", "");
+            return tCLAddressSpec;
+        }
+
+        /// <summary>
+        /// Builds the same spec as NewAddressSpecForIsPortPresent; only the device id and link are
+        /// used.
+        /// </summary>
+        public TCLAddressSpec NewAddressSpecForClearAssignDevice(string deviceID, ushort linkID)
+        {
+            TCLAddressSpec tCLAddressSpec = null;
+            tCLAddressSpec = null;
+            tCLAddressSpec = new TCLAddressSpec(deviceID, "", linkID, 0, "", "");
+            return tCLAddressSpec;
+        }
+
+        /// <summary>
+        /// Throws WrongState after Dispose; the flag is read under the lock that Dispose uses to
+        /// set it.
+        /// </summary>
+        private void CheckDisposed()
+        {
+            bool flag_true = true;
+            bool flag = false;
+            System.Threading.Monitor.Enter(this);
+            flag = this._disposed;
+            System.Threading.Monitor.Exit(this);
+            if (flag == flag_true)
+            {
+                throw new TAPIException(TAPIError.WrongState);
+            }
+        }
+
+        public TCITAssignment Assignment
+        {
+            get
+            {
+                return this._assignmentH1;
+            }
+        }
+
+        /// <summary>
+        /// disposing true sets the disposed flag and then releases native resources; from the
+        /// finalizer only the release runs.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.DisposeManaged();
+            }
+            else
+            {
+                this.cso();
+            }
+        }
+
+        /// <summary>
+        /// Sets the flag before release so that concurrent calls fail in CheckDisposed instead of
+        /// using freed pointers.
+        /// </summary>
+        private void DisposeManaged()
+        {
+            System.Threading.Monitor.Enter(this);
+            this._disposed = true;
+            System.Threading.Monitor.Exit(this);
+            this.cso();
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private TCITAssignment _assignmentH1;
+        private unsafe IBLBase* _iblBase;
+        private bool _hasListener;
+        private bool _disposed;
+
+        private unsafe IBLH1Assignment2* _iblAssignmentH1;
+    }
+}

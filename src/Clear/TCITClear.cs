@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.Clear
+{
+    public partial class TCITClear : IDisposable
+    {
+        /// <summary>
+        /// Throws InvalidPointer if the native callback object was never created or was already
+        /// released; otherwise asks it for its base interface.
+        /// </summary>
+        public unsafe IBLBase* GetBase()
+        {
+            if (_iblError == null)
+            {
+                throw new TAPIException(TAPIError.InvalidPointer);
+            }
+
+            IBLBase* result = Module1.cjf(_iblError);
+            return result;
+        }
+
+        /// <summary>
+        /// Runs subscribers synchronously on the thread that called back from native code.
+        /// </summary>
+        public void Notify(CNotifier n) { raise_MessageEvent(n); }
+
+        public event TCITClearHandler MessageEvent
+        {
+            // The accessors lock the instance, so add and remove from several threads do not lose
+            // handlers.
+            [MethodImplAttribute(MethodImplOptions.Synchronized)]
+            add { this.OnMessageEvent = (TCITClearHandler)Delegate.Combine(this.OnMessageEvent, value); }
+
+            [MethodImplAttribute(MethodImplOptions.Synchronized)]
+            remove { this.OnMessageEvent = (TCITClearHandler)Delegate.Remove(this.OnMessageEvent, value); }
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        protected void raise_MessageEvent(CNotifier value0)
+        {
+            // Copies to a local so that a handler removed on another thread cannot null the field
+            // between the check and the call.
+            TCITClearHandler temp = OnMessageEvent;
+            if (temp != null) temp.Invoke(value0);
+        }
+
+        /// <summary>
+        /// Called from native code. Exceptions from subscribers are swallowed so none crosses back
+        /// into the native stack; a failing handler also stops later handlers in the chain.
+        /// </summary>
+        protected virtual void HandleOnClearHSEDevice(uint ulInvokeID)
+        {
+            TOnClearHSEDevice phandle = null;
+
+            try
+            {
+                phandle = new TOnClearHSEDevice(ulInvokeID);
+                this.Notify(phandle);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        protected virtual void HandleOnClearPort(uint ulInvokeID)
+        {
+            TOnClearPort phandle = null;
+
+            try
+            {
+                phandle = new TOnClearPort(ulInvokeID);
+                this.Notify(phandle);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        protected virtual void HandleOnClearH1Device(uint ulInvokeID)
+        {
+            TOnClearH1Device phandle = null;
+
+            try
+            {
+                phandle = new TOnClearH1Device(ulInvokeID);
+                this.Notify(phandle);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Always reports handle 0. Returns 11 only if writing through the pointer throws, for
+        /// example on a null pointer; otherwise 0.
+        /// </summary>
+        protected unsafe virtual uint HandleCLGetHandle(uint* phCLHandle)
+        {
+            uint result = 0;
+
+            try
+            {
+                *phCLHandle = 0;
+            }
+            catch (Exception)
+            {
+                result = 11u;
+            }
+
+            return result;
+        }
+
+        private void DisposeManaged()
+        {
+            csr();
+        }
+
+        /// <summary>
+        /// Both paths release only the native callback object; there is no disposed flag here, so
+        /// there is no guard against use after Dispose.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.DisposeManaged();
+            }
+            else
+            {
+                csr();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private TCITClearHandler OnMessageEvent;
+        private unsafe TClearCBImpl* _iblError;
+
+    }
+}

@@ -1,0 +1,123 @@
+using RENNELIX.Common;
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.Clear
+{
+    public partial class TClear : IDisposable
+    {
+        /// <summary>
+        /// Subscribe to MessageEvent on this object to receive clear results and errors.
+        /// </summary>
+        public TCITClear ClearEventNotifier
+        {
+            get
+            {
+                return this._clear;
+            }
+        }
+
+        /// <summary>
+        /// HSE device spec: device id and IP address; link and node are 0 and the other strings
+        /// empty.
+        /// </summary>
+        public TCLAddressSpec NewAddressSpecHSEDevice(string ipAddress, string deviceID)
+        {
+            var result = (TCLAddressSpec)(null);
+            result = null;
+            result = new TCLAddressSpec(deviceID, ipAddress, 0, 0, "", "");
+            var nominated3 = result;
+            return nominated3;
+        }
+
+        /// <summary>
+        /// Port spec adds the link to the HSE address; node stays 0.
+        /// </summary>
+        public TCLAddressSpec NewAddressSpecPort(string ipAddress, string deviceID, ushort linkID)
+        {
+            var result = (TCLAddressSpec)(null);
+            result = null;
+            result = new TCLAddressSpec(deviceID, ipAddress, linkID, 0, "", "");
+            var nominated3 = result;
+            return nominated3;
+        }
+        /// <summary>
+        /// An H1 device behind an HSE device, addressed by IP, link and node.
+        /// </summary>
+        public TCLAddressSpec NewHSEAddressSpecH1Device(string ipAddress, string deviceID, ushort linkID, byte node)
+        {
+            var result = (TCLAddressSpec)(null);
+            result = null;
+            result = new TCLAddressSpec(deviceID, ipAddress, linkID, node, "", "");
+            var nominated3 = result;
+            return nominated3;
+        }
+        /// <summary>
+        /// An H1 device reached directly, so the IP address is empty.
+        /// </summary>
+        public TCLAddressSpec NewH1AddressSpecH1Device(string deviceID, ushort linkID, byte node)
+        {
+            var result = (TCLAddressSpec)(null);
+            result = null;
+            result = new TCLAddressSpec(deviceID, "", linkID, node, "", "");
+            var nominated3 = result;
+            return nominated3;
+        }
+
+        /// <summary>
+        /// Throws WrongState after Dispose; reads the flag under the lock Dispose uses.
+        /// </summary>
+        private void CheckDisposed()
+        {
+            bool flag_true = true;
+            bool flag = false;
+            System.Threading.Monitor.Enter(this);
+            flag = this._disposed;
+            System.Threading.Monitor.Exit(this);
+            if (flag == flag_true)
+            {
+                throw new TAPIException(TAPIError.WrongState);
+            }
+        }
+
+        /// <summary>
+        /// disposing true sets the disposed flag before release; the finalizer path only releases
+        /// native resources.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.DisposeManaged();
+            }
+            else
+            {
+                cst();
+            }
+        }
+
+        /// <summary>
+        /// The flag goes up first so that new calls fail before the native pointers are released.
+        /// </summary>
+        private void DisposeManaged()
+        {
+            System.Threading.Monitor.Enter(this);
+            this._disposed = true;
+            System.Threading.Monitor.Exit(this);
+            this.cst();
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private TCITClear _clear;
+        private unsafe IBLBase* _iblBase;
+        private bool _hasListener;
+        private bool _disposed;
+
+        protected unsafe IBLLLClear* _iblClear;
+    }
+}

@@ -1,0 +1,248 @@
+namespace RENNELIX.Codegen
+{
+	using System.Runtime.InteropServices;
+	using RENNELIX.Common;
+
+	/// <summary>
+	/// Provides bus timing parameters for FF H1 networks
+	/// </summary>
+	public class TSCGBusParameter
+	{
+		/// <summary>
+		/// Values are stored as given, with no range checks, so any byte or ushort is accepted and
+		/// reported back unchanged.
+		/// </summary>
+		public TSCGBusParameter(byte maxResponseDelay, ushort slotTime, byte minInterPduDelay, byte maxSchedulingOverhead)
+		{
+			this._maxResponseDelay = maxResponseDelay;
+			this._slotTime = slotTime;
+			this._minInterPduDelay = minInterPduDelay;
+			this._maxSchedulingOverhead = maxSchedulingOverhead;
+		}
+
+		public byte MaxResponseDelay
+		{
+			get
+			{
+				return this._maxResponseDelay;
+			}
+		}
+
+		public ushort SlotTime
+		{
+			get
+			{
+				return this._slotTime;
+			}
+		}
+
+		public byte MinInterPduDelay
+		{
+			get
+			{
+				return this._minInterPduDelay;
+			}
+		}
+
+		public byte MaxSchedulingOverhead
+		{
+			get
+			{
+				return this._maxSchedulingOverhead;
+			}
+		}
+
+		private byte _maxResponseDelay;
+		private ushort _slotTime;
+		private byte _minInterPduDelay;
+		private byte _maxSchedulingOverhead;
+	}
+
+
+	/// <summary>
+	/// Immutable description of one H1 device: node address, tags and the bus timing that applies
+	/// to it.
+	/// </summary>
+	public class TSCGH1Device
+	{
+		/// <summary>
+		/// The tags and bus parameter are kept by reference; null values are not rejected here.
+		/// </summary>
+		public TSCGH1Device(byte uchNodeAddress, string PDTag, string userTag, TSCGBusParameter busParam)
+		{
+			this._uchNodeAddress = uchNodeAddress;
+			this._PDTag = PDTag;
+			this._userTag = userTag;
+			this._busParameter = busParam;
+		}
+
+		/// <summary>
+		/// Returns the NodeAddress of the TSCGH1Device
+		/// </summary>
+		public byte NodeAddress
+		{
+			get
+			{
+				return this._uchNodeAddress;
+			}
+		}
+
+		/// <summary>
+		/// Returns the PDTag of the TSCGH1Device
+		/// </summary>
+		public string PDTag
+		{
+			get
+			{
+				return this._PDTag;
+			}
+		}
+
+		/// <summary>
+		/// Returns the UserTag of the TSCGH1Device
+		/// </summary>
+		public string UserTag
+		{
+			get
+			{
+				return this._userTag;
+			}
+		}
+
+		/// <summary>
+		/// Returns the bus parameter of the TSCG_H1_DEVICE
+		/// <seealso> TSCGBusParameter </seealso>
+		/// </summary>
+		public TSCGBusParameter BusParameter
+		{
+			get
+			{
+				return this._busParameter;
+			}
+		}
+
+		private byte _uchNodeAddress;
+		private string _PDTag;
+		private string _userTag;
+		private TSCGBusParameter _busParameter;
+
+		// End of Class TSCGH1Device
+	}
+
+
+	public partial class TCodeGen : TComponentBase
+	{
+		private void DisposeManagedResources()
+		{
+			this.ReleaseUnmanagedResources();
+		}
+
+
+		/// <summary>
+		/// Build a valid schedule for a given FF H1 project
+		/// </summary>
+		/// <param name="projectFilePath">Should be a valid project file (.ffd)</param>
+		public void BuildSchedule(string projectFilePath)
+		{
+			// The single-argument entry points always use the full strategy; the fast one is
+			// reachable only through the strategy-taking variants.
+			this.BuildSchedule2(TSCGStrategy.Full, projectFilePath);
+		}
+
+		/// <summary>
+		/// Generates flow control code and device descriptions for a given FF H1 project
+		/// </summary>
+		/// <param name="projectFilePath">Should be a valid project file (.ffd)</param>
+		public void Codegen(string projectFilePath)
+		{
+			this.Codegen2(TSCGStrategy.Full, projectFilePath);
+		}
+
+		/// <summary>
+		/// Checks if a given FF H1 project can be generated successfully
+		/// </summary>
+		/// <param name="projectFilePath">Should be a valid project file (.ffd)</param>
+		public void Check(string projectFilePath)
+		{
+			this.Check2(TSCGStrategy.Full, projectFilePath);
+		}
+
+		/// <summary>
+		/// Gets TCodeGen's TCITMessager
+		/// </summary>
+		public TCITMessager Messager
+		{
+			get
+			{
+				return this._messager;
+			}
+		}
+
+		/// <summary>
+		/// Implementation of abstract TComponentBase method GetVersionBaseInterface.
+		/// </summary>
+		protected override unsafe IBLBase* GetVersionBaseInterface()
+		{
+			return (IBLBase*)GetCodeGenInterface();
+		}
+
+		/// <summary>
+		/// Every value other than Full maps to the fast strategy, so a strategy added later would
+		/// silently become fast.
+		/// </summary>
+		private SCG_STRATEGY ConvertStrategy(TSCGStrategy strategy)
+		{
+			SCG_STRATEGY result;
+			if (strategy == TSCGStrategy.Full)
+			{
+				result = SCG_STRATEGY.SCG_STRATEGY_FULL;
+			}
+			else
+			{
+				result = SCG_STRATEGY.SCG_STRATEGY_FAST;
+			}
+			return result;
+		}
+
+
+		/// <summary>
+		/// Overrides dispose method of TComponentBase.
+		/// Required to free all unmanaged resources that are consumed by TCodeGen
+		/// </summary>
+		/// <param name="r">Indicates whether managed resources are released as well</param>
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			// When disposing, the managed path also releases the unmanaged interfaces, so both
+			// paths free native resources; only the flag passed to the base differs.
+			if (r)
+			{
+				try
+				{
+					this.DisposeManagedResources();
+				}
+				finally
+				{
+					// The base dispose runs in finally so it still happens if releasing the native
+					// interfaces throws.
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+					this.ReleaseUnmanagedResources();
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+
+		private unsafe IBLCodeGen2* _iblCodeGen;
+		private unsafe IBLScheduleGen2* _iblScheduleGen;
+		private TCITMessager _messager;
+		private bool _hasListener;
+	}
+}

@@ -1,0 +1,618 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using RENNELIX;
+
+namespace RENNELIX.CommLayer {
+    
+    /// <summary>
+    /// Base of every response passed to subscribers. The invoke id ties a response to its request,
+    /// and CommRef is 0 for responses that have no connection.
+    /// </summary>
+    unsafe public class CNotififier
+    {
+        
+        public CNotififier(UInt32 handle,
+            uint invokeId,
+            uint commRef)
+        {
+            _handle = handle;
+            _invokeId = invokeId;
+            _commRef = commRef;
+        }
+        
+        public CNotififier(UInt32 handle,
+            uint invokeId)
+        {
+            _handle = handle;
+            _invokeId = invokeId;
+            _commRef = 0;
+        }
+        
+        public UInt32 handle
+        {
+            get
+            {
+                UInt32 result = _handle;
+                return result;
+            }
+        }
+        
+        public uint invokeId
+        {
+            get
+            {
+                uint result = _invokeId;
+                return result;
+            }
+        }
+        
+        public uint CommRef
+        {
+            get
+            {
+                uint result = _commRef;
+                return result;
+            }
+        }
+        
+        protected UInt32 _handle;
+        protected uint _invokeId;
+        protected uint _commRef;
+    }
+    
+    unsafe public partial class TCITCommunication : IDisposable
+    {
+        
+        private void ReleaseResources()
+        {
+            ReleaseUnmanagedResources();
+        }
+        
+        private TCITCommunicationHandler _event;
+        
+        /// <summary>
+        /// Despite the name, this points to the native communication callback implementation.
+        /// </summary>
+        private TCommLayerCBImpl* _iblError;
+        
+        protected UInt32 _handle;
+        
+        public IBLBase* GetBase()
+        {
+            if (_iblError == null) {
+                throw new TAPIException(TAPIError.InvalidPointer);
+            }
+            IBLBase* result = NativeInterop.GetCommLayerCBImplBase(_iblError);
+            return result;
+        }
+        
+        public void Notify(CNotififier response)
+        {
+            raise_MessageEvent(response);
+        }
+        
+        public uint Handle
+        {
+            get
+            {
+                uint result = _handle;
+                return result;
+            }
+            set
+            {
+                _handle = value;
+            }
+        }
+        
+        public event TCITCommunicationHandler MessageEvent {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add {
+                _event = (TCITCommunicationHandler) Delegate.Combine(_event, value);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove {
+                _event = (TCITCommunicationHandler) Delegate.Remove(_event, value);
+            }
+        }
+        [SpecialName()]
+        unsafe protected void raise_MessageEvent(CNotififier value0)
+        {
+            TCITCommunicationHandler eh = null;
+            eh = _event;
+            if (eh != null) {
+                eh(value0);
+            }
+        }
+        
+        virtual protected void HandleOnAssignDevice(UInt32 handle,
+            uint invokeId,
+            UInt16 maxDeviceIndex,
+            uint repeatTime)
+        {
+        }
+        
+        virtual protected void HandleOnClearDevice(UInt32 handle,
+            uint invokeId)
+        {
+            TAssignmentClearDevice _response = null;
+            try {
+                _response = new TAssignmentClearDevice(handle, invokeId);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        virtual protected void HandleOnOpenConnection(UInt32 handle,
+            uint invokeId,
+            uint commRef,
+            short versionOdCalled,
+            UInt16 profileNumberCalled)
+        {
+            TOpenConnectionResponse _response = null;
+            try {
+                _response = new TOpenConnectionResponse(handle, invokeId, commRef, versionOdCalled, profileNumberCalled);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        unsafe virtual protected void HandleOnConnectionLost(UInt32 handle,
+            uint invokeId,
+            uint commRef,
+            [In()] sbyte* abortDetail,
+            byte abortIdentifier,
+            byte reasonCode)
+        {
+            uint start;
+            String _abortDetail;
+
+            TConnectionLostResponse _response = null;
+            
+            try {
+                start = 0;
+                // Scans at most 16 bytes for a zero terminator. For example "ABC\0..." gives
+                // length 3, and 16 bytes with no zero give length 16.
+                while (start < 16 && abortDetail[start] != 0) {
+                    start += 1;
+                }
+                _abortDetail = new String(abortDetail, 0, ((int)(start)));
+                _response = new TConnectionLostResponse(handle, invokeId, commRef, _abortDetail, abortIdentifier, reasonCode);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        unsafe virtual protected void HandleOnRead(UInt32 handle,
+            uint invokeId,
+            uint commRef,
+            uint dataLength,
+            [In()] byte* data)
+        {
+            TReadResponse _response = null;
+            TDataBuffer _data = null;
+            try {
+                // The buffer wraps the native pointer. Whether it copies the bytes is decided
+                // inside TDataBuffer.
+                _data = new TDataBuffer(((IntPtr)(data)), dataLength);
+                _response = new TReadResponse(handle, invokeId, commRef, _data);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        virtual protected void HandleOnWrite(UInt32 handle,
+            uint invokeId,
+            uint commRef)
+        {
+            TWriteResponse _response = null;
+            try {
+                _response = new TWriteResponse(handle, invokeId, commRef);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        virtual protected void HandleOnDownload(UInt32 handle,
+            uint invokeId,
+            uint commRef,
+            byte finalResult)
+        {
+            TDownloadResponse _response = null;
+            try {
+                _response = new TDownloadResponse(handle, invokeId, commRef, finalResult);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        unsafe virtual protected void HandleOnGetOd(UInt32 handle,
+            uint invokeId,
+            uint commRef,
+            byte moreFollows,
+            byte numberOfObjectDescr,
+            uint dataLength,
+            [In()] byte* data)
+        {
+            byte _moreFollows;
+
+            TGetODResponse _response = null;
+
+            TDataBuffer _data = null;
+            
+            try {
+                _data = new TDataBuffer(((IntPtr)(data)), dataLength);
+                // Normalises any nonzero byte to true.
+                if (moreFollows != 0) {
+                    _moreFollows = 1;
+                }
+                else {
+                    _moreFollows = 0;
+                }
+                _response = new TGetODResponse(handle, invokeId, commRef, _moreFollows != 0, numberOfObjectDescr, _data);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        /// <summary>
+        /// Decodes an annunciation into a TIdentifyResponse. Any failure, including one from a
+        /// subscriber, is swallowed so it never reaches native code.
+        /// </summary>
+        unsafe virtual protected void HandleOnDeviceAnnunciation(UInt32 handle,
+            [In()] sbyte* ipAddress,
+            UInt32 fdaAddress,
+            uint invokeId,
+            byte state,
+            byte deviceType,
+            byte deviceRedundancyState,
+            byte duplicateDetectionState,
+            UInt16 deviceIndex,
+            UInt16 maxDeviceIndex,
+            [In()] sbyte* opIPAddress,
+            [In()] byte* deviceId,
+            [In()] byte* pdTag,
+            uint hseRepeatTime,
+            UInt16 lanRedundancyPort,
+            uint annunciationVersionNumber,
+            uint hseDeviceVersionNumber,
+            uint numberOfEntries,
+            [In()] UInt32* entries)
+        {
+            UInt32 i;
+            String _ipAddress = null;
+
+            String _deviceId = null;
+
+            String _PdTag = null;
+
+            String _opIPAddress;
+
+            byte _c1;
+            byte _c2;
+
+            UInt16 _addr;
+
+            List<TIdentifyResponseEntry> _entries = null;
+
+            TIdentifyResponseEntry _itr = null;
+
+            TIdentifyResponse _response = null;
+            
+            _ipAddress = null;
+            _opIPAddress = null;
+            _deviceId = null;
+            _PdTag = null;
+            _entries = null;
+            _itr = null;
+            _response = null;
+            try {
+                _ipAddress = new String(ipAddress);
+                _opIPAddress = new String(opIPAddress);
+                // Fixed 32-byte fields are decoded in full and then trailing spaces are trimmed.
+                // Zero bytes inside the field are kept, because TrimEnd removes white space only.
+                _deviceId = new String(((sbyte*)(deviceId)), 0, 32);
+                _deviceId = _deviceId.TrimEnd();
+                _PdTag = new String(((sbyte*)(pdTag)), 0, 32);
+                _PdTag = _PdTag.TrimEnd();
+                _entries = new List<TIdentifyResponseEntry>();
+                // When the upper 16 bits of fdaAddress are nonzero, the entries array is read as
+                // 16-bit halves. That doubles the count, for example 3 entries become 6 halves.
+                if ((fdaAddress & 0xFFFF0000) != 0) {
+                    numberOfEntries *= 2;
+                }
+                for (i = 0; i < numberOfEntries; i += 1) {
+                    if ((fdaAddress & 0xFFFF0000) != 0) {
+                        // In this form every entry takes its address from the upper half of
+                        // fdaAddress. For example 0x00120000 gives 0x0012.
+                        _addr = ((UInt16)((fdaAddress >> 16) & 0xFFFF));
+                        _c1 = ((byte)((((UInt16*)entries)[i] >> 8) & 0xFF));
+                        _c2 = ((byte)(((UInt16*)entries)[i] & 0xFF));
+                        // A half whose high byte is 0 is skipped, so it adds no entry.
+                        if (_c1 == 0) {
+                            continue;
+                        }
+                    }
+                    else {
+                        // Otherwise each 32-bit entry is split as address:16 bits, c1:8, c2:8. For
+                        // example 0x00120304 gives address 0x12, c1 3, c2 4.
+                        _addr = ((UInt16)((((entries[i])) >> 16) & 0xFFFF));
+                        _c1 = ((byte)((((entries[i])) >> 8) & 0xFF));
+                        _c2 = ((byte)((entries[i]) & 0xFF));
+                    }
+                    _itr = new TIdentifyResponseEntry(handle, invokeId, _addr, _c1, _c2);
+                    _entries.Add(_itr);
+                }
+                _response = new TIdentifyResponse(handle, invokeId, _ipAddress, fdaAddress, state, deviceType, deviceRedundancyState, duplicateDetectionState, deviceIndex, maxDeviceIndex, _opIPAddress, _deviceId, _PdTag, hseRepeatTime, lanRedundancyPort, annunciationVersionNumber, hseDeviceVersionNumber, _entries);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        /// <summary>
+        /// Same decoding as HandleOnDeviceAnnunciation; both produce a TIdentifyResponse. Any
+        /// change to the entry layout must be made in both.
+        /// </summary>
+        unsafe virtual protected void HandleOnIdentify(UInt32 handle,
+            [In()] sbyte* ipAddress,
+            UInt32 fdaAddress,
+            uint invokeId,
+            byte state,
+            byte deviceType,
+            byte deviceRedundancyState,
+            byte duplicateDetectionState,
+            UInt16 deviceIndex,
+            UInt16 maxDeviceIndex,
+            [In()] sbyte* opIPAddress,
+            [In()] byte* deviceId,
+            [In()] byte* pdTag,
+            uint hseRepeatTime,
+            UInt16 lanRedundancyPort,
+            uint annunciationVersionNumber,
+            uint hseDeviceVersionNumber,
+            uint numberOfEntries,
+            [In()] UInt32* entries)
+        {
+            UInt32 i;
+
+            String _ipAddress = null;
+
+            String _deviceId = null;
+
+            String _pdTag = null;
+
+            String _opIPAddress;
+
+            byte _c1;
+            byte _c2;
+
+            UInt16 _addr;
+
+            List<TIdentifyResponseEntry> _entries = null;
+
+            TIdentifyResponseEntry _itr = null;
+
+            TIdentifyResponse _response = null;
+            
+            _ipAddress = null;
+            _opIPAddress = null;
+            _deviceId = null;
+            _pdTag = null;
+            _entries = null;
+            _itr = null;
+            _response = null;
+            try {
+                _ipAddress = new String(ipAddress);
+                _opIPAddress = new String(opIPAddress);
+                _deviceId = new String(((sbyte*)(deviceId)), 0, 32);
+                _deviceId = _deviceId.TrimEnd();
+                _pdTag = new String(((sbyte*)(pdTag)), 0, 32);
+                _pdTag = _pdTag.TrimEnd();
+                _entries = new List<TIdentifyResponseEntry>();
+                if ((fdaAddress & 0xFFFF0000) != 0) {
+                    numberOfEntries *= 2;
+                }
+                for (i = 0; i < numberOfEntries; i += 1) {
+                    if ((fdaAddress & 0xFFFF0000) != 0) {
+                        _addr = ((UInt16)((fdaAddress >> 16) & 0xFFFF));
+                        _c1 = ((byte)((((UInt16*)entries)[i] >> 8) & 0xFF));
+                        _c2 = ((byte)(((UInt16*)entries)[i] & 0xFF));
+                        if (_c1 == 0) {
+                            continue;
+                        }
+                    }
+                    else {
+                        _addr = ((UInt16)((((entries[i])) >> 16) & 0xFFFF));
+                        _c1 = ((byte)((((entries[i])) >> 8) & 0xFF));
+                        _c2 = ((byte)((entries[i]) & 0xFF));
+                    }
+                    _itr = new TIdentifyResponseEntry(handle, invokeId, _addr, _c1, _c2);
+                    _entries.Add(_itr);
+                }
+                _response = new TIdentifyResponse(handle, invokeId, _ipAddress, fdaAddress, state, deviceType, deviceRedundancyState, duplicateDetectionState, deviceIndex, maxDeviceIndex, _opIPAddress, _deviceId, _pdTag, hseRepeatTime, lanRedundancyPort, annunciationVersionNumber, hseDeviceVersionNumber, _entries);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        unsafe virtual protected void HandleOnTagReply(UInt32 handle,
+            [In()] sbyte* ipAddress,
+            UInt32 fdaAddress,
+            uint invokeId,
+            CL_QUERY_TYPE queryType,
+            byte h1NodeAddress,
+            UInt16 linkId,
+            uint vfdReference,
+            uint indexOfQueriedObject,
+            uint odVersion,
+            [In()] byte* deviceId,
+            [In()] byte* pdTag,
+            byte duplicateDetectionState,
+            UInt16 numberOfSelectors,
+            [In()] UInt16* selectors)
+        {
+            UInt16 i;
+
+            String _ipAddress = null;
+
+            String _deviceId = null;
+
+            String _pdTag = null;
+
+            List<UInt16> _selectors = null;
+
+            TTagReplyResponse _response = null;
+            
+            _ipAddress = null;
+            _deviceId = null;
+            _pdTag = null;
+            _selectors = null;
+            _response = null;
+            try {
+                _ipAddress = new String(ipAddress);
+                _deviceId = new String(((sbyte*)(deviceId)), 0, 32);
+                _deviceId = _deviceId.TrimEnd();
+                _pdTag = new String(((sbyte*)(pdTag)), 0, 32);
+                _pdTag = _pdTag.TrimEnd();
+                _selectors = new List<UInt16>();
+                // The selectors are copied, so the response does not depend on the native array
+                // after the callback returns.
+                for (i = 0; i < numberOfSelectors; i += 1) {
+                    _selectors.Add(selectors[i]);
+                }
+                // The native query type is cast straight to TQueryType, so the two enums must keep
+                // the same values.
+                _response = new TTagReplyResponse(handle, invokeId, _ipAddress, fdaAddress, ((TQueryType)(queryType)), h1NodeAddress, linkId, vfdReference, indexOfQueriedObject, odVersion, _deviceId, _pdTag, duplicateDetectionState, _selectors);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        unsafe virtual protected void HandleOnFmsIdentify(UInt32 handle,
+            uint commRef,
+            uint invokeId,
+            [In()] sbyte* vendorName,
+            [In()] sbyte* modelName,
+            [In()] sbyte* revision)
+        {
+            String _vendorName = null;
+
+            String _modelName = null;
+
+            String _Revision = null;
+            TFMSIdentifyResponse _response = null;
+            _vendorName = null;
+            _modelName = null;
+            _Revision = null;
+            _response = null;
+            try {
+                _vendorName = new String(vendorName);
+                _modelName = new String(modelName);
+                _Revision = new String(revision);
+                _response = new TFMSIdentifyResponse(handle, invokeId, commRef, _vendorName, _modelName, _Revision);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        unsafe virtual protected void HandleOnFmsStatus(UInt32 handle,
+            uint commRef,
+            uint invokeId,
+            byte logicalStatus,
+            byte physicalStatus,
+            [In()] sbyte* detail,
+            uint detailLength)
+        {
+            TFMSStatusResponse _response = null;
+            
+            TDataBuffer _detail = null;
+            
+            try {
+                // The detail is taken by length, not by terminator, so it can contain zero bytes.
+                _detail = new TDataBuffer(((IntPtr)(detail)), detailLength);
+                _response = new TFMSStatusResponse(handle, invokeId, commRef, logicalStatus, physicalStatus, _detail);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        unsafe virtual protected void HandleOnPhysicalRead(UInt32 handle,
+            uint commRef,
+            uint invokeId,
+            uint dataLength,
+            [In()] byte* data)
+        {
+            TPhysicalReadResponse _response = null;
+            
+            TDataBuffer _data = null;
+            
+            try {
+                _data = new TDataBuffer(((IntPtr)(data)), dataLength);
+                _response = new TPhysicalReadResponse(handle, invokeId, commRef, _data);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        virtual protected void HandleOnPhysicalWrite(UInt32 handle,
+            uint commRef,
+            uint invokeId)
+        {
+            TPhysicalWriteResponse _response = null;
+            try {
+                _response = new TPhysicalWriteResponse(handle, invokeId, commRef);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        /// <summary>
+        /// Returns 0 after writing the stored handle. If writing through the pointer throws, it
+        /// returns 11 and nothing is written.
+        /// </summary>
+        unsafe virtual protected UInt32 HandleGetHandle(UInt32* phCLHandle)
+        {
+            UInt32 _retVal;
+            try {
+                phCLHandle[0] = ((uint)(_handle));
+                _retVal = 0;
+            }
+            catch (Exception) {
+                _retVal = 11;
+            }
+            return _retVal;
+        }
+        
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing) {
+                this.ReleaseResources();
+            }
+            else {
+                this.ReleaseUnmanagedResources();
+            }
+        }
+        
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+
+using RENNELIX.Common;
+
+
+
+namespace RENNELIX.CommLayerH1
+{
+	/// <summary>
+	/// Interface description of a FF-H1 physical interface
+	/// </summary>
+	public class TFfH1InterfaceDescription
+	{
+		/// <summary>
+		/// Interface type
+		/// </summary>
+		private EnumH1InterfaceType _interfaceType;
+
+		/// <summary>
+		/// Connection type
+		/// </summary>
+		private EnumH1InterfaceConnectionType _connectionType;
+
+		/// <summary>
+		/// Serial number
+		/// </summary>
+		private uint _serialNumber;
+
+
+		#region Accessors
+
+		/// <summary>
+		/// Property Interface Type
+		/// </summary>
+		public EnumH1InterfaceType InterfaceType
+		{
+			// Read-only; nothing in this class assigns the fields, so all properties keep their
+			// defaults unless set elsewhere in the class.
+			get { EnumH1InterfaceType _interfaceType_cp = _interfaceType; return _interfaceType_cp; }
+		}
+
+		/// <summary>
+		/// Property Connection Type
+		/// </summary>
+		public EnumH1InterfaceConnectionType ConnectionType
+		{
+			get { EnumH1InterfaceConnectionType _connectionType_cp = _connectionType; return _connectionType_cp; }
+		}
+
+		/// <summary>
+		/// Property Serial Number
+		/// </summary>
+		public uint SerialNumber
+		{
+			get { uint _serialNumber_cp = _serialNumber; return _serialNumber_cp; }
+		}
+		#endregion
+
+	}
+
+}

@@ -1,0 +1,80 @@
+using System;
+
+using RENNELIX.Common;
+
+
+
+namespace RENNELIX.CommLayerH1
+{
+	/// <summary>
+	/// Extended interface description of a FF-H1 physical interface
+	/// </summary>
+	public class TPhysicalFfH1Interface
+	{
+
+		/// <summary>
+		/// Interface type
+		/// </summary>
+		private EnumH1InterfaceType _interfaceType;
+
+		/// <summary>
+		/// Connection type
+		/// </summary>
+		private EnumH1InterfaceConnectionType _connectionType;
+
+		/// <summary>
+		/// Serial number
+		/// </summary>
+		private uint _serialNumber;
+
+		/// <summary>
+		/// Boot Block Version
+		/// </summary>
+		private uint _bootBlockVersion;
+
+		/// <summary>
+		/// Boot Block Version description text
+		/// </summary>
+		private string _bootBlockVersionDescription;
+
+		/// <summary>
+		/// Firmware Version
+		/// </summary>
+		private uint _firmwareVersion;
+
+		/// <summary>
+		/// Firmware Version description text
+		/// </summary>
+		private string _firmwareVersionDescription;
+		
+		
+		#region Accessors
+
+		/// <summary>
+		/// Property Interface Type
+		/// </summary>
+		public EnumH1InterfaceType InterfaceType
+		{
+			// Read-only; the boot block and firmware fields have no accessors here.
+			get { EnumH1InterfaceType _interfaceType_cp = _interfaceType; return _interfaceType_cp; }
+		}
+
+		/// <summary>
+		/// Property Connection Type
+		/// </summary>
+		public EnumH1InterfaceConnectionType ConnectionType
+		{
+			get { EnumH1InterfaceConnectionType _connectionType_cp = _connectionType; return _connectionType_cp; }
+		}
+
+		/// <summary>
+		/// Property Serial Number
+		/// </summary>
+		public uint SerialNumber
+		{
+			get { uint _serialNumber_cp = _serialNumber; return _serialNumber_cp; }
+		}
+		#endregion
+	}
+
+}

@@ -1,0 +1,221 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.Common {
+    
+    /// <summary>
+    /// Immutable snapshot of one native message. The strings are copied into managed memory, so it
+    /// no longer depends on the native buffers.
+    /// </summary>
+    unsafe public class TCITMessage : IDisposable
+    {
+        
+        private String _appId;
+        
+        private String _description;
+        
+        private UInt32 _code;
+        
+        private TCITMessageCategory _category;
+        
+        public TCITMessage(UInt32 code,
+            String appId,
+            String desc,
+            TCITMessageCategory category)
+        {
+            _code = code;
+            _appId = appId;
+            _description = desc;
+            _category = category;
+        }
+        
+        private void ReleaseResources()
+        {
+        }
+        
+        public String AppId
+        {
+            get
+            {
+                String result = _appId;
+                return result;
+            }
+        }
+        
+        public String Description
+        {
+            get
+            {
+                String result = _description;
+                return result;
+            }
+        }
+        
+        public UInt32 Code
+        {
+            get
+            {
+                UInt32 result = _code;
+                return result;
+            }
+        }
+        
+        public TCITMessageCategory Category
+        {
+            get
+            {
+                TCITMessageCategory result = _category;
+                return result;
+            }
+        }
+        
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing) {
+                this.ReleaseResources();
+            }
+        }
+        
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+    
+    unsafe public partial class TCITMessager : IDisposable
+    {
+        private TMessageHandler _event;
+        
+        private TIBLErrorImpl* _iblError;
+        
+        private void ReleaseResources()
+        {
+            ReleaseUnmanagedResources();
+        }
+        
+        /// <summary>
+        /// Throws InvalidPointer until the native error implementation is set, so callers never
+        /// receive a base pointer derived from null.
+        /// </summary>
+        public IBLBase* GetBase()
+        {
+            if (_iblError == null) {
+                throw new TAPIException(TAPIError.InvalidPointer);
+            }
+            IBLBase* result = NativeInterop.GetErrorImplBase(_iblError);
+            return result;
+        }
+        
+        public void Notify(TCITMessage message)
+        {
+            raise_MessageEvent(message);
+        }
+        
+        /// <summary>
+        /// Synchronized accessors lock on this instance, so concurrent subscribe and unsubscribe
+        /// calls cannot lose a handler.
+        /// </summary>
+        public event TMessageHandler MessageEvent {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add {
+                _event = (TMessageHandler) Delegate.Combine(_event, value);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove {
+                _event = (TMessageHandler) Delegate.Remove(_event, value);
+            }
+        }
+        [SpecialName()]
+        unsafe protected void raise_MessageEvent(TCITMessage value0)
+        {
+            // The handler is copied into a local first so an unsubscribe between the null check
+            // and the call cannot cause a null invocation.
+            TMessageHandler eh = null;
+            eh = _event;
+            if (eh != null) {
+                eh(value0);
+            }
+        }
+        
+        /// <summary>
+        /// Called from native code. Every exception, including one thrown by a subscriber, is
+        /// swallowed so it never unwinds into the native caller.
+        /// </summary>
+        unsafe virtual protected void HandleError([In()] UInt32 Code,
+            [In()] sbyte* pszAppId,
+            [In()] sbyte* pszDescription)
+        {
+            String _appId = null;
+            String _description = null;
+            TCITMessage _msg = null;
+            try {
+                // new String(sbyte*) reads up to the first zero byte using the system default code
+                // page; a null pointer gives an empty string.
+                _appId = new String(pszAppId);
+                _description = new String(pszDescription);
+                _msg = new TCITMessage(Code, _appId, _description, TCITMessageCategory.error);
+                Notify(_msg);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        unsafe virtual protected void HandleWarning([In()] UInt32 Code,
+            [In()] sbyte* pszAppId,
+            [In()] sbyte* pszDescription)
+        {
+            String _appId = null;
+            String _description = null;
+            TCITMessage _msg = null;
+            try {
+                _appId = new String(pszAppId);
+                _description = new String(pszDescription);
+                _msg = new TCITMessage(Code, _appId, _description, TCITMessageCategory.warning);
+                Notify(_msg);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        unsafe virtual protected void HandleInformation([In()] UInt32 Code,
+            [In()] sbyte* pszAppId,
+            [In()] sbyte* pszDescription)
+        {
+            String _appId = null;
+            
+            String _description = null;
+            
+            TCITMessage _msg = null;
+            try {
+                _appId = new String(pszAppId);
+                _description = new String(pszDescription);
+                _msg = new TCITMessage(Code, _appId, _description, TCITMessageCategory.informational);
+                Notify(_msg);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        /// <summary>
+        /// Native resources are released on both paths. Managed cleanup runs only when disposing
+        /// explicitly.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing) {
+                this.ReleaseResources();
+            }
+            else {
+                this.ReleaseUnmanagedResources();
+            }
+        }
+        
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,416 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+using RENNELIX.Common;
+
+namespace RENNELIX.FFConverter
+{
+  /// <summary>
+  /// Marshalling layer between managed and unmanaged applications.
+  /// </summary>
+  public partial class TFFMarshal : IDisposable
+  {
+    /// <summary>
+    /// The unmanaged marshalling element.
+    /// </summary>
+    protected unsafe IBLMarshal* _iblMarshal;
+
+    #region IDisposable methods
+    /// <summary>
+    /// Handels this object's allocated resources.
+    /// </summary>
+    private void Internal_Dispose()
+    {
+      Internal_Uninit();
+    }
+
+    /// <summary>
+    /// Releases the resources used by this object.
+    /// </summary>
+    protected virtual void Dispose(bool disposing)
+    {
+      // Uninit runs on both paths. The explicit path reaches it through Internal_Dispose, and the
+      // finalizer calls it directly, so the unmanaged element is released even when Dispose is
+      // never called.
+      if (disposing) {
+        Internal_Dispose();
+      } else {
+        Internal_Uninit();
+      }
+    }
+    
+    /// <summary>
+    /// Releases the resources used by this object.
+    /// </summary>
+    public void Dispose()
+    {
+      // Once released explicitly the object needs no finalizer pass, which would otherwise call
+      // Uninit a second time.
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+    #endregion IDisposable methods
+  }
+
+  /// <summary>
+  /// Unmarshalling layer between unmanaged and managed applications.
+  /// </summary>
+  public partial class TFFUnMarshal : IDisposable
+  {
+    /// <summary>
+    /// The unmanaged unmarshalling element.
+    /// </summary>
+    protected unsafe IBLUnmarshal* _iblUnmarshal;
+
+    #region IDisposable methods
+    /// <summary>
+    /// Handels this object's allocated resources.
+    /// </summary>
+    private void Internal_Dispose()
+    {
+      Internal_Uninit();
+    }
+
+    /// <summary>
+    /// Releases the resources used by this object.
+    /// </summary>
+    protected virtual void Dispose(bool disposing)
+    {
+      // Uninit runs on both paths so the unmanaged element is released even without an explicit
+      // Dispose.
+      if (disposing) {
+        Internal_Dispose();
+      } else {
+        Internal_Uninit();
+      }
+    }
+
+    /// <summary>
+    /// Releases the resources used by this object.
+    /// </summary>
+    public void Dispose()
+    {
+      // Suppressing finalization avoids a second Uninit after an explicit Dispose.
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+    #endregion IDisposable methods
+  }
+
+  /// <summary>
+  /// Represents a time of day stamp used by controller.
+  /// </summary>
+  public class TTimeOfDay : IDisposable
+  {
+    /// <summary>
+    /// Milliseconds since midnight.
+    /// </summary>
+    protected uint _ulMilliSeconds;
+    /// <summary>
+    /// Days since January 1, 1984.
+    /// </summary>
+    protected ushort _unDays;
+
+    /// <summary>
+    /// Creates a <see cref="TTimeOfDay"/> object.
+    /// </summary>
+    /// <param name="ulMilliSeconds">The millisecond since midnight.</param>
+    /// <param name="unDays">The days since 1.1.1984</param>
+    public TTimeOfDay(uint ulMilliSeconds, ushort unDays)
+    {
+      _ulMilliSeconds = ulMilliSeconds;
+      _unDays = unDays;
+    }
+
+    #region IDisposable methods
+    /// <summary>
+    /// Handels the resources allocated by this object.
+    /// </summary>
+    private void Internal_Dispose()
+    {
+    }
+
+    /// <summary>
+    /// Releases the resources allocated by this object.
+    /// </summary>
+    protected virtual void Dispose(bool disposing)
+    {
+      if (disposing) {
+        Internal_Dispose();
+      }
+    }
+
+    /// <summary>
+    /// Releases the resources allocated by this object.
+    /// </summary>
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+    #endregion IDisposable methods
+
+    #region properties
+    /// <summary>
+    /// Milliseconds since midnight.
+    /// </summary>
+    public uint ulMilliSeconds {
+      get {
+        uint result = _ulMilliSeconds;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// Days since January 1, 1984.
+    /// </summary>
+    public ushort unDays {
+      get {
+        ushort result = _unDays;
+        return result;
+      }
+    }
+    #endregion properties
+
+    /// <summary>
+    /// Returns the structure's size in bytes.
+    /// </summary>
+    public ushort GetSize()
+    {
+      // The total is 6 bytes: 4 for the millisecond count and 2 for the day count, matching the
+      // uint and ushort fields.
+      const ushort sizeFF = 4+2;
+      return sizeFF;
+    }
+
+    /// <summary>
+    /// TimeOfDay objects are equal if they have the same milliseconds and days.
+    /// </summary>
+    public bool Equals(TTimeOfDay tod)
+    {
+      bool result;
+      // A null argument throws NullReferenceException. Equality needs both the millisecond count
+      // and the day count to match.
+      if ((_ulMilliSeconds == tod.ulMilliSeconds) && (_unDays == tod.unDays)) {
+        result = true;
+      } else {
+        result = false;
+      }
+      return result;
+    }
+  }
+
+  /// <summary>
+  /// Represents a date object that can be derived from a <see cref="TTimeOfDay"/> object.
+  /// </summary>
+  public class TDate : IDisposable
+  {
+    /// <summary>
+    /// Milliseconds.
+    /// </summary>
+    protected ushort _unMilliSeconds;
+    /// <summary>
+    /// Minutes.
+    /// </summary>
+    protected byte _minutes;
+    /// <summary>
+    /// Hours.
+    /// </summary>
+    protected byte _hours;
+    /// <summary>
+    /// Days.
+    /// </summary>
+    protected byte _days;
+    /// <summary>
+    /// Months.
+    /// </summary>
+    protected byte _months;
+    /// <summary>
+    /// Years.
+    /// </summary>
+    protected byte _years;
+    /// <summary>
+    /// Day of week.
+    /// </summary>
+    protected byte _dayOfWeek;
+
+    #region IDisposable methods
+    /// <summary>
+    /// Handels the resources allocated by this object.
+    /// </summary>
+    private void Internal_Dispose()
+    {
+    }
+
+    /// <summary>
+    /// Releases the resources allocated by this object.
+    /// </summary>
+    protected virtual void Dispose(bool disposing)
+    {
+      if (disposing) {
+        Internal_Dispose();
+      }
+    }
+
+    /// <summary>
+    /// Releases the resources allocated by this object.
+    /// </summary>
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+    #endregion IDisposable methods
+
+    #region properties
+    /// <summary>
+    /// Milliseconds.
+    /// </summary>
+    public ushort unMilliSeconds {
+      get {
+        ushort result = _unMilliSeconds;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// Seconds.
+    /// </summary>
+    public int Seconds {
+      get {
+        int result;
+        // Integer division drops the remainder. Example: 12345 gives 12 seconds.
+        int seconds = _unMilliSeconds / 1000;
+        result = seconds;
+        return result;
+      }
+    }
+
+    public int MilliSeconds {
+      get {
+        int result;
+        // The remainder left after whole seconds. Example: 12345 gives 345.
+        int milliseconds = _unMilliSeconds % 1000;
+        result = milliseconds;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// Minutes.
+    /// </summary>
+    public byte Minutes {
+      get {
+        byte result = _minutes;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// Hours.
+    /// </summary>
+    public byte Hours {
+      get {
+        byte result = _hours;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// Days.
+    /// </summary>
+    public byte Days {
+      get {
+        byte result = _days;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// Day of week.
+    /// </summary>
+    public byte DayOfWeek {
+      get {
+        byte result = _dayOfWeek;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// Months.
+    /// </summary>
+    public byte Months {
+      get {
+        byte result = _months;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// Years.
+    /// </summary>
+    public byte Years {
+      get {
+        byte result = _years;
+        return result;
+      }
+    }
+    #endregion
+    #region public methods
+
+    /// <summary>
+    /// Returns the structure's size in bytes.
+    /// </summary>
+    public static ushort GetSize()
+    {
+      // The total is 7 bytes: 2 for the millisecond count and 1 for each of the five single-byte
+      // fields.
+      const ushort sizeFF = 2+1+1+1+1+1;
+      return sizeFF;
+    }
+
+    /// <summary>
+    /// Date objects are equal if they have the same values for all fields.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool Equals(TDate date)
+    {
+      bool result;
+      // A null argument throws NullReferenceException on the first property read. Every field
+      // takes part in the comparison, so two objects whose dayOfWeek values differ are unequal
+      // even when all other fields match.
+      if ((_unMilliSeconds == date.unMilliSeconds) &&
+          (_minutes == date.Minutes) &&
+          (_hours == date.Hours) &&
+          (_days == date.Days) &&
+          (_dayOfWeek == date.DayOfWeek) &&
+          (_months == date.Months) &&
+          (_years == date.Years)) {
+        result = true;
+      } else {
+        result = false;
+      }
+      return result;
+    }
+
+    #region helper functions
+    /// <summary>
+    /// Calculates the number of milliseconds from the given seconds and milliseconds parameters.
+    /// </summary>
+    public static ushort CalculateMilliSeconds(int seconds, int milliseconds)
+    {
+      // Packs seconds and milliseconds into one count within a minute. Example: 12 s and 345 ms
+      // give 12345. Valid results are 0 through 59999, which also keeps the value inside a ushort,
+      // so the cast below cannot wrap.
+      int calc = seconds * 1000 + milliseconds;
+      // A negative total or one of a full minute or more is rejected. A negative milliseconds
+      // value is still accepted if the total stays in range, for example 1 s and -500 ms give 500.
+      if (calc < 0 || calc > 59999)
+        throw new TAPIException(TAPIError.InvalidArgument);
+      ushort result = (ushort)calc;
+      return result;
+    }
+    #endregion
+    #endregion
+  }
+}

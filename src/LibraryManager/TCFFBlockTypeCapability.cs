@@ -1,0 +1,53 @@
+using System;
+using RENNELIX.LibraryManager.Interop.Standard;
+
+namespace RENNELIX.LibraryManager
+{
+    public partial class TCFFBlockTypeCapability : IDisposable
+    {
+        #region Constructor & Destructor
+
+        /// <summary>
+        /// Either path ends in cwb, releasing the native capability object.
+        /// </summary>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+            if (!disposing) {
+                cwb();
+            } else {
+                ReleaseManagedObjects();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // Stops the finalizer from calling cwb again after an explicit Dispose.
+            GC.SuppressFinalize(this);
+        }
+
+        private void ReleaseManagedObjects()
+        {
+            cwb();
+        }
+        #endregion
+
+        #region Public Attributes
+
+        #endregion
+
+        #region Public Methods
+
+        #endregion
+
+        #region Protected Attributes
+
+        protected unsafe IBLCFFBlockTypeCapability* _iblcffBlockTypeCapability;
+        #endregion
+
+        #region Protected Methods
+
+        #endregion
+        // End Class
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using RENNELIX.LibraryManager.Interop.Standard;
+
+namespace RENNELIX.LibraryManager
+{
+    public partial class TCFFCapabilityLevel : IDisposable
+    {
+        #region Constructor & Destructor
+
+        /// <summary>
+        /// Either path ends in cwd, releasing the native capability level.
+        /// </summary>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+            if (!disposing) {
+                cwd();
+            } else {
+                ReleaseManagedObjects();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // Stops the finalizer from calling cwd again after an explicit Dispose.
+            GC.SuppressFinalize(this);
+        }
+
+        private void ReleaseManagedObjects()
+        {
+            cwd();
+        }
+        #endregion
+
+        #region Public Attributes
+
+        #endregion
+
+        #region Public Methods
+
+        #endregion
+
+        #region Protected Attributes
+
+        protected unsafe IBLCFFCapabilityLevel* _iblcffCapabilityLevel;
+        #endregion
+
+        #region Protected Methods
+
+        #endregion
+        // End Class
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using RENNELIX.LibraryManager.Interop.Standard;
+
+namespace RENNELIX.LibraryManager
+{
+    public partial class TCFFCheckCapabilityStatus : IDisposable
+    {
+        #region Constructor & Destructor
+
+        /// <summary>
+        /// Both paths call cvz, so the native object is released on Dispose and on finalization
+        /// alike.
+        /// </summary>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+            if (!disposing) {
+                cvz();
+            } else {
+                ReleaseManagedObjects();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // Stops the finalizer from calling cvz again after an explicit Dispose.
+            GC.SuppressFinalize(this);
+        }
+
+        private void ReleaseManagedObjects()
+        {
+            cvz();
+        }
+        #endregion
+
+        #region Public Attributes
+
+        #endregion
+
+        #region Public Methods
+
+        #endregion
+
+        #region Protected Attributes
+
+        protected unsafe IBLCFFCheckCapabilityStatus* _iblcffCheckCapabilityStatus;
+        #endregion
+
+        #region Protected Methods
+
+        #endregion
+        // End Class
+    }
+}

@@ -1,0 +1,33 @@
+namespace RENNELIX.LibraryManager
+{
+	/// <summary>
+	/// Pairs an item address with the address of its condition; both are stored as given and may be
+	/// null.
+	/// </summary>
+	public class TCondRelation
+	{
+		public TCondRelation(TDDSAddress itemAddress, TDDSAddress condAddress)
+		{
+			this._itemAddress = itemAddress;
+			this._condAddress = condAddress;
+		}
+
+		public TDDSAddress CondAddress()
+		{
+			TDDSAddress result;
+			result = this._condAddress;
+			return result;
+		}
+
+		public TDDSAddress ItemAddress()
+		{
+			TDDSAddress result;
+			result = this._itemAddress;
+			return result;
+		}
+
+		private TDDSAddress _itemAddress;
+
+		private TDDSAddress _condAddress;
+	}
+}

@@ -1,0 +1,178 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LibraryManager
+{
+	/// <summary>
+	/// Item address whose address type is derived once in the constructor from the block handle,
+	/// sub-index and member id.
+	/// </summary>
+	public class TDDSAddress
+	{
+		public TDDSAddress(int hBlock, uint ulItemId, int iSubIndex, uint ulMemberId)
+		{
+			this._hBlock = hBlock;
+			this._ulItemId = ulItemId;
+			this._iSubIndex = iSubIndex;
+			this._ulMemberId = ulMemberId;
+			this.SetAddressType();
+		}
+
+		public int BlockHandle
+		{
+			get
+			{
+				int result;
+				result = this._hBlock;
+				return result;
+			}
+		}
+
+		public uint ItemId
+		{
+			get
+			{
+				uint result;
+				result = this._ulItemId;
+				return result;
+			}
+		}
+
+		public uint MemberId
+		{
+			get
+			{
+				uint result;
+				result = this._ulMemberId;
+				return result;
+			}
+		}
+
+		public int SubIndex
+		{
+			get
+			{
+				int result;
+				result = this._iSubIndex;
+				return result;
+			}
+		}
+
+		public E_DD_N_ITEM_ADDRESS_TYPE Type
+		{
+			get
+			{
+				E_DD_N_ITEM_ADDRESS_TYPE result;
+				result = this._ulAddressType;
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// Matches only an object of exactly this type, not a subclass, and then compares type,
+		/// block, item, member and sub-index in turn.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public override bool Equals(object obj)
+		{
+			object obj2;
+			Type s;
+			Type t;
+			bool result;
+			obj2 = null;
+			s = null;
+			t = null;
+			t = typeof(TDDSAddress);
+			if (obj != null)
+			{
+				s = obj.GetType();
+			}
+			if ((s == null || !s.Equals(t)))
+			{
+				result = false;
+			}
+			else
+			{
+				obj2 = obj;
+				if (((TDDSAddress)obj2).Type != this.Type)
+				{
+					result = false;
+				}
+				else
+				{
+					if (((TDDSAddress)obj2).BlockHandle != this.BlockHandle)
+					{
+						result = false;
+					}
+					else
+					{
+						if (((TDDSAddress)obj2).ItemId != this.ItemId)
+						{
+							result = false;
+						}
+						else
+						{
+							if (((TDDSAddress)obj2).MemberId != this.MemberId)
+							{
+								result = false;
+							}
+							else
+							{
+								if (((TDDSAddress)obj2).SubIndex == this.SubIndex)
+								{
+									result = true;
+								}
+								else
+								{
+									result = false;
+								}
+							}
+						}
+					}
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A block handle of -1 means no block. A sub-index takes precedence over a member id; with
+		/// both zero the address is by id. Example: block 5, sub-index 2, member 7 gives BLOCK plus
+		/// SI only.
+		/// </summary>
+		private void SetAddressType()
+		{
+			if (this._hBlock != (-1))
+			{
+				this._ulAddressType |= E_DD_N_ITEM_ADDRESS_TYPE.ADDRESS_TYPE_BLOCK;
+			}
+			if ((this._iSubIndex == 0 && this._ulMemberId == 0))
+			{
+				this._ulAddressType |= E_DD_N_ITEM_ADDRESS_TYPE.ADDRESS_TYPE_ID;
+			}
+			else
+			{
+				if (this._iSubIndex != 0)
+				{
+					this._ulAddressType |= E_DD_N_ITEM_ADDRESS_TYPE.ADDRESS_TYPE_SI;
+				}
+				else
+				{
+					if (this._ulMemberId != 0)
+					{
+						this._ulAddressType |= E_DD_N_ITEM_ADDRESS_TYPE.ADDRESS_TYPE_MEMBER;
+					}
+				}
+			}
+		}
+
+		protected int _hBlock;
+
+		protected uint _ulItemId;
+
+		protected int _iSubIndex;
+
+		protected uint _ulMemberId;
+
+		protected E_DD_N_ITEM_ADDRESS_TYPE _ulAddressType;
+	}
+}

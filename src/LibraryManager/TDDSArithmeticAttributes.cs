@@ -1,0 +1,36 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LibraryManager
+{
+	public partial class TDDSArithmeticAttributes : IDisposable
+	{
+		private void DisposeManaged()
+		{
+			this.ReleaseUnmanaged();
+		}
+
+		/// <summary>
+		/// Managed and finalizer paths release the same native attributes interface.
+		/// </summary>
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			if (r)
+			{
+				this.DisposeManaged();
+			}
+			else
+			{
+				this.ReleaseUnmanaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		protected unsafe IBLDDSArithmeticAttributes* _iblddsArithmAttr;
+	}
+}

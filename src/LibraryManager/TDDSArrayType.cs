@@ -1,0 +1,54 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LibraryManager
+{
+	public class TDDSArrayType : TDDSParaTypeDesc
+	{
+		public unsafe TDDSArrayType(int hBlock, IBLDDSItem* iblddsItem, TDDSVarType value) : base(hBlock, iblddsItem)
+		{
+			this._varType = value;
+		}
+
+		/// <summary>
+		/// Disposes the element type it received, so callers must not dispose that instance
+		/// themselves.
+		/// </summary>
+		private void DisposeManaged()
+		{
+			IDisposable varType = this._varType;
+			if (varType != null)
+			{
+				varType.Dispose();
+			}
+		}
+
+		public TDDSVarType GetVarType()
+		{
+			TDDSVarType result;
+			result = this._varType;
+			return result;
+		}
+
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			if (r)
+			{
+				try
+				{
+					this.DisposeManaged();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				base.Dispose(false);
+			}
+		}
+
+		protected TDDSVarType _varType;
+	}
+}

@@ -1,0 +1,85 @@
+using System;
+
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LibraryManager
+{
+	/// <summary>
+	/// Holds only managed strings and a value, so disposal has nothing to free.
+	/// </summary>
+	public class TDDSEnumValue : IDisposable
+	{
+		/// <summary>
+		/// Stores its arguments as given; the description and help text may be null.
+		/// </summary>
+		public TDDSEnumValue(uint ulValue, string Description, string Help)
+		{
+			this._ulValue = ulValue;
+			this._Description = Description;
+			this._Help = Help;
+		}
+
+		private void DisposeManaged()
+		{
+			this.ReleaseUnmanaged();
+		}
+
+		private void ReleaseUnmanaged()
+		{
+		}
+
+		public uint ulValue
+		{
+			get
+			{
+				uint result;
+				result = this._ulValue;
+				return result;
+			}
+		}
+
+		public string Description
+		{
+			get
+			{
+				string result;
+				result = this._Description;
+				return result;
+			}
+		}
+
+		public string Help
+		{
+			get
+			{
+				string result;
+				result = this._Help;
+				return result;
+			}
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			if (r)
+			{
+				this.DisposeManaged();
+			}
+			else
+			{
+				this.ReleaseUnmanaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		protected uint _ulValue;
+
+		protected string _Description;
+
+		protected string _Help;
+	}
+}

@@ -1,0 +1,101 @@
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LibraryManager
+{
+	/// <summary>
+	/// Base for parameter type descriptions; its virtual getters return -1, 0 or null until a
+	/// subclass overrides them.
+	/// </summary>
+	public class TDDSParaTypeDesc : TDDSItem
+	{
+		public unsafe TDDSParaTypeDesc(int hBlock, IBLDDSItem* iblddsItem) : base(hBlock, iblddsItem)
+		{
+			// Zero means no type id has been set yet.
+			this._TypeIID = 0;
+		}
+
+		private void DisposeManaged()
+		{
+			this.ReleaseUnmanaged();
+		}
+
+		private void ReleaseUnmanaged()
+		{
+		}
+
+		public uint TypeIID
+		{
+			get
+			{
+				uint result;
+				result = this._TypeIID;
+				return result;
+			}
+			set
+			{
+				this._TypeIID = value;
+			}
+		}
+
+		/// <summary>
+		/// Hides object.GetType, so a call through an object reference still returns the runtime
+		/// Type.
+		/// </summary>
+		public virtual int GetType()
+		{
+			int result;
+			result = (-1);
+			return result;
+		}
+
+		public virtual ushort GetSize()
+		{
+			ushort result;
+			result = 0;
+			return result;
+		}
+
+		public virtual string GetID()
+		{
+			string result;
+			result = null;
+			return result;
+		}
+
+		public virtual string GetLabel()
+		{
+			string result;
+			result = null;
+			return result;
+		}
+
+
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			if (r)
+			{
+				try
+				{
+					this.DisposeManaged();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+					this.ReleaseUnmanaged();
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+
+		protected uint _TypeIID;
+	}
+}

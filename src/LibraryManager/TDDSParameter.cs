@@ -1,0 +1,116 @@
+using System;
+using System.Runtime.InteropServices;
+
+
+namespace RENNELIX.LibraryManager
+{
+	public class TDDSParameter : TDDSItem
+	{
+		/// <summary>
+		/// Owns its type description and disposes it before the base release.
+		/// </summary>
+		private void DisposeManaged()
+		{
+			IDisposable paraTypeDesc = this._ParaTypeDesc;
+			if (paraTypeDesc != null)
+			{
+				paraTypeDesc.Dispose();
+			}
+			this.ReleaseUnmanaged();
+		}
+
+		private void ReleaseUnmanaged()
+		{
+		}
+
+		public TDDSParaTypeDesc DDSParaTypeDesc
+		{
+			get
+			{
+				TDDSParaTypeDesc result;
+				result = this._ParaTypeDesc;
+				return result;
+			}
+		}
+
+		public string Name
+		{
+			get
+			{
+				string result;
+				result = this._Name;
+				return result;
+			}
+		}
+
+		public uint RelativeIndex
+		{
+			get
+			{
+				uint result;
+				result = this._ulRelativeIndex;
+				return result;
+			}
+		}
+
+		public bool IsReferencedInNoDownloadCollection
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				bool result;
+				result = this._bRefInNoDownloadCollection;
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// Reports only the stored flag; the stored default text is not consulted.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public virtual bool HasDefaultValue()
+		{
+			bool result;
+			result = this._bDefault;
+			return result;
+		}
+
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			if (r)
+			{
+				try
+				{
+					this.DisposeManaged();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+					this.ReleaseUnmanaged();
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+
+		protected string _Name;
+
+		protected string _DefaultValue;
+
+		protected TDDSParaTypeDesc _ParaTypeDesc;
+
+		protected uint _ulRelativeIndex;
+
+		protected bool _bDefault;
+
+		protected bool _bRefInNoDownloadCollection;
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using RENNELIX.LibraryManager.Interop.Standard;
+
+namespace RENNELIX.LibraryManager
+{
+    public partial class TDDSPersistenceManager : IDisposable
+    {
+        #region Constructor & Destructor
+        /// <summary>
+        /// Either path ends in cwv, releasing the native persistence manager.
+        /// </summary>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+            if (!disposing) {
+                cwv();
+            } else {
+                ReleaseManagedObjects();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // Stops the finalizer from calling cwv again after an explicit Dispose.
+            GC.SuppressFinalize(this);
+        }
+
+        private void ReleaseManagedObjects()
+        {
+            cwv();
+        }
+        #endregion
+
+        #region Public Attributes
+
+        #endregion
+
+        #region Public Methods
+
+        #endregion
+
+        #region Protected Attributes
+
+        private unsafe IBLDDSPersistenceManager* _iblDDSPersistenceManager;
+        #endregion
+
+        #region Protected Methods
+
+        #endregion
+        // End Class
+    }
+}

@@ -1,0 +1,62 @@
+using System.Runtime.InteropServices;
+using RENNELIX.LibraryManager;
+
+namespace RENNELIX.LibraryManager
+{
+    /// <summary>
+    /// Template item that owns its parameter set; label and help come from fields kept by this
+    /// class.
+    /// </summary>
+    public class TDDSTemplate : TDDSItem
+    {
+        TTemplateParameterSet _parameterSet;
+        string _help;
+        string _label;
+
+        private void __Dispose()
+        {
+            if (_parameterSet != null)
+            {
+                _parameterSet.Dispose();
+                _parameterSet = null;
+            }
+        }
+
+        public override string Label
+        {
+            get { return this._label; }
+        }
+
+        public override string Help
+        {
+            get { return this._help; }
+        }
+
+        public TTemplateParameterSet ParameterSet
+        {
+            get { return this._parameterSet; }
+        }
+
+        /// <summary>
+        /// The finally block makes sure the base still releases its native item even when disposing
+        /// the parameter set throws.
+        /// </summary>
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                try
+                {
+                    this.__Dispose();
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+            }
+            else
+                base.Dispose(false);
+        }
+
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LibraryManager
+{
+	public class TDDSViewParameter : IDisposable
+	{
+		public TDDSViewParameter(uint Offset, TDDSParameter DDSParameter)
+		{
+			this._Offset = Offset;
+			this._DDSParameter = DDSParameter;
+		}
+
+		/// <summary>
+		/// Disposes the parameter it was given, so a parameter shared between views is disposed
+		/// more than once.
+		/// </summary>
+		private void DisposeManaged()
+		{
+			IDisposable parameter = this._DDSParameter;
+			if (parameter != null)
+			{
+				parameter.Dispose();
+			}
+			this.ReleaseUnmanaged();
+		}
+
+		private void ReleaseUnmanaged()
+		{
+		}
+
+		public uint Offset
+		{
+			get
+			{
+				uint result;
+				result = this._Offset;
+				return result;
+			}
+		}
+
+		public TDDSParameter DDSParameter
+		{
+			get
+			{
+				TDDSParameter result;
+				result = this._DDSParameter;
+				return result;
+			}
+		}
+
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			if (r)
+			{
+				this.DisposeManaged();
+			}
+			else
+			{
+				this.ReleaseUnmanaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		protected uint _Offset;
+
+		protected TDDSParameter _DDSParameter;
+	}
+}

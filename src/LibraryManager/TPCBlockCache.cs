@@ -1,0 +1,68 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LibraryManager
+{
+	public partial class TPCBlockCache : IDisposable
+	{
+		private void DisposeManaged()
+		{
+			this.ReleaseUnmanaged();
+		}
+
+		public TPCObserver Observer
+		{
+			get
+			{
+				TPCObserver result;
+				result = this._tpcObserver;
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// Read-only here; the cache changes this flag itself.
+		/// </summary>
+		public bool UpdatingEnabled
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				bool result;
+				result = this._updatingEnabled;
+				return result;
+			}
+		}
+
+
+		/// <summary>
+		/// Disposes only the cache's own native state; the observer exposed by Observer is not
+		/// disposed here.
+		/// </summary>
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			if (r)
+			{
+				this.DisposeManaged();
+			}
+			else
+			{
+				this.ReleaseUnmanaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		private TPCObserver _tpcObserver;
+
+		private unsafe IBLPCBlockCache* _iblpcBlockCache;
+
+		private unsafe IBLBase* _iblBase;
+
+		private bool _updatingEnabled;
+	}
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LibraryManager
+{
+	public partial class TPCEntry : IDisposable
+	{
+		private void DisposeManaged()
+		{
+			this.ReleaseUnmanaged();
+		}
+
+		public TDDSAddress Address
+		{
+			get
+			{
+				TDDSAddress result;
+				result = this._Address;
+				return result;
+			}
+		}
+
+		public int FFType
+		{
+			get
+			{
+				int result;
+				result = this._iFFType;
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// A method rather than a property, but it still returns only the value stored in the
+		/// field.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool IsHeadEntry()
+		{
+			bool result;
+			result = this._bIsHeadEntry;
+			return result;
+		}
+
+		public E_DD_N_ITEM_TYPE ItemType
+		{
+			get
+			{
+				E_DD_N_ITEM_TYPE result;
+				result = this._ItemType;
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// Element count and size are stored as separate values; neither one is derived from the
+		/// other here.
+		/// </summary>
+		public uint NumberOfElements
+		{
+			get
+			{
+				uint result;
+				result = this._uiNumberOfElements;
+				return result;
+			}
+		}
+
+		public uint ParameterID
+		{
+			get
+			{
+				uint result;
+				result = this._uiParameterID;
+				return result;
+			}
+		}
+
+		public uint Size
+		{
+			get
+			{
+				uint result;
+				result = this._uiSize;
+				return result;
+			}
+		}
+
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			if (r)
+			{
+				this.DisposeManaged();
+			}
+			else
+			{
+				this.ReleaseUnmanaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		protected unsafe IBLPCEntry* _iblPCEntry;
+
+		protected uint _uiSize;
+
+		protected uint _uiParameterID;
+
+		protected uint _uiNumberOfElements;
+
+		protected E_DD_N_ITEM_TYPE _ItemType;
+
+		protected int _iFFType;
+
+		protected TDDSAddress _Address;
+
+		protected bool _bIsHeadEntry;
+
+		protected DateTime DateTime;
+	}
+}

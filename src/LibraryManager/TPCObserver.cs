@@ -1,0 +1,226 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LibraryManager
+{
+	/// <summary>
+	/// Delegate types for the four native callbacks: update, revised update period, unit change and
+	/// quality change.
+	/// </summary>
+	internal class TPCObserverDelegates
+	{
+		public unsafe delegate void TQualityChangedDelegate(uint iidAddress, IBLBase* pIAddress);
+
+		public delegate void TRevisedUpdatePeriodDelegate(uint ulRevisedUpdatePeriod);
+
+		public unsafe delegate void TUnitChangedDelegate(uint p0, IBLBase* p1, IBLEnumerator* p2);
+
+		public unsafe delegate void TUpdateDelegate(uint iidAddress, IBLBase* pIAddress);
+
+		public TPCObserverDelegates.TUpdateDelegate Update;
+
+		public TPCObserverDelegates.TRevisedUpdatePeriodDelegate RevisedUpdatePeriod;
+
+		public TPCObserverDelegates.TUnitChangedDelegate UnitChanged;
+
+		public TPCObserverDelegates.TQualityChangedDelegate QualityChanged;
+	}
+
+	/// <summary>
+	/// Common base for every event payload, so one handler type can receive each kind of
+	/// notification.
+	/// </summary>
+	public class CBlockCacheData
+	{
+	}
+
+	public class TUpdate : CBlockCacheData
+	{
+		public TUpdate(TDDSAddress Address)
+		{
+			this._address = Address;
+		}
+
+		public TDDSAddress Address
+		{
+			get
+			{
+				TDDSAddress result;
+				result = this._address;
+				return result;
+			}
+		}
+
+		protected TDDSAddress _address;
+	}
+
+	public class TQualityChanged : CBlockCacheData
+	{
+		public TQualityChanged(TDDSAddress Address)
+		{
+			this._address = Address;
+		}
+
+		public TDDSAddress Address
+		{
+			get
+			{
+				TDDSAddress result;
+				result = this._address;
+				return result;
+			}
+		}
+
+		protected TDDSAddress _address;
+	}
+
+	public class TRevisedUpdatePeriod : CBlockCacheData
+	{
+		public TRevisedUpdatePeriod(uint ulRevisedUpdatePeriod)
+		{
+			this._ulRevisedUpdatePeriod = ulRevisedUpdatePeriod;
+		}
+
+		public uint RevisedUpdatePeriod
+		{
+			get
+			{
+				uint result;
+				result = this._ulRevisedUpdatePeriod;
+				return result;
+			}
+		}
+
+		protected uint _ulRevisedUpdatePeriod;
+	}
+
+	public class TUnitChanged : CBlockCacheData
+	{
+		public TUnitChanged(TPCValue Value, IEnumerator<TDDSAddress> AddressList)
+		{
+			this._Value = Value;
+			this._AddressList = AddressList;
+		}
+
+		public TPCValue Value
+		{
+			get
+			{
+				TPCValue result;
+				result = this._Value;
+				return result;
+			}
+		}
+
+		public IEnumerator<TDDSAddress> AddressList
+		{
+			get
+			{
+				IEnumerator<TDDSAddress> result;
+				result = this._AddressList;
+				return result;
+			}
+		}
+
+		protected TPCValue _Value;
+
+		protected IEnumerator<TDDSAddress> _AddressList;
+	}
+
+	public partial class TPCObserver : IDisposable
+	{
+		protected unsafe TPCObserverImpl* _iblTPCObserver;
+		private TPCObserverHandler _eventHandler;
+		/// <summary>
+		/// Accessors are synchronized, so adding and removing handlers from different threads does
+		/// not lose a subscription.
+		/// </summary>
+		public event TPCObserverHandler Event
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				this._eventHandler += value;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				this._eventHandler -= value;
+			}
+		}
+
+		/// <summary>
+		/// Copies the handler into a local first, so a concurrent unsubscribe cannot null it
+		/// between the check and the call.
+		/// </summary>
+		[SpecialName]
+		protected void raise_Event(CBlockCacheData value0)
+		{
+			TPCObserverHandler handler = null;
+			handler = this._eventHandler;
+			if (handler != null)
+			{
+				handler(value0);
+			}
+		}
+
+		private void DisposeManaged()
+		{
+			this.ReleaseUnmanaged();
+		}
+
+		/// <summary>
+		/// Throws instead of returning null when the native observer is missing or already
+		/// released.
+		/// </summary>
+		public unsafe IBLBase* GetBase()
+		{
+			IBLBase* result;
+			result = null;
+			if (this._iblTPCObserver == null)
+			{
+				throw new TAPIException(TAPIError.InvalidPointer);
+			}
+			result = NativeHelpers.GetBase(this._iblTPCObserver);
+			return result;
+		}
+
+		/// <summary>
+		/// Exceptions from the handlers are swallowed so they never propagate back into the native
+		/// callback that raised this notification.
+		/// </summary>
+		protected virtual void HandleRevisedUpdatePeriod(uint ulRevisedUpdatePeriod)
+		{
+			TRevisedUpdatePeriod tRevisedUpdatePeriod;
+			tRevisedUpdatePeriod = null;
+			try
+			{
+				tRevisedUpdatePeriod = new TRevisedUpdatePeriod(ulRevisedUpdatePeriod);
+				this.raise_Event(tRevisedUpdatePeriod);
+			}
+			catch
+			{
+			}
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			if (r)
+			{
+				this.DisposeManaged();
+			}
+			else
+			{
+				this.ReleaseUnmanaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

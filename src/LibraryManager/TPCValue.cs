@@ -1,0 +1,47 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LibraryManager
+{
+	public partial class TPCValue : IDisposable
+	{
+		private void DisposeManaged()
+		{
+			this.ReleaseUnmanaged();
+		}
+
+		/// <summary>
+		/// Exposes the native pointer without adding a reference, so it must not be used after
+		/// Dispose.
+		/// </summary>
+		public unsafe IBLPCValue* RawInterface
+		{
+			get
+			{
+				IBLPCValue* result;
+				result = this._iblPCValue;
+				return result;
+			}
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		{
+			if (r)
+			{
+				this.DisposeManaged();
+			}
+			else
+			{
+				this.ReleaseUnmanaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		protected unsafe IBLPCValue* _iblPCValue;
+	}
+}

@@ -1,0 +1,254 @@
+using System;
+using System.Collections.Generic;
+
+namespace RENNELIX.LibraryManager
+{
+    public partial class TStandardBlock : TDDSItem
+    {
+        #region Constructor & Destructor
+        /////////////////////////////////////////////////////////////////////
+        //
+        //    Function:
+        //        Release all allocated Objects
+        //    Parameters:
+        //        void
+        //    Return values:
+        //        void
+        /////////////////////////////////////////////////////////////////////
+
+        private void ReleaseManagedObjects()
+        {
+          // Each non-null parameter and view is disposed in list order; null slots are skipped, so
+          // a partially filled list can still be released.
+          int i;
+          i = 0;
+          while (i < _ParameterList.Count) {
+            var parameter = _ParameterList[i];
+            if (parameter != null)
+              ((IDisposable)parameter).Dispose();
+            i = i + 1;
+          }
+          // Views are released only after every parameter has been disposed.
+          i = 0;
+          while (i < _ViewList.Count) {
+            var view = _ViewList[i];
+            if (view != null)
+              ((IDisposable)view).Dispose();
+
+            i = i + 1;
+          }
+
+          // cvu runs last, after the child wrappers are gone, and is also the only step the
+          // finalizer path takes.
+          cvu();
+        }
+        #endregion
+
+        #region Public Attributes
+
+        public uint ulDDItemId
+        {
+            get
+            {
+                uint temp = _ulDDItemId;
+                return temp;
+            }
+        }
+
+        public uint ulParamCount
+        {
+            get
+            {
+                uint temp = _ulParamCount;
+                return temp;
+            }
+        }
+
+        public ushort unProfile
+        {
+            get
+            {
+                ushort temp = _unProfile;
+                return temp;
+            }
+        }
+
+        public ushort unProfileRev
+        {
+            get
+            {
+                ushort temp = _unProfileRev;
+                return temp;
+            }
+        }
+
+        public DDS_N_BLOCK_CLASS DDSBlockClass
+        {
+            get
+            {
+                DDS_N_BLOCK_CLASS temp = _DDSBlockClass;
+                return temp;
+            }
+        }
+
+        public override string Label
+        {
+            get
+            {
+                string temp = _Label;
+                return temp;
+            }
+        }
+
+        public override string Help
+        {
+            get
+            {
+                string temp = _Help;
+                return temp;
+            }
+        }
+
+        public byte NumberOfView3
+        {
+            get
+            {
+                byte temp = _NumberOfView3;
+                return temp;
+            }
+        }
+
+        public byte NumberOfView4
+        {
+            get
+            {
+                byte temp = _NumberOfView4;
+                return temp;
+            }
+        }
+
+        /// <summary>
+        /// Returns the live list, not a copy, so callers that change it change what
+        /// ReleaseManagedObjects disposes.
+        /// </summary>
+        public List<TDDSParameter> ParameterList
+        {
+            get
+            {
+                List<TDDSParameter> temp = _ParameterList;
+                return temp;
+            }
+        }
+
+        public List<TDDSView> ViewList
+        {
+            get
+            {
+                List<TDDSView> temp = _ViewList;
+                return temp;
+            }
+        }
+
+        public int Handle
+        {
+            get
+            {
+                int temp = _hBlock;
+                return temp;
+            }
+        }
+        #endregion
+
+        #region Public Methods
+
+        //-----------------------------------------------------
+        //  Function:
+        //      Returns TDDSParameter object that somehow fits in the
+        //      parameter requirements.
+        ///////////////////////////////////////////////////////////////
+        public TDDSParameter GetParameterByName(string Name)
+        {
+            // Linear search with exact, case-sensitive string equality; the first match wins when
+            // names repeat.
+            int i;
+            TDDSParameter parameter = null;
+            parameter = null;
+            i = 0;
+            while (i < _ParameterList.Count) {
+                // A null entry in the list throws here, unlike in ReleaseManagedObjects which
+                // skips nulls.
+                if (_ParameterList[i].Name == Name) {
+                    parameter = _ParameterList[i];
+                    break;
+                }
+                i = i + 1;
+            }
+
+            // Null when no parameter has that name, and always null for an empty list.
+            return parameter;
+        }
+
+        public TPCBlockCache GetParameterCache()
+        {
+            // Always passes true to the overload.
+            TPCBlockCache temp = GetParameterCache(true);
+            return temp;
+        }
+        #endregion
+
+        #region Protected Attributes
+
+        protected uint _ulDDItemId;
+        protected uint _ulParamCount;
+        protected ushort _unProfile;
+        protected ushort _unProfileRev;
+        protected DDS_N_BLOCK_CLASS _DDSBlockClass;
+        protected string _Label;
+        protected string _Help;
+        protected byte _NumberOfView3;
+        protected byte _NumberOfView4;
+        protected List<TDDSParameter> _ParameterList;
+        protected List<TDDSView> _ViewList;
+        protected int _hBlock;
+        protected unsafe IBLDDSBlockQuery2* _iblDDSBlockQuery;
+        #endregion
+
+        #region Protected Methods
+        /////////////////////////////////////////////////////////////////////
+        //
+        //    Function:
+        //        Release all allocated Objects and
+        //        Call CDDSItem::Dispose to finish Exchange object
+        //        held by CDDSItem
+        //    Parameters:
+        //        disposing    ... to specify the finalizer (Dispose),
+        //                        or destructor (Finalize)
+        //    Return values:
+        //        void
+        /////////////////////////////////////////////////////////////////////
+
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+          // On the finalizer path other managed objects may already be collected, so only cvu runs
+          // and the child lists are left alone.
+          if (!disposing) {
+            try {
+              cvu();
+            } finally {
+              // The finally makes the base class release its own state even if cvu throws.
+              base.Dispose(false);
+            }
+          }
+          else {
+            try {
+              ReleaseManagedObjects();
+            } finally {
+              // Runs even when disposing a child throws, so the base item is always finished.
+              base.Dispose(true);
+            }
+          }
+        }
+        #endregion
+        // End Class
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using libde4fffdlnagdll;
+using System.Runtime.CompilerServices;
+
+namespace RENNELIX.LiveList
+{
+    /// <summary>
+    /// Delegate shapes of the native reset callback; the error info pointer is only valid during
+    /// the call.
+    /// </summary>
+    internal class TResetDeviceDelegates
+    {
+        public delegate void TOnResetDeviceCompleteDelegate(UInt32 ulInvokeId, UInt16 unErrors);
+        public TOnResetDeviceCompleteDelegate OnResetDeviceComplete = null;
+        unsafe public delegate void TOnResetDeviceErrorDelegate(UInt32 ulInvokeId, IBLFFErrorInfo *pErrorInfo);
+        public TOnResetDeviceErrorDelegate OnResetDeviceError = null;
+    }
+    /// <summary>
+    /// Represents methods provided by the interface 'RENNELIX::IBLResetDeviceCallback'.
+    /// </summary> 
+    public partial class TCITResetDevice : IDisposable
+    {
+        #region Private member variables
+
+        TResetDeviceHandler _Event = null;
+        unsafe TResetDeviceCallback *_iblResetDeviceCb;
+        #endregion
+
+        unsafe public IBLBase *GetBase()
+        {
+            if (_iblResetDeviceCb == null) throw new TAPIException(TAPIError.InvalidPointer);
+
+            IBLBase *ret = TResetDeviceCallback_GetIBLBase(_iblResetDeviceCb);
+            return ret;
+        }
+
+        /// <summary>
+        /// Passes the notification straight to MessageEvent subscribers on the calling thread.
+        /// </summary>
+        public void Notify(CNotififier r)
+        {
+            raise_MessageEvent(r);
+        }
+
+        #region Events
+
+        /// <summary>
+        /// Synchronized accessors keep concurrent subscribe and unsubscribe from losing handlers.
+        /// </summary>
+        public event TResetDeviceHandler MessageEvent
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { _Event = (TResetDeviceHandler)Delegate.Combine(_Event, value); }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { _Event = (TResetDeviceHandler)Delegate.Remove(_Event, value); }
+        }
+
+        protected void raise_MessageEvent(CNotififier value0)
+        {
+            TResetDeviceHandler eventHandler = null;
+            // The handler is copied to a local so a concurrent unsubscribe cannot null it between
+            // the test and the call.
+            eventHandler = this._Event;
+            if (eventHandler != null)
+                eventHandler(value0);
+        }
+
+        /// <summary>
+        /// Runs on the native callback thread. Any exception, including one thrown by a subscriber,
+        /// is swallowed so it never reaches the native caller.
+        /// </summary>
+        protected virtual void HandleOnResetDeviceComplete(UInt32 ulInvokeId, UInt16 unErrors)
+        {
+            TResetDeviceCompleteResponse csObj = null;
+
+            try
+            {
+                csObj = new TResetDeviceCompleteResponse(ulInvokeId, unErrors);
+                this.Notify(csObj);
+            }
+            // we catch all exceptions because in case we want to notify the error, this function will be called from
+            // we do not want to have CIT crashing.
+            catch (Exception)
+            {
+            }
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Same cleanup on both paths, so the native callback is released even when only the
+        /// finalizer runs.
+        /// </summary>
+        protected virtual void Dispose(Boolean disposing)
+        {
+            if (disposing)
+            {
+                DisposeOwn();
+            }
+            else
+            {
+                DisposeOwn();
+            }
+        }
+
+        #endregion
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+    }
+
+}

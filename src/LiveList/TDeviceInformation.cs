@@ -1,0 +1,88 @@
+using RENNELIX.Common;
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LiveList
+{
+    public partial class TDeviceInformation : System.IDisposable
+    {
+        /// <summary>
+        /// Becomes null after Dispose.
+        /// </summary>
+        public TCITDeviceInformationNotifier DeviceInformationNotifier
+        {
+            get
+            {
+                return this._notifier;
+            }
+        }
+
+        /// <summary>
+        /// Throws WrongState after Dispose; the flag is read under the lock Dispose uses.
+        /// </summary>
+        private void CheckDisposed()
+        {
+            bool flag_true = true;
+            bool flag = false;
+            System.Threading.Monitor.Enter(this);
+            flag = this._disposed;
+            System.Threading.Monitor.Exit(this);
+            if (flag == flag_true)
+            {
+                throw new TAPIException(TAPIError.WrongState);
+            }
+        }
+
+        /// <summary>
+        /// The finalizer only releases native resources; the managed notifier is disposed only on
+        /// the explicit path.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.DisposeManaged();
+            }
+            else
+            {
+                csx();
+            }
+        }
+
+        /// <summary>
+        /// Set the flag, dispose and drop the notifier, then release native resources; repeat calls
+        /// skip the null notifier.
+        /// </summary>
+        private void DisposeManaged()
+        {
+            System.Threading.Monitor.Enter(this);
+            this._disposed = true;
+            System.Threading.Monitor.Exit(this);
+
+            if (this._notifier != null)
+            {
+                var disposable = _notifier as IDisposable;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+                this._notifier = null;
+            }
+
+            this.csx();
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+
+        private bool _hasListener;
+        private bool _disposed;
+
+        private unsafe IBLLLDeviceInformation* _iblDeviceInformation;
+        private unsafe IBLBase* _iblBase;
+        private TCITDeviceInformationNotifier _notifier;
+    }
+}

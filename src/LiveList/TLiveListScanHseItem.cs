@@ -1,0 +1,70 @@
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LiveList
+{
+    /// <summary>
+    /// Live-list entry for a device on HSE. The flags, index and repeat time have no setters, so
+    /// they stay false or 0 unless set from within the class.
+    /// </summary>
+    public class TLiveListScanHseItem : TLiveListScanItem
+    {
+        public bool IsHseFieldDevice
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                var nominated = this._isHseFieldDevice;
+                var result = nominated;
+                return result;
+            }
+        }
+        public bool IsLinkingDevice
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                var nominated = this._isLinkingDevice;
+                var result = nominated;
+                return result;
+            }
+        }
+        public bool IsSecondary
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                var nominated = this._isSecondary;
+                var result = nominated;
+                return result;
+            }
+        }
+
+        public ushort DeviceIndex
+        {
+            get
+            {
+                var nominated = this._deviceIndex;
+                var result = nominated;
+                return result;
+            }
+        }
+        /// <summary>
+        /// Same value as TAssignHSEDevice.HseRepeatTime carries; no unit is given here.
+        /// </summary>
+        public uint HseRepeatTime
+        {
+            get
+            {
+                var nominated = this._hseRepeatTime;
+                var result = nominated;
+                return result;
+            }
+        }
+
+        private bool _isHseFieldDevice;
+        private bool _isLinkingDevice;
+        private bool _isSecondary;
+        private ushort _deviceIndex;
+        private uint _hseRepeatTime;
+    }
+}

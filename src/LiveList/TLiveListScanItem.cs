@@ -1,0 +1,101 @@
+using RENNELIX.Common;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.LiveList
+{
+    /// <summary>
+    /// One live-list change entry. It has no invoke id, being unsolicited, so the base gets 0 and
+    /// IsInvokeIdValid is false.
+    /// </summary>
+    public class TLiveListScanItem : CNotififier
+    {
+        public TLiveListScanItem() : base(0u)
+        {
+            this._address = null;
+            this._itemType = LiveListItemType.UnknownType;
+        }
+
+        /// <summary>
+        /// Always false: scan items answer no request, so callers must not match them by invoke id.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override bool IsInvokeIdValid()
+        {
+            var result = false;
+
+            return result;
+        }
+
+        public uint OldUniqueID
+        {
+            get
+            {
+                var nominated = this._oldUniqueId;
+                var result = nominated;
+                return result;
+            }
+            set
+            {
+                this._oldUniqueId = value;
+            }
+        }
+        public uint NewUniqueID
+        {
+            get
+            {
+                var nominated = this._newUniqueId;
+                var result = nominated;
+                return result;
+            }
+            set
+            {
+                this._newUniqueId = value;
+            }
+        }
+        /// <summary>
+        /// True only when an address spec has been set; Address is null otherwise.
+        /// </summary>
+        public bool HasAddress
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                int nominated;
+                var result = !(_address == null) ? nominated = 1 : nominated = 0;
+                var nominated2 = (bool)((byte)result != 0);
+                return nominated2;
+            }
+        }
+
+        public TCLAddressSpec Address
+        {
+            get
+            {
+                var nominated = this._address;
+                var result = nominated;
+                return result;
+            }
+            set
+            {
+                this._address = value;
+            }
+        }
+        /// <summary>
+        /// UnknownType unless a subclass sets it; only the H1 item shown sets it.
+        /// </summary>
+        public LiveListItemType ItemType
+        {
+            get
+            {
+                var nominated = this._itemType;
+                var result = nominated;
+                return result;
+            }
+        }
+
+        protected uint _oldUniqueId;
+        protected uint _newUniqueId;
+        protected TCLAddressSpec _address;
+        protected LiveListItemType _itemType;
+    }
+}

@@ -1,0 +1,3911 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Text;
+using System.Threading;
+using a;
+using b;
+using RENNELIX;
+using RENNELIX.Alarms;
+using RENNELIX.Assignment;
+using RENNELIX.Clear;
+using RENNELIX.CommLayer;
+using RENNELIX.CommLayerH1;
+using RENNELIX.Common;
+using RENNELIX.DDImport;
+using RENNELIX.Download;
+using RENNELIX.LibraryManager;
+using RENNELIX.LiveList;
+using RENNELIX.SoftwareDownload;
+using RENNELIX.Upload;
+
+internal partial class Module1
+{
+    [FixedAddressValueType]
+    internal static int unloadHandled;
+    [FixedAddressValueType]
+    internal static Progress.State vtablesInitState;
+    [FixedAddressValueType]
+    internal static bool processInitialized;
+    [FixedAddressValueType]
+    internal static Progress.State nativeInitState;
+    [FixedAddressValueType]
+    internal static int unloadRegistered;
+    [FixedAddressValueType]
+    internal static Progress.State processInitState;
+    [FixedAddressValueType]
+    internal static Progress.State appDomainInitState;
+    [FixedAddressValueType]
+    internal static uint __exit_list_size_app_domain;
+    [FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+    [FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    [FixedAddressValueType]
+    internal static unsafe void* lockHandle;
+    [FixedAddressValueType]
+    internal static int lockCount;
+    [FixedAddressValueType]
+    internal static ac globalObjectA;
+    [FixedAddressValueType]
+    internal static dj globalObjectB;
+    [FixedAddressValueType]
+    internal static ei globalObjectC;
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+    public static extern unsafe void* _getFiberPtrId();
+
+    [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void _amsg_exit(int p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+    public static extern void __security_init_cookie();
+
+    [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void Sleep(uint p0);
+
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void cpe(string p0, Exception p1);
+
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void cpe(string p0);
+
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void cpf();
+
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void cpg(Exception p0, Exception p1);
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void cph(EventHandler p0);
+
+    [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void _cexit();
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void terminate();
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    public static extern unsafe void* _encode_pointer(void* p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    public static extern unsafe void* _decode_pointer(void* p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe void* _encoded_null();
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+
+    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe void* @new(uint p0);
+
+    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe void delete(void* p0);
+
+    [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int _purecall();
+
+    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe sbyte* strcpy(sbyte* p0, sbyte* p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    public static extern unsafe uint strlen(sbyte* p0);
+
+    [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe int InterlockedDecrement(int* p0);
+
+    [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe int InterlockedIncrement(int* p0);
+
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe int wcstombs_s(uint* p0, sbyte* p1, uint p2, char* p3, uint p4);
+
+    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe sbyte* strncpy(sbyte* p0, sbyte* p1, uint p2);
+
+    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxQueryExceptionSize();
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxDetectRethrow(void* p0);
+
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
+
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* memset(void* p0, int p1, uint p2);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe uint GetComponentFactory(IBLEnvironment* p0, IBLComponentFactory** p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    public static extern unsafe void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    public static extern unsafe void EnterCriticalSection(_RTL_CRITICAL_SECTION* p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    public static extern unsafe void LeaveCriticalSection(_RTL_CRITICAL_SECTION* p0);
+
+    [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
+
+    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe long _mkgmtime64(tm* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe tm* _gmtime64(long* p0);
+
+    [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern unsafe int lstrcmpA(sbyte* p0, sbyte* p1);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    public static extern unsafe sbyte* _itoa(int p0, sbyte* p1, int p2);
+
+    /// <summary>
+    /// A DllMain reason of uint.MaxValue means no loader callback is in progress; any other value
+    /// means native code is inside DllMain.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInDllMain()
+    {
+        var num = (__native_dllmain_reason != uint.MaxValue) ? 1 : 0;
+        return num != 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInProcessAttach()
+    {
+        return __native_dllmain_reason == 1;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInProcessDetach()
+    {
+        return __native_dllmain_reason == 0;
+    }
+
+    /// <summary>
+    /// Same sentinel test as IsInDllMain, applied to the vcclrit reason instead of the DllMain
+    /// reason.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInVcclrit()
+    {
+        var num = (__native_vcclrit_reason != uint.MaxValue) ? 1 : 0;
+        return num != 0;
+    }
+
+    /// <summary>
+    /// Managed code may run when no DllMain call is in progress, or when one runs under vcclrit.
+    /// Otherwise it may run only for reasons other than process attach (1) and process detach (0),
+    /// such as thread attach or detach.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsSafeForManagedCode()
+    {
+        var num = (__native_dllmain_reason != uint.MaxValue) ? 1 : 0;
+        if (num == 0)
+        {
+            return true;
+        }
+        var num2 = (__native_vcclrit_reason != uint.MaxValue) ? 1 : 0;
+        if (num2 != 0)
+        {
+            return true;
+        }
+        var num3 = (__native_dllmain_reason != 1 && __native_dllmain_reason != 0) ? 1 : 0;
+        return num3 != 0;
+    }
+
+    /// <summary>
+    /// Always returns 0. The KeepAlive call only gives the method a body that does not collapse
+    /// into nothing.
+    /// </summary>
+    internal static unsafe int DoNothing(void* cookie)
+    {
+        GC.KeepAlive(int.MaxValue);
+        return 0;
+    }
+
+    /// <summary>
+    /// True if the first condition holds and aho is still false, or if the second condition holds,
+    /// ahq is false and native startup has not begun.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool NeedsInitialization()
+    {
+        var num = (bku() && !aho || bkv() && !ahq && __native_startup_state == __enative_startup_state.__uninitialized) ? 1 : 0;
+        return num != 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool NeedsUninitialization()
+    {
+        return ahp;
+    }
+
+    internal static void ResetUnloadRegistered()
+    {
+        unloadRegistered = 0;
+    }
+
+    internal static void ResetUnloadHandled()
+    {
+        unloadHandled = 0;
+    }
+
+    internal static void ResetProcessInitialized()
+    {
+        processInitialized = false;
+    }
+
+    internal static void ResetProcessInitState()
+    {
+        processInitState = Progress.State.NotStarted;
+    }
+
+    internal static void ResetNativeInitState()
+    {
+        nativeInitState = Progress.State.NotStarted;
+    }
+
+    internal static void ResetAppDomainInitState()
+    {
+        appDomainInitState = Progress.State.NotStarted;
+    }
+
+    internal static void ResetVtablesInitState()
+    {
+        vtablesInitState = Progress.State.NotStarted;
+    }
+
+    internal static unsafe void InitializeDefaultAppDomain(LanguageSupport* r)
+    {
+        GcRootSet((e*)r, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        bky();
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void RegisterUnloadEvents(LanguageSupport* r)
+    {
+        GcRootSet((e*)r, "The C++ module failed to load during registration for the unload events.\n");
+        cph(DomainUnload);
+    }
+
+    internal static void ExitAppDomain()
+    {
+        _app_exit_callback();
+    }
+
+    /// <summary>
+    /// Runs the module exit callbacks, then clears the init flags. _cexit runs only when ahz says
+    /// this path owns the C runtime startup. After it, the startup state returns to uninitialized
+    /// so a later load starts over.
+    /// </summary>
+    internal static unsafe int ExitCallback(void* cookie)
+    {
+        _exit_callback();
+        aho = false;
+        if (ahz)
+        {
+            _cexit();
+            __native_startup_state = __enative_startup_state.__uninitialized;
+            ahz = false;
+        }
+        ahq = false;
+        return 0;
+    }
+
+    /// <summary>
+    /// Runs at most once per domain: the Exchange on unloadHandled lets only the first caller past,
+    /// and nothing happens unless unload events were registered. The domain counter ahr is
+    /// decremented before the app-domain exit callbacks run. Only the caller that takes it to zero
+    /// also runs the process-wide teardown in blp.
+    /// </summary>
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [PrePrepareMethod]
+    internal static void DomainUnload(object source, EventArgs arguments)
+    {
+        // Exchange returns the old value, so a second unload notification sees 1 and skips the
+        // body.
+        if (unloadRegistered != 0 && Interlocked.Exchange(ref unloadHandled, 1) == 0)
+        {
+            var num = Interlocked.Decrement(ref ahr) == 0;
+            _app_exit_callback();
+            if (num)
+            {
+                blp();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Undoes the domain count taken in InitializeLanguageSupport. Any exception raised while
+    /// cleaning up goes to cpg together with the exception that caused the failed load, so neither
+    /// one is lost.
+    /// </summary>
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal static unsafe void Cleanup(LanguageSupport* r, Exception innerException)
+    {
+        try
+        {
+            // Decrement first, so that only the last domain out (count reaching zero) triggers blp
+            // after its own exit callbacks.
+            var num = (Interlocked.Decrement(ref ahr) == 0 ? 1 : 0) != 0;
+            ExitAppDomain();
+            if (num)
+            {
+                blp();
+            }
+        }
+        catch (Exception ex)
+        {
+            cpg(innerException, ex);
+        }
+        catch
+        {
+            cpg(innerException, null);
+        }
+    }
+
+    /// <summary>
+    /// Loads the C++ language support for this domain. The GC root first holds a generic failure
+    /// message so that cpe can report it if anything below throws. The domain count is taken inside
+    /// a constrained region before blm runs, so a failure can always tell whether the count must be
+    /// undone.
+    /// </summary>
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal static unsafe void InitializeLanguageSupport(LanguageSupport* r)
+    {
+        var flag = false;
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            GcRootSet((e*)r, "The C++ module failed to load.\n");
+            // The increment sits in a finally block of an empty try. A thread abort cannot split
+            // it from setting the flag, so the flag is true exactly when ahr was raised.
+            RuntimeHelpers.PrepareConstrainedRegions();
+            try
+            {
+            }
+            finally
+            {
+                Interlocked.Increment(ref ahr);
+                flag = true;
+            }
+
+            blm(r);
+        }
+        catch (Exception ex)
+        {
+            // Cleanup runs only when the count was raised; otherwise the decrement would take ahr
+            // below what was taken.
+            if (flag)
+            {
+                Cleanup(r, ex);
+            }
+
+            // The message comes from the GC root set above, or from a later stage if blm replaced
+            // it.
+            cpe(GcRootGet((e*)r), ex);
+        }
+        catch
+        {
+            if (flag)
+            {
+                Cleanup(r, null);
+            }
+
+            cpe(GcRootGet((e*)r), null);
+        }
+    }
+
+    /// <summary>
+    /// Allocates the GC handle that the language support object keeps for its failure messages.
+    /// DestroyLanguageSupport must free it.
+    /// </summary>
+    internal static unsafe LanguageSupport* CreateLanguageSupport(LanguageSupport* r)
+    {
+        GcRootCreate((e*)r);
+        return r;
+    }
+
+    internal static unsafe void DestroyLanguageSupport(LanguageSupport* r)
+    {
+        GcRootFree((e*)r);
+    }
+
+    /// <summary>
+    /// Allocates an empty normal GCHandle and stores it in the first 4 bytes of r. The slot holds
+    /// the handle as a 32-bit int, so every GcRoot* helper assumes a 4-byte handle value.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe e* GcRootCreate(e* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    /// <summary>
+    /// Frees the handle and zeroes the slot. Calling it again on the same slot would convert 0 back
+    /// into a handle, so each Create must be matched by exactly one Free.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(e* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    /// <summary>
+    /// Replaces the target of the existing handle; no new handle is allocated. A null target lets
+    /// the old object be collected while the slot stays allocated.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe e* GcRootSet(e* r, string t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe string GcRootGet(e* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        return (string)gCHandle.Target;
+    }
+
+    /// <summary>
+    /// Returns the boxed GCHandle behind lockHandle, or null when no handle is stored.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe ValueType GetLockHandle()
+    {
+        void* obj = lockHandle;
+        if (obj != null)
+        {
+            var value = new nint(obj);
+            return (ValueType)GCHandle.FromIntPtr(value);
+        }
+
+        return null;
+    }
+
+    /// <summary>
+    /// Clears the raw handle before bmc stores the new lock object.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe void SetLockObject(object value)
+    {
+        lockHandle = null;
+        bmc(value);
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsLockInitialized()
+    {
+        var num = (bmd() != null) ? 1 : 0;
+        return num != 0;
+    }
+
+    /// <summary>
+    /// The first reference creates a fresh lock object and restarts the count at 0. Each later call
+    /// only adds one. Example: three EnsureLock calls leave lockCount at 3, and the lock object
+    /// stays until three releases.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe void AddLockRef()
+    {
+        if (!IsLockInitialized())
+        {
+            var value = new object();
+            lockHandle = null;
+            bmc(value);
+            lockCount = 0;
+        }
+
+        lockCount++;
+    }
+
+    /// <summary>
+    /// When the count reaches zero, bme drops the lock object, and the next AddLockRef creates a
+    /// new one. A call with no matching add takes the count below zero.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static void RemoveLockRef()
+    {
+        lockCount--;
+        if (lockCount == 0)
+        {
+            bme();
+        }
+    }
+
+    [DebuggerStepThrough]
+    internal static void EnterLock()
+    {
+        Monitor.Enter(bmd());
+    }
+
+    [DebuggerStepThrough]
+    internal static void ExitLock()
+    {
+        Monitor.Exit(bmd());
+    }
+
+    /// <summary>
+    /// Enters only when a lock object exists and reports whether it did. The caller must call
+    /// TryExitLock only after a true result.
+    /// </summary>
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryEnterLock()
+    {
+        var value = false;
+        if (IsLockInitialized())
+        {
+            Monitor.Enter(bmd());
+            value = true;
+        }
+
+        return value;
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryExitLock()
+    {
+        var value = false;
+        if (IsLockInitialized())
+        {
+            Monitor.Exit(bmd());
+            value = true;
+        }
+
+        return value;
+    }
+
+    /// <summary>
+    /// Takes a lock reference and reports whether a lock object now exists. Both atexit
+    /// initializers below depend on this result.
+    /// </summary>
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool EnsureLock()
+    {
+        AddLockRef();
+        return IsLockInitialized();
+    }
+
+    /// <summary>
+    /// Same counting rule as RemoveLockRef: the reference that takes the count to zero releases the
+    /// lock object.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static void ReleaseLock()
+    {
+        lockCount--;
+        if (lockCount == 0)
+        {
+            bme();
+        }
+    }
+
+    /// <summary>
+    /// Allocates the process exit list with room for 32 entries. Example: 128 bytes / 4-byte
+    /// function pointers = 32, which is the capacity stored in aid. The begin pointer is stored
+    /// encoded, and the end pointer starts equal to it because the list is empty. Returns 0 when no
+    /// lock could be set up.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe int _initatexit_m()
+    {
+        var value = true;
+        var result = 0;
+        if (EnsureLock() == value)
+        {
+            var intPtr = Marshal.AllocHGlobal(128);
+            aie = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            aif = aie;
+            aid = 32u;
+            result = 1;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Same layout as _initatexit_m, for the app-domain exit list: 128 bytes give 32 four-byte
+    /// entries. This variant reports success even when the lock could not be set up and nothing was
+    /// allocated.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe int _initatexit_app_domain()
+    {
+        var value = true;
+        if (EnsureLock() == value)
+        {
+            var intPtr = Marshal.AllocHGlobal(128);
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32u;
+        }
+
+        return 1;
+    }
+
+    [DebuggerStepThrough]
+    internal static ModuleHandle GetModuleHandle()
+    {
+        return typeof(ThisModule).Module.ModuleHandle;
+    }
+
+    /// <summary>
+    /// The value passed in is a metadata method token, not a callable address. It is resolved
+    /// against this module to get the real entry point.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken)
+    {
+        var moduleHandle = GetModuleHandle();
+        var functionPointer = moduleHandle.ResolveMethodHandle((int)(void*)methodToken).GetFunctionPointer();
+        return (delegate*<void*>)functionPointer.ToPointer();
+    }
+
+    /// <summary>
+    /// Copies the device id string (pointer at offset 8) into the caller's buffer with no length
+    /// limit. The buffer must be large enough for the whole string plus its terminator. Returns 3
+    /// for a null buffer, 0 otherwise.
+    /// </summary>
+    internal static unsafe uint GetDeviceId(CLAddressSpec* r, sbyte* pDeviceID)
+    {
+        uint result;
+        if (pDeviceID == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            strcpy(pDeviceID, *(sbyte**)((nint)r + 8));
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Two-call size protocol. If *pSize is 0 or the buffer is null, the required size is written
+    /// back and 0 is returned. If the buffer is too small, the required size is written back and 2
+    /// is returned. Otherwise the string is copied. Example: host "abc" needs 4 bytes, so *pSize =
+    /// 3 returns 2 with *pSize set to 4. A null pSize returns 3.
+    /// </summary>
+    internal static unsafe uint GetHostString(CLAddressSpec* r, sbyte* pHostString, uint* pSize)
+    {
+        uint result;
+        if (pSize == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            // The required size counts the terminating zero byte.
+            var num = strlen(*(sbyte**)((nint)r + 12)) + 1;
+            if (*(int*)pSize == 0 || pHostString == null)
+            {
+                *(int*)pSize = (int)num;
+                result = 0u;
+            }
+            else if ((uint)(*(int*)pSize) < num)
+            {
+                *(int*)pSize = (int)num;
+                result = 2u;
+            }
+            else
+            {
+                strcpy(pHostString, *(sbyte**)((nint)r + 12));
+                result = 0u;
+            }
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetLinkId(CLAddressSpec* r, ushort* pLinkID)
+    {
+        uint result;
+        if (pLinkID == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pLinkID = *(ushort*)((nint)r + 16);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetNode(CLAddressSpec* r, byte* pNode)
+    {
+        uint result;
+        if (pNode == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pNode = *(byte*)((nint)r + 18);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetPdTag(CLAddressSpec* r, sbyte* pPDTag)
+    {
+        uint result;
+        if (pPDTag == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            strcpy(pPDTag, *(sbyte**)((nint)r + 20));
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetHseTag(CLAddressSpec* r, sbyte* pHSETag)
+    {
+        uint result;
+        if (pHSETag == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            strcpy(pHSETag, *(sbyte**)((nint)r + 24));
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// The reference count lives at offset 4. The result is the count after the increment, as
+    /// returned atomically.
+    /// </summary>
+    internal static unsafe uint AddRef(CLAddressSpec* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    /// <summary>
+    /// Shared size protocol for string getters. A null pSize or a null source returns 3. A size of
+    /// 0 or a null output only reports the size (length + 1) and returns 0. A buffer that is too
+    /// small gets the needed size and returns 2. Example: "FF" with *pSize = 2 returns 2 and sets
+    /// *pSize to 3.
+    /// </summary>
+    internal static unsafe uint CopyString(sbyte* pszString, sbyte* pszOut, uint* pSize)
+    {
+        uint result;
+        if (pSize == null)
+        {
+            result = 3u;
+        }
+        else if (pszString == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            var num = strlen(pszString) + 1;
+            if (*(int*)pSize == 0 || pszOut == null)
+            {
+                *(int*)pSize = (int)num;
+                result = 0u;
+            }
+            else if (num > (uint)(*(int*)pSize))
+            {
+                *(int*)pSize = (int)num;
+                result = 2u;
+            }
+            else
+            {
+                strcpy(pszOut, pszString);
+                result = 0u;
+            }
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Copies at most sizLen bytes and fills the rest of the field with chFill. The last byte is
+    /// always forced to 0, so the result is terminated and holds at most sizLen - 1 characters.
+    /// Example: src "AB", sizLen 5, fill ' ' gives "AB  " followed by 0. sizLen must be at least 1,
+    /// or the final write lands before pszDest.
+    /// </summary>
+    internal static unsafe void CopyPadded(sbyte* pszDest, sbyte* pszSrc, uint sizLen, sbyte chFill)
+    {
+        strncpy(pszDest, pszSrc, sizLen);
+        var num = strlen(pszSrc);
+        while (num < sizLen)
+        {
+            *(sbyte*)((nint)pszDest + (int)num) = chFill;
+            num++;
+        }
+
+        *(sbyte*)((nint)pszDest + (int)(sizLen - 1)) = 0;
+    }
+
+    internal static unsafe void Destroy(CCustomEnvironment* r)
+    {
+        FreeStrings(r);
+    }
+
+    /// <summary>
+    /// Each of the four string slots is freed only when set, then zeroed. A second call therefore
+    /// does nothing, and the getters see null rather than freed memory.
+    /// </summary>
+    internal static unsafe void FreeStrings(CCustomEnvironment* r)
+    {
+        if (*(int*)((nint)r + 12) != 0)
+        {
+            delete(*(void**)((nint)r + 12));
+            *(int*)((nint)r + 12) = 0;
+        }
+
+        if (*(int*)((nint)r + 8) != 0)
+        {
+            delete(*(void**)((nint)r + 8));
+            *(int*)((nint)r + 8) = 0;
+        }
+
+        if (*(int*)((nint)r + 16) != 0)
+        {
+            delete(*(void**)((nint)r + 16));
+            *(int*)((nint)r + 16) = 0;
+        }
+
+        if (*(int*)((nint)r + 20) != 0)
+        {
+            delete(*(void**)((nint)r + 20));
+            *(int*)((nint)r + 20) = 0;
+        }
+    }
+
+    /// <summary>
+    /// Reads the count back after the increment instead of using the interlocked result. Under
+    /// concurrent AddRef calls, the returned value may include increments from other threads.
+    /// </summary>
+    internal static unsafe uint AddRef(CCustomEnvironment* r)
+    {
+        InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)(*(int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetEnvironmentValue2(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
+    {
+        var result = CopyString(*(sbyte**)((nint)r + 12), pszOut, pSize);
+        return result;
+    }
+
+    internal static unsafe uint GetEnvironmentValue1(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
+    {
+        var result = CopyString(*(sbyte**)((nint)r + 8), pszOut, pSize);
+        return result;
+    }
+
+    internal static unsafe uint GetEnvironmentValue4(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
+    {
+        var result = CopyString(*(sbyte**)((nint)r + 20), pszOut, pSize);
+        return result;
+    }
+
+    internal static unsafe uint GetEnvironmentValue3(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
+    {
+        var result = CopyString(*(sbyte**)((nint)r + 16), pszOut, pSize);
+        return result;
+    }
+
+    /// <summary>
+    /// Always reports false whatever the object holds.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsEnabled(CCustomEnvironment* r)
+    {
+        var value = false;
+        return value;
+    }
+
+    internal static unsafe uint AddRef(TIBLErrorImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    /// <summary>
+    /// Zeroes the callback slots and clears the delegate held by the GC root at offset 8, so the
+    /// managed delegates can be collected. The handle itself stays allocated until GcRootFree.
+    /// </summary>
+    internal static unsafe void Reset(TIBLErrorImpl* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        GcRootSet((cg*)((nint)r + 8), null);
+    }
+
+    internal static unsafe IBLBase* GetBase(TIBLErrorImpl* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe cg* GcRootCreate(cg* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(cg* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe cg* GcRootSet(cg* r, TMessageDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(StringProperty* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    /// <summary>
+    /// Same size protocol as CopyString, for the string pointer at offset 8. Unlike CopyString it
+    /// does not check that pointer for null.
+    /// </summary>
+    internal static unsafe uint GetString(StringProperty* r, sbyte* pszString, uint* pSize)
+    {
+        uint result;
+        if (pSize == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            var num = strlen(*(sbyte**)((nint)r + 8)) + 1;
+            if (*(int*)pSize == 0 || pszString == null)
+            {
+                *(int*)pSize = (int)num;
+                result = 0u;
+            }
+            else if (num > (uint)(*(int*)pSize))
+            {
+                *(int*)pSize = (int)num;
+                result = 2u;
+            }
+            else
+            {
+                strcpy(pszString, *(sbyte**)((nint)r + 8));
+                result = 0u;
+            }
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// A null input raises TAPIException(InvalidPointer), and that exception passes through
+    /// unchanged. Any other failure is turned into UTF8EncodingError. The decoder does not throw on
+    /// invalid bytes, because throwOnInvalidBytes is false and such bytes are replaced instead.
+    /// Only the bytes before the first zero are decoded.
+    /// </summary>
+    internal static unsafe string DecodeUtf8(TUTF8Transcoder* r, sbyte* pszByteStream)
+    {
+        var result = default(string);
+        UTF8Encoding uTF8Encoding = null;
+        result = null;
+        uTF8Encoding = null;
+        result = null;
+        try
+        {
+            if (pszByteStream == null)
+            {
+                throw new TAPIException(TAPIError.InvalidPointer);
+            }
+
+            var count = (int)strlen(pszByteStream);
+            uTF8Encoding = new UTF8Encoding(false, false);
+            result = new string(pszByteStream, 0, count, uTF8Encoding);
+        }
+        catch (TAPIException)
+        {
+            throw;
+        }
+        catch (Exception)
+        {
+            throw new TAPIException(TAPIError.UTF8EncodingError);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Clears all 18 callback slots from offset 12 to 80 and drops the managed delegates. Run it
+    /// before the object is freed so the native side cannot reach stale slots.
+    /// </summary>
+    internal static unsafe void Reset(TCommLayerCBImpl* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        *(int*)((nint)r + 24) = 0;
+        *(int*)((nint)r + 28) = 0;
+        *(int*)((nint)r + 32) = 0;
+        *(int*)((nint)r + 36) = 0;
+        *(int*)((nint)r + 40) = 0;
+        *(int*)((nint)r + 44) = 0;
+        *(int*)((nint)r + 48) = 0;
+        *(int*)((nint)r + 52) = 0;
+        *(int*)((nint)r + 56) = 0;
+        *(int*)((nint)r + 60) = 0;
+        *(int*)((nint)r + 64) = 0;
+        *(int*)((nint)r + 68) = 0;
+        *(int*)((nint)r + 72) = 0;
+        *(int*)((nint)r + 76) = 0;
+        *(int*)((nint)r + 80) = 0;
+        GcRootSet((du*)((nint)r + 8), null);
+    }
+
+    internal static unsafe IBLBase* GetBase(TCommLayerCBImpl* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TCommLayerCBImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe du* GcRootCreate(du* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(du* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe du* GcRootSet(du* r, TCommLayerDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    /// <summary>
+    /// Writes exactly 32 bytes: the characters of source, then ASCII spaces (32) up to 32 bytes. No
+    /// terminating zero is written. Null or longer than 32 characters throws. Each char is
+    /// truncated to one byte, so only single-byte characters keep their value. Example: "PT101"
+    /// gives 5 letters followed by 27 spaces.
+    /// </summary>
+    internal static unsafe void CopyTag(string source, sbyte* target)
+    {
+        if (source == null || source.Length > 32)
+        {
+            throw new InvalidOperationException();
+        }
+
+        var i = 0;
+        while (i < 32)
+        {
+            if (i == source.Length)
+            {
+                break;
+            }
+
+            target[i] = (sbyte)source[i];
+            i++;
+        }
+
+        if (i < 32)
+        {
+            memset((void*)((nint)target + i), 32, (uint)(32 - i));
+        }
+    }
+
+    internal static unsafe uint AddRef(TFindTagPropertiesImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    /// <summary>
+    /// Returns the stored size for the PD, HSE or VFD tag in *value, or 2 for any other property
+    /// type. value is not checked for null.
+    /// </summary>
+    internal static unsafe uint GetProperty(TFindTagPropertiesImpl* r, CL_QUERY_PROPERTY_TYPE type, uint* value)
+    {
+        uint result;
+        switch (type)
+        {
+            default:
+                result = 2u;
+                break;
+            case CL_QUERY_PROPERTY_TYPE.PD_TAG_SIZE:
+                *(int*)value = *(int*)((nint)r + 104);
+                result = 0u;
+                break;
+            case CL_QUERY_PROPERTY_TYPE.HSE_TAG_SIZE:
+                *(int*)value = *(int*)((nint)r + 108);
+                result = 0u;
+                break;
+            case CL_QUERY_PROPERTY_TYPE.VFD_TAG_SIZE:
+                *(int*)value = *(int*)((nint)r + 112);
+                result = 0u;
+                break;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Copies a fixed 32-byte tag field (PD at 8, HSE at 40, VFD at 72) and sets *size to 32. The
+    /// copy is raw bytes and may carry no terminator, so the caller's buffer must hold at least 32
+    /// bytes. Unknown types return 2 and leave the buffer untouched.
+    /// </summary>
+    internal static unsafe uint GetProperty(TFindTagPropertiesImpl* r, CL_QUERY_PROPERTY_TYPE type, sbyte* tag, uint* size)
+    {
+        sbyte* ptr;
+        switch (type)
+        {
+            default:
+                return 2u;
+            case CL_QUERY_PROPERTY_TYPE.PD_TAG:
+                ptr = (sbyte*)((nint)r + 8);
+                break;
+            case CL_QUERY_PROPERTY_TYPE.HSE_TAG:
+                ptr = (sbyte*)((nint)r + 40);
+                break;
+            case CL_QUERY_PROPERTY_TYPE.VFD_TAG:
+                ptr = (sbyte*)((nint)r + 72);
+                break;
+        }
+
+        for (var i = 0; i < 32; i++)
+        {
+            tag[i] = ptr[i];
+        }
+
+        *(int*)size = 32;
+        return 0u;
+    }
+
+    /// <summary>
+    /// This type keeps its reference count at offset 44, not 4 like most objects here.
+    /// </summary>
+    internal static unsafe uint AddRef(HseProperties* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 44));
+        return result;
+    }
+
+    /// <summary>
+    /// Always returns the fixed type id 62.
+    /// </summary>
+    internal static unsafe uint GetTypeId(HseProperties* r)
+    {
+        var result = 62u;
+        return result;
+    }
+
+    internal static unsafe uint GetMaxDataSize(HseProperties* r, uint* pulMaxDataSize)
+    {
+        uint result;
+        if (pulMaxDataSize == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulMaxDataSize = *(int*)((nint)r + 4);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetMaxBuffers(HseProperties* r, uint* pulMaxBuffers)
+    {
+        uint result;
+        if (pulMaxBuffers == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulMaxBuffers = *(int*)((nint)r + 8);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetMaxSessions(HseProperties* r, uint* pulMaxSessions)
+    {
+        uint result;
+        if (pulMaxSessions == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulMaxSessions = *(int*)((nint)r + 12);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetMaxVcr(HseProperties* r, uint* pulMaxVCR)
+    {
+        uint result;
+        if (pulMaxVCR == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulMaxVCR = *(int*)((nint)r + 16);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Unbounded strcpy: the caller's buffer must hold the whole address string plus its
+    /// terminator.
+    /// </summary>
+    internal static unsafe uint GetLocalIpAddress1(HseProperties* r, sbyte* szLocIpAddr1)
+    {
+        uint result;
+        if (szLocIpAddr1 == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            strcpy(szLocIpAddr1, *(sbyte**)((nint)r + 20));
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetLocalIpAddress2(HseProperties* r, sbyte* szLocIpAddr2)
+    {
+        uint result;
+        if (szLocIpAddr2 == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            strcpy(szLocIpAddr2, *(sbyte**)((nint)r + 24));
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetInactiveCloseTime(HseProperties* r, ushort* punInactiveCloseTime)
+    {
+        uint result;
+        if (punInactiveCloseTime == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *punInactiveCloseTime = *(ushort*)((nint)r + 28);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetTransmitDelayTime(HseProperties* r, uint* pulTransmitDelayTime)
+    {
+        uint result;
+        if (pulTransmitDelayTime == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulTransmitDelayTime = *(int*)((nint)r + 32);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetMaxMessageLength(HseProperties* r, uint* pulMaxMessageLength)
+    {
+        uint result;
+        if (pulMaxMessageLength == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulMaxMessageLength = *(int*)((nint)r + 36);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetServiceTimeout(HseProperties* r, uint* pulServiceTimeout)
+    {
+        uint result;
+        if (pulServiceTimeout == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulServiceTimeout = *(int*)((nint)r + 40);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Clears the three callback slots and releases the bus parameter delegates. The GC handle
+    /// itself stays allocated.
+    /// </summary>
+    internal static unsafe void Reset(TLLBusParaCallback* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        GcRootSet((gk*)((nint)r + 8), null);
+    }
+
+    internal static unsafe IBLBase* GetBase(TLLBusParaCallback* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TLLBusParaCallback* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe gk* GcRootCreate(gk* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(gk* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe gk* GcRootSet(gk* r, TBusParaDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(TDeviceInformationCallback* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe IBLBase* GetBase(TDeviceInformationCallback* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe void Reset(TDeviceInformationCallback* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        GcRootSet((ha*)((nint)r + 8), null);
+    }
+
+    /// <summary>
+    /// Unlike most GcRootCreate overloads, this one pins the given delegates from the start rather
+    /// than creating an empty handle.
+    /// </summary>
+    internal static unsafe ha* GcRootCreate(ha* r, TDeviceInformationDelegates t)
+    {
+        var value = (nint)GCHandle.Alloc(t);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(ha* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe ha* GcRootSet(ha* r, TDeviceInformationDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    /// <summary>
+    /// CExclusiveSection is used as a Win32 critical section. It must be initialized before Lock
+    /// and deleted exactly once after the last Unlock.
+    /// </summary>
+    internal static unsafe CExclusiveSection* InitSection(CExclusiveSection* r)
+    {
+        InitializeCriticalSection((_RTL_CRITICAL_SECTION*)r);
+        return r;
+    }
+
+    internal static unsafe void DeleteSection(CExclusiveSection* r)
+    {
+        DeleteCriticalSection((_RTL_CRITICAL_SECTION*)r);
+    }
+
+    /// <summary>
+    /// Always returns 0. EnterCriticalSection blocks until the section is owned and is re-entrant
+    /// for the same thread.
+    /// </summary>
+    internal static unsafe uint Lock(CExclusiveSection* r)
+    {
+        EnterCriticalSection((_RTL_CRITICAL_SECTION*)r);
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint Unlock(CExclusiveSection* r)
+    {
+        LeaveCriticalSection((_RTL_CRITICAL_SECTION*)r);
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(hk* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetValue(hk* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 8));
+        return result;
+    }
+
+    /// <summary>
+    /// The write at offset 16 is done while holding the section at offset 20, so it cannot
+    /// interleave with other users of that section.
+    /// </summary>
+    internal static unsafe uint Clear(hk* r)
+    {
+        Lock((CExclusiveSection*)((nint)r + 20));
+        *(int*)((nint)r + 16) = 0;
+        Unlock((CExclusiveSection*)((nint)r + 20));
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TDeviceReplacementCallback* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe IBLBase* GetBase(TDeviceReplacementCallback* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    /// <summary>
+    /// Clears offset 16 before offset 12, then releases the delegates held at offset 8.
+    /// </summary>
+    internal static unsafe void Reset(TDeviceReplacementCallback* r)
+    {
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 12) = 0;
+        GcRootSet((hu*)((nint)r + 8), null);
+    }
+
+    internal static unsafe hu* GcRootCreate(hu* r, TDeviceReplacementDelegates t)
+    {
+        var value = (nint)GCHandle.Alloc(t);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(hu* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe hu* GcRootSet(hu* r, TDeviceReplacementDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(LiveListFilter* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 12));
+        return result;
+    }
+
+    internal static unsafe LL_FILTER_TYPE GetFilterType(LiveListFilter* r)
+    {
+        var result = (LL_FILTER_TYPE)(*(int*)((nint)r + 8));
+        return result;
+    }
+
+    internal static unsafe uint GetFilterString(LiveListFilter* r, sbyte* pszOut, uint* pSize)
+    {
+        var result = CopyString(*(sbyte**)((nint)r + 4), pszOut, pSize);
+        return result;
+    }
+
+    internal static unsafe void Reset(TLiveListObserver* r)
+    {
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        *(int*)((nint)r + 24) = 0;
+        GcRootSet((jb*)((nint)r + 12), null);
+    }
+
+    internal static unsafe uint AddRef(TLiveListObserver* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 8));
+        return result;
+    }
+
+    /// <summary>
+    /// The count lives at offset 8. When it reaches zero, Reset drops the managed delegates before
+    /// Destroy runs the teardown in buf and frees the memory. The object must not be touched after
+    /// a zero result.
+    /// </summary>
+    internal static unsafe uint Release(TLiveListObserver* r)
+    {
+        var num = InterlockedDecrement((int*)((nint)r + 8));
+        if (num == 0)
+        {
+            Reset(r);
+            TLiveListObserver* ptr = r;
+            void* obj;
+            if (ptr != null)
+            {
+                obj = Destroy(ptr, 1u);
+            }
+            else
+            {
+                obj = null;
+            }
+        }
+
+        var result = (uint)num;
+        return result;
+    }
+
+    /// <summary>
+    /// Always runs the teardown in buf. The memory itself is freed only when bit 0 of s is set. The
+    /// returned pointer is dangling in that case.
+    /// </summary>
+    internal static unsafe void* Destroy(TLiveListObserver* r, uint s)
+    {
+        buf(r);
+        if ((s & 1) != 0)
+        {
+            delete(r);
+        }
+
+        var result = r;
+        return result;
+    }
+
+    internal static unsafe IBLBase* GetBase(TLiveListObserver* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe jb* GcRootCreate(jb* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(jb* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe jb* GcRootSet(jb* r, TLiveListDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe void Reset(TResetDeviceCallback* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        GcRootSet((jl*)((nint)r + 8), null);
+    }
+
+    internal static unsafe IBLBase* GetBase(TResetDeviceCallback* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TResetDeviceCallback* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe jl* GcRootCreate(jl* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(jl* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe jl* GcRootSet(jl* r, TResetDeviceDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(BulkImportInfo* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetString(BulkImportInfo* r, sbyte* pszString, uint* pSize)
+    {
+        uint result;
+        if (pSize == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            var num = strlen(*(sbyte**)((nint)r + 8)) + 1;
+            if (*(int*)pSize == 0 || pszString == null)
+            {
+                *(int*)pSize = (int)num;
+                result = 0u;
+            }
+            else if (num > (uint)(*(int*)pSize))
+            {
+                *(int*)pSize = (int)num;
+                result = 2u;
+            }
+            else
+            {
+                strcpy(pszString, *(sbyte**)((nint)r + 8));
+                result = 0u;
+            }
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// stationTypeFamily is not checked for null.
+    /// </summary>
+    internal static unsafe uint GetStationTypeFamily(BulkImportInfo* r, int* stationTypeFamily)
+    {
+        *stationTypeFamily = *(int*)((nint)r + 12);
+        var result = 0u;
+        return result;
+    }
+
+    /// <summary>
+    /// The availability byte at offset 22 is reported together with the value. Both out pointers
+    /// must be non-null, or 3 is returned.
+    /// </summary>
+    internal static unsafe uint GetManufacturerId(BulkImportInfo* r, uint* pulManufacId, byte* pbAvailable)
+    {
+        uint result;
+        if (pulManufacId == null || pbAvailable == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulManufacId = *(int*)((nint)r + 16);
+            *pbAvailable = *(byte*)((nint)r + 22);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetDeviceType(BulkImportInfo* r, ushort* punDeviceType, byte* pbAvailable)
+    {
+        uint result;
+        if (punDeviceType == null || pbAvailable == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *punDeviceType = *(ushort*)((nint)r + 20);
+            *pbAvailable = *(byte*)((nint)r + 22);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint AddRef(ju* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetValue(ju* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 8));
+        return result;
+    }
+
+    internal static unsafe uint Clear(ju* r)
+    {
+        Lock((CExclusiveSection*)((nint)r + 20));
+        *(int*)((nint)r + 16) = 0;
+        Unlock((CExclusiveSection*)((nint)r + 20));
+        var result = 0u;
+        return result;
+    }
+
+    /// <summary>
+    /// The new copy is allocated before the old string is freed, so a failed allocation (result 6)
+    /// keeps the old value. A null file name leaves the value unchanged and still returns 0.
+    /// </summary>
+    internal static unsafe uint SetFile(Properties* r, sbyte* pszFile)
+    {
+        uint result;
+        if (pszFile != null)
+        {
+            var num = strlen(pszFile);
+            var ptr = (sbyte*)@new(num + 1);
+            if (ptr == null)
+            {
+                return 6u;
+            }
+            else
+            {
+                strcpy(ptr, pszFile);
+                if (*(int*)((nint)r + 8) != 0)
+                {
+                    delete(*(void**)((nint)r + 8));
+                }
+
+                *(sbyte**)((nint)r + 8) = ptr;
+            }
+        }
+
+        result = 0u;
+        return result;
+    }
+
+    /// <summary>
+    /// Same size protocol as CopyString, but pSize and the stored string are not checked for null.
+    /// A file must have been set before this is called.
+    /// </summary>
+    internal static unsafe uint GetFile(Properties* r, sbyte* pszFile, uint* pSize)
+    {
+        uint result;
+        var num = strlen(*(sbyte**)((nint)r + 8)) + 1;
+        if (pszFile == null || *(int*)pSize == 0)
+        {
+            *(int*)pSize = (int)num;
+            result = 0u;
+        }
+        else if ((uint)(*(int*)pSize) < num)
+        {
+            *(int*)pSize = (int)num;
+            result = 2u;
+        }
+        else
+        {
+            strcpy(pszFile, *(sbyte**)((nint)r + 8));
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint SetOption(Properties* r, int Option)
+    {
+        *(int*)((nint)r + 12) = Option;
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint GetOption(Properties* r, int* pOption)
+    {
+        uint result;
+        if (pOption == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pOption = *(int*)((nint)r + 12);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Setting a value also marks it available by writing 255 into its flag byte at offset 22.
+    /// </summary>
+    internal static unsafe uint SetManufacturerId(Properties* r, uint ulManufacId)
+    {
+        *(int*)((nint)r + 16) = (int)ulManufacId;
+        *(sbyte*)((nint)r + 22) = unchecked((sbyte)255);
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint GetManufacturerId(Properties* r, uint* pulManufacId, byte* pbAvailable)
+    {
+        uint result;
+        if (pulManufacId == null || pbAvailable == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulManufacId = *(int*)((nint)r + 16);
+            *pbAvailable = *(byte*)((nint)r + 22);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// The device type availability flag is the byte at offset 23.
+    /// </summary>
+    internal static unsafe uint SetDeviceType(Properties* r, ushort unType)
+    {
+        *(ushort*)((nint)r + 20) = unType;
+        *(sbyte*)((nint)r + 23) = unchecked((sbyte)255);
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint GetDeviceType(Properties* r, ushort* punType, byte* pbAvailable)
+    {
+        uint result;
+        if (punType == null || pbAvailable == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *punType = *(ushort*)((nint)r + 20);
+            *pbAvailable = *(byte*)((nint)r + 23);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint SetStationTypeFamily(Properties* r, int stationTypeFamily)
+    {
+        *(int*)((nint)r - 4 + 24) = stationTypeFamily;
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint GetStationTypeFamily(Properties* r, int* stationTypeFamily)
+    {
+        *stationTypeFamily = *(int*)((nint)r - 4 + 24);
+        var result = 0u;
+        return result;
+    }
+
+    /// <summary>
+    /// Both directory accessors are no-ops that return 0 and leave every argument untouched.
+    /// </summary>
+    internal static unsafe uint SetDirectory(Properties* r, sbyte* pszDir)
+    {
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint GetDirectory(Properties* r, sbyte* pszDir, uint* pSize)
+    {
+        var result = 0u;
+        return result;
+    }
+
+    /// <summary>
+    /// This type keeps its count at offset 28.
+    /// </summary>
+    internal static unsafe uint AddRef(Properties* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 28));
+        return result;
+    }
+
+    internal static unsafe IBLBase* GetBase(Properties* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe void Reset(TAssignmentCBImpl* r)
+    {
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        *(int*)((nint)r + 24) = 0;
+        *(int*)((nint)r + 28) = 0;
+        *(int*)((nint)r + 32) = 0;
+        *(int*)((nint)r + 36) = 0;
+        *(int*)((nint)r + 40) = 0;
+        *(int*)((nint)r + 44) = 0;
+        *(int*)((nint)r + 48) = 0;
+        *(int*)((nint)r + 52) = 0;
+        *(int*)((nint)r + 56) = 0;
+        *(int*)((nint)r + 60) = 0;
+        GcRootSet((ky*)((nint)r + 12), null);
+    }
+
+    /// <summary>
+    /// Interface id 26 maps to the object itself, and 221 to the sub-object at offset 4. The null
+    /// check keeps a null r mapping to null instead of 4. Any other id yields null and takes no
+    /// reference.
+    /// </summary>
+    internal static unsafe IBLBase* QueryInterface(TAssignmentCBImpl* r, uint iid)
+    {
+        IBLBase* result;
+        switch (iid)
+        {
+            default:
+                result = null;
+                break;
+            case 26u:
+                result = (IBLBase*)r;
+                break;
+            case 221u:
+                result = (IBLBase*)(r != null ? ((nint)r + 4) : 0);
+                break;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TAssignmentCBImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 8));
+        return result;
+    }
+
+    /// <summary>
+    /// Both completion handlers ignore every argument.
+    /// </summary>
+    internal static unsafe void OnAssignmentComplete(TAssignmentCBImpl* r, uint ulInvokeID, uint AddressID, IBLBase* pAddressSpec, byte uchDeviceRevision, byte uchDDRevision, uint ulStatus)
+    {
+    }
+
+    internal static unsafe void OnAssignmentCompleteEx(TAssignmentCBImpl* r, uint ulInvokeID, uint AddressID, IBLBase* pAddressSpec, uint ulManufacturerID, ushort unDeviceType, byte uchDeviceRevision, byte uchDDRevision, uint ulStatus)
+    {
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe ky* GcRootCreate(ky* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(ky* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe ky* GcRootSet(ky* r, TAssignmentDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(TIBLDownloadCallback* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 8));
+        return result;
+    }
+
+    internal static unsafe void Reset(TIBLDownloadCallback* r)
+    {
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        *(int*)((nint)r + 24) = 0;
+        *(int*)((nint)r + 28) = 0;
+        *(int*)((nint)r + 32) = 0;
+        *(int*)((nint)r + 36) = 0;
+        *(int*)((nint)r + 40) = 0;
+        GcRootSet((ou*)((nint)r + 12), null);
+    }
+
+    internal static unsafe IBLBase* GetBase(TIBLDownloadCallback* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe ou* GcRootCreate(ou* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(ou* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe ou* GcRootSet(ou* r, TDownloadDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe IBLBase* GetBase(LoaderProperties* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(LoaderProperties* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 12));
+        return result;
+    }
+
+    /// <summary>
+    /// Stores the option at offset 4 with no validation. The retry count is kept separately at
+    /// offset 8.
+    /// </summary>
+    internal static unsafe void SetOption(LoaderProperties* r, uint ulOption)
+    {
+        *(int*)((nint)r + 4) = (int)ulOption;
+    }
+
+    internal static unsafe uint GetOption(LoaderProperties* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe void SetRetries(LoaderProperties* r, uint ulRetries)
+    {
+        *(int*)((nint)r + 8) = (int)ulRetries;
+    }
+
+    internal static unsafe uint GetRetries(LoaderProperties* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 8));
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TIBLAlarmCallback* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe void Reset(TIBLAlarmCallback* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        *(int*)((nint)r + 24) = 0;
+        *(int*)((nint)r + 28) = 0;
+        *(int*)((nint)r + 32) = 0;
+        *(int*)((nint)r + 36) = 0;
+        GcRootSet((px*)((nint)r + 8), null);
+    }
+
+    internal static unsafe IBLBase* GetBase(TIBLAlarmCallback* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe px* GcRootCreate(px* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(px* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe px* GcRootSet(px* r, TAlarmDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe IBLBase* GetBase(SubscribeProperties* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(SubscribeProperties* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    /// <summary>
+    /// Returns 11 when no IP address string is stored, 3 for a null buffer, and otherwise copies
+    /// without a length limit.
+    /// </summary>
+    internal static unsafe uint GetIpAddress(SubscribeProperties* r, sbyte* pszIPAddress)
+    {
+        uint result;
+        if (pszIPAddress == null)
+        {
+            result = 3u;
+        }
+        else if (*(int*)((nint)r + 20) == 0)
+        {
+            result = 11u;
+        }
+        else
+        {
+            strcpy(pszIPAddress, *(sbyte**)((nint)r + 20));
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetLinkId(SubscribeProperties* r, ushort* punLinkID)
+    {
+        uint result;
+        if (punLinkID == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *punLinkID = *(ushort*)((nint)r + 8);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetNode(SubscribeProperties* r, byte* puchNode)
+    {
+        uint result;
+        if (puchNode == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchNode = *(byte*)((nint)r + 10);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetSelector(SubscribeProperties* r, byte* puchSelector)
+    {
+        uint result;
+        if (puchSelector == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchSelector = *(byte*)((nint)r + 11);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetIndex(SubscribeProperties* r, uint* pulIndex)
+    {
+        uint result;
+        if (pulIndex == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulIndex = *(int*)((nint)r + 12);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetPort(SubscribeProperties* r, short* pnPort)
+    {
+        uint result;
+        if (pnPort == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pnPort = *(short*)((nint)r + 16);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetHeaderOptions(SubscribeProperties* r, ushort* punHdrOptions)
+    {
+        uint result;
+        if (punHdrOptions == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *punHdrOptions = *(ushort*)((nint)r + 18);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Follows the same 3 / 11 / 0 rule as GetIpAddress, for the string at offset 28.
+    /// </summary>
+    internal static unsafe uint GetSubnetMask(SubscribeProperties* r, sbyte* pszSubnetMask)
+    {
+        uint result;
+        if (pszSubnetMask == null)
+        {
+            result = 3u;
+        }
+        else if (*(int*)((nint)r + 28) == 0)
+        {
+            result = 11u;
+        }
+        else
+        {
+            strcpy(pszSubnetMask, *(sbyte**)((nint)r + 28));
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Follows the same 3 / 11 / 0 rule, for the string at offset 24.
+    /// </summary>
+    internal static unsafe uint GetMulticastAddress(SubscribeProperties* r, sbyte* pszMulticastAddress)
+    {
+        uint result;
+        if (pszMulticastAddress == null)
+        {
+            result = 3u;
+        }
+        else if (*(int*)((nint)r + 24) == 0)
+        {
+            result = 11u;
+        }
+        else
+        {
+            strcpy(pszMulticastAddress, *(sbyte**)((nint)r + 24));
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Converts 64-bit seconds to UTC broken-down time. The result points to runtime storage that
+    /// the next call may overwrite.
+    /// </summary>
+    internal static unsafe tm* GmTime(long* _Time)
+    {
+        var result = _gmtime64(_Time);
+        return result;
+    }
+
+    /// <summary>
+    /// Inverse of GmTime: treats the tm as UTC, with no local time zone adjustment.
+    /// </summary>
+    internal static unsafe long MkGmTime(tm* _Tm)
+    {
+        var result = _mkgmtime64(_Tm);
+        return result;
+    }
+
+    internal static unsafe uint GetId(BlockConnectionInfo* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 8));
+        return result;
+    }
+
+    internal static unsafe uint GetProfile(BlockConnectionInfo* r, ushort* pProfile)
+    {
+        uint result;
+        if (pProfile == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pProfile = *(ushort*)((nint)r + 12);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetProfileRevision(BlockConnectionInfo* r, ushort* pProfileRev)
+    {
+        uint result;
+        if (pProfileRev == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pProfileRev = *(ushort*)((nint)r + 14);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Returns the stored pointer itself, not a copy. It stays valid only while this object lives.
+    /// </summary>
+    internal static unsafe sbyte* GetTag(BlockConnectionInfo* r)
+    {
+        sbyte* result = *(sbyte**)((nint)r + 16);
+        return result;
+    }
+
+    internal static unsafe uint AddRef(BlockConnectionInfo* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint AddRef(BlockIdentification* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetProfile(BlockIdentification* r, ushort* pProfile)
+    {
+        uint result;
+        if (pProfile == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pProfile = *(ushort*)((nint)r + 8);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetProfileRevision(BlockIdentification* r, ushort* pProfileRev)
+    {
+        uint result;
+        if (pProfileRev == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pProfileRev = *(ushort*)((nint)r + 10);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TPCObserverImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe IBLBase* GetBase(TPCObserverImpl* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe void Reset(TPCObserverImpl* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        *(int*)((nint)r + 24) = 0;
+        GcRootSet((ub*)((nint)r + 8), null);
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe ub* GcRootCreate(ub* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(ub* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe ub* GcRootSet(ub* r, TPCObserverDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(uk* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetValue(uk* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 8));
+        return result;
+    }
+
+    internal static unsafe uint Clear(uk* r)
+    {
+        Lock((CExclusiveSection*)((nint)r + 20));
+        *(int*)((nint)r + 16) = 0;
+        Unlock((CExclusiveSection*)((nint)r + 20));
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint GetCffRevision(DevIdentification* r, byte* pCFFRev)
+    {
+        uint result;
+        if (pCFFRev == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pCFFRev = *(byte*)((nint)r + 16);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetDdRevision(DevIdentification* r, byte* pDDRev)
+    {
+        uint result;
+        if (pDDRev == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pDDRev = *(byte*)((nint)r + 15);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetManufacturerId(DevIdentification* r, uint* pManufacId)
+    {
+        uint result;
+        if (pManufacId == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pManufacId = *(int*)((nint)r + 8);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetDeviceType(DevIdentification* r, ushort* pType)
+    {
+        uint result;
+        if (pType == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pType = *(ushort*)((nint)r + 12);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetDeviceRevision(DevIdentification* r, byte* pDevRev)
+    {
+        uint result;
+        if (pDevRev == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pDevRev = *(byte*)((nint)r + 14);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint AddRef(DevIdentification* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TDescriptionObserverImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe IBLBase* GetBase(TDescriptionObserverImpl* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe void Reset(TDescriptionObserverImpl* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        GcRootSet((vv*)((nint)r + 8), null);
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe vv* GcRootCreate(vv* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(vv* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe vv* GcRootSet(vv* r, TDescriptionObserverDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(DDSAddress* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetSize(DDSAddress* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 24));
+        return result;
+    }
+
+    internal static unsafe int GetAddressType(DDSAddress* r)
+    {
+        // The address type and the sub-index are returned as signed values; the other fields are
+        // unsigned.
+        var result = *(int*)((nint)r + 8);
+        return result;
+    }
+
+    internal static unsafe uint GetIndex(DDSAddress* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 12));
+        return result;
+    }
+
+    internal static unsafe uint GetOffset(DDSAddress* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 20));
+        return result;
+    }
+
+    internal static unsafe int GetSubIndex(DDSAddress* r)
+    {
+        var result = *(int*)((nint)r + 16);
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TMethodPresenterImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe void Reset(TMethodPresenterImpl* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        *(int*)((nint)r + 24) = 0;
+        *(int*)((nint)r + 28) = 0;
+        *(int*)((nint)r + 32) = 0;
+        *(int*)((nint)r + 36) = 0;
+        GcRootSet((yi*)((nint)r + 8), null);
+    }
+
+    internal static unsafe uint AddRef(TMethodExecutionNotifyImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe void Reset(TMethodExecutionNotifyImpl* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        GcRootSet((yj*)((nint)r + 8), null);
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe yi* GcRootCreate(yi* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(yi* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe yi* GcRootSet(yi* r, TMethodPresenterDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe yj* GcRootCreate(yj* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(yj* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe yj* GcRootSet(yj* r, TMethodExecutionDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(TDDSFileInstanceObserverImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe IBLBase* GetBase(TDDSFileInstanceObserverImpl* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe void Reset(TDDSFileInstanceObserverImpl* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        GcRootSet((yz*) ((nint) r + 8), null);
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe yz* GcRootCreate(yz* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(yz* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe yz* GcRootSet(yz* r, TFileInstanceObserverDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(abm* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetValue(abm* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 8));
+        return result;
+    }
+
+    internal static unsafe uint Clear(abm* r)
+    {
+        Lock((CExclusiveSection*)((nint)r + 20));
+        *(int*)((nint)r + 16) = 0;
+        Unlock((CExclusiveSection*)((nint)r + 20));
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TIBLSoftwareDownloadCallback* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe IBLBase* GetBase(TIBLSoftwareDownloadCallback* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe void Reset(TIBLSoftwareDownloadCallback* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        *(int*)((nint)r + 24) = 0;
+        *(int*)((nint)r + 28) = 0;
+        *(int*)((nint)r + 32) = 0;
+        *(int*)((nint)r + 36) = 0;
+        GcRootSet((aby*)((nint)r + 8), null);
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe aby* GcRootCreate(aby* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(aby* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe aby* GcRootSet(aby* r, TSoftwareDownloadDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(TClearCBImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe IBLBase* GetBase(TClearCBImpl* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe aco* GcRootCreate(aco* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    internal static unsafe aco* GcRootCreate(aco* r, TClearDelegates t)
+    {
+        var value = (nint)GCHandle.Alloc(t);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(aco* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe aco* GcRootSet(aco* r, TClearDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    /// <summary>
+    /// Copies only the target object from r into the existing handle of s. The two slots still hold
+    /// separate handles, and each must be freed on its own.
+    /// </summary>
+    internal static unsafe aco* GcRootCopy(aco* s, aco* r)
+    {
+        TClearDelegates target = null;
+        target = GcRootGet(r);
+        var value = new nint((void*)(*(int*)s));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = target;
+        return s;
+    }
+
+    internal static unsafe TClearDelegates GcRootGet(aco* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        return (TClearDelegates)gCHandle.Target;
+    }
+
+    internal static unsafe void Reset(TUploadCBImpl* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        *(int*)((nint)r + 24) = 0;
+        *(int*)((nint)r + 28) = 0;
+        *(int*)((nint)r + 32) = 0;
+        GcRootSet((ade*)((nint)r + 8), null);
+    }
+
+    internal static unsafe IBLBase* GetBase(TUploadCBImpl* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TUploadCBImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe ade* GcRootCreate(ade* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(ade* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe ade* GcRootSet(ade* r, TUploadDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe UPL_FILTER_TYPE GetFilterType(CUploadFilter* r)
+    {
+        var result = (UPL_FILTER_TYPE)(*(int*)((nint)r + 8));
+        return result;
+    }
+
+    internal static unsafe uint AddRef(CUploadOptions* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetOptions(CUploadOptions* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 8));
+        return result;
+    }
+
+    internal static unsafe uint AddRef(CUploadFilter* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    /// <summary>
+    /// Returns 11 when no filter string is stored. Otherwise it follows the CopyString protocol.
+    /// </summary>
+    internal static unsafe uint GetFilterString(CUploadFilter* r, sbyte* pszOut, uint* pSize)
+    {
+        uint result;
+        if (*(int*)((nint)r + 12) == 0)
+        {
+            result = 11u;
+        }
+        else
+        {
+            result = CopyString(*(sbyte**)((nint)r + 12), pszOut, pSize);
+        }
+
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool HasFilterString(CUploadFilter* r)
+    {
+        bool result;
+        if (*(int*)((nint)r + 12) == 0)
+        {
+            result = false;
+        }
+        else
+        {
+            result = true;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint AddRef(adt* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetValue(adt* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 8));
+        return result;
+    }
+
+    internal static unsafe uint Clear(adt* r)
+    {
+        Lock((CExclusiveSection*)((nint)r + 20));
+        *(int*)((nint)r + 16) = 0;
+        Unlock((CExclusiveSection*)((nint)r + 20));
+        var result = 0u;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(H1AssignProperties* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 40));
+        return result;
+    }
+
+    /// <summary>
+    /// The count is at offset 40. Reaching zero frees the object, and the caller must not use it
+    /// afterwards.
+    /// </summary>
+    internal static unsafe uint Release(H1AssignProperties* r)
+    {
+        var num = 0;
+        num = InterlockedDecrement((int*)((nint)r + 40));
+        if (num == 0)
+        {
+            delete(r);
+        }
+
+        var result = (uint)num;
+        return result;
+    }
+
+    internal static unsafe uint GetNode(H1AssignProperties* r, byte* puchNode)
+    {
+        uint result;
+        if (puchNode == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchNode = *(byte*)((nint)r + 37);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Copies exactly 32 bytes of the tag with strncpy. A tag that fills all 32 bytes leaves the
+    /// output without a terminator, so the buffer must hold at least 32 bytes.
+    /// </summary>
+    internal static unsafe uint GetPdTag(H1AssignProperties* r, sbyte* pszPDTag)
+    {
+        uint result;
+        if (pszPDTag == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            strncpy(pszPDTag, (sbyte*)((nint)r + 4), 32u);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetClockSyncInterval(H1AssignProperties* r, byte* puchAPClockSyncInterval)
+    {
+        uint result;
+        if (puchAPClockSyncInterval == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchAPClockSyncInterval = *(byte*)((nint)r + 39);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetPrimaryTimePublisher(H1AssignProperties* r, byte* puchPrimaryAPTimePublisher)
+    {
+        uint result;
+        if (puchPrimaryAPTimePublisher == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchPrimaryAPTimePublisher = *(byte*)((nint)r + 38);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint AddRef(H1CLConnectionProperties* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 12));
+        return result;
+    }
+
+    /// <summary>
+    /// The count is at offset 12. Zero frees the object.
+    /// </summary>
+    internal static unsafe uint Release(H1CLConnectionProperties* r)
+    {
+        var num = 0;
+        num = InterlockedDecrement((int*)((nint)r + 12));
+        if (num == 0)
+        {
+            delete(r);
+        }
+
+        var result = (uint)num;
+        return result;
+    }
+
+    internal static unsafe uint GetVfdNumber(H1CLConnectionProperties* r, byte* puchVFDNumber)
+    {
+        uint result;
+        if (puchVFDNumber == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchVFDNumber = *(byte*)((nint)r + 4);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetVcrIndex(H1CLConnectionProperties* r, ushort* punVCRIndex)
+    {
+        uint result;
+        if (punVCRIndex == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *punVCRIndex = *(ushort*)((nint)r + 6);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetServerLocalAddress(H1CLConnectionProperties* r, uint* pulServersFasDllLocalAddr)
+    {
+        uint result;
+        if (pulServersFasDllLocalAddr == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulServersFasDllLocalAddr = *(int*)((nint)r + 8);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Clears the 15 callback slots from offset 12 to 68 and releases the H1 delegates.
+    /// </summary>
+    internal static unsafe void Reset(TH1CommLayerCBImpl* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        *(int*)((nint)r + 20) = 0;
+        *(int*)((nint)r + 24) = 0;
+        *(int*)((nint)r + 28) = 0;
+        *(int*)((nint)r + 32) = 0;
+        *(int*)((nint)r + 36) = 0;
+        *(int*)((nint)r + 40) = 0;
+        *(int*)((nint)r + 44) = 0;
+        *(int*)((nint)r + 48) = 0;
+        *(int*)((nint)r + 52) = 0;
+        *(int*)((nint)r + 56) = 0;
+        *(int*)((nint)r + 60) = 0;
+        *(int*)((nint)r + 64) = 0;
+        *(int*)((nint)r + 68) = 0;
+        GcRootSet((aer*)((nint)r + 8), null);
+    }
+
+    internal static unsafe IBLBase* GetBase(TH1CommLayerCBImpl* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    internal static unsafe uint AddRef(TH1CommLayerCBImpl* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    /// <summary>
+    /// Received data and confirmations are accepted and ignored here.
+    /// </summary>
+    internal static unsafe void OnDataReceived(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef, uint dataLength, byte* data)
+    {
+    }
+
+    internal static unsafe void OnConfirmation(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef)
+    {
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe aer* GcRootCreate(aer* r)
+    {
+        var value = (nint)GCHandle.Alloc(null);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(aer* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe aer* GcRootSet(aer* r, TH1CommLayerDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+
+    internal static unsafe uint AddRef(H1FindTagProperties* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    /// <summary>
+    /// The count is at offset 4. Zero frees the object.
+    /// </summary>
+    internal static unsafe uint Release(H1FindTagProperties* r)
+    {
+        var num = InterlockedDecrement((int*)((nint)r + 4));
+        if (num == 0)
+        {
+            delete(r);
+        }
+
+        var result = (uint)num;
+        return result;
+    }
+
+    internal static unsafe uint GetQueryType(H1FindTagProperties* r, H1CL_QUERY_TYPE* pQueryType)
+    {
+        uint result;
+        if (pQueryType == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pQueryType = *(int*)((nint)r + 116);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetDestinationAddress(H1FindTagProperties* r, uint* pulDestinationAddress)
+    {
+        uint result;
+        if (pulDestinationAddress == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulDestinationAddress = *(int*)((nint)r + 112);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetPdTag(H1FindTagProperties* r, sbyte* pszPDTag)
+    {
+        uint result;
+        if (pszPDTag == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            // Tags are 32-byte fields that may lack a terminator (PD at 8, VFD at 41, FB at 74).
+            // Each copy moves at most 32 bytes, and the caller's buffer must hold at least 32.
+            strncpy(pszPDTag, (sbyte*)((nint)r + 8), 32u);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetVfdTag(H1FindTagProperties* r, sbyte* pszVFDTag)
+    {
+        uint result;
+        if (pszVFDTag == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            strncpy(pszVFDTag, (sbyte*)((nint)r + 41), 32u);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetFbTag(H1FindTagProperties* r, sbyte* pszFBTag)
+    {
+        uint result;
+        if (pszFBTag == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            strncpy(pszFBTag, (sbyte*)((nint)r + 74), 32u);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetElementId(H1FindTagProperties* r, uint* pulElementId)
+    {
+        uint result;
+        if (pulElementId == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulElementId = *(int*)((nint)r + 108);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetOptions(H1CLOpenProperties* r)
+    {
+        var result = (uint)(*(int*)((nint)r + 44));
+        return result;
+    }
+
+    internal static unsafe uint AddRef(H1CLOpenProperties* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    internal static unsafe uint GetLinkId(H1CLOpenProperties* r, ushort* punLinkID)
+    {
+        uint result;
+        if (punLinkID == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *punLinkID = *(ushort*)((nint)r + 30);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetSerialNumber(H1CLOpenProperties* r, uint* pSerialNumber)
+    {
+        uint result;
+        if (pSerialNumber == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pSerialNumber = *(int*)((nint)r + 36);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetPhysicalDeviceType(H1CLOpenProperties* r, H1CL_PHYSICAL_DEVICE_TYPE* pPhysicalDeviceType)
+    {
+        uint result;
+        if (pPhysicalDeviceType == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pPhysicalDeviceType = *(int*)((nint)r + 40);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetChannel(H1CLOpenProperties* r, int* piChannel)
+    {
+        uint result;
+        if (piChannel == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)piChannel = *(int*)((nint)r + 32);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetNode(H1CLOpenProperties* r, byte* puchNode)
+    {
+        uint result;
+        if (puchNode == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchNode = *(byte*)((nint)r + 8);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetSlotTime(H1CLOpenProperties* r, ushort* punSlotTime)
+    {
+        uint result;
+        if (punSlotTime == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *punSlotTime = *(ushort*)((nint)r + 16);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetMaxResponseDelay(H1CLOpenProperties* r, byte* puchMaxResponseDelay)
+    {
+        uint result;
+        if (puchMaxResponseDelay == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchMaxResponseDelay = *(byte*)((nint)r + 18);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetMinInterPduDelay(H1CLOpenProperties* r, byte* puchMinInterPDUDelay)
+    {
+        uint result;
+        if (puchMinInterPDUDelay == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchMinInterPDUDelay = *(byte*)((nint)r + 19);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetFirstUnpolledNode(H1CLOpenProperties* r, byte* puchFirstUnpolledNode)
+    {
+        uint result;
+        if (puchFirstUnpolledNode == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchFirstUnpolledNode = *(byte*)((nint)r + 20);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetNumConsecUnpolledNodes(H1CLOpenProperties* r, byte* puchNumConsecUnpolledNodes)
+    {
+        uint result;
+        if (puchNumConsecUnpolledNodes == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *puchNumConsecUnpolledNodes = *(byte*)((nint)r + 21);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetPollTime(H1CLOpenProperties* r, uint* pulPollTime)
+    {
+        uint result;
+        if (pulPollTime == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *(int*)pulPollTime = *(int*)((nint)r + 24);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe uint GetUseAutomaticVcrConfiguration(H1CLOpenProperties* r, byte* pbUseAutomaticVCRConfiguration)
+    {
+        uint result;
+        if (pbUseAutomaticVCRConfiguration == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *pbUseAutomaticVCRConfiguration = *(byte*)((nint)r + 28);
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Unlike the H1 tag getters, this copies a pointed-to string with no length limit.
+    /// </summary>
+    internal static unsafe uint GetPdTag(H1CLOpenProperties* r, sbyte* pszPDTag)
+    {
+        uint result;
+        if (pszPDTag == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            strcpy(pszPDTag, *(sbyte**)((nint)r + 12));
+            result = 0u;
+        }
+
+        return result;
+    }
+
+    internal static unsafe void Reset(TMobiLinkParameterHandler* r)
+    {
+        *(int*)((nint)r + 12) = 0;
+        *(int*)((nint)r + 16) = 0;
+        GcRootSet((afy*)((nint)r + 8), null);
+    }
+
+    internal static unsafe uint AddRef(TMobiLinkParameterHandler* r)
+    {
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        return result;
+    }
+
+    /// <summary>
+    /// Pins the given delegates immediately rather than creating an empty handle.
+    /// </summary>
+    internal static unsafe afy* GcRootCreate(afy* r, TMobiLinkParametersDelegates t)
+    {
+        var value = (nint)GCHandle.Alloc(t);
+        *(int*)r = (int)value;
+        return r;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void GcRootFree(afy* r)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Free();
+        *(int*)r = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe afy* GcRootSet(afy* r, TMobiLinkParametersDelegates t)
+    {
+        var value = new nint((void*)(*(int*)r));
+        var gCHandle = (GCHandle)value;
+        gCHandle.Target = t;
+        return r;
+    }
+}

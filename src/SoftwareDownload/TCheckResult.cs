@@ -1,0 +1,215 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX.SoftwareDownload {
+	/// <summary>
+	/// Result of checking a software package against a device. Result holds the overall outcome,
+	/// and each other property carries the mismatching values for one kind of inconsistency.
+	/// </summary>
+	public class TCheckResult: System.IDisposable {
+		/// <summary>
+		/// No code here assigns these fields, so each keeps its default (null for the references)
+		/// unless set elsewhere in the class.
+		/// </summary>
+		private E_SW_DL_CHECK_RESULT _Result;
+
+		private TInconsistentManufacturer_Name_Header _InconsistentManufacturer_Name_Header;
+
+		private TInconsistentDeviceFamily_Name_Header _InconsistentDeviceFamily_Name_Header;
+
+		private TInconsistentDeviceType_Name_Header _InconsistentDeviceType_Name_Header;
+
+		private TInconsistentDomainName_Name_Header _InconsistentDomainName_Name_Header;
+
+		private TInconsistentSoftwareName_Name_Header _InconsistentSoftwareName_Name_Header;
+
+		private TInconsistentSoftwareRevision_Name_Header _InconsistentSoftwareRevision_Name_Header;
+
+		private TInconsistentDeviceID_Name_Device _InconsistentDeviceID_Name_Device;
+
+		private TInvalidDomainName _InvalidDomainName;
+
+		private TInconsistentManufacturer_Name_Descriptor _InconsistentManufacturer_Name_Descriptor;
+
+		private TInconsistentDeviceFamily_Name_Descriptor _InconsistentDeviceFamily_Name_Descriptor;
+
+		private TInconsistentDeviceType_Name_Descriptor _InconsistentDeviceType_Name_Descriptor;
+
+		private TInconsistentSoftwareRevision_Name_Descriptor _InconsistentSoftwareRevision_Name_Descriptor;
+
+		private TInconsistentSoftwareName_Name_Descriptor _InconsistentSoftwareName_Name_Descriptor;
+
+		private TInconsistentDeviceRevision_Header_Descriptor _InconsistentDeviceRevision_Header_Descriptor;
+
+		private TInconsistentDDRevision_Header_Descriptor _InconsistentDDRevision_Header_Descriptor;
+
+		/// <summary>
+		/// Managed disposal runs the same owned-object cleanup as finalization; the held descriptor
+		/// objects are not disposed here.
+		/// </summary>
+		private void TCheckResult_Cleanup() {
+			TCheckResult_Cleanup_OwnObjects();
+		} //TCheckResult_Cleanup
+
+		private void TCheckResult_Cleanup_OwnObjects() {
+		} //TCheckResult_Cleanup_OwnObjects
+
+		/// <summary>
+		/// Read this first to decide which of the detail properties below apply.
+		/// </summary>
+		public E_SW_DL_CHECK_RESULT Result {
+			get {
+				E_SW_DL_CHECK_RESULT funcResult_ = default(E_SW_DL_CHECK_RESULT);
+				funcResult_ = _Result;
+				return funcResult_;
+			}
+		}
+
+		/// <summary>
+		/// May be null when this kind of mismatch was not reported.
+		/// </summary>
+		public TInconsistentManufacturer_Name_Header InconsistentManufacturer_Name_Header {
+			get {
+				TInconsistentManufacturer_Name_Header funcResult_ = default(TInconsistentManufacturer_Name_Header);
+				funcResult_ = _InconsistentManufacturer_Name_Header;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentDeviceFamily_Name_Header InconsistentDeviceFamily_Name_Header {
+			get {
+				TInconsistentDeviceFamily_Name_Header funcResult_ = default(TInconsistentDeviceFamily_Name_Header);
+				funcResult_ = _InconsistentDeviceFamily_Name_Header;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentDeviceType_Name_Header InconsistentDeviceType_Name_Header {
+			get {
+				TInconsistentDeviceType_Name_Header funcResult_ = default(TInconsistentDeviceType_Name_Header);
+				funcResult_ = _InconsistentDeviceType_Name_Header;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentDomainName_Name_Header InconsistentDomainName_Name_Header {
+			get {
+				TInconsistentDomainName_Name_Header funcResult_ = default(TInconsistentDomainName_Name_Header);
+				funcResult_ = _InconsistentDomainName_Name_Header;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentSoftwareName_Name_Header InconsistentSoftwareName_Name_Header {
+			get {
+				TInconsistentSoftwareName_Name_Header funcResult_ = default(TInconsistentSoftwareName_Name_Header);
+				funcResult_ = _InconsistentSoftwareName_Name_Header;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentSoftwareRevision_Name_Header InconsistentSoftwareRevision_Name_Header {
+			get {
+				TInconsistentSoftwareRevision_Name_Header funcResult_ = default(TInconsistentSoftwareRevision_Name_Header);
+				funcResult_ = _InconsistentSoftwareRevision_Name_Header;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentDeviceID_Name_Device InconsistentDeviceID_Name_Device {
+			get {
+				TInconsistentDeviceID_Name_Device funcResult_ = default(TInconsistentDeviceID_Name_Device);
+				funcResult_ = _InconsistentDeviceID_Name_Device;
+				return funcResult_;
+			}
+		}
+
+		public TInvalidDomainName InvalidDomainName {
+			get {
+				TInvalidDomainName funcResult_ = default(TInvalidDomainName);
+				funcResult_ = _InvalidDomainName;
+				return funcResult_;
+			}
+		}
+
+		/// <summary>
+		/// May be null; callers should check before reading values from it.
+		/// </summary>
+		public TInconsistentManufacturer_Name_Descriptor InconsistentManufacturer_Name_Descriptor {
+			get {
+				TInconsistentManufacturer_Name_Descriptor funcResult_ = default(TInconsistentManufacturer_Name_Descriptor);
+				funcResult_ = _InconsistentManufacturer_Name_Descriptor;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentDeviceFamily_Name_Descriptor InconsistentDeviceFamily_Name_Descriptor {
+			get {
+				TInconsistentDeviceFamily_Name_Descriptor funcResult_ = default(TInconsistentDeviceFamily_Name_Descriptor);
+				funcResult_ = _InconsistentDeviceFamily_Name_Descriptor;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentDeviceType_Name_Descriptor InconsistentDeviceType_Name_Descriptor {
+			get {
+				TInconsistentDeviceType_Name_Descriptor funcResult_ = default(TInconsistentDeviceType_Name_Descriptor);
+				funcResult_ = _InconsistentDeviceType_Name_Descriptor;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentSoftwareRevision_Name_Descriptor InconsistentSoftwareRevision_Name_Descriptor {
+			get {
+				TInconsistentSoftwareRevision_Name_Descriptor funcResult_ = default(TInconsistentSoftwareRevision_Name_Descriptor);
+				funcResult_ = _InconsistentSoftwareRevision_Name_Descriptor;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentSoftwareName_Name_Descriptor InconsistentSoftwareName_Name_Descriptor {
+			get {
+				TInconsistentSoftwareName_Name_Descriptor funcResult_ = default(TInconsistentSoftwareName_Name_Descriptor);
+				funcResult_ = _InconsistentSoftwareName_Name_Descriptor;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentDeviceRevision_Header_Descriptor InconsistentDeviceRevision_Header_Descriptor {
+			get {
+				TInconsistentDeviceRevision_Header_Descriptor funcResult_ = default(TInconsistentDeviceRevision_Header_Descriptor);
+				funcResult_ = _InconsistentDeviceRevision_Header_Descriptor;
+				return funcResult_;
+			}
+		}
+
+		public TInconsistentDDRevision_Header_Descriptor InconsistentDDRevision_Header_Descriptor {
+			get {
+				TInconsistentDDRevision_Header_Descriptor funcResult_ = default(TInconsistentDDRevision_Header_Descriptor);
+				funcResult_ = _InconsistentDDRevision_Header_Descriptor;
+				return funcResult_;
+			}
+		}
+
+		/// <summary>
+		/// Both branches reach the owned-object cleanup, so it must stay safe to call from a
+		/// finalizer, without touching other managed objects.
+		/// </summary>
+		protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isDisposing) {
+			if (isDisposing) {
+				TCheckResult_Cleanup();
+			} else {
+				TCheckResult_Cleanup_OwnObjects();
+			}
+		}
+
+		/// <summary>
+		/// Suppressing finalization is needed so the owned-object cleanup does not run a second
+		/// time from the finalizer.
+		/// </summary>
+		public void Dispose() {
+			Dispose(true);
+			System.GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using RENNELIX.Common;
+
+namespace RENNELIX.SoftwareDownload {
+	public partial class TSoftwareDownload: TComponentBase {
+		/// <summary>
+		/// Raw pointer to the native software download interface; it is not reference-counted by
+		/// the garbage collector.
+		/// </summary>
+		private unsafe IBLSoftwareDownload* _iblSoftwareDownload;
+
+		private unsafe IBLBase* _iblBase;
+
+		private Byte _commLayerId;
+
+		private bool _hasListener;
+
+		private TCITSoftwareDownload _softwaredownload;
+
+		private TCITMessager _messager;
+
+		private void TSoftwareDownload_Cleanup() {
+			TCITSoftwareDownload_Cleanup_OwnObjects();
+		} //TSoftwareDownload_Cleanup
+
+		public TCITSoftwareDownload pSoftwareDownload {
+			get {
+				TCITSoftwareDownload funcResult_ = default(TCITSoftwareDownload);
+				funcResult_ = _softwaredownload;
+				return funcResult_;
+			}
+		}
+
+		public TCITMessager Messager {
+			get {
+				TCITMessager funcResult_ = default(TCITMessager);
+				funcResult_ = _messager;
+				return funcResult_;
+			}
+		}
+
+		/// <summary>
+		/// The native software download interface is handed back as its base interface, which the
+		/// shared component base uses to query the version.
+		/// </summary>
+		protected unsafe override IBLBase* GetVersionBaseInterface() {
+			IBLBase* funcResult_ = default(IBLBase*);
+			IBLSoftwareDownload* lpICITSoftwareDownload = null;
+			lpICITSoftwareDownload = GetSoftwareDownloadInterface();
+			funcResult_ = (IBLBase*)lpICITSoftwareDownload;
+			return funcResult_;
+		} //GetVersionBaseInterface
+
+		/// <summary>
+		/// The finally blocks make sure the base class is disposed even if the local cleanup
+		/// throws.
+		/// </summary>
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isDisposing) {
+			if (isDisposing) {
+				try {
+					TSoftwareDownload_Cleanup();
+				} finally {
+					base.Dispose(true);
+				}
+
+			} else {
+				try {
+					TCITSoftwareDownload_Cleanup_OwnObjects();
+				} finally {
+					base.Dispose(false);
+				}
+
+			}
+
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace RENNELIX {
+    
+    unsafe public partial class TStream : IDisposable
+    {
+        
+        private IBLStream* _iblStream;
+        
+        private void ReleaseResources()
+        {
+            ReleaseUnmanagedResources();
+        }
+        
+        /// <summary>
+        /// The unmanaged release runs on both paths, because ReleaseResources itself calls
+        /// ReleaseUnmanagedResources.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing) {
+                this.ReleaseResources();
+            }
+            else {
+                this.ReleaseUnmanagedResources();
+            }
+        }
+        
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+
+namespace RENNELIX
+{
+    namespace Alarms
+    {
+        /// <summary>
+        /// the base class for all kinds of alarm
+        /// </summary>
+        /// <remarks>This class cannot be instantiated. One used whose aim is to show the structure of alarm classes.</remarks>
+        public partial class TSubscribe : IDisposable
+        {
+            private TCITAlarm _alarmCB;
+
+            private unsafe IBLCLSubscribe* _iblCLSubscribe;
+            private unsafe IBLBase* _iblBase;
+            private bool _hasListener;
+            private int _lSubscriptions;
+
+            private void DisposeTrace()
+            {
+                DisposeTraceExplicit();
+            }
+
+            /// <summary>
+            /// Alarm callback target for this subscription; it may be null until it is assigned
+            /// elsewhere in this partial class.
+            /// </summary>
+            public TCITAlarm AlarmCB
+            {
+                get
+                {
+                    unchecked
+                    {
+                        return _alarmCB;
+                    }
+                }
+            }
+
+            #region IDisposable Members
+
+            /// <summary>
+            /// Both branches end in DisposeTraceExplicit, so native cleanup runs whether this is
+            /// reached from Dispose or from finalization.
+            /// </summary>
+            protected virtual void Dispose(bool isDisposing)
+            {
+                if (isDisposing)
+                {
+                    DisposeTrace();
+                }
+                else
+                {
+                    // Ensure that any C++ resources are deallocated
+                    DisposeTraceExplicit();
+                }
+            }
+
+            /// <summary>
+            /// Cleans up all associated resources
+            /// </summary>
+            public void Dispose()
+            {
+                Dispose(true);
+                // The native cleanup has already run, so the finalizer must not run it a second
+                // time.
+                GC.SuppressFinalize(this);
+            }
+            #endregion
+        }
+    }
+
+}

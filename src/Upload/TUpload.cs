@@ -1,0 +1,76 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using RENNELIX.Common;
+
+namespace RENNELIX.Upload {
+	public partial class TUpload: TComponentBase {
+		/// <summary>
+		/// Raw native pointers are kept alongside the managed notifier; they must stay valid while
+		/// native callbacks can arrive.
+		/// </summary>
+		private TUploadNotifier _notifier;
+
+		private TCITMessager _messager;
+
+		unsafe private IBLUpload* _iblUpload;
+
+		unsafe private IBLBase* _iblUploadCB;
+
+		unsafe private IBLBase* _iblErrorCB;
+
+		private void TUpload_Cleanup() {
+			TCITSoftwareUpload_Cleanup_OwnObjects();
+		} //TUpload_Cleanup
+
+		public TUploadNotifier Notifier {
+			get {
+				TUploadNotifier funcResult_ = default(TUploadNotifier);
+				funcResult_ = _notifier;
+				return funcResult_;
+			}
+		}
+
+		public TCITMessager Messager {
+			get {
+				TCITMessager funcResult_ = default(TCITMessager);
+				funcResult_ = _messager;
+				return funcResult_;
+			}
+		}
+
+		/// <summary>
+		/// The native upload interface is exposed as its base interface for the shared version
+		/// query.
+		/// </summary>
+		protected unsafe override IBLBase* GetVersionBaseInterface() {
+			IBLBase* funcResult_ = default(IBLBase*);
+			IBLUpload* lpICITSoftwareUpload = null;
+			lpICITSoftwareUpload = GetUploadInterface();
+			funcResult_ = (IBLBase*)lpICITSoftwareUpload;
+			return funcResult_;
+		} //GetVersionBaseInterface
+
+		/// <summary>
+		/// The finally blocks make sure the base class is disposed even if the upload cleanup
+		/// throws.
+		/// </summary>
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isDisposing) {
+			if (isDisposing) {
+				try {
+					TUpload_Cleanup();
+				} finally {
+					base.Dispose(true);
+				}
+
+			} else {
+				try {
+					TCITSoftwareUpload_Cleanup_OwnObjects();
+				} finally {
+					base.Dispose(false);
+				}
+
+			}
+
+		}
+	}
+}

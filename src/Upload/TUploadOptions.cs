@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+
+namespace RENNELIX.Upload {
+	/// <summary>
+	/// Settings for an upload: the content to fetch and a list of filters that have already been
+	/// validated.
+	/// </summary>
+	public class TUploadOptions {
+		private UploadContent _content;
+
+		private List<TUploadFilter> _filterList;
+
+		public TUploadOptions(UploadContent content) {
+			_content = content;
+			_filterList = new List<TUploadFilter>();
+		}
+
+		/// <summary>
+		/// Null or invalid filters throw instead of being stored, so the list only ever holds
+		/// filters that passed validation.
+		/// </summary>
+		public void AddFilter(TUploadFilter filter) {
+			if (filter == null) {
+				throw new TAPIException(TAPIError.InvalidPointer);
+			} else {
+				UploadFilterValidationResult resultCode = filter.ValidateFilter();
+				if (resultCode != UploadFilterValidationResult.Valid) {
+					throw new TAPIException(TAPIError.InvalidArgument);
+				} else {
+					_filterList.Add(filter);
+				}
+
+			}
+
+		}
+
+		public UploadContent Content {
+			get {
+				UploadContent funcResult_ = default(UploadContent);
+				funcResult_ = _content;
+				return funcResult_;
+			}
+		}
+
+		/// <summary>
+		/// Returns the live list, not a copy, so callers can add items that skip validation.
+		/// </summary>
+		public List<TUploadFilter> Filters {
+			get {
+				List<TUploadFilter> funcResult_ = default(List<TUploadFilter>);
+				funcResult_ = _filterList;
+				return funcResult_;
+			}
+		}
+	}
+}

@@ -1,0 +1,464 @@
+using System;
+using System.Security;
+
+namespace RENNELIX
+{
+  /// <summary>
+  /// Exception thrown by the API.
+  /// </summary>
+  public class TAPIException : Exception
+  {
+    /// <summary>
+    /// The error that caused this exception.
+    /// </summary>
+    protected TAPIError _error;
+
+    /// <summary>
+    /// Creates a <see cref="TAPIException"/> object.
+    /// </summary>
+    /// <param name="error">The error that caused this exception.</param>
+    public TAPIException(TAPIError error)
+    {
+      // The error is stored as given and is returned unchanged by Error.
+      _error = error;
+    }
+
+    /// <summary>
+    /// The error that caused this exception.
+    /// </summary>
+    public virtual TAPIError Error {
+      get {
+        TAPIError result = _error;
+        return result;
+      }
+    }
+  }
+}
+
+namespace RENNELIX.Common
+{
+  /// <summary>
+  /// Contains information about component versions.
+  /// </summary>
+  public abstract class TVersion : IVersion, IDisposable
+  {
+    /// <summary>
+    /// Returns the unmanaged part of the version component.
+    /// </summary>
+    protected abstract unsafe IBLBase* GetVersionBaseInterface();
+
+    /// <summary>
+    /// Creates a <see cref="TVersion"/> object.
+    /// </summary>
+    public TVersion()
+    {
+    }
+
+    #region IDisposable methods
+    /// <summary>
+    /// Handles the resources allocated by this object.
+    /// </summary>
+    private void Internal_Dispose()
+    {
+    }
+
+    /// <summary>
+    /// Releases the resources used by this object.
+    /// </summary>
+    protected virtual void Dispose(bool disposing)
+    {
+      // Managed cleanup runs only on an explicit Dispose; on the finalizer path other managed
+      // objects may already be collected.
+      if (disposing) {
+        Internal_Dispose();
+      }
+    }
+
+    /// <summary>
+    /// Releases the resources used by this object.
+    /// </summary>
+    public void Dispose()
+    {
+      Dispose(true);
+      // After an explicit Dispose nothing is left for a finalizer to do, so finalization is
+      // suppressed.
+      GC.SuppressFinalize(this);
+    }
+    #endregion IDisposable methods
+  }
+
+  /// <summary>
+  /// Contains a communication layer address specification. The specified communication
+  /// address is used to identify a device.
+  /// </summary>
+  public class TCLAddressSpec
+  {
+    /// <summary>
+    /// The device identifier.
+    /// </summary>
+    protected string _DeviceID = null;
+    /// <summary>
+    /// The hardware address of the master FF Interface Unit (FF-IU).
+    /// </summary>
+    protected string _HostString = null;
+    /// <summary>
+    /// The link identifier.
+    /// </summary>
+    protected ushort _LinkID = 0;
+    /// <summary>
+    /// Identifies the FF-IU whithin an FF-IU network (1 is typical for PC server control).
+    /// </summary>
+    protected byte _Node = 0;
+    /// <summary>
+    /// The physical device (PD) tag.
+    /// </summary>
+    protected string _PDTag;
+    /// <summary>
+    /// The HSE tag.
+    /// </summary>
+    protected string _HSETag;
+
+    /// <summary>
+    /// Creates a new <see cref="TCLAddressSpec"/> object.
+    /// </summary>
+    public TCLAddressSpec()
+    {
+    }
+
+    /// <summary>
+    /// Creates a new <see cref="TCLAddressSpec"/> object.
+    /// </summary>
+    public TCLAddressSpec(string DeviceID, string HostString, ushort LinkID, byte Node, string PDTag, string HSETag)
+    {
+      // All values are stored without validation, so null tags or a zero link or node are accepted
+      // as given.
+      _DeviceID = DeviceID;
+      _HostString = HostString;
+      _LinkID = LinkID;
+      _Node = Node;
+      _PDTag = PDTag;
+      _HSETag = HSETag;
+    }
+
+    /// <summary>
+    /// Clones this <see cref="TCLAddressSpec"/> onject.
+    /// </summary>
+    /// <returns>A clone of this <see cref="TCLAddressSpec"/> object.</returns>
+    public TCLAddressSpec Clone()
+    {
+      // The PD tag is read through PDDTag, whose getter returns _PDTag, so the clone carries the
+      // same tag. Strings are immutable, so sharing the references still gives an independent
+      // copy.
+      TCLAddressSpec result = new TCLAddressSpec(this.DeviceID,
+                                                 this.HostString,
+                                                 this.LinkID,
+                                                 this.Node,
+                                                 this.PDDTag,
+                                                 this.HSETag);
+      return result;
+    }
+
+    #region properties
+    /// <summary>
+    /// The device identifier.
+    /// </summary>
+    public string DeviceID {
+      get {
+        string result = _DeviceID;
+        return result;
+      }
+      set {
+        _DeviceID = value;
+      }
+    }
+
+    /// <summary>
+    /// The hardware address of the master FF Interface Unit (FF-IU).
+    /// </summary>
+     public string HostString {
+      get {
+        string result = _HostString;
+        return result;
+      }
+      set {
+        _HostString = value;
+      }
+    }
+
+    /// <summary>
+    /// The link identifier.
+    /// </summary>
+    public ushort LinkID {
+      get {
+        ushort result = _LinkID;
+        return result;
+      }
+      set {
+        _LinkID = value;
+      }
+    }
+
+    /// <summary>
+    /// Identifies the FF-IU whithin an FF-IU network (1 is typical for PC server control).
+    /// </summary>
+    public byte Node {
+      get {
+        byte result = _Node;
+        return result;
+      }
+      set {
+        _Node = value;
+      }
+    }
+
+    /// <summary>
+    /// The physical device (PD) tag.
+    /// </summary>
+    public string PDDTag {
+      get {
+        string result = _PDTag;
+        return result;
+      }
+      set {
+        _PDTag = value;
+      }
+    }
+
+    /// <summary>
+    /// The HSE tag.
+    /// </summary>
+    public string HSETag {
+      get {
+        string result = _HSETag;
+        return result;
+      }
+      set {
+        _HSETag = value;
+      }
+    }
+    #endregion properties
+  }
+
+  /// <summary>
+  /// Contains information about errors occurring while accessing the field with
+  /// the FF-IU, e.g. data transmission errors.
+  /// </summary>
+  /// <internalDoc name="TErrorInfo" type="class" />
+  public class TErrorInfo : IDisposable
+  {
+    /// <summary>
+    /// The error class, identifies the source of the error.
+    /// </summary>
+    protected byte _errorClass;
+    /// <summary>
+    /// The error code. The error code combined with the error class provides
+    /// a detailed information about the type of error.
+    /// </summary>
+    protected byte _errorCode;
+    /// <summary>
+    /// Contains supplemental information about the error.
+    /// </summary>
+    protected byte _additionalCode;
+    /// <summary>
+    /// This field can be set to indicate that additional information about the
+    /// error condition is included in this structure.
+    /// </summary>
+    protected string _additionalDescription;
+    /// <summary>
+    /// Human readable description of type of error. This is derived from what
+    /// source was found in the <see cref="TErrorInfo.ErrorClass"/>, <see cref="TErrorInfo.ErrorCode"/>
+    /// and <see cref="TErrorInfo.AdditionalCode"/> and will thus never be set
+    /// by a call to EDD (if nothing was found it is set to "Unrecognized").
+    /// </summary>
+    protected string _decodedErrorInfo;
+
+    /// <summary>
+    /// The decoded error text is not set here, so DecodedErrorInformation returns null for objects
+    /// built with this constructor.
+    /// </summary>
+    public TErrorInfo(byte errorClass, byte errorCode, byte additionalCode, string additionalDescription)
+    {
+      // errorClass
+      _errorClass = errorClass;
+      // errorCode
+      _errorCode = errorCode;
+      // additionalCode
+      _additionalCode = additionalCode;
+      // additionalDescription
+      _additionalDescription = additionalDescription;
+    }
+    
+    #region IDisposable methods
+    /// <summary>
+    /// Handles the resources allocated by this object.
+    /// </summary>
+    private void Internal_Dispose()
+    {
+    }
+
+    /// <summary>
+    /// Releases the resources used by this object.
+    /// </summary>
+    protected virtual void Dispose(bool disposing)
+    {
+      // Only an explicit Dispose runs the managed cleanup; the finalizer path skips it.
+      if (disposing) {
+        Internal_Dispose();
+      }
+    }
+
+    /// <summary>
+    /// Releases the resources used by this object.
+    /// </summary>
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+    #endregion IDisposable methods
+
+    #region properties
+    /// <summary>
+    /// The error class, identifies the source of the error.
+    /// </summary>
+    public byte ErrorClass {
+      get {
+        byte result = _errorClass;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// The error code. The error code combined with the error class provides
+    /// a detailed information about the type of error.
+    /// </summary>
+    public byte ErrorCode {
+      get {
+        byte result = _errorCode;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// Contains supplemental information about the error.
+    /// </summary>
+    public byte AdditionalCode {
+      get {
+        byte result = _additionalCode;
+        return result;
+      }
+    }
+
+    /// <summary>
+    /// This field can be set to indicate that additional information about the
+    /// error condition is included in this structure.
+    /// </summary>
+    public string AdditionalDescription {
+      get {
+        string result = _additionalDescription;
+        return result;
+      }
+    }
+    #endregion properties
+
+    #region Internal Properties
+    // see descritption of _decodedErrorInfo
+    public string DecodedErrorInformation {
+      // Read-only; nothing shown assigns _decodedErrorInfo.
+      get {
+        string result = _decodedErrorInfo;
+        return result;
+      }
+    }
+    #endregion Internal Properties
+  }
+
+  /// <summary>
+  /// Encapsulates fieldbus messages and error information returned from EDD.
+  /// </summary>
+  public class TErrorDescription
+  {
+    private string _description;
+    private bool _isFMSError;
+    private TErrorInfo _errorInfo;
+    #region properties
+    public string Description {
+      get{
+        string result = _description;
+        return result;
+      }
+    }
+    public bool IsFMSError {
+      get{
+        bool result = _isFMSError;
+        return result;
+      }
+    }
+    public TErrorInfo FMSError {
+      get{
+        TErrorInfo result = _errorInfo;
+        return result;
+      }
+    }
+    #endregion properties
+    /// <summary>
+    /// Creates a <see cref="TErrorDescription"/> object.
+    /// </summary>
+    /// <param name="description">The detailed description.</param>
+    /// <param name="isFMSError">Flags indicating whether this is an FMS error returned from EDD.</param>
+    /// <param name="errorInfo">Coded information returned from EDD (if isFMSError is true then <see cref="TErrorInfo"/> can not be null).</param>
+    public TErrorDescription(string description, bool isFMSError, TErrorInfo errorInfo)
+    {
+      _description = description;
+      _isFMSError = isFMSError;
+      _errorInfo = errorInfo;
+
+      // Fields are assigned before the check, but a throw here still leaves no usable object to
+      // the caller. An FMS error must carry its coded information, so a null errorInfo is rejected
+      // only when isFMSError is true. When isFMSError is false, errorInfo may be null or not and
+      // is kept as given.
+      if (isFMSError && (errorInfo == null)) {
+        throw new TAPIException(TAPIError.InvalidArgument);
+      }
+    }
+  }
+
+  /// <summary>
+  /// Base component for all Common components.
+  /// </summary>
+  public abstract class TComponentBase : RENNELIX.Common.TVersion, IDisposable, ITraceConfig
+  {
+    /// <summary>
+    /// Creates a <see cref="TComponentBase"/> object.
+    /// </summary>
+    public TComponentBase() {}
+
+    #region IDisposable methods
+    /// <summary>
+    /// Handels the resources allocated by this object.
+    /// </summary>
+    private void Internal_Dispose()
+    {
+    }
+
+    /// <summary>
+    /// Releases the resources used by this object.
+    /// </summary>
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing) {
+        try {
+          Internal_Dispose();
+        } finally {
+          // The finally makes the base cleanup run even if this class's own cleanup throws. On the
+          // finalizer path (disposing false) only the base is told to release, and with false, so
+          // managed members are not touched there.
+          base.Dispose(true);
+        }
+      } else {
+        base.Dispose(false);
+      }
+    }
+    #endregion IDisposable methods
+  }
+}
