@@ -54,200 +54,260 @@ internal partial class Module1
     internal static dj globalObjectB;
     [FixedAddressValueType]
     internal static ei globalObjectC;
+    /// <summary>Multiplies this file's 32-bit object offsets, also those in comments.</summary>
+    internal static readonly int PointerScale = IntPtr.Size / 4;
+
+    /// <summary>
+    /// The reason of the DllMain call in progress; uint.MaxValue means none. No loader calls this
+    /// library's DllMain, so it stays at uint.MaxValue.
+    /// </summary>
+    internal static uint __native_dllmain_reason = uint.MaxValue;
+
+    /// <summary>
+    /// The reason of the vcclrit call in progress; uint.MaxValue means none, as for
+    /// __native_dllmain_reason.
+    /// </summary>
+    internal static uint __native_vcclrit_reason = uint.MaxValue;
+
+    /// <summary>
+    /// How far the native C runtime startup has come; __uninitialized until it begins.
+    /// </summary>
+    internal static __enative_startup_state __native_startup_state;
+
+    /// <summary>
+    /// Set once the per-process initialization has run.
+    /// </summary>
+    internal static bool aho;
+
+    /// <summary>
+    /// Set while per-process state exists that must be uninitialized.
+    /// </summary>
+    internal static bool ahp;
+
+    /// <summary>
+    /// Set once the native initialization has run.
+    /// </summary>
+    internal static bool ahq;
+
+    /// <summary>
+    /// Set when this path owns the C runtime startup, so ExitCallback must run _cexit.
+    /// </summary>
+    internal static bool ahz;
+
+    /// <summary>
+    /// The number of domains that have taken the language support; changed only with Interlocked.
+    /// </summary>
+    internal static int ahr;
+
+    /// <summary>
+    /// Capacity, in entries, of the process exit list from aie to aif.
+    /// </summary>
+    internal static uint aid;
+
+    /// <summary>
+    /// Begin of the process exit list, stored encoded.
+    /// </summary>
+    internal static unsafe delegate*<void>* aie;
+
+    /// <summary>
+    /// End of the process exit list, stored encoded like aie; equal to aie while the list is empty.
+    /// </summary>
+    internal static unsafe delegate*<void>* aif;
+
+    internal enum __enative_startup_state
+    {
+        __uninitialized,
+        __initializing,
+        __initialized
+    }
+
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     public static extern unsafe void* _getFiberPtrId();
 
     [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(int p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     public static extern void __security_init_cookie();
 
     [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(uint p0);
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void cpe(string p0, Exception p1);
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void cpe(string p0);
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void cpf();
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void cpg(Exception p0, Exception p1);
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void cph(EventHandler p0);
 
     [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe void* _encode_pointer(void* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe void* _decode_pointer(void* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void* _encoded_null();
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", EntryPoint = "malloc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern unsafe void* @new(uint p0);
+    public static extern unsafe void* @new(nuint p0);
 
-    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", EntryPoint = "free", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void delete(void* p0);
 
     [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern int _purecall();
 
-    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe sbyte* strcpy(sbyte* p0, sbyte* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    public static extern unsafe uint strlen(sbyte* p0);
+    /// <summary>
+    /// Keeps the uint result its callers use; libc's strlen returns a size_t, which is 64-bit on
+    /// 64-bit Linux.
+    /// </summary>
+    public static unsafe uint strlen(sbyte* p0)
+    {
+        return (uint)libc_strlen(p0);
+    }
 
-    [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern unsafe int InterlockedDecrement(int* p0);
+    [DllImport("libc", EntryPoint = "strlen", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    private static extern unsafe nuint libc_strlen(sbyte* p0);
 
-    [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern unsafe int InterlockedIncrement(int* p0);
+    public static unsafe int InterlockedDecrement(int* p0)
+    {
+        return Interlocked.Decrement(ref *p0);
+    }
+
+    public static unsafe int InterlockedIncrement(int* p0)
+    {
+        return Interlocked.Increment(ref *p0);
+    }
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe int wcstombs_s(uint* p0, sbyte* p1, uint p2, char* p3, uint p4);
 
-    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe sbyte* strncpy(sbyte* p0, sbyte* p1, uint p2);
+    public static extern unsafe sbyte* strncpy(sbyte* p0, sbyte* p1, nuint p2);
 
-    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
+    public static extern unsafe void* memcpy(void* p0, void* p1, nuint p2);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxDetectRethrow(void* p0);
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void* memset(void* p0, int p1, uint p2);
+    public static extern unsafe void* memset(void* p0, int p1, nuint p2);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    /// <summary>
+    /// The call into the native stack (its stand-in): creates the component factory, which keeps
+    /// the environment p0 (the library's custom environment object, or null for the standard
+    /// environment), and writes its interface, with one reference, to *p1. Returns 3 for a null
+    /// p1, else 0.
+    /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe uint GetComponentFactory(IBLEnvironment* p0, IBLComponentFactory** p1);
+    public static unsafe uint GetComponentFactory(IBLEnvironment* p0, IBLComponentFactory** p1)
+    {
+        uint result;
+        if (p1 == null)
+        {
+            result = 3u;
+        }
+        else
+        {
+            *p1 = new ComponentFactory(p0).Interface<IBLComponentFactory>();
+            result = 0u;
+        }
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+        return result;
+    }
+
     [SuppressUnmanagedCodeSecurity]
     [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     public static extern unsafe void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     public static extern unsafe void EnterCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     public static extern unsafe void LeaveCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
     [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
     [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe long _mkgmtime64(tm* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe tm* _gmtime64(long* p0);
 
     [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe int lstrcmpA(sbyte* p0, sbyte* p1);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe sbyte* _itoa(int p0, sbyte* p1, int p2);
 
@@ -334,6 +394,24 @@ internal partial class Module1
         return ahp;
     }
 
+    /// <summary>
+    /// Whether the module has per-process initializers to run. This library has none.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bku()
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// Whether the module has native initializers to run. This library has none.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bkv()
+    {
+        return false;
+    }
+
     internal static void ResetUnloadRegistered()
     {
         unloadRegistered = 0;
@@ -375,6 +453,14 @@ internal partial class Module1
         bky();
     }
 
+    /// <summary>
+    /// The default-domain initialization. With no per-process or native initializers (bku and bkv
+    /// are false) there is nothing to run.
+    /// </summary>
+    internal static void bky()
+    {
+    }
+
     [DebuggerStepThrough]
     internal static unsafe void RegisterUnloadEvents(LanguageSupport* r)
     {
@@ -407,6 +493,22 @@ internal partial class Module1
     }
 
     /// <summary>
+    /// Runs the app-domain exit callbacks. Nothing in this library registers one, so there is
+    /// nothing to run.
+    /// </summary>
+    internal static void _app_exit_callback()
+    {
+    }
+
+    /// <summary>
+    /// Runs the module's process exit callbacks. Nothing in this library registers one, so there is
+    /// nothing to run.
+    /// </summary>
+    internal static void _exit_callback()
+    {
+    }
+
+    /// <summary>
     /// Runs at most once per domain: the Exchange on unloadHandled lets only the first caller past,
     /// and nothing happens unless unload events were registered. The domain counter ahr is
     /// decremented before the app-domain exit callbacks run. Only the caller that takes it to zero
@@ -427,6 +529,15 @@ internal partial class Module1
                 blp();
             }
         }
+    }
+
+    /// <summary>
+    /// The process-wide teardown once the last domain is out. This library sets up no
+    /// process-wide state (nothing registers exit callbacks or sets the init flags), so there is
+    /// nothing to undo.
+    /// </summary>
+    internal static void blp()
+    {
     }
 
     /// <summary>
@@ -513,6 +624,14 @@ internal partial class Module1
     }
 
     /// <summary>
+    /// The language support stages for this domain. This library has no C++ initializers, so no
+    /// stage runs and the message in the GC root stays as InitializeLanguageSupport set it.
+    /// </summary>
+    internal static unsafe void blm(LanguageSupport* r)
+    {
+    }
+
+    /// <summary>
     /// Allocates the GC handle that the language support object keeps for its failure messages.
     /// DestroyLanguageSupport must free it.
     /// </summary>
@@ -528,14 +647,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Allocates an empty normal GCHandle and stores it in the first 4 bytes of r. The slot holds
-    /// the handle as a 32-bit int, so every GcRoot* helper assumes a 4-byte handle value.
+    /// Allocates an empty normal GCHandle and stores it in the pointer-sized slot at r. Every
+    /// GcRoot* helper reads and writes the handle as an nint.
     /// </summary>
     [DebuggerStepThrough]
     internal static unsafe e* GcRootCreate(e* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
@@ -546,10 +665,10 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(e* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     /// <summary>
@@ -559,7 +678,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe e* GcRootSet(e* r, string t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -567,7 +686,7 @@ internal partial class Module1
 
     internal static unsafe string GcRootGet(e* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         return (string)gCHandle.Target;
     }
@@ -596,6 +715,44 @@ internal partial class Module1
     {
         lockHandle = null;
         bmc(value);
+    }
+
+    /// <summary>
+    /// Stores the lock object in a new normal GCHandle kept in lockHandle.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe void bmc(object value)
+    {
+        lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+    }
+
+    /// <summary>
+    /// Returns the lock object held by lockHandle, or null when no handle is stored.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static object bmd()
+    {
+        var handle = GetLockHandle();
+        if (handle == null)
+        {
+            return null;
+        }
+
+        return ((GCHandle)handle).Target;
+    }
+
+    /// <summary>
+    /// Frees the handle in lockHandle, if one is stored, and clears it; the lock object is dropped.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal static unsafe void bme()
+    {
+        var handle = GetLockHandle();
+        if (handle != null)
+        {
+            ((GCHandle)handle).Free();
+            lockHandle = null;
+        }
     }
 
     [DebuggerStepThrough]
@@ -710,10 +867,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Allocates the process exit list with room for 32 entries. Example: 128 bytes / 4-byte
-    /// function pointers = 32, which is the capacity stored in aid. The begin pointer is stored
-    /// encoded, and the end pointer starts equal to it because the list is empty. Returns 0 when no
-    /// lock could be set up.
+    /// Allocates the process exit list with room for 32 entries. Example: 128 * PointerScale bytes
+    /// / IntPtr.Size-byte function pointers = 32, which is the capacity stored in aid. The begin
+    /// pointer is stored encoded, and the end pointer starts equal to it because the list is empty.
+    /// Returns 0 when no lock could be set up.
     /// </summary>
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
@@ -722,7 +879,7 @@ internal partial class Module1
         var result = 0;
         if (EnsureLock() == value)
         {
-            var intPtr = Marshal.AllocHGlobal(128);
+            var intPtr = Marshal.AllocHGlobal(128 * PointerScale);
             aie = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
             aif = aie;
             aid = 32u;
@@ -733,9 +890,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same layout as _initatexit_m, for the app-domain exit list: 128 bytes give 32 four-byte
-    /// entries. This variant reports success even when the lock could not be set up and nothing was
-    /// allocated.
+    /// Same layout as _initatexit_m, for the app-domain exit list: 128 * PointerScale bytes give 32
+    /// pointer-sized entries. This variant reports success even when the lock could not be set up
+    /// and nothing was allocated.
     /// </summary>
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
@@ -743,7 +900,7 @@ internal partial class Module1
         var value = true;
         if (EnsureLock() == value)
         {
-            var intPtr = Marshal.AllocHGlobal(128);
+            var intPtr = Marshal.AllocHGlobal(128 * PointerScale);
             __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32u;
@@ -784,7 +941,7 @@ internal partial class Module1
         }
         else
         {
-            strcpy(pDeviceID, *(sbyte**)((nint)r + 8));
+            strcpy(pDeviceID, *(sbyte**)((nint)r + 8 * PointerScale));
             result = 0u;
         }
 
@@ -807,7 +964,7 @@ internal partial class Module1
         else
         {
             // The required size counts the terminating zero byte.
-            var num = strlen(*(sbyte**)((nint)r + 12)) + 1;
+            var num = strlen(*(sbyte**)((nint)r + 12 * PointerScale)) + 1;
             if (*(int*)pSize == 0 || pHostString == null)
             {
                 *(int*)pSize = (int)num;
@@ -820,7 +977,7 @@ internal partial class Module1
             }
             else
             {
-                strcpy(pHostString, *(sbyte**)((nint)r + 12));
+                strcpy(pHostString, *(sbyte**)((nint)r + 12 * PointerScale));
                 result = 0u;
             }
         }
@@ -837,7 +994,7 @@ internal partial class Module1
         }
         else
         {
-            *pLinkID = *(ushort*)((nint)r + 16);
+            *pLinkID = *(ushort*)((nint)r + 16 * PointerScale);
             result = 0u;
         }
 
@@ -853,7 +1010,7 @@ internal partial class Module1
         }
         else
         {
-            *pNode = *(byte*)((nint)r + 18);
+            *pNode = *(byte*)((nint)r + 18 * PointerScale);
             result = 0u;
         }
 
@@ -869,7 +1026,7 @@ internal partial class Module1
         }
         else
         {
-            strcpy(pPDTag, *(sbyte**)((nint)r + 20));
+            strcpy(pPDTag, *(sbyte**)((nint)r + 20 * PointerScale));
             result = 0u;
         }
 
@@ -885,7 +1042,7 @@ internal partial class Module1
         }
         else
         {
-            strcpy(pHSETag, *(sbyte**)((nint)r + 24));
+            strcpy(pHSETag, *(sbyte**)((nint)r + 24 * PointerScale));
             result = 0u;
         }
 
@@ -898,7 +1055,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint AddRef(CLAddressSpec* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -972,28 +1129,28 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeStrings(CCustomEnvironment* r)
     {
-        if (*(int*)((nint)r + 12) != 0)
+        if (*(nint*)((nint)r + 12 * PointerScale) != 0)
         {
-            delete(*(void**)((nint)r + 12));
-            *(int*)((nint)r + 12) = 0;
+            delete(*(void**)((nint)r + 12 * PointerScale));
+            *(nint*)((nint)r + 12 * PointerScale) = 0;
         }
 
-        if (*(int*)((nint)r + 8) != 0)
+        if (*(nint*)((nint)r + 8 * PointerScale) != 0)
         {
-            delete(*(void**)((nint)r + 8));
-            *(int*)((nint)r + 8) = 0;
+            delete(*(void**)((nint)r + 8 * PointerScale));
+            *(nint*)((nint)r + 8 * PointerScale) = 0;
         }
 
-        if (*(int*)((nint)r + 16) != 0)
+        if (*(nint*)((nint)r + 16 * PointerScale) != 0)
         {
-            delete(*(void**)((nint)r + 16));
-            *(int*)((nint)r + 16) = 0;
+            delete(*(void**)((nint)r + 16 * PointerScale));
+            *(nint*)((nint)r + 16 * PointerScale) = 0;
         }
 
-        if (*(int*)((nint)r + 20) != 0)
+        if (*(nint*)((nint)r + 20 * PointerScale) != 0)
         {
-            delete(*(void**)((nint)r + 20));
-            *(int*)((nint)r + 20) = 0;
+            delete(*(void**)((nint)r + 20 * PointerScale));
+            *(nint*)((nint)r + 20 * PointerScale) = 0;
         }
     }
 
@@ -1003,32 +1160,32 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint AddRef(CCustomEnvironment* r)
     {
-        InterlockedIncrement((int*)((nint)r + 4));
-        var result = (uint)(*(int*)((nint)r + 4));
+        InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
+        var result = (uint)(*(int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe uint GetEnvironmentValue2(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
     {
-        var result = CopyString(*(sbyte**)((nint)r + 12), pszOut, pSize);
+        var result = CopyString(*(sbyte**)((nint)r + 12 * PointerScale), pszOut, pSize);
         return result;
     }
 
     internal static unsafe uint GetEnvironmentValue1(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
     {
-        var result = CopyString(*(sbyte**)((nint)r + 8), pszOut, pSize);
+        var result = CopyString(*(sbyte**)((nint)r + 8 * PointerScale), pszOut, pSize);
         return result;
     }
 
     internal static unsafe uint GetEnvironmentValue4(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
     {
-        var result = CopyString(*(sbyte**)((nint)r + 20), pszOut, pSize);
+        var result = CopyString(*(sbyte**)((nint)r + 20 * PointerScale), pszOut, pSize);
         return result;
     }
 
     internal static unsafe uint GetEnvironmentValue3(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
     {
-        var result = CopyString(*(sbyte**)((nint)r + 16), pszOut, pSize);
+        var result = CopyString(*(sbyte**)((nint)r + 16 * PointerScale), pszOut, pSize);
         return result;
     }
 
@@ -1044,7 +1201,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TIBLErrorImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -1054,10 +1211,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void Reset(TIBLErrorImpl* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        GcRootSet((cg*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        GcRootSet((cg*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TIBLErrorImpl* r)
@@ -1070,23 +1227,23 @@ internal partial class Module1
     internal static unsafe cg* GcRootCreate(cg* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(cg* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe cg* GcRootSet(cg* r, TMessageDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -1094,7 +1251,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(StringProperty* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -1111,7 +1268,7 @@ internal partial class Module1
         }
         else
         {
-            var num = strlen(*(sbyte**)((nint)r + 8)) + 1;
+            var num = strlen(*(sbyte**)((nint)r + 8 * PointerScale)) + 1;
             if (*(int*)pSize == 0 || pszString == null)
             {
                 *(int*)pSize = (int)num;
@@ -1124,7 +1281,7 @@ internal partial class Module1
             }
             else
             {
-                strcpy(pszString, *(sbyte**)((nint)r + 8));
+                strcpy(pszString, *(sbyte**)((nint)r + 8 * PointerScale));
                 result = 0u;
             }
         }
@@ -1174,25 +1331,25 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void Reset(TCommLayerCBImpl* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        *(int*)((nint)r + 24) = 0;
-        *(int*)((nint)r + 28) = 0;
-        *(int*)((nint)r + 32) = 0;
-        *(int*)((nint)r + 36) = 0;
-        *(int*)((nint)r + 40) = 0;
-        *(int*)((nint)r + 44) = 0;
-        *(int*)((nint)r + 48) = 0;
-        *(int*)((nint)r + 52) = 0;
-        *(int*)((nint)r + 56) = 0;
-        *(int*)((nint)r + 60) = 0;
-        *(int*)((nint)r + 64) = 0;
-        *(int*)((nint)r + 68) = 0;
-        *(int*)((nint)r + 72) = 0;
-        *(int*)((nint)r + 76) = 0;
-        *(int*)((nint)r + 80) = 0;
-        GcRootSet((du*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        *(nint*)((nint)r + 28 * PointerScale) = 0;
+        *(nint*)((nint)r + 32 * PointerScale) = 0;
+        *(nint*)((nint)r + 36 * PointerScale) = 0;
+        *(nint*)((nint)r + 40 * PointerScale) = 0;
+        *(nint*)((nint)r + 44 * PointerScale) = 0;
+        *(nint*)((nint)r + 48 * PointerScale) = 0;
+        *(nint*)((nint)r + 52 * PointerScale) = 0;
+        *(nint*)((nint)r + 56 * PointerScale) = 0;
+        *(nint*)((nint)r + 60 * PointerScale) = 0;
+        *(nint*)((nint)r + 64 * PointerScale) = 0;
+        *(nint*)((nint)r + 68 * PointerScale) = 0;
+        *(nint*)((nint)r + 72 * PointerScale) = 0;
+        *(nint*)((nint)r + 76 * PointerScale) = 0;
+        *(nint*)((nint)r + 80 * PointerScale) = 0;
+        GcRootSet((du*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TCommLayerCBImpl* r)
@@ -1203,7 +1360,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TCommLayerCBImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -1211,23 +1368,23 @@ internal partial class Module1
     internal static unsafe du* GcRootCreate(du* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(du* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe du* GcRootSet(du* r, TCommLayerDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -1266,7 +1423,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TFindTagPropertiesImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -1283,15 +1440,15 @@ internal partial class Module1
                 result = 2u;
                 break;
             case CL_QUERY_PROPERTY_TYPE.PD_TAG_SIZE:
-                *(int*)value = *(int*)((nint)r + 104);
+                *(int*)value = *(int*)((nint)r + 104 * PointerScale);
                 result = 0u;
                 break;
             case CL_QUERY_PROPERTY_TYPE.HSE_TAG_SIZE:
-                *(int*)value = *(int*)((nint)r + 108);
+                *(int*)value = *(int*)((nint)r + 108 * PointerScale);
                 result = 0u;
                 break;
             case CL_QUERY_PROPERTY_TYPE.VFD_TAG_SIZE:
-                *(int*)value = *(int*)((nint)r + 112);
+                *(int*)value = *(int*)((nint)r + 112 * PointerScale);
                 result = 0u;
                 break;
         }
@@ -1312,13 +1469,13 @@ internal partial class Module1
             default:
                 return 2u;
             case CL_QUERY_PROPERTY_TYPE.PD_TAG:
-                ptr = (sbyte*)((nint)r + 8);
+                ptr = (sbyte*)((nint)r + 8 * PointerScale);
                 break;
             case CL_QUERY_PROPERTY_TYPE.HSE_TAG:
-                ptr = (sbyte*)((nint)r + 40);
+                ptr = (sbyte*)((nint)r + 40 * PointerScale);
                 break;
             case CL_QUERY_PROPERTY_TYPE.VFD_TAG:
-                ptr = (sbyte*)((nint)r + 72);
+                ptr = (sbyte*)((nint)r + 72 * PointerScale);
                 break;
         }
 
@@ -1336,7 +1493,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint AddRef(HseProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 44));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 44 * PointerScale));
         return result;
     }
 
@@ -1358,7 +1515,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulMaxDataSize = *(int*)((nint)r + 4);
+            *(int*)pulMaxDataSize = *(int*)((nint)r + 4 * PointerScale);
             result = 0u;
         }
 
@@ -1374,7 +1531,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulMaxBuffers = *(int*)((nint)r + 8);
+            *(int*)pulMaxBuffers = *(int*)((nint)r + 8 * PointerScale);
             result = 0u;
         }
 
@@ -1390,7 +1547,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulMaxSessions = *(int*)((nint)r + 12);
+            *(int*)pulMaxSessions = *(int*)((nint)r + 12 * PointerScale);
             result = 0u;
         }
 
@@ -1406,7 +1563,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulMaxVCR = *(int*)((nint)r + 16);
+            *(int*)pulMaxVCR = *(int*)((nint)r + 16 * PointerScale);
             result = 0u;
         }
 
@@ -1426,7 +1583,7 @@ internal partial class Module1
         }
         else
         {
-            strcpy(szLocIpAddr1, *(sbyte**)((nint)r + 20));
+            strcpy(szLocIpAddr1, *(sbyte**)((nint)r + 20 * PointerScale));
             result = 0u;
         }
 
@@ -1442,7 +1599,7 @@ internal partial class Module1
         }
         else
         {
-            strcpy(szLocIpAddr2, *(sbyte**)((nint)r + 24));
+            strcpy(szLocIpAddr2, *(sbyte**)((nint)r + 24 * PointerScale));
             result = 0u;
         }
 
@@ -1458,7 +1615,7 @@ internal partial class Module1
         }
         else
         {
-            *punInactiveCloseTime = *(ushort*)((nint)r + 28);
+            *punInactiveCloseTime = *(ushort*)((nint)r + 28 * PointerScale);
             result = 0u;
         }
 
@@ -1474,7 +1631,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulTransmitDelayTime = *(int*)((nint)r + 32);
+            *(int*)pulTransmitDelayTime = *(int*)((nint)r + 32 * PointerScale);
             result = 0u;
         }
 
@@ -1490,7 +1647,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulMaxMessageLength = *(int*)((nint)r + 36);
+            *(int*)pulMaxMessageLength = *(int*)((nint)r + 36 * PointerScale);
             result = 0u;
         }
 
@@ -1506,7 +1663,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulServiceTimeout = *(int*)((nint)r + 40);
+            *(int*)pulServiceTimeout = *(int*)((nint)r + 40 * PointerScale);
             result = 0u;
         }
 
@@ -1519,10 +1676,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void Reset(TLLBusParaCallback* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        GcRootSet((gk*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        GcRootSet((gk*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TLLBusParaCallback* r)
@@ -1533,7 +1690,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TLLBusParaCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -1541,23 +1698,23 @@ internal partial class Module1
     internal static unsafe gk* GcRootCreate(gk* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(gk* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe gk* GcRootSet(gk* r, TBusParaDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -1565,7 +1722,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TDeviceInformationCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -1577,8 +1734,8 @@ internal partial class Module1
 
     internal static unsafe void Reset(TDeviceInformationCallback* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        GcRootSet((ha*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        GcRootSet((ha*)((nint)r + 8 * PointerScale), null);
     }
 
     /// <summary>
@@ -1588,23 +1745,23 @@ internal partial class Module1
     internal static unsafe ha* GcRootCreate(ha* r, TDeviceInformationDelegates t)
     {
         var value = (nint)GCHandle.Alloc(t);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(ha* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe ha* GcRootSet(ha* r, TDeviceInformationDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -1645,13 +1802,13 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(hk* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe uint GetValue(hk* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8));
+        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
@@ -1661,16 +1818,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint Clear(hk* r)
     {
-        Lock((CExclusiveSection*)((nint)r + 20));
-        *(int*)((nint)r + 16) = 0;
-        Unlock((CExclusiveSection*)((nint)r + 20));
+        Lock((CExclusiveSection*)((nint)r + 20 * PointerScale));
+        *(int*)((nint)r + 16 * PointerScale) = 0;
+        Unlock((CExclusiveSection*)((nint)r + 20 * PointerScale));
         var result = 0u;
         return result;
     }
 
     internal static unsafe uint AddRef(TDeviceReplacementCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -1685,31 +1842,31 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void Reset(TDeviceReplacementCallback* r)
     {
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 12) = 0;
-        GcRootSet((hu*)((nint)r + 8), null);
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        GcRootSet((hu*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe hu* GcRootCreate(hu* r, TDeviceReplacementDelegates t)
     {
         var value = (nint)GCHandle.Alloc(t);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(hu* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe hu* GcRootSet(hu* r, TDeviceReplacementDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -1717,33 +1874,33 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(LiveListFilter* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 12));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 12 * PointerScale));
         return result;
     }
 
     internal static unsafe LL_FILTER_TYPE GetFilterType(LiveListFilter* r)
     {
-        var result = (LL_FILTER_TYPE)(*(int*)((nint)r + 8));
+        var result = (LL_FILTER_TYPE)(*(int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
     internal static unsafe uint GetFilterString(LiveListFilter* r, sbyte* pszOut, uint* pSize)
     {
-        var result = CopyString(*(sbyte**)((nint)r + 4), pszOut, pSize);
+        var result = CopyString(*(sbyte**)((nint)r + 4 * PointerScale), pszOut, pSize);
         return result;
     }
 
     internal static unsafe void Reset(TLiveListObserver* r)
     {
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        *(int*)((nint)r + 24) = 0;
-        GcRootSet((jb*)((nint)r + 12), null);
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        GcRootSet((jb*)((nint)r + 12 * PointerScale), null);
     }
 
     internal static unsafe uint AddRef(TLiveListObserver* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 8));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
@@ -1754,7 +1911,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint Release(TLiveListObserver* r)
     {
-        var num = InterlockedDecrement((int*)((nint)r + 8));
+        var num = InterlockedDecrement((int*)((nint)r + 8 * PointerScale));
         if (num == 0)
         {
             Reset(r);
@@ -1790,6 +1947,14 @@ internal partial class Module1
         return result;
     }
 
+    /// <summary>
+    /// The observer's teardown: frees the GC root at offset 12 that holds the live list delegates.
+    /// </summary>
+    internal static unsafe void buf(TLiveListObserver* r)
+    {
+        GcRootFree((jb*)((nint)r + 12 * PointerScale));
+    }
+
     internal static unsafe IBLBase* GetBase(TLiveListObserver* r)
     {
         var result = (IBLBase*)r;
@@ -1800,23 +1965,23 @@ internal partial class Module1
     internal static unsafe jb* GcRootCreate(jb* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(jb* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe jb* GcRootSet(jb* r, TLiveListDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -1824,9 +1989,9 @@ internal partial class Module1
 
     internal static unsafe void Reset(TResetDeviceCallback* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        GcRootSet((jl*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        GcRootSet((jl*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TResetDeviceCallback* r)
@@ -1837,7 +2002,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TResetDeviceCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -1845,23 +2010,23 @@ internal partial class Module1
     internal static unsafe jl* GcRootCreate(jl* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(jl* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe jl* GcRootSet(jl* r, TResetDeviceDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -1869,7 +2034,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(BulkImportInfo* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -1882,7 +2047,7 @@ internal partial class Module1
         }
         else
         {
-            var num = strlen(*(sbyte**)((nint)r + 8)) + 1;
+            var num = strlen(*(sbyte**)((nint)r + 8 * PointerScale)) + 1;
             if (*(int*)pSize == 0 || pszString == null)
             {
                 *(int*)pSize = (int)num;
@@ -1895,7 +2060,7 @@ internal partial class Module1
             }
             else
             {
-                strcpy(pszString, *(sbyte**)((nint)r + 8));
+                strcpy(pszString, *(sbyte**)((nint)r + 8 * PointerScale));
                 result = 0u;
             }
         }
@@ -1908,7 +2073,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetStationTypeFamily(BulkImportInfo* r, int* stationTypeFamily)
     {
-        *stationTypeFamily = *(int*)((nint)r + 12);
+        *stationTypeFamily = *(int*)((nint)r + 12 * PointerScale);
         var result = 0u;
         return result;
     }
@@ -1926,8 +2091,8 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulManufacId = *(int*)((nint)r + 16);
-            *pbAvailable = *(byte*)((nint)r + 22);
+            *(int*)pulManufacId = *(int*)((nint)r + 16 * PointerScale);
+            *pbAvailable = *(byte*)((nint)r + 22 * PointerScale);
             result = 0u;
         }
 
@@ -1943,8 +2108,8 @@ internal partial class Module1
         }
         else
         {
-            *punDeviceType = *(ushort*)((nint)r + 20);
-            *pbAvailable = *(byte*)((nint)r + 22);
+            *punDeviceType = *(ushort*)((nint)r + 20 * PointerScale);
+            *pbAvailable = *(byte*)((nint)r + 22 * PointerScale);
             result = 0u;
         }
 
@@ -1953,21 +2118,21 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(ju* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe uint GetValue(ju* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8));
+        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
     internal static unsafe uint Clear(ju* r)
     {
-        Lock((CExclusiveSection*)((nint)r + 20));
-        *(int*)((nint)r + 16) = 0;
-        Unlock((CExclusiveSection*)((nint)r + 20));
+        Lock((CExclusiveSection*)((nint)r + 20 * PointerScale));
+        *(int*)((nint)r + 16 * PointerScale) = 0;
+        Unlock((CExclusiveSection*)((nint)r + 20 * PointerScale));
         var result = 0u;
         return result;
     }
@@ -1990,12 +2155,12 @@ internal partial class Module1
             else
             {
                 strcpy(ptr, pszFile);
-                if (*(int*)((nint)r + 8) != 0)
+                if (*(nint*)((nint)r + 8 * PointerScale) != 0)
                 {
-                    delete(*(void**)((nint)r + 8));
+                    delete(*(void**)((nint)r + 8 * PointerScale));
                 }
 
-                *(sbyte**)((nint)r + 8) = ptr;
+                *(sbyte**)((nint)r + 8 * PointerScale) = ptr;
             }
         }
 
@@ -2010,7 +2175,7 @@ internal partial class Module1
     internal static unsafe uint GetFile(Properties* r, sbyte* pszFile, uint* pSize)
     {
         uint result;
-        var num = strlen(*(sbyte**)((nint)r + 8)) + 1;
+        var num = strlen(*(sbyte**)((nint)r + 8 * PointerScale)) + 1;
         if (pszFile == null || *(int*)pSize == 0)
         {
             *(int*)pSize = (int)num;
@@ -2023,7 +2188,7 @@ internal partial class Module1
         }
         else
         {
-            strcpy(pszFile, *(sbyte**)((nint)r + 8));
+            strcpy(pszFile, *(sbyte**)((nint)r + 8 * PointerScale));
             result = 0u;
         }
 
@@ -2032,7 +2197,7 @@ internal partial class Module1
 
     internal static unsafe uint SetOption(Properties* r, int Option)
     {
-        *(int*)((nint)r + 12) = Option;
+        *(int*)((nint)r + 12 * PointerScale) = Option;
         var result = 0u;
         return result;
     }
@@ -2046,7 +2211,7 @@ internal partial class Module1
         }
         else
         {
-            *pOption = *(int*)((nint)r + 12);
+            *pOption = *(int*)((nint)r + 12 * PointerScale);
             result = 0u;
         }
 
@@ -2058,8 +2223,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint SetManufacturerId(Properties* r, uint ulManufacId)
     {
-        *(int*)((nint)r + 16) = (int)ulManufacId;
-        *(sbyte*)((nint)r + 22) = unchecked((sbyte)255);
+        *(int*)((nint)r + 16 * PointerScale) = (int)ulManufacId;
+        *(sbyte*)((nint)r + 22 * PointerScale) = unchecked((sbyte)255);
         var result = 0u;
         return result;
     }
@@ -2073,8 +2238,8 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulManufacId = *(int*)((nint)r + 16);
-            *pbAvailable = *(byte*)((nint)r + 22);
+            *(int*)pulManufacId = *(int*)((nint)r + 16 * PointerScale);
+            *pbAvailable = *(byte*)((nint)r + 22 * PointerScale);
             result = 0u;
         }
 
@@ -2086,8 +2251,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint SetDeviceType(Properties* r, ushort unType)
     {
-        *(ushort*)((nint)r + 20) = unType;
-        *(sbyte*)((nint)r + 23) = unchecked((sbyte)255);
+        *(ushort*)((nint)r + 20 * PointerScale) = unType;
+        *(sbyte*)((nint)r + 23 * PointerScale) = unchecked((sbyte)255);
         var result = 0u;
         return result;
     }
@@ -2101,8 +2266,8 @@ internal partial class Module1
         }
         else
         {
-            *punType = *(ushort*)((nint)r + 20);
-            *pbAvailable = *(byte*)((nint)r + 23);
+            *punType = *(ushort*)((nint)r + 20 * PointerScale);
+            *pbAvailable = *(byte*)((nint)r + 23 * PointerScale);
             result = 0u;
         }
 
@@ -2111,14 +2276,14 @@ internal partial class Module1
 
     internal static unsafe uint SetStationTypeFamily(Properties* r, int stationTypeFamily)
     {
-        *(int*)((nint)r - 4 + 24) = stationTypeFamily;
+        *(int*)((nint)r + (24 - 4) * PointerScale) = stationTypeFamily;
         var result = 0u;
         return result;
     }
 
     internal static unsafe uint GetStationTypeFamily(Properties* r, int* stationTypeFamily)
     {
-        *stationTypeFamily = *(int*)((nint)r - 4 + 24);
+        *stationTypeFamily = *(int*)((nint)r + (24 - 4) * PointerScale);
         var result = 0u;
         return result;
     }
@@ -2143,7 +2308,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint AddRef(Properties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 28));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 28 * PointerScale));
         return result;
     }
 
@@ -2155,25 +2320,25 @@ internal partial class Module1
 
     internal static unsafe void Reset(TAssignmentCBImpl* r)
     {
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        *(int*)((nint)r + 24) = 0;
-        *(int*)((nint)r + 28) = 0;
-        *(int*)((nint)r + 32) = 0;
-        *(int*)((nint)r + 36) = 0;
-        *(int*)((nint)r + 40) = 0;
-        *(int*)((nint)r + 44) = 0;
-        *(int*)((nint)r + 48) = 0;
-        *(int*)((nint)r + 52) = 0;
-        *(int*)((nint)r + 56) = 0;
-        *(int*)((nint)r + 60) = 0;
-        GcRootSet((ky*)((nint)r + 12), null);
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        *(nint*)((nint)r + 28 * PointerScale) = 0;
+        *(nint*)((nint)r + 32 * PointerScale) = 0;
+        *(nint*)((nint)r + 36 * PointerScale) = 0;
+        *(nint*)((nint)r + 40 * PointerScale) = 0;
+        *(nint*)((nint)r + 44 * PointerScale) = 0;
+        *(nint*)((nint)r + 48 * PointerScale) = 0;
+        *(nint*)((nint)r + 52 * PointerScale) = 0;
+        *(nint*)((nint)r + 56 * PointerScale) = 0;
+        *(nint*)((nint)r + 60 * PointerScale) = 0;
+        GcRootSet((ky*)((nint)r + 12 * PointerScale), null);
     }
 
     /// <summary>
     /// Interface id 26 maps to the object itself, and 221 to the sub-object at offset 4. The null
-    /// check keeps a null r mapping to null instead of 4. Any other id yields null and takes no
-    /// reference.
+    /// check keeps a null r mapping to null instead of to the offset. Any other id yields null and
+    /// takes no reference.
     /// </summary>
     internal static unsafe IBLBase* QueryInterface(TAssignmentCBImpl* r, uint iid)
     {
@@ -2187,7 +2352,7 @@ internal partial class Module1
                 result = (IBLBase*)r;
                 break;
             case 221u:
-                result = (IBLBase*)(r != null ? ((nint)r + 4) : 0);
+                result = (IBLBase*)(r != null ? ((nint)r + 4 * PointerScale) : 0);
                 break;
         }
 
@@ -2196,7 +2361,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TAssignmentCBImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 8));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
@@ -2215,23 +2380,23 @@ internal partial class Module1
     internal static unsafe ky* GcRootCreate(ky* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(ky* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe ky* GcRootSet(ky* r, TAssignmentDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -2239,20 +2404,20 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TIBLDownloadCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 8));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
     internal static unsafe void Reset(TIBLDownloadCallback* r)
     {
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        *(int*)((nint)r + 24) = 0;
-        *(int*)((nint)r + 28) = 0;
-        *(int*)((nint)r + 32) = 0;
-        *(int*)((nint)r + 36) = 0;
-        *(int*)((nint)r + 40) = 0;
-        GcRootSet((ou*)((nint)r + 12), null);
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        *(nint*)((nint)r + 28 * PointerScale) = 0;
+        *(nint*)((nint)r + 32 * PointerScale) = 0;
+        *(nint*)((nint)r + 36 * PointerScale) = 0;
+        *(nint*)((nint)r + 40 * PointerScale) = 0;
+        GcRootSet((ou*)((nint)r + 12 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TIBLDownloadCallback* r)
@@ -2265,23 +2430,23 @@ internal partial class Module1
     internal static unsafe ou* GcRootCreate(ou* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(ou* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe ou* GcRootSet(ou* r, TDownloadDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -2295,7 +2460,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(LoaderProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 12));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 12 * PointerScale));
         return result;
     }
 
@@ -2305,42 +2470,42 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetOption(LoaderProperties* r, uint ulOption)
     {
-        *(int*)((nint)r + 4) = (int)ulOption;
+        *(int*)((nint)r + 4 * PointerScale) = (int)ulOption;
     }
 
     internal static unsafe uint GetOption(LoaderProperties* r)
     {
-        var result = (uint)(*(int*)((nint)r + 4));
+        var result = (uint)(*(int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe void SetRetries(LoaderProperties* r, uint ulRetries)
     {
-        *(int*)((nint)r + 8) = (int)ulRetries;
+        *(int*)((nint)r + 8 * PointerScale) = (int)ulRetries;
     }
 
     internal static unsafe uint GetRetries(LoaderProperties* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8));
+        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
     internal static unsafe uint AddRef(TIBLAlarmCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe void Reset(TIBLAlarmCallback* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        *(int*)((nint)r + 24) = 0;
-        *(int*)((nint)r + 28) = 0;
-        *(int*)((nint)r + 32) = 0;
-        *(int*)((nint)r + 36) = 0;
-        GcRootSet((px*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        *(nint*)((nint)r + 28 * PointerScale) = 0;
+        *(nint*)((nint)r + 32 * PointerScale) = 0;
+        *(nint*)((nint)r + 36 * PointerScale) = 0;
+        GcRootSet((px*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TIBLAlarmCallback* r)
@@ -2353,23 +2518,23 @@ internal partial class Module1
     internal static unsafe px* GcRootCreate(px* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(px* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe px* GcRootSet(px* r, TAlarmDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -2383,7 +2548,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(SubscribeProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -2398,13 +2563,13 @@ internal partial class Module1
         {
             result = 3u;
         }
-        else if (*(int*)((nint)r + 20) == 0)
+        else if (*(nint*)((nint)r + 20 * PointerScale) == 0)
         {
             result = 11u;
         }
         else
         {
-            strcpy(pszIPAddress, *(sbyte**)((nint)r + 20));
+            strcpy(pszIPAddress, *(sbyte**)((nint)r + 20 * PointerScale));
             result = 0u;
         }
 
@@ -2420,7 +2585,7 @@ internal partial class Module1
         }
         else
         {
-            *punLinkID = *(ushort*)((nint)r + 8);
+            *punLinkID = *(ushort*)((nint)r + 8 * PointerScale);
             result = 0u;
         }
 
@@ -2436,7 +2601,7 @@ internal partial class Module1
         }
         else
         {
-            *puchNode = *(byte*)((nint)r + 10);
+            *puchNode = *(byte*)((nint)r + 10 * PointerScale);
             result = 0u;
         }
 
@@ -2452,7 +2617,7 @@ internal partial class Module1
         }
         else
         {
-            *puchSelector = *(byte*)((nint)r + 11);
+            *puchSelector = *(byte*)((nint)r + 11 * PointerScale);
             result = 0u;
         }
 
@@ -2468,7 +2633,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulIndex = *(int*)((nint)r + 12);
+            *(int*)pulIndex = *(int*)((nint)r + 12 * PointerScale);
             result = 0u;
         }
 
@@ -2484,7 +2649,7 @@ internal partial class Module1
         }
         else
         {
-            *pnPort = *(short*)((nint)r + 16);
+            *pnPort = *(short*)((nint)r + 16 * PointerScale);
             result = 0u;
         }
 
@@ -2500,7 +2665,7 @@ internal partial class Module1
         }
         else
         {
-            *punHdrOptions = *(ushort*)((nint)r + 18);
+            *punHdrOptions = *(ushort*)((nint)r + 18 * PointerScale);
             result = 0u;
         }
 
@@ -2517,13 +2682,13 @@ internal partial class Module1
         {
             result = 3u;
         }
-        else if (*(int*)((nint)r + 28) == 0)
+        else if (*(nint*)((nint)r + 28 * PointerScale) == 0)
         {
             result = 11u;
         }
         else
         {
-            strcpy(pszSubnetMask, *(sbyte**)((nint)r + 28));
+            strcpy(pszSubnetMask, *(sbyte**)((nint)r + 28 * PointerScale));
             result = 0u;
         }
 
@@ -2540,13 +2705,13 @@ internal partial class Module1
         {
             result = 3u;
         }
-        else if (*(int*)((nint)r + 24) == 0)
+        else if (*(nint*)((nint)r + 24 * PointerScale) == 0)
         {
             result = 11u;
         }
         else
         {
-            strcpy(pszMulticastAddress, *(sbyte**)((nint)r + 24));
+            strcpy(pszMulticastAddress, *(sbyte**)((nint)r + 24 * PointerScale));
             result = 0u;
         }
 
@@ -2574,7 +2739,7 @@ internal partial class Module1
 
     internal static unsafe uint GetId(BlockConnectionInfo* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8));
+        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
@@ -2587,7 +2752,7 @@ internal partial class Module1
         }
         else
         {
-            *pProfile = *(ushort*)((nint)r + 12);
+            *pProfile = *(ushort*)((nint)r + 12 * PointerScale);
             result = 0u;
         }
 
@@ -2603,7 +2768,7 @@ internal partial class Module1
         }
         else
         {
-            *pProfileRev = *(ushort*)((nint)r + 14);
+            *pProfileRev = *(ushort*)((nint)r + 14 * PointerScale);
             result = 0u;
         }
 
@@ -2615,19 +2780,19 @@ internal partial class Module1
     /// </summary>
     internal static unsafe sbyte* GetTag(BlockConnectionInfo* r)
     {
-        sbyte* result = *(sbyte**)((nint)r + 16);
+        sbyte* result = *(sbyte**)((nint)r + 16 * PointerScale);
         return result;
     }
 
     internal static unsafe uint AddRef(BlockConnectionInfo* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe uint AddRef(BlockIdentification* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -2640,7 +2805,7 @@ internal partial class Module1
         }
         else
         {
-            *pProfile = *(ushort*)((nint)r + 8);
+            *pProfile = *(ushort*)((nint)r + 8 * PointerScale);
             result = 0u;
         }
 
@@ -2656,7 +2821,7 @@ internal partial class Module1
         }
         else
         {
-            *pProfileRev = *(ushort*)((nint)r + 10);
+            *pProfileRev = *(ushort*)((nint)r + 10 * PointerScale);
             result = 0u;
         }
 
@@ -2665,7 +2830,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TPCObserverImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -2677,34 +2842,34 @@ internal partial class Module1
 
     internal static unsafe void Reset(TPCObserverImpl* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        *(int*)((nint)r + 24) = 0;
-        GcRootSet((ub*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        GcRootSet((ub*)((nint)r + 8 * PointerScale), null);
     }
 
     [DebuggerStepThrough]
     internal static unsafe ub* GcRootCreate(ub* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(ub* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe ub* GcRootSet(ub* r, TPCObserverDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -2712,21 +2877,21 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(uk* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe uint GetValue(uk* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8));
+        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
     internal static unsafe uint Clear(uk* r)
     {
-        Lock((CExclusiveSection*)((nint)r + 20));
-        *(int*)((nint)r + 16) = 0;
-        Unlock((CExclusiveSection*)((nint)r + 20));
+        Lock((CExclusiveSection*)((nint)r + 20 * PointerScale));
+        *(int*)((nint)r + 16 * PointerScale) = 0;
+        Unlock((CExclusiveSection*)((nint)r + 20 * PointerScale));
         var result = 0u;
         return result;
     }
@@ -2740,7 +2905,7 @@ internal partial class Module1
         }
         else
         {
-            *pCFFRev = *(byte*)((nint)r + 16);
+            *pCFFRev = *(byte*)((nint)r + 16 * PointerScale);
             result = 0u;
         }
 
@@ -2756,7 +2921,7 @@ internal partial class Module1
         }
         else
         {
-            *pDDRev = *(byte*)((nint)r + 15);
+            *pDDRev = *(byte*)((nint)r + 15 * PointerScale);
             result = 0u;
         }
 
@@ -2772,7 +2937,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pManufacId = *(int*)((nint)r + 8);
+            *(int*)pManufacId = *(int*)((nint)r + 8 * PointerScale);
             result = 0u;
         }
 
@@ -2788,7 +2953,7 @@ internal partial class Module1
         }
         else
         {
-            *pType = *(ushort*)((nint)r + 12);
+            *pType = *(ushort*)((nint)r + 12 * PointerScale);
             result = 0u;
         }
 
@@ -2804,7 +2969,7 @@ internal partial class Module1
         }
         else
         {
-            *pDevRev = *(byte*)((nint)r + 14);
+            *pDevRev = *(byte*)((nint)r + 14 * PointerScale);
             result = 0u;
         }
 
@@ -2813,13 +2978,13 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(DevIdentification* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe uint AddRef(TDescriptionObserverImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -2831,31 +2996,31 @@ internal partial class Module1
 
     internal static unsafe void Reset(TDescriptionObserverImpl* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        GcRootSet((vv*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        GcRootSet((vv*)((nint)r + 8 * PointerScale), null);
     }
 
     [DebuggerStepThrough]
     internal static unsafe vv* GcRootCreate(vv* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(vv* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe vv* GcRootSet(vv* r, TDescriptionObserverDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -2863,13 +3028,13 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(DDSAddress* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe uint GetSize(DDSAddress* r)
     {
-        var result = (uint)(*(int*)((nint)r + 24));
+        var result = (uint)(*(int*)((nint)r + 24 * PointerScale));
         return result;
     }
 
@@ -2877,81 +3042,81 @@ internal partial class Module1
     {
         // The address type and the sub-index are returned as signed values; the other fields are
         // unsigned.
-        var result = *(int*)((nint)r + 8);
+        var result = *(int*)((nint)r + 8 * PointerScale);
         return result;
     }
 
     internal static unsafe uint GetIndex(DDSAddress* r)
     {
-        var result = (uint)(*(int*)((nint)r + 12));
+        var result = (uint)(*(int*)((nint)r + 12 * PointerScale));
         return result;
     }
 
     internal static unsafe uint GetOffset(DDSAddress* r)
     {
-        var result = (uint)(*(int*)((nint)r + 20));
+        var result = (uint)(*(int*)((nint)r + 20 * PointerScale));
         return result;
     }
 
     internal static unsafe int GetSubIndex(DDSAddress* r)
     {
-        var result = *(int*)((nint)r + 16);
+        var result = *(int*)((nint)r + 16 * PointerScale);
         return result;
     }
 
     internal static unsafe uint AddRef(TMethodPresenterImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe void Reset(TMethodPresenterImpl* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        *(int*)((nint)r + 24) = 0;
-        *(int*)((nint)r + 28) = 0;
-        *(int*)((nint)r + 32) = 0;
-        *(int*)((nint)r + 36) = 0;
-        GcRootSet((yi*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        *(nint*)((nint)r + 28 * PointerScale) = 0;
+        *(nint*)((nint)r + 32 * PointerScale) = 0;
+        *(nint*)((nint)r + 36 * PointerScale) = 0;
+        GcRootSet((yi*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe uint AddRef(TMethodExecutionNotifyImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe void Reset(TMethodExecutionNotifyImpl* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        GcRootSet((yj*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        GcRootSet((yj*)((nint)r + 8 * PointerScale), null);
     }
 
     [DebuggerStepThrough]
     internal static unsafe yi* GcRootCreate(yi* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(yi* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe yi* GcRootSet(yi* r, TMethodPresenterDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -2961,23 +3126,23 @@ internal partial class Module1
     internal static unsafe yj* GcRootCreate(yj* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(yj* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe yj* GcRootSet(yj* r, TMethodExecutionDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -2985,7 +3150,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TDDSFileInstanceObserverImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -2997,32 +3162,32 @@ internal partial class Module1
 
     internal static unsafe void Reset(TDDSFileInstanceObserverImpl* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        GcRootSet((yz*) ((nint) r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        GcRootSet((yz*) ((nint) r + 8 * PointerScale), null);
     }
 
     [DebuggerStepThrough]
     internal static unsafe yz* GcRootCreate(yz* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(yz* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe yz* GcRootSet(yz* r, TFileInstanceObserverDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -3030,28 +3195,28 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(abm* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe uint GetValue(abm* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8));
+        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
     internal static unsafe uint Clear(abm* r)
     {
-        Lock((CExclusiveSection*)((nint)r + 20));
-        *(int*)((nint)r + 16) = 0;
-        Unlock((CExclusiveSection*)((nint)r + 20));
+        Lock((CExclusiveSection*)((nint)r + 20 * PointerScale));
+        *(int*)((nint)r + 16 * PointerScale) = 0;
+        Unlock((CExclusiveSection*)((nint)r + 20 * PointerScale));
         var result = 0u;
         return result;
     }
 
     internal static unsafe uint AddRef(TIBLSoftwareDownloadCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -3063,37 +3228,37 @@ internal partial class Module1
 
     internal static unsafe void Reset(TIBLSoftwareDownloadCallback* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        *(int*)((nint)r + 24) = 0;
-        *(int*)((nint)r + 28) = 0;
-        *(int*)((nint)r + 32) = 0;
-        *(int*)((nint)r + 36) = 0;
-        GcRootSet((aby*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        *(nint*)((nint)r + 28 * PointerScale) = 0;
+        *(nint*)((nint)r + 32 * PointerScale) = 0;
+        *(nint*)((nint)r + 36 * PointerScale) = 0;
+        GcRootSet((aby*)((nint)r + 8 * PointerScale), null);
     }
 
     [DebuggerStepThrough]
     internal static unsafe aby* GcRootCreate(aby* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(aby* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe aby* GcRootSet(aby* r, TSoftwareDownloadDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -3101,7 +3266,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TClearCBImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -3111,34 +3276,48 @@ internal partial class Module1
         return result;
     }
 
+    /// <summary>
+    /// Clears the five callback slots and releases the clear delegates. The GC handle itself stays
+    /// allocated.
+    /// </summary>
+    internal static unsafe void Reset(TClearCBImpl* r)
+    {
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        *(nint*)((nint)r + 28 * PointerScale) = 0;
+        GcRootSet((aco*)((nint)r + 8 * PointerScale), null);
+    }
+
     [DebuggerStepThrough]
     internal static unsafe aco* GcRootCreate(aco* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     internal static unsafe aco* GcRootCreate(aco* r, TClearDelegates t)
     {
         var value = (nint)GCHandle.Alloc(t);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(aco* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe aco* GcRootSet(aco* r, TClearDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -3152,7 +3331,7 @@ internal partial class Module1
     {
         TClearDelegates target = null;
         target = GcRootGet(r);
-        var value = new nint((void*)(*(int*)s));
+        var value = *(nint*)s;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = target;
         return s;
@@ -3160,20 +3339,20 @@ internal partial class Module1
 
     internal static unsafe TClearDelegates GcRootGet(aco* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         return (TClearDelegates)gCHandle.Target;
     }
 
     internal static unsafe void Reset(TUploadCBImpl* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        *(int*)((nint)r + 24) = 0;
-        *(int*)((nint)r + 28) = 0;
-        *(int*)((nint)r + 32) = 0;
-        GcRootSet((ade*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        *(nint*)((nint)r + 28 * PointerScale) = 0;
+        *(nint*)((nint)r + 32 * PointerScale) = 0;
+        GcRootSet((ade*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TUploadCBImpl* r)
@@ -3184,7 +3363,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TUploadCBImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -3192,23 +3371,23 @@ internal partial class Module1
     internal static unsafe ade* GcRootCreate(ade* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(ade* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe ade* GcRootSet(ade* r, TUploadDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -3216,25 +3395,25 @@ internal partial class Module1
 
     internal static unsafe UPL_FILTER_TYPE GetFilterType(CUploadFilter* r)
     {
-        var result = (UPL_FILTER_TYPE)(*(int*)((nint)r + 8));
+        var result = (UPL_FILTER_TYPE)(*(int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
     internal static unsafe uint AddRef(CUploadOptions* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe uint GetOptions(CUploadOptions* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8));
+        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
     internal static unsafe uint AddRef(CUploadFilter* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -3244,13 +3423,13 @@ internal partial class Module1
     internal static unsafe uint GetFilterString(CUploadFilter* r, sbyte* pszOut, uint* pSize)
     {
         uint result;
-        if (*(int*)((nint)r + 12) == 0)
+        if (*(nint*)((nint)r + 12 * PointerScale) == 0)
         {
             result = 11u;
         }
         else
         {
-            result = CopyString(*(sbyte**)((nint)r + 12), pszOut, pSize);
+            result = CopyString(*(sbyte**)((nint)r + 12 * PointerScale), pszOut, pSize);
         }
 
         return result;
@@ -3260,7 +3439,7 @@ internal partial class Module1
     internal static unsafe bool HasFilterString(CUploadFilter* r)
     {
         bool result;
-        if (*(int*)((nint)r + 12) == 0)
+        if (*(nint*)((nint)r + 12 * PointerScale) == 0)
         {
             result = false;
         }
@@ -3274,28 +3453,28 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(adt* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
     internal static unsafe uint GetValue(adt* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8));
+        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
         return result;
     }
 
     internal static unsafe uint Clear(adt* r)
     {
-        Lock((CExclusiveSection*)((nint)r + 20));
-        *(int*)((nint)r + 16) = 0;
-        Unlock((CExclusiveSection*)((nint)r + 20));
+        Lock((CExclusiveSection*)((nint)r + 20 * PointerScale));
+        *(int*)((nint)r + 16 * PointerScale) = 0;
+        Unlock((CExclusiveSection*)((nint)r + 20 * PointerScale));
         var result = 0u;
         return result;
     }
 
     internal static unsafe uint AddRef(H1AssignProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 40));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 40 * PointerScale));
         return result;
     }
 
@@ -3306,7 +3485,7 @@ internal partial class Module1
     internal static unsafe uint Release(H1AssignProperties* r)
     {
         var num = 0;
-        num = InterlockedDecrement((int*)((nint)r + 40));
+        num = InterlockedDecrement((int*)((nint)r + 40 * PointerScale));
         if (num == 0)
         {
             delete(r);
@@ -3325,7 +3504,7 @@ internal partial class Module1
         }
         else
         {
-            *puchNode = *(byte*)((nint)r + 37);
+            *puchNode = *(byte*)((nint)r + 37 * PointerScale);
             result = 0u;
         }
 
@@ -3345,7 +3524,7 @@ internal partial class Module1
         }
         else
         {
-            strncpy(pszPDTag, (sbyte*)((nint)r + 4), 32u);
+            strncpy(pszPDTag, (sbyte*)((nint)r + 4 * PointerScale), 32u);
             result = 0u;
         }
 
@@ -3361,7 +3540,7 @@ internal partial class Module1
         }
         else
         {
-            *puchAPClockSyncInterval = *(byte*)((nint)r + 39);
+            *puchAPClockSyncInterval = *(byte*)((nint)r + 39 * PointerScale);
             result = 0u;
         }
 
@@ -3377,7 +3556,7 @@ internal partial class Module1
         }
         else
         {
-            *puchPrimaryAPTimePublisher = *(byte*)((nint)r + 38);
+            *puchPrimaryAPTimePublisher = *(byte*)((nint)r + 38 * PointerScale);
             result = 0u;
         }
 
@@ -3386,7 +3565,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(H1CLConnectionProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 12));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 12 * PointerScale));
         return result;
     }
 
@@ -3396,7 +3575,7 @@ internal partial class Module1
     internal static unsafe uint Release(H1CLConnectionProperties* r)
     {
         var num = 0;
-        num = InterlockedDecrement((int*)((nint)r + 12));
+        num = InterlockedDecrement((int*)((nint)r + 12 * PointerScale));
         if (num == 0)
         {
             delete(r);
@@ -3415,7 +3594,7 @@ internal partial class Module1
         }
         else
         {
-            *puchVFDNumber = *(byte*)((nint)r + 4);
+            *puchVFDNumber = *(byte*)((nint)r + 4 * PointerScale);
             result = 0u;
         }
 
@@ -3431,7 +3610,7 @@ internal partial class Module1
         }
         else
         {
-            *punVCRIndex = *(ushort*)((nint)r + 6);
+            *punVCRIndex = *(ushort*)((nint)r + 6 * PointerScale);
             result = 0u;
         }
 
@@ -3447,7 +3626,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulServersFasDllLocalAddr = *(int*)((nint)r + 8);
+            *(int*)pulServersFasDllLocalAddr = *(int*)((nint)r + 8 * PointerScale);
             result = 0u;
         }
 
@@ -3459,22 +3638,22 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void Reset(TH1CommLayerCBImpl* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        *(int*)((nint)r + 20) = 0;
-        *(int*)((nint)r + 24) = 0;
-        *(int*)((nint)r + 28) = 0;
-        *(int*)((nint)r + 32) = 0;
-        *(int*)((nint)r + 36) = 0;
-        *(int*)((nint)r + 40) = 0;
-        *(int*)((nint)r + 44) = 0;
-        *(int*)((nint)r + 48) = 0;
-        *(int*)((nint)r + 52) = 0;
-        *(int*)((nint)r + 56) = 0;
-        *(int*)((nint)r + 60) = 0;
-        *(int*)((nint)r + 64) = 0;
-        *(int*)((nint)r + 68) = 0;
-        GcRootSet((aer*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        *(nint*)((nint)r + 20 * PointerScale) = 0;
+        *(nint*)((nint)r + 24 * PointerScale) = 0;
+        *(nint*)((nint)r + 28 * PointerScale) = 0;
+        *(nint*)((nint)r + 32 * PointerScale) = 0;
+        *(nint*)((nint)r + 36 * PointerScale) = 0;
+        *(nint*)((nint)r + 40 * PointerScale) = 0;
+        *(nint*)((nint)r + 44 * PointerScale) = 0;
+        *(nint*)((nint)r + 48 * PointerScale) = 0;
+        *(nint*)((nint)r + 52 * PointerScale) = 0;
+        *(nint*)((nint)r + 56 * PointerScale) = 0;
+        *(nint*)((nint)r + 60 * PointerScale) = 0;
+        *(nint*)((nint)r + 64 * PointerScale) = 0;
+        *(nint*)((nint)r + 68 * PointerScale) = 0;
+        GcRootSet((aer*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TH1CommLayerCBImpl* r)
@@ -3485,7 +3664,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TH1CommLayerCBImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -3504,23 +3683,23 @@ internal partial class Module1
     internal static unsafe aer* GcRootCreate(aer* r)
     {
         var value = (nint)GCHandle.Alloc(null);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(aer* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe aer* GcRootSet(aer* r, TH1CommLayerDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;
@@ -3528,7 +3707,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(H1FindTagProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -3537,7 +3716,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint Release(H1FindTagProperties* r)
     {
-        var num = InterlockedDecrement((int*)((nint)r + 4));
+        var num = InterlockedDecrement((int*)((nint)r + 4 * PointerScale));
         if (num == 0)
         {
             delete(r);
@@ -3556,7 +3735,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pQueryType = *(int*)((nint)r + 116);
+            *(int*)pQueryType = *(int*)((nint)r + 116 * PointerScale);
             result = 0u;
         }
 
@@ -3572,7 +3751,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulDestinationAddress = *(int*)((nint)r + 112);
+            *(int*)pulDestinationAddress = *(int*)((nint)r + 112 * PointerScale);
             result = 0u;
         }
 
@@ -3590,7 +3769,7 @@ internal partial class Module1
         {
             // Tags are 32-byte fields that may lack a terminator (PD at 8, VFD at 41, FB at 74).
             // Each copy moves at most 32 bytes, and the caller's buffer must hold at least 32.
-            strncpy(pszPDTag, (sbyte*)((nint)r + 8), 32u);
+            strncpy(pszPDTag, (sbyte*)((nint)r + 8 * PointerScale), 32u);
             result = 0u;
         }
 
@@ -3606,7 +3785,7 @@ internal partial class Module1
         }
         else
         {
-            strncpy(pszVFDTag, (sbyte*)((nint)r + 41), 32u);
+            strncpy(pszVFDTag, (sbyte*)((nint)r + 41 * PointerScale), 32u);
             result = 0u;
         }
 
@@ -3622,7 +3801,7 @@ internal partial class Module1
         }
         else
         {
-            strncpy(pszFBTag, (sbyte*)((nint)r + 74), 32u);
+            strncpy(pszFBTag, (sbyte*)((nint)r + 74 * PointerScale), 32u);
             result = 0u;
         }
 
@@ -3638,7 +3817,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulElementId = *(int*)((nint)r + 108);
+            *(int*)pulElementId = *(int*)((nint)r + 108 * PointerScale);
             result = 0u;
         }
 
@@ -3647,13 +3826,13 @@ internal partial class Module1
 
     internal static unsafe uint GetOptions(H1CLOpenProperties* r)
     {
-        var result = (uint)(*(int*)((nint)r + 44));
+        var result = (uint)(*(int*)((nint)r + 44 * PointerScale));
         return result;
     }
 
     internal static unsafe uint AddRef(H1CLOpenProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -3666,7 +3845,7 @@ internal partial class Module1
         }
         else
         {
-            *punLinkID = *(ushort*)((nint)r + 30);
+            *punLinkID = *(ushort*)((nint)r + 30 * PointerScale);
             result = 0u;
         }
 
@@ -3682,7 +3861,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pSerialNumber = *(int*)((nint)r + 36);
+            *(int*)pSerialNumber = *(int*)((nint)r + 36 * PointerScale);
             result = 0u;
         }
 
@@ -3698,7 +3877,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pPhysicalDeviceType = *(int*)((nint)r + 40);
+            *(int*)pPhysicalDeviceType = *(int*)((nint)r + 40 * PointerScale);
             result = 0u;
         }
 
@@ -3714,7 +3893,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)piChannel = *(int*)((nint)r + 32);
+            *(int*)piChannel = *(int*)((nint)r + 32 * PointerScale);
             result = 0u;
         }
 
@@ -3730,7 +3909,7 @@ internal partial class Module1
         }
         else
         {
-            *puchNode = *(byte*)((nint)r + 8);
+            *puchNode = *(byte*)((nint)r + 8 * PointerScale);
             result = 0u;
         }
 
@@ -3746,7 +3925,7 @@ internal partial class Module1
         }
         else
         {
-            *punSlotTime = *(ushort*)((nint)r + 16);
+            *punSlotTime = *(ushort*)((nint)r + 16 * PointerScale);
             result = 0u;
         }
 
@@ -3762,7 +3941,7 @@ internal partial class Module1
         }
         else
         {
-            *puchMaxResponseDelay = *(byte*)((nint)r + 18);
+            *puchMaxResponseDelay = *(byte*)((nint)r + 18 * PointerScale);
             result = 0u;
         }
 
@@ -3778,7 +3957,7 @@ internal partial class Module1
         }
         else
         {
-            *puchMinInterPDUDelay = *(byte*)((nint)r + 19);
+            *puchMinInterPDUDelay = *(byte*)((nint)r + 19 * PointerScale);
             result = 0u;
         }
 
@@ -3794,7 +3973,7 @@ internal partial class Module1
         }
         else
         {
-            *puchFirstUnpolledNode = *(byte*)((nint)r + 20);
+            *puchFirstUnpolledNode = *(byte*)((nint)r + 20 * PointerScale);
             result = 0u;
         }
 
@@ -3810,7 +3989,7 @@ internal partial class Module1
         }
         else
         {
-            *puchNumConsecUnpolledNodes = *(byte*)((nint)r + 21);
+            *puchNumConsecUnpolledNodes = *(byte*)((nint)r + 21 * PointerScale);
             result = 0u;
         }
 
@@ -3826,7 +4005,7 @@ internal partial class Module1
         }
         else
         {
-            *(int*)pulPollTime = *(int*)((nint)r + 24);
+            *(int*)pulPollTime = *(int*)((nint)r + 24 * PointerScale);
             result = 0u;
         }
 
@@ -3842,7 +4021,7 @@ internal partial class Module1
         }
         else
         {
-            *pbUseAutomaticVCRConfiguration = *(byte*)((nint)r + 28);
+            *pbUseAutomaticVCRConfiguration = *(byte*)((nint)r + 28 * PointerScale);
             result = 0u;
         }
 
@@ -3861,7 +4040,7 @@ internal partial class Module1
         }
         else
         {
-            strcpy(pszPDTag, *(sbyte**)((nint)r + 12));
+            strcpy(pszPDTag, *(sbyte**)((nint)r + 12 * PointerScale));
             result = 0u;
         }
 
@@ -3870,14 +4049,14 @@ internal partial class Module1
 
     internal static unsafe void Reset(TMobiLinkParameterHandler* r)
     {
-        *(int*)((nint)r + 12) = 0;
-        *(int*)((nint)r + 16) = 0;
-        GcRootSet((afy*)((nint)r + 8), null);
+        *(nint*)((nint)r + 12 * PointerScale) = 0;
+        *(nint*)((nint)r + 16 * PointerScale) = 0;
+        GcRootSet((afy*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe uint AddRef(TMobiLinkParameterHandler* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4));
+        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
     }
 
@@ -3887,23 +4066,23 @@ internal partial class Module1
     internal static unsafe afy* GcRootCreate(afy* r, TMobiLinkParametersDelegates t)
     {
         var value = (nint)GCHandle.Alloc(t);
-        *(int*)r = (int)value;
+        *(nint*)r = value;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(afy* r)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Free();
-        *(int*)r = 0;
+        *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe afy* GcRootSet(afy* r, TMobiLinkParametersDelegates t)
     {
-        var value = new nint((void*)(*(int*)r));
+        var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
         gCHandle.Target = t;
         return r;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using a;
 
 namespace RENNELIX
 {
@@ -17,6 +18,21 @@ namespace RENNELIX
                 DisposeBusParaExplicit();
             }
 
+            /// <summary>
+            /// Releases the native bus parameter callback object once: clears its slots, frees its
+            /// GC root and deletes it. A second call does nothing.
+            /// </summary>
+            private unsafe void DisposeBusParaExplicit()
+            {
+                if (_iblBusParaCb != null)
+                {
+                    Module1.Reset(_iblBusParaCb);
+                    Module1.GcRootFree((gk*)((nint)_iblBusParaCb + 8 * Module1.PointerScale));
+                    Module1.delete(_iblBusParaCb);
+                    _iblBusParaCb = null;
+                }
+            }
+
             #region Trace Methods
 
             /// <summary>
@@ -30,7 +46,7 @@ namespace RENNELIX
                     throw new TAPIException(TAPIError.InvalidPointer);
                 }
 
-                IBLBase* retVal = TCITBusParaCallback.GetBase(_iblBusParaCb);
+                IBLBase* retVal = Module1.GetBase(_iblBusParaCb);
                 return retVal;
             }
 

@@ -37,6 +37,52 @@ namespace RENNELIX
             }
 
             /// <summary>
+            /// Releases what the comm layer holds, once: unregisters the CommLayer notifier from
+            /// the comm layer interface, disposes Alarm and CommLayer, then releases the comm
+            /// layer interface and the base interface.
+            /// </summary>
+            private unsafe void DisposeCommLayerExplicit()
+            {
+                if (_hasListener)
+                {
+                    _iblCommLayer->RemoveListener(_CommLayer.GetBase());
+                    _hasListener = false;
+                }
+                if (_alarm != null)
+                {
+                    _alarm.Dispose();
+                    _alarm = null;
+                }
+                if (_CommLayer != null)
+                {
+                    _CommLayer.Dispose();
+                    _CommLayer = null;
+                }
+                if (_iblCommLayer != null)
+                {
+                    ((IBLBase*)_iblCommLayer)->Release();
+                    _iblCommLayer = null;
+                }
+                if (_iblBase != null)
+                {
+                    _iblBase->Release();
+                    _iblBase = null;
+                }
+            }
+
+            /// <summary>
+            /// The comm layer interface; throws InvalidPointer when there is none.
+            /// </summary>
+            internal unsafe IBLCommLayer4* GetCommLayerInterface()
+            {
+                if (_iblCommLayer == null)
+                {
+                    throw new TAPIException(TAPIError.InvalidPointer);
+                }
+                return _iblCommLayer;
+            }
+
+            /// <summary>
             /// The unsigned native handle is reinterpreted as Int32; values above Int32.MaxValue
             /// come out negative with the same bits.
             /// </summary>

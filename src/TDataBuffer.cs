@@ -781,9 +781,8 @@ namespace RENNELIX
             UInt16 timeOfDayDays;
             timeOfDayDays = 0;
 
-            // GetSize is called on a null reference, so it is expected to be static. TIME_OF_DAY
-            // puts milliseconds as 32 bits at offset 0 and days as UInt16 at offset 4.
-            UInt16 CTIME_OF_DAY_LENGTH = TimeOfDay.GetSize();
+            // TIME_OF_DAY puts milliseconds as 32 bits at offset 0 and days as UInt16 at offset 4.
+            UInt16 CTIME_OF_DAY_LENGTH = FFConverter.TTimeOfDay.GetSize();
             if ((index + CTIME_OF_DAY_LENGTH) > _size)
 			{
 				throw new InvalidOperationException();
@@ -809,7 +808,7 @@ namespace RENNELIX
         public unsafe void WriteTimeOfDay(FFConverter.TFFMarshal marshaller, uint index, FFConverter.TTimeOfDay value )
 		{
             TDataBuffer marshalledValue = null;
-            UInt16 CTIME_OF_DAY_LENGTH = value.GetSize();
+            UInt16 CTIME_OF_DAY_LENGTH = FFConverter.TTimeOfDay.GetSize();
             if ((index + CTIME_OF_DAY_LENGTH) > _size)
 			{
 				throw new InvalidOperationException();
@@ -836,7 +835,7 @@ namespace RENNELIX
             TimeOfDay = null;
             TDataBuffer buffer = null;
             buffer = null;
-            UInt16 CTIME_DIFFERENCE_LENGTH = TimeOfDay.GetSize();
+            UInt16 CTIME_DIFFERENCE_LENGTH = FFConverter.TTimeOfDay.GetSize();
             UInt32 milliSeconds;
             milliSeconds = 0;
             UInt16 timeOfDayDays;
@@ -868,7 +867,7 @@ namespace RENNELIX
         public unsafe void WriteTimeDifference(FFConverter.TFFMarshal marshaller, uint index, FFConverter.TTimeOfDay value )
 		{
             TDataBuffer marshalledValue = null;
-            UInt16 CTIME_DIFFERENCE_LENGTH = value.GetSize();
+            UInt16 CTIME_DIFFERENCE_LENGTH = FFConverter.TTimeOfDay.GetSize();
             if ((index + CTIME_DIFFERENCE_LENGTH) > _size)
 			{
 				throw new InvalidOperationException();

@@ -12,6 +12,19 @@ namespace RENNELIX
         /// <remarks>This class provides functions for access to device information, error decode, type information handling and array structure handling. This interface is used only by the toolkit converter and there is not BLD equivalent.</remarks>
         public partial class TDevInfoConverter : IDisposable
         {
+            #region Constructor
+
+            /// <summary>
+            /// Keeps a reference of its own to the converter's device-info interface.
+            /// </summary>
+            internal unsafe TDevInfoConverter(IBLFFDeviceInfo* deviceInfo)
+            {
+                ((IBLBase*)deviceInfo)->AddRef();
+                _iblFFDeviceInfo = deviceInfo;
+            }
+
+            #endregion
+
             #region Public Properties
 
             /// <summary>
@@ -46,6 +59,18 @@ namespace RENNELIX
             #region Destructor
 
             protected unsafe IBLFFDeviceInfo* _iblFFDeviceInfo = null;
+
+            /// <summary>
+            /// Releases the device-info interface; a second call does nothing.
+            /// </summary>
+            private unsafe void DisposeDeviceExplicit()
+            {
+                if (_iblFFDeviceInfo != null)
+                {
+                    ((IBLBase*)_iblFFDeviceInfo)->Release();
+                    _iblFFDeviceInfo = null;
+                }
+            }
 
             private void DisposeDevice()
             {

@@ -11,6 +11,40 @@ namespace RENNELIX
         /// <remarks>This class provides access to the communication stack and the virtual memory, device information such as signature and its characteristics, tags, CFG export. data type checkups with constant or variable size, special validation functionality for the FF data.</remarks>
         public partial class TFFConverter : TComponentBase
         {
+            #region Constructor
+
+            /// <summary>
+            /// Gets the device-info interface from the component factory (given the custom
+            /// environment when the library has one) and creates DevInfo, Marshal, UnMarshal,
+            /// FFTypeInfo and ErrorDecode over it.
+            /// </summary>
+            public unsafe TFFConverter()
+            {
+                IBLComponentFactory* factory = null;
+                IBLFFDeviceInfo* deviceInfo = null;
+                CCustomEnvironment* environment = TLibrary.NewNativeEnvironment();
+                uint status = Module1.GetComponentFactory((IBLEnvironment*)environment, &factory);
+                if (status == 0)
+                {
+                    status = factory->CreateFFDeviceInfo(&deviceInfo);
+                    ((IBLBase*)factory)->Release();
+                }
+                TLibrary.DeleteNativeEnvironment(environment);
+                if (status != 0)
+                {
+                    throw new TAPIException((TAPIError)status);
+                }
+                _iblFFConverterCommon = deviceInfo;
+
+                _FFDeviceInfo = new TDevInfoConverter(_iblFFConverterCommon);
+                _Marshal = new TFFMarshal(_iblFFConverterCommon);
+                _Unmarshal = new TFFUnMarshal(_iblFFConverterCommon);
+                _FFTypeInfo = new TFFTypeInfo(_iblFFConverterCommon);
+                _ErrorDecode = new TFFErrorDecode(_iblFFConverterCommon);
+            }
+
+            #endregion
+
             #region Public Properties
 
             /// <summary>
@@ -110,6 +144,19 @@ namespace RENNELIX
             // Helpers
             #region helpers
 
+            /// <summary>
+            /// Returns the device-info interface; throws InvalidPointer when there is none.
+            /// </summary>
+            internal unsafe IBLFFDeviceInfo* GetCommonInterface()
+            {
+                if (_iblFFConverterCommon == null)
+                {
+                    throw new TAPIException(TAPIError.InvalidPointer);
+                }
+                IBLFFDeviceInfo* result = _iblFFConverterCommon;
+                return result;
+            }
+
             protected override unsafe IBLBase* GetVersionBaseInterface()
             {
                 IBLBase* retVal;
@@ -124,6 +171,44 @@ namespace RENNELIX
             #endregion
 
             #region Destructor
+
+            /// <summary>
+            /// Disposes ErrorDecode, FFTypeInfo, UnMarshal, Marshal and DevInfo, then releases the
+            /// device-info interface; a second call does nothing.
+            /// </summary>
+            private unsafe void DisposeConverterExplicit()
+            {
+                if (_ErrorDecode != null)
+                {
+                    _ErrorDecode.Dispose();
+                    _ErrorDecode = null;
+                }
+                if (_FFTypeInfo != null)
+                {
+                    _FFTypeInfo.Dispose();
+                    _FFTypeInfo = null;
+                }
+                if (_Unmarshal != null)
+                {
+                    _Unmarshal.Dispose();
+                    _Unmarshal = null;
+                }
+                if (_Marshal != null)
+                {
+                    _Marshal.Dispose();
+                    _Marshal = null;
+                }
+                if (_FFDeviceInfo != null)
+                {
+                    _FFDeviceInfo.Dispose();
+                    _FFDeviceInfo = null;
+                }
+                if (_iblFFConverterCommon != null)
+                {
+                    ((IBLBase*)_iblFFConverterCommon)->Release();
+                    _iblFFConverterCommon = null;
+                }
+            }
 
             private void DisposeConverter()
             {

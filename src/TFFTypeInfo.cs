@@ -10,9 +10,39 @@ namespace RENNELIX
         /// <remarks>This class defines the types' definition.</remarks>
         public partial class TFFTypeInfo : IDisposable
         {
+            #region Constructor
+
+            /// <summary>
+            /// Gets its type information interface from the converter's device-info interface.
+            /// </summary>
+            internal unsafe TFFTypeInfo(IBLFFDeviceInfo* deviceInfo)
+            {
+                IBLFFTypeInfo* typeInfo = null;
+                uint status = deviceInfo->CreateTypeInfo(&typeInfo);
+                if (status != 0)
+                {
+                    throw new TAPIException((TAPIError)status);
+                }
+                _iblFFTypeInfo = typeInfo;
+            }
+
+            #endregion
+
             #region Destructor
 
             protected unsafe IBLFFTypeInfo* _iblFFTypeInfo = null;
+
+            /// <summary>
+            /// Releases the type information interface; a second call does nothing.
+            /// </summary>
+            private unsafe void DisposeTypeinfoExplicit()
+            {
+                if (_iblFFTypeInfo != null)
+                {
+                    ((IBLBase*)_iblFFTypeInfo)->Release();
+                    _iblFFTypeInfo = null;
+                }
+            }
 
             private void DisposeTypeinfo()
             {

@@ -99,6 +99,29 @@ namespace RENNELIX
             #region Internal Methods
 
             /// <summary>
+            /// Releases what the bus configuration holds, once: unregisters its listener from the
+            /// bus parameter interface, disposes the TCITBusPara, then releases the interface.
+            /// </summary>
+            private unsafe void DisposeInternalExplicit()
+            {
+                if (_hasListener)
+                {
+                    _iblLLBusPara->RemoveListener(_iblBase);
+                    _hasListener = false;
+                }
+                if (_citbuspara != null)
+                {
+                    _citbuspara.Dispose();
+                    _citbuspara = null;
+                }
+                if (_iblLLBusPara != null)
+                {
+                    ((IBLBase*)_iblLLBusPara)->Release();
+                    _iblLLBusPara = null;
+                }
+            }
+
+            /// <summary>
             /// Throws WrongState once Dispose has run; call it before using the native pointers.
             /// </summary>
             void CheckDisposed()

@@ -58,6 +58,54 @@ namespace RENNELIX {
                 _forcedStandardEnvironment = value;
             }
         }
+
+        /// <summary>
+        /// Builds the library's native custom environment object, to be handed to the component
+        /// factory, from the custom environment's four paths (environment values 1 to 4: component
+        /// path, common data path, user data path, default configuration file), each as a native
+        /// copy. Returns null when there is no custom environment. Free it with
+        /// DeleteNativeEnvironment after releasing the factory it was given to.
+        /// </summary>
+        internal static unsafe CCustomEnvironment* NewNativeEnvironment() {
+            CCustomEnvironment* result = null;
+            if (HasCustomEnvironment) {
+                nuint size = (nuint)(24 * Module1.PointerScale);
+                result = (CCustomEnvironment*)Module1.@new(size);
+                Module1.memset(result, 0, size);
+                *(int*)((nint)result + 4 * Module1.PointerScale) = 1;
+                *(sbyte**)((nint)result + 8 * Module1.PointerScale) = NewNativeString(_environment.ComponentPath);
+                *(sbyte**)((nint)result + 12 * Module1.PointerScale) = NewNativeString(_environment.CommonDataPath);
+                *(sbyte**)((nint)result + 16 * Module1.PointerScale) = NewNativeString(_environment.UserDataPath);
+                *(sbyte**)((nint)result + 20 * Module1.PointerScale) = NewNativeString(_environment.DefaultConfigFilePath);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Frees an object built by NewNativeEnvironment: its strings, then the object. Null does
+        /// nothing.
+        /// </summary>
+        internal static unsafe void DeleteNativeEnvironment(CCustomEnvironment* environment) {
+            if (environment != null) {
+                Module1.Destroy(environment);
+                Module1.delete(environment);
+            }
+        }
+
+        /// <summary>
+        /// A native copy (Module1.@new, ANSI, zero-terminated) of value; null for null.
+        /// </summary>
+        private static unsafe sbyte* NewNativeString(string value) {
+            sbyte* result = null;
+            if (value != null) {
+                System.IntPtr ansi = Marshal.StringToHGlobalAnsi(value);
+                result = (sbyte*)Module1.@new(Module1.strlen((sbyte*)ansi) + 1);
+                Module1.strcpy(result, (sbyte*)ansi);
+                Marshal.FreeHGlobal(ansi);
+            }
+            return result;
+        }
+
         private static IEnvironment _environment = null;
         private static bool _forcedStandardEnvironment = false;
     }

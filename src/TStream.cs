@@ -13,6 +13,17 @@ namespace RENNELIX {
         {
             ReleaseUnmanagedResources();
         }
+
+        /// <summary>
+        /// Releases the native stream once; later calls do nothing.
+        /// </summary>
+        private void ReleaseUnmanagedResources()
+        {
+            if (_iblStream != null) {
+                ((IBLBase*)_iblStream)->Release();
+                _iblStream = null;
+            }
+        }
         
         /// <summary>
         /// The unmanaged release runs on both paths, because ReleaseResources itself calls

@@ -23,6 +23,29 @@ namespace RENNELIX
             }
 
             /// <summary>
+            /// Releases what the subscription holds, once: unregisters the alarm callback from the
+            /// subscribe interface, disposes AlarmCB, then releases the interface.
+            /// </summary>
+            private unsafe void DisposeTraceExplicit()
+            {
+                if (_hasListener)
+                {
+                    _iblCLSubscribe->RemoveListener(_iblBase);
+                    _hasListener = false;
+                }
+                if (_alarmCB != null)
+                {
+                    _alarmCB.Dispose();
+                    _alarmCB = null;
+                }
+                if (_iblCLSubscribe != null)
+                {
+                    ((IBLBase*)_iblCLSubscribe)->Release();
+                    _iblCLSubscribe = null;
+                }
+            }
+
+            /// <summary>
             /// Alarm callback target for this subscription; it may be null until it is assigned
             /// elsewhere in this partial class.
             /// </summary>

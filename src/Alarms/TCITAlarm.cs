@@ -6,6 +6,7 @@ namespace RENNELIX.Alarms
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
+    using a;
 
     public partial class TCITAlarm : IDisposable
     {
@@ -20,6 +21,21 @@ namespace RENNELIX.Alarms
             this.ReleaseNative();
         }
 
+        /// <summary>
+        /// Releases the native alarm callback object once: clears its slots, frees its GC root and
+        /// deletes it. A second call does nothing.
+        /// </summary>
+        private unsafe void ReleaseNative()
+        {
+            if (this._iblAlarmObserver != null)
+            {
+                Module1.Reset(this._iblAlarmObserver);
+                Module1.GcRootFree((px*)((nint)this._iblAlarmObserver + 8 * Module1.PointerScale));
+                Module1.delete(this._iblAlarmObserver);
+                this._iblAlarmObserver = null;
+            }
+        }
+
         public unsafe IBLBase* GetBase()
         {
             // Throws instead of passing a null pointer to native code.
@@ -27,7 +43,7 @@ namespace RENNELIX.Alarms
             {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            IBLBase* blPtr = NativeMethods.GetBase(this._iblAlarmObserver);
+            IBLBase* blPtr = Module1.GetBase(this._iblAlarmObserver);
             return blPtr;
         }
 

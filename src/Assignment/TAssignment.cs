@@ -34,6 +34,70 @@ namespace RENNELIX.Assignment
         }
 
         /// <summary>
+        /// Handler of the comm layer's MessageEvent: passes a comm layer's clear-device response
+        /// and error response on to the assignment's subscribers, as TClearDevice and
+        /// TCommLayerErrorResponse. Other comm layer messages are not the assignment's.
+        /// </summary>
+        private void CommLayerMessageHandler(CommLayer.CNotififier notification)
+        {
+            if (notification is TAssignmentClearDevice)
+            {
+                this._assignment.Notify(new TClearDevice(notification.handle, notification.invokeId));
+            }
+            else if (notification is CommLayer.TErrorResponse)
+            {
+                CommLayer.TErrorResponse error = (CommLayer.TErrorResponse)notification;
+                this._assignment.Notify(new TCommLayerErrorResponse(error.handle, error.invokeId, error.IPAddress, error.FDAAddress, error.CommRef, error.Service, error.ErrorClass, error.ErrorCode, error.AdditionalCode, error.AdditionalDescription));
+            }
+        }
+
+        /// <summary>
+        /// Unregisters the assignment's listener from the assignment interface, once.
+        /// </summary>
+        private unsafe void RemoveListener()
+        {
+            if (this._hasListener)
+            {
+                this._iblAssignment->RemoveListener(this._iblBase);
+                this._hasListener = false;
+            }
+        }
+
+        /// <summary>
+        /// Releases what the assignment holds, once: unregisters its listener, disposes the
+        /// TCITAssignment, then releases the assignment interfaces.
+        /// </summary>
+        private unsafe void csm()
+        {
+            this.RemoveListener();
+            if (this._assignment != null)
+            {
+                this._assignment.Dispose();
+                this._assignment = null;
+            }
+            if (this._iblAssignment5 != null)
+            {
+                ((IBLBase*)this._iblAssignment5)->Release();
+                this._iblAssignment5 = null;
+            }
+            if (this._iblAssignment3 != null)
+            {
+                ((IBLBase*)this._iblAssignment3)->Release();
+                this._iblAssignment3 = null;
+            }
+            if (this._iblAssignment2 != null)
+            {
+                ((IBLBase*)this._iblAssignment2)->Release();
+                this._iblAssignment2 = null;
+            }
+            if (this._iblAssignment != null)
+            {
+                ((IBLBase*)this._iblAssignment)->Release();
+                this._iblAssignment = null;
+            }
+        }
+
+        /// <summary>
         /// Throws WrongState once Dispose has run. The flag is read under the same lock Dispose
         /// takes, so a call racing with Dispose either sees the flag or runs before it is set.
         /// </summary>

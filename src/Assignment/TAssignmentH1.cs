@@ -95,6 +95,29 @@ namespace RENNELIX.Assignment
             this.cso();
         }
 
+        /// <summary>
+        /// Releases what the H1 assignment holds, once: unregisters its listener from the H1
+        /// assignment interface, disposes the TCITAssignment, then releases the interface.
+        /// </summary>
+        private unsafe void cso()
+        {
+            if (this._hasListener)
+            {
+                this._iblAssignmentH1->RemoveListener(this._iblBase);
+                this._hasListener = false;
+            }
+            if (this._assignmentH1 != null)
+            {
+                this._assignmentH1.Dispose();
+                this._assignmentH1 = null;
+            }
+            if (this._iblAssignmentH1 != null)
+            {
+                ((IBLBase*)this._iblAssignmentH1)->Release();
+                this._iblAssignmentH1 = null;
+            }
+        }
+
         public void Dispose()
         {
             this.Dispose(true);

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 
 using RENNELIX.CommLayer;
 using RENNELIX.CommLayerH1;
+using a;
 
 namespace RENNELIX.Assignment
 {
@@ -133,7 +134,7 @@ namespace RENNELIX.Assignment
 			uint fdaAddress, 
 			uint invokeId,
 			uint commRef,
-			TService service,
+			CommLayer.TService service,
 			byte errorClass, 
 			byte errorCode,
 			byte additionalCode,
@@ -197,6 +198,21 @@ namespace RENNELIX.Assignment
 			ReleaseResources();
 		}
 
+		/// <summary>
+		/// Releases the native assignment callback object once: clears its slots, frees its GC root
+		/// and deletes it. A second call does nothing. The comm layers are only borrowed.
+		/// </summary>
+		private unsafe void ReleaseResources()
+		{
+			if (_iblError != null)
+			{
+				Module1.Reset(_iblError);
+				Module1.GcRootFree((ky*)((nint)_iblError + 12 * Module1.PointerScale));
+				Module1.delete(_iblError);
+				_iblError = null;
+			}
+		}
+
         /// <summary>
         /// Returns the unmanaged IBLBase interface to the TAssignmentCBImpl component.
         /// </summary>
@@ -209,7 +225,7 @@ namespace RENNELIX.Assignment
 
             // The numeric argument selects which interface the native upcast returns; GetBaseH1
             // passes a different value for the H1 interface.
-            return NativeMethods.Upcast(_iblError, 26u);
+            return Module1.QueryInterface(_iblError, 26u);
         }
 
 		/// <summary>
@@ -221,7 +237,7 @@ namespace RENNELIX.Assignment
 			if (this._iblError == null)
 				throw( new TAPIException(TAPIError.InvalidPointer) );
 
-			return NativeMethods.Upcast(_iblError, 221u);
+			return Module1.QueryInterface(_iblError, 221u);
 		}
 
         /// <summary>
@@ -249,7 +265,7 @@ namespace RENNELIX.Assignment
 				// 0.
 				if (_commlayer != null) 
 				{ 
-					return _commlayer.Handle;
+					return (uint)_commlayer.Handle;
 				}
 				else
 				{
@@ -460,7 +476,7 @@ namespace RENNELIX.Assignment
 			catch (System.Exception) { }
 		} 
 
-		protected virtual void HandleCLOnError(uint handle, string ipAddress, uint fdaAddress, uint invokeId, uint commRef, TService service, byte errorClass, byte errorCode, byte additionalCode, string additionalDescription)
+		protected virtual void HandleCLOnError(uint handle, string ipAddress, uint fdaAddress, uint invokeId, uint commRef, CommLayer.TService service, byte errorClass, byte errorCode, byte additionalCode, string additionalDescription)
 		{
 			TCommLayerErrorResponse notification = null;
 

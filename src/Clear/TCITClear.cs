@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using a;
 
 namespace RENNELIX.Clear
 {
@@ -18,7 +19,7 @@ namespace RENNELIX.Clear
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
 
-            IBLBase* result = Module1.cjf(_iblError);
+            IBLBase* result = Module1.GetBase(_iblError);
             return result;
         }
 
@@ -116,6 +117,21 @@ namespace RENNELIX.Clear
         private void DisposeManaged()
         {
             csr();
+        }
+
+        /// <summary>
+        /// Releases the native clear callback object once: clears its slots, frees its GC root and
+        /// deletes it. A second call does nothing.
+        /// </summary>
+        private unsafe void csr()
+        {
+            if (_iblError != null)
+            {
+                Module1.Reset(_iblError);
+                Module1.GcRootFree((aco*)((nint)_iblError + 8 * Module1.PointerScale));
+                Module1.delete(_iblError);
+                _iblError = null;
+            }
         }
 
         /// <summary>

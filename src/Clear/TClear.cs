@@ -107,6 +107,29 @@ namespace RENNELIX.Clear
             this.cst();
         }
 
+        /// <summary>
+        /// Releases what the clear component holds, once: unregisters its listener from the clear
+        /// interface, disposes the TCITClear, then releases the interface.
+        /// </summary>
+        private unsafe void cst()
+        {
+            if (this._hasListener)
+            {
+                this._iblClear->RemoveListener(this._iblBase);
+                this._hasListener = false;
+            }
+            if (this._clear != null)
+            {
+                this._clear.Dispose();
+                this._clear = null;
+            }
+            if (this._iblClear != null)
+            {
+                ((IBLBase*)this._iblClear)->Release();
+                this._iblClear = null;
+            }
+        }
+
         public void Dispose()
         {
             this.Dispose(true);

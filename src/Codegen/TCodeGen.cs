@@ -168,6 +168,82 @@ namespace RENNELIX.Codegen
 		}
 
 		/// <summary>
+		/// Build a valid schedule for a given FF H1 project with the given strategy
+		/// </summary>
+		/// <param name="strategy">Strategy of the schedule generation</param>
+		/// <param name="projectFilePath">Should be a valid project file (.ffd)</param>
+		public unsafe void BuildSchedule2(TSCGStrategy strategy, string projectFilePath)
+		{
+			if (this._iblScheduleGen == null)
+			{
+				throw new TAPIException(TAPIError.InvalidPointer);
+			}
+			sbyte* path = (sbyte*)Marshal.StringToHGlobalAnsi(projectFilePath);
+			uint status;
+			try
+			{
+				status = this._iblScheduleGen->BuildSchedule(this.ConvertStrategy(strategy), path);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal((System.IntPtr)path);
+			}
+			if (status != 0)
+			{
+				throw new TAPIException((TAPIError)status);
+			}
+		}
+
+		/// <summary>
+		/// Generates flow control code and device descriptions for a given FF H1 project with the
+		/// given strategy
+		/// </summary>
+		/// <param name="strategy">Strategy of the code generation</param>
+		/// <param name="projectFilePath">Should be a valid project file (.ffd)</param>
+		public unsafe void Codegen2(TSCGStrategy strategy, string projectFilePath)
+		{
+			IBLCodeGen2* codeGen = this.GetCodeGenInterface();
+			sbyte* path = (sbyte*)Marshal.StringToHGlobalAnsi(projectFilePath);
+			uint status;
+			try
+			{
+				status = codeGen->Codegen(this.ConvertStrategy(strategy), path);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal((System.IntPtr)path);
+			}
+			if (status != 0)
+			{
+				throw new TAPIException((TAPIError)status);
+			}
+		}
+
+		/// <summary>
+		/// Checks if a given FF H1 project can be generated successfully with the given strategy
+		/// </summary>
+		/// <param name="strategy">Strategy of the code generation</param>
+		/// <param name="projectFilePath">Should be a valid project file (.ffd)</param>
+		public unsafe void Check2(TSCGStrategy strategy, string projectFilePath)
+		{
+			IBLCodeGen2* codeGen = this.GetCodeGenInterface();
+			sbyte* path = (sbyte*)Marshal.StringToHGlobalAnsi(projectFilePath);
+			uint status;
+			try
+			{
+				status = codeGen->Check(this.ConvertStrategy(strategy), path);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal((System.IntPtr)path);
+			}
+			if (status != 0)
+			{
+				throw new TAPIException((TAPIError)status);
+			}
+		}
+
+		/// <summary>
 		/// Gets TCodeGen's TCITMessager
 		/// </summary>
 		public TCITMessager Messager
@@ -184,6 +260,48 @@ namespace RENNELIX.Codegen
 		protected override unsafe IBLBase* GetVersionBaseInterface()
 		{
 			return (IBLBase*)GetCodeGenInterface();
+		}
+
+		/// <summary>
+		/// The code generator interface; throws InvalidPointer when there is none.
+		/// </summary>
+		internal unsafe IBLCodeGen2* GetCodeGenInterface()
+		{
+			if (this._iblCodeGen == null)
+			{
+				throw new TAPIException(TAPIError.InvalidPointer);
+			}
+			return this._iblCodeGen;
+		}
+
+		/// <summary>
+		/// Releases what the code generator holds, once: unregisters the messager from both
+		/// generator interfaces, disposes the messager, then releases the interfaces.
+		/// </summary>
+		private unsafe void ReleaseUnmanagedResources()
+		{
+			if (this._hasListener)
+			{
+				IBLBase* listener = this._messager.GetBase();
+				this._iblScheduleGen->RemoveListener(listener);
+				this._iblCodeGen->RemoveListener(listener);
+				this._hasListener = false;
+			}
+			if (this._messager != null)
+			{
+				this._messager.Dispose();
+				this._messager = null;
+			}
+			if (this._iblScheduleGen != null)
+			{
+				((IBLBase*)this._iblScheduleGen)->Release();
+				this._iblScheduleGen = null;
+			}
+			if (this._iblCodeGen != null)
+			{
+				((IBLBase*)this._iblCodeGen)->Release();
+				this._iblCodeGen = null;
+			}
 		}
 
 		/// <summary>

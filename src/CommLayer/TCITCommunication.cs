@@ -4,6 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using RENNELIX;
+using a;
 
 namespace RENNELIX.CommLayer {
     
@@ -71,6 +72,20 @@ namespace RENNELIX.CommLayer {
             ReleaseUnmanagedResources();
         }
         
+        /// <summary>
+        /// Releases the native communication callback object once: clears its slots, frees its GC
+        /// root and deletes it. A second call does nothing.
+        /// </summary>
+        private void ReleaseUnmanagedResources()
+        {
+            if (_iblError != null) {
+                Module1.Reset(_iblError);
+                Module1.GcRootFree((du*)((nint)_iblError + 8 * Module1.PointerScale));
+                Module1.delete(_iblError);
+                _iblError = null;
+            }
+        }
+        
         private TCITCommunicationHandler _event;
         
         /// <summary>
@@ -85,7 +100,7 @@ namespace RENNELIX.CommLayer {
             if (_iblError == null) {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            IBLBase* result = NativeInterop.GetCommLayerCBImplBase(_iblError);
+            IBLBase* result = Module1.GetBase(_iblError);
             return result;
         }
         

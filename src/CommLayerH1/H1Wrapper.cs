@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using a;
 
 namespace RENNELIX.CommLayerH1
 {
@@ -526,6 +527,21 @@ namespace RENNELIX.CommLayerH1
             FreeNativeResources();
         }
 
+        /// <summary>
+        /// Releases the native H1 callback object once: clears its slots, frees its GC root and
+        /// deletes it. A second call does nothing.
+        /// </summary>
+        unsafe private void FreeNativeResources()
+        {
+            if (_iblCommLayerCBImpl != null)
+            {
+                Module1.Reset(_iblCommLayerCBImpl);
+                Module1.GcRootFree((aer*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale));
+                Module1.delete(_iblCommLayerCBImpl);
+                _iblCommLayerCBImpl = null;
+            }
+        }
+
 		#region IDisposable Members
 
         /// <summary>
@@ -554,7 +570,7 @@ namespace RENNELIX.CommLayerH1
             // the native resources have been freed.
             if (_iblCommLayerCBImpl == null)
                 throw new TAPIException(TAPIError.InvalidPointer);
-            return CWrapper.TH1CommLayerCBImplgetBase(_iblCommLayerCBImpl);
+            return Module1.GetBase(_iblCommLayerCBImpl);
         }
 
         public void Notify(TH1CommLayerEvent h1CommLayerEvent)

@@ -233,6 +233,41 @@ namespace RENNELIX.CommLayerH1
 
 
 		/// <summary>
+		/// The H1 comm layer interface; throws InvalidPointer when there is none.
+		/// </summary>
+		internal unsafe IBLH1CL* GetCommLayerInterface()
+		{
+			if (_iblCommLayer == null)
+			{ throw new TAPIException(TAPIError.InvalidPointer); }
+			return (IBLH1CL*)_iblCommLayer;
+		}
+
+
+		/// <summary>
+		/// Releases what the comm layer holds, once: unregisters the notifier from the comm layer
+		/// interface, disposes the notifier, then releases the interface.
+		/// </summary>
+		private unsafe void ReleaseResources()
+		{
+			if (_hasListener)
+			{
+				((IBLH1CL*)_iblCommLayer)->RemoveListener(_iblCommLayerCB);
+				_hasListener = false;
+			}
+			if (_notifier != null)
+			{
+				_notifier.Dispose();
+				_notifier = null;
+			}
+			if (_iblCommLayer != null)
+			{
+				_iblCommLayer->Release();
+				_iblCommLayer = null;
+			}
+		}
+
+
+		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

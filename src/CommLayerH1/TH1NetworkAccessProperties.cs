@@ -101,6 +101,14 @@ namespace RENNELIX.CommLayerH1
 		}
 
 		/// <summary>
+		/// Completes the defaults after the constructor has assigned every field: the H1 properties
+		/// are plain managed values and hold nothing else, so there is nothing left to set.
+		/// </summary>
+		private void Init()
+		{
+		}
+
+		/// <summary>
 		/// (Optional) If it is necessary to assign VCRs to pending connections automatically
 		/// without calling assign on each one
 		/// </summary>

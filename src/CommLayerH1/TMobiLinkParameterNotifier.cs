@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using RENNELIX.Common;
+using a;
 
 namespace RENNELIX.CommLayerH1 {
 	public partial class TMobiLinkParameterNotifier: System.IDisposable {
@@ -26,9 +27,42 @@ namespace RENNELIX.CommLayerH1 {
 			InitDelegates();
 		}
 
+		/// <summary>
+		/// Binds a TMobiLinkParametersDelegates to the Handle methods and creates the native callback
+		/// object that calls them: reference count 1, its GC root holding the delegates, and one
+		/// function pointer slot per delegate field in field order.
+		/// </summary>
+		unsafe private void InitDelegates() {
+			TMobiLinkParametersDelegates delegates = new TMobiLinkParametersDelegates();
+			delegates.OnGetMobiLinkParameterDelegate = new TMobiLinkParametersDelegates.TOnGetMobiLinkParameterDelegate(HandleOnGetMobiLinkParameter);
+			delegates.OnSetMobiLinkParameterDelegate = new TMobiLinkParametersDelegates.TOnSetMobiLinkParameterDelegate(HandleOnSetMobiLinkParameter);
+
+			TMobiLinkParameterHandler* handler = (TMobiLinkParameterHandler*)Module1.@new((nuint)(20 * Module1.PointerScale));
+			*(nint*)handler = 0;
+			*(int*)((nint)handler + 4 * Module1.PointerScale) = 1;
+			Module1.GcRootCreate((afy*)((nint)handler + 8 * Module1.PointerScale), delegates);
+			Module1.GcRootSet((afy*)((nint)handler + 8 * Module1.PointerScale), delegates);
+			*(nint*)((nint)handler + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnGetMobiLinkParameterDelegate);
+			*(nint*)((nint)handler + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSetMobiLinkParameterDelegate);
+			_iblMobiLinkParameterHandler = handler;
+		}
+
 		private void TMobiLinkParameterNotifier_Cleanup() {
 			TMobiLinkParameterNotifier_Cleanup_OwnObjects();
 		} //TMobiLinkParameterNotifier_Cleanup
+
+		/// <summary>
+		/// Releases the native callback object once: clears its slots, frees its GC root and
+		/// deletes it. A second call does nothing.
+		/// </summary>
+		unsafe private void TMobiLinkParameterNotifier_Cleanup_OwnObjects() {
+			if (_iblMobiLinkParameterHandler != null) {
+				Module1.Reset(_iblMobiLinkParameterHandler);
+				Module1.GcRootFree((afy*)((nint)_iblMobiLinkParameterHandler + 8 * Module1.PointerScale));
+				Module1.delete(_iblMobiLinkParameterHandler);
+				_iblMobiLinkParameterHandler = null;
+			}
+		}
 
 		unsafe public IBLBase* GetBase() {
 			IBLBase* funcResult_ = default(IBLBase*);

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using a;
 
 namespace RENNELIX.Common {
     
@@ -96,6 +97,20 @@ namespace RENNELIX.Common {
         }
         
         /// <summary>
+        /// Releases the native error callback object once: clears its slots, frees its GC root and
+        /// deletes it. A second call does nothing.
+        /// </summary>
+        private void ReleaseUnmanagedResources()
+        {
+            if (_iblError != null) {
+                Module1.Reset(_iblError);
+                Module1.GcRootFree((cg*)((nint)_iblError + 8 * Module1.PointerScale));
+                Module1.delete(_iblError);
+                _iblError = null;
+            }
+        }
+        
+        /// <summary>
         /// Throws InvalidPointer until the native error implementation is set, so callers never
         /// receive a base pointer derived from null.
         /// </summary>
@@ -104,7 +119,7 @@ namespace RENNELIX.Common {
             if (_iblError == null) {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            IBLBase* result = NativeInterop.GetErrorImplBase(_iblError);
+            IBLBase* result = Module1.GetBase(_iblError);
             return result;
         }
         

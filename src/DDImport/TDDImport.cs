@@ -26,6 +26,42 @@ namespace RENNELIX.DDImport
         }
 
         /// <summary>
+        /// Releases what the import holds, once: unregisters the messager from the CFF interface,
+        /// disposes the messager, then releases the interface.
+        /// </summary>
+        unsafe private void DisposeOwn()
+        {
+            if (_hasListener)
+            {
+                _iblCFF->RemoveListener(_messager.GetBase());
+                _hasListener = false;
+            }
+            if (_messager != null)
+            {
+                _messager.Dispose();
+                _messager = null;
+            }
+            if (_iblCFF != null)
+            {
+                ((IBLBase *)(_iblCFF))->Release();
+                _iblCFF = null;
+            }
+        }
+
+        /// <summary>
+        /// The CFF interface; throws InvalidPointer when there is none.
+        /// </summary>
+        unsafe internal IBLCFF2 *GetCFFInterface()
+        {
+            if (_iblCFF == null)
+            {
+                throw new TAPIException(TAPIError.InvalidPointer);
+            }
+            IBLCFF2 *ret = _iblCFF;
+            return ret;
+        }
+
+        /// <summary>
         /// The version base interface is the CFF interface viewed as its IBLBase base.
         /// </summary>
         unsafe protected override IBLBase *GetVersionBaseInterface()

@@ -4,6 +4,7 @@ namespace RENNELIX.Download
 	using System.Runtime.CompilerServices;
 	using System.Runtime.InteropServices;
 	using RENNELIX.Common;
+	using a;
 
 	/// <summary>
 	/// Common base type of every notification passed through TCITDownload.MessageEvent; subscribers
@@ -532,6 +533,21 @@ namespace RENNELIX.Download
 			this.ReleaseUnmanagedResources();
 		}
 
+		/// <summary>
+		/// Releases the native download callback object once: clears its slots, frees its GC root
+		/// and deletes it. A second call does nothing.
+		/// </summary>
+		private unsafe void ReleaseUnmanagedResources()
+		{
+			if (this._iblError != null)
+			{
+				Module1.Reset(this._iblError);
+				Module1.GcRootFree((ou*)((nint)this._iblError + 12 * Module1.PointerScale));
+				Module1.delete(this._iblError);
+				this._iblError = null;
+			}
+		}
+
 		public unsafe IBLBase* GetBase()
 		{
 			if (this._iblError == null)
@@ -540,7 +556,7 @@ namespace RENNELIX.Download
 			}
 			// Gives the native base interface of the callback object; it throws when the callback
 			// pointer is null, for example after the unmanaged resources are released.
-			IBLBase* result = Module1.byx(this._iblError);
+			IBLBase* result = Module1.GetBase(this._iblError);
 			return result;
 		}
 

@@ -75,6 +75,15 @@ namespace RENNELIX.Download
 		}
 
 
+		/// <summary>
+		/// Keeps the parent item and starts with no children.
+		/// </summary>
+		protected unsafe TDifferenceItemBase(TDifferenceItemBase parent, IBLDiffItemBase* item)
+		{
+			this._parent = parent;
+			this._childs = new List<IDifferenceItemBase>();
+		}
+
 		public void AddChild(IDifferenceItemBase item)
 		{
 			// Null children are refused, but readers such as Source and Sinks still check for null
@@ -96,6 +105,13 @@ namespace RENNELIX.Download
 
 	internal abstract class TDifferenceConfigurationItemBase : TDifferenceItemBase, IDifferenceConfigurationItemBase
 	{
+		/// <summary>
+		/// Passes the parent item and the native item to the base.
+		/// </summary>
+		protected unsafe TDifferenceConfigurationItemBase(TDifferenceItemBase parent, IBLDiffItemBase* item) : base(parent, item)
+		{
+		}
+
 		/// <summary>
 		/// Gets the application ID of this configuration item
 		/// </summary>
@@ -135,6 +151,13 @@ namespace RENNELIX.Download
 	internal class TDifferenceBlock : TDifferenceConfigurationItemBase, IDifferenceBlock
 	{
 		/// <summary>
+		/// Passes the parent item and the native block to the base.
+		/// </summary>
+		public unsafe TDifferenceBlock(TDifferenceItemBase parent, IBLDiffBlock* item) : base(parent, (IBLDiffItemBase*)item)
+		{
+		}
+
+		/// <summary>
 		/// Gets the connection block (e. g. Publisher, Subscriber, Alarm...) information
 		/// </summary>
 		/// <value>
@@ -156,6 +179,12 @@ namespace RENNELIX.Download
 
 	internal class TDifferenceDevice : TDifferenceConfigurationItemBase, IDifferenceDevice
 	{
+		/// <summary>
+		/// Passes the parent item and the native item to the base.
+		/// </summary>
+		public unsafe TDifferenceDevice(TDifferenceItemBase parent, IBLDiffItemBase* item) : base(parent, item)
+		{
+		}
 
 
 		/// <summary>
@@ -370,6 +399,13 @@ namespace RENNELIX.Download
 	internal class TDifferenceConnectionEndpoint : TDifferenceConfigurationItemBase, IDifferenceConnectionEndpoint
 	{
 		/// <summary>
+		/// Passes the parent item and the native item to the base.
+		/// </summary>
+		public unsafe TDifferenceConnectionEndpoint(TDifferenceItemBase parent, IBLDiffItemBase* item) : base(parent, item)
+		{
+		}
+
+		/// <summary>
 		/// Gets if the connection endpoint acts as source or sinks
 		/// </summary>
 		/// <returns>
@@ -427,6 +463,19 @@ namespace RENNELIX.Download
 		private void DisposeManagedResources()
 		{
 			this.ReleaseUnmanagedResources();
+		}
+
+		/// <summary>
+		/// Releases the native difference item once; later calls do nothing. The parent item is
+		/// not owned and is left alone.
+		/// </summary>
+		private unsafe void ReleaseUnmanagedResources()
+		{
+			if (this._item != null)
+			{
+				((IBLBase*)this._item)->Release();
+				this._item = null;
+			}
 		}
 
 		public unsafe IBLDiffItemBase* Item
@@ -700,6 +749,13 @@ namespace RENNELIX.Download
 	internal class TDifferenceH1Link : TDifferenceConfigurationItemBase, IDifferenceH1Link
 	{
 		/// <summary>
+		/// Passes the parent item and the native item to the base.
+		/// </summary>
+		public unsafe TDifferenceH1Link(TDifferenceItemBase parent, IBLDiffItemBase* item) : base(parent, item)
+		{
+		}
+
+		/// <summary>
 		/// Gets the CLAddressSpec of the H1 link.
 		/// </summary>
 		/// <value>Address of the H1 link</value>
@@ -717,6 +773,13 @@ namespace RENNELIX.Download
 
 	internal class TDifferenceParameter : TDifferenceItemBase, IDifferenceParameter
 	{
+		/// <summary>
+		/// Passes the parent item and the native item to the base.
+		/// </summary>
+		public unsafe TDifferenceParameter(TDifferenceItemBase parent, IBLDiffItemBase* item) : base(parent, item)
+		{
+		}
+
 		public virtual string Name
 		{
 			get

@@ -30,6 +30,59 @@ namespace RENNELIX.Download
 		}
 
 		/// <summary>
+		/// Releases what the download holds, once: unregisters its listener from the loader
+		/// interface, disposes the difference builder, the messager and the TCITDownload, then
+		/// releases the loader interfaces.
+		/// </summary>
+		private unsafe void ReleaseUnmanaged()
+		{
+			if (this._hasListener)
+			{
+				this._iblLoader->RemoveListener(this._iblBase);
+				this._hasListener = false;
+			}
+			if (this._builder != null)
+			{
+				this._builder.Dispose();
+				this._builder = null;
+			}
+			if (this._messager != null)
+			{
+				this._messager.Dispose();
+				this._messager = null;
+			}
+			if (this._download != null)
+			{
+				this._download.Dispose();
+				this._download = null;
+			}
+			if (this._iblLoader2 != null)
+			{
+				((IBLBase*)this._iblLoader2)->Release();
+				this._iblLoader2 = null;
+			}
+			if (this._iblLoader != null)
+			{
+				((IBLBase*)this._iblLoader)->Release();
+				this._iblLoader = null;
+			}
+		}
+
+		/// <summary>
+		/// The loader interface; throws InvalidPointer when there is none.
+		/// </summary>
+		internal unsafe IBLLoader* GetLoaderInterface()
+		{
+			IBLLoader* result;
+			if (this._iblLoader == null)
+			{
+				throw new TAPIException(TAPIError.InvalidPointer);
+			}
+			result = this._iblLoader;
+			return result;
+		}
+
+		/// <summary>
 		/// Plain field access; the options are only stored here and take effect wherever the
 		/// download reads them.
 		/// </summary>

@@ -15,6 +15,58 @@ namespace RENNELIX.FFConverter
     /// </summary>
     protected unsafe IBLMarshal* _iblMarshal;
 
+    /// <summary>
+    /// Creates a <see cref="TFFMarshal"/> object with a marshaller from the converter's
+    /// device-info interface.
+    /// </summary>
+    internal unsafe TFFMarshal(IBLFFDeviceInfo* deviceInfo)
+    {
+      IBLMarshal* marshal = null;
+      uint status = deviceInfo->CreateMarshal(&marshal);
+      if (status != 0) {
+        throw new TAPIException((TAPIError)status);
+      }
+      _iblMarshal = marshal;
+    }
+
+    /// <summary>
+    /// Drops the marshalled bytes of earlier calls.
+    /// </summary>
+    public unsafe void Reset()
+    {
+      uint status = _iblMarshal->Reset();
+      if (status != 0) {
+        throw new TAPIException((TAPIError)status);
+      }
+    }
+
+    /// <summary>
+    /// Marshals the value of FF type typeCode held in host form in the count bytes of data at
+    /// index, appending its wire form to the marshalled bytes.
+    /// </summary>
+    public unsafe void Marshal(int typeCode, TDataBuffer data, uint count, uint index)
+    {
+      uint status = _iblMarshal->Marshal(typeCode, (byte*)data.Buffer.ToPointer() + index, count);
+      if (status != 0) {
+        throw new TAPIException((TAPIError)status);
+      }
+    }
+
+    /// <summary>
+    /// Returns a new buffer holding the bytes marshalled since the last Reset.
+    /// </summary>
+    public unsafe TDataBuffer GetBuffer()
+    {
+      byte* data = null;
+      uint size = 0;
+      uint status = _iblMarshal->GetBuffer(&data, &size);
+      if (status != 0) {
+        throw new TAPIException((TAPIError)status);
+      }
+      TDataBuffer result = new TDataBuffer((IntPtr)data, size);
+      return result;
+    }
+
     #region IDisposable methods
     /// <summary>
     /// Handels this object's allocated resources.
@@ -22,6 +74,17 @@ namespace RENNELIX.FFConverter
     private void Internal_Dispose()
     {
       Internal_Uninit();
+    }
+
+    /// <summary>
+    /// Releases the marshaller; a second call does nothing.
+    /// </summary>
+    private unsafe void Internal_Uninit()
+    {
+      if (_iblMarshal != null) {
+        ((IBLBase*)_iblMarshal)->Release();
+        _iblMarshal = null;
+      }
     }
 
     /// <summary>
@@ -62,6 +125,51 @@ namespace RENNELIX.FFConverter
     /// </summary>
     protected unsafe IBLUnmarshal* _iblUnmarshal;
 
+    /// <summary>
+    /// Creates a <see cref="TFFUnMarshal"/> object with an unmarshaller from the converter's
+    /// device-info interface.
+    /// </summary>
+    internal unsafe TFFUnMarshal(IBLFFDeviceInfo* deviceInfo)
+    {
+      IBLUnmarshal* unmarshal = null;
+      uint status = deviceInfo->CreateUnmarshal(&unmarshal);
+      if (status != 0) {
+        throw new TAPIException((TAPIError)status);
+      }
+      _iblUnmarshal = unmarshal;
+    }
+
+    /// <summary>
+    /// Sets the wire bytes to unmarshal: size bytes of data from index. data is read in place, so
+    /// it must stay alive until the values are unmarshalled.
+    /// </summary>
+    public unsafe void SetBuffer(TDataBuffer data, uint index, uint size)
+    {
+      uint status = _iblUnmarshal->SetBuffer((byte*)data.Buffer.ToPointer() + index, size);
+      if (status != 0) {
+        throw new TAPIException((TAPIError)status);
+      }
+    }
+
+    /// <summary>
+    /// Unmarshals the next value of FF type typeCode from the wire bytes and returns it in host
+    /// form in a new buffer marked unmarshalled. length is the host size for the types whose size
+    /// the caller gives (bit string width, octet string length, visible string length plus its
+    /// terminating zero); other types ignore it.
+    /// </summary>
+    public unsafe TDataBuffer Unmarshal(int typeCode, uint length)
+    {
+      byte* value = null;
+      uint size = 0;
+      uint status = _iblUnmarshal->Unmarshal(typeCode, length, &value, &size);
+      if (status != 0) {
+        throw new TAPIException((TAPIError)status);
+      }
+      TDataBuffer result = new TDataBuffer((IntPtr)value, size);
+      result.UnMarshalled = true;
+      return result;
+    }
+
     #region IDisposable methods
     /// <summary>
     /// Handels this object's allocated resources.
@@ -69,6 +177,17 @@ namespace RENNELIX.FFConverter
     private void Internal_Dispose()
     {
       Internal_Uninit();
+    }
+
+    /// <summary>
+    /// Releases the unmarshaller; a second call does nothing.
+    /// </summary>
+    private unsafe void Internal_Uninit()
+    {
+      if (_iblUnmarshal != null) {
+        ((IBLBase*)_iblUnmarshal)->Release();
+        _iblUnmarshal = null;
+      }
     }
 
     /// <summary>
@@ -175,7 +294,7 @@ namespace RENNELIX.FFConverter
     /// <summary>
     /// Returns the structure's size in bytes.
     /// </summary>
-    public ushort GetSize()
+    public static ushort GetSize()
     {
       // The total is 6 bytes: 4 for the millisecond count and 2 for the day count, matching the
       // uint and ushort fields.
@@ -233,6 +352,27 @@ namespace RENNELIX.FFConverter
     /// Day of week.
     /// </summary>
     protected byte _dayOfWeek;
+
+    /// <summary>
+    /// Creates a <see cref="TDate"/> object.
+    /// </summary>
+    /// <param name="unMilliSeconds">Milliseconds.</param>
+    /// <param name="minutes">Minutes.</param>
+    /// <param name="hours">Hours.</param>
+    /// <param name="days">Days.</param>
+    /// <param name="months">Months.</param>
+    /// <param name="years">Years.</param>
+    /// <param name="dayOfWeek">Day of week.</param>
+    public TDate(ushort unMilliSeconds, byte minutes, byte hours, byte days, byte months, byte years, byte dayOfWeek)
+    {
+      _unMilliSeconds = unMilliSeconds;
+      _minutes = minutes;
+      _hours = hours;
+      _days = days;
+      _months = months;
+      _years = years;
+      _dayOfWeek = dayOfWeek;
+    }
 
     #region IDisposable methods
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using RENNELIX.LibraryManager.Interop.Standard;
+using a;
 
 namespace RENNELIX.LibraryManager
 {
@@ -56,6 +57,20 @@ namespace RENNELIX.LibraryManager
         private void ReleaseManagedObjects()
         {
             cwo();
+        }
+
+        /// <summary>
+        /// Releases the native method execution notify object once: clears its slots, frees its
+        /// GC root and deletes it. A second call does nothing.
+        /// </summary>
+        private unsafe void cwo()
+        {
+            if (_methodExecutionNotify != null) {
+                Module1.Reset(_methodExecutionNotify);
+                Module1.GcRootFree((yj*)((nint)_methodExecutionNotify + 8 * Module1.PointerScale));
+                Module1.delete(_methodExecutionNotify);
+                _methodExecutionNotify = null;
+            }
         }
         #endregion
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using RENNELIX.LibraryManager.Interop.Standard;
+using a;
 
 namespace RENNELIX.LibraryManager
 {
@@ -79,6 +80,20 @@ namespace RENNELIX.LibraryManager
         private void ReleaseManagedObjects()
         {
             cwm();
+        }
+
+        /// <summary>
+        /// Releases the native method presenter once: clears its slots, frees its GC root and deletes
+        /// it. A second call does nothing.
+        /// </summary>
+        private unsafe void cwm()
+        {
+            if (_methodPresenterImpl != null) {
+                Module1.Reset(_methodPresenterImpl);
+                Module1.GcRootFree((yi*)((nint)_methodPresenterImpl + 8 * Module1.PointerScale));
+                Module1.delete(_methodPresenterImpl);
+                _methodPresenterImpl = null;
+            }
         }
         #endregion
 

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using RENNELIX.LibraryManager.Interop.Standard;
+using a;
 
 namespace RENNELIX.LibraryManager
 {
@@ -241,6 +242,20 @@ namespace RENNELIX.LibraryManager
         {
             cwt();
         }
+
+        /// <summary>
+        /// Releases the native file instance observer once: clears its slots, frees its GC root
+        /// and deletes it. A second call does nothing.
+        /// </summary>
+        private unsafe void cwt()
+        {
+            if (_iblFileInstanceObserver != null) {
+                Module1.Reset(_iblFileInstanceObserver);
+                Module1.GcRootFree((yz*)((nint)_iblFileInstanceObserver + 8 * Module1.PointerScale));
+                Module1.delete(_iblFileInstanceObserver);
+                _iblFileInstanceObserver = null;
+            }
+        }
         #endregion
 
         #region Public Attributes
@@ -291,7 +306,7 @@ namespace RENNELIX.LibraryManager
             if (_iblFileInstanceObserver == null) {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            IBLBase* result = Module1.cgx(_iblFileInstanceObserver);
+            IBLBase* result = Module1.GetBase(_iblFileInstanceObserver);
             return result;
         }
         #endregion

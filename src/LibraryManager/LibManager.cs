@@ -153,6 +153,72 @@ namespace RENNELIX.LibraryManager
         }
 
         /// <summary>
+        /// Asks the library manager interface for a device instance of devIdent, connected when
+        /// bOnline is true; a status other than Success is thrown as a TAPIException. The
+        /// identification goes to the stack as its values; address, block connection information
+        /// and registerNotifiers are not passed on, and no TDevice is built from the stack's
+        /// answer: the result is null.
+        /// </summary>
+        private unsafe TDevice
+            GetDeviceInstance(TDeviceIdentification devIdent, TCLAddressSpec address,
+                                                                    bool bOnline, System.Collections.Generic.IEnumerator<TBlockConnectionInfo> enumBlockConnInfo,
+                                                                    bool registerNotifiers)
+        {
+            TDevice device = null;
+            IBLLibManager5* pLibMan = GetLibraryInterface();
+            uint status = pLibMan->GetDeviceInstance(devIdent.ulManufacId, devIdent.unDevType, devIdent.DevRev, devIdent.DDRev, (byte)(bOnline ? 1 : 0));
+            if (status != 0)
+            {
+                throw new TAPIException((TAPIError)status);
+            }
+            return (device);
+        }
+
+        /// <summary>
+        /// The library manager interface; throws InvalidPointer when there is none.
+        /// </summary>
+        internal unsafe IBLLibManager5* GetLibraryInterface()
+        {
+            if (_iblLibManager == null)
+            {
+                throw new TAPIException(TAPIError.InvalidPointer);
+            }
+            return (_iblLibManager);
+        }
+
+        /// <summary>
+        /// Releases what the library manager holds, once: unregisters the messager from the
+        /// library manager interface, disposes the file instance observers and the messager, then
+        /// releases the interface.
+        /// </summary>
+        private unsafe void ReleaseResources()
+        {
+            if (_hasListener)
+            {
+                _iblLibManager->RemoveListener(_messager.GetBase());
+                _hasListener = false;
+            }
+            if (_FileInstanceObserverList != null)
+            {
+                foreach (TDDSFileInstanceObserver observer in _FileInstanceObserverList)
+                {
+                    observer.Dispose();
+                }
+                _FileInstanceObserverList = null;
+            }
+            if (_messager != null)
+            {
+                _messager.Dispose();
+                _messager = null;
+            }
+            if (_iblLibManager != null)
+            {
+                ((IBLBase*)_iblLibManager)->Release();
+                _iblLibManager = null;
+            }
+        }
+
+        /// <summary>
         /// Returns a pointer to the component’s base interface of the corresponding IBLLibManager5
         /// </summary>
         protected override unsafe IBLBase*  GetVersionBaseInterface()

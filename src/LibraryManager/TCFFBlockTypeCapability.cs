@@ -30,6 +30,17 @@ namespace RENNELIX.LibraryManager
         {
             cwb();
         }
+
+        /// <summary>
+        /// Releases the native capability object once; later calls do nothing.
+        /// </summary>
+        private unsafe void cwb()
+        {
+            if (_iblcffBlockTypeCapability != null) {
+                ((IBLBase*)_iblcffBlockTypeCapability)->Release();
+                _iblcffBlockTypeCapability = null;
+            }
+        }
         #endregion
 
         #region Public Attributes

@@ -30,6 +30,17 @@ namespace RENNELIX.LibraryManager
         {
             cwd();
         }
+
+        /// <summary>
+        /// Releases the native capability level once; later calls do nothing.
+        /// </summary>
+        private unsafe void cwd()
+        {
+            if (_iblcffCapabilityLevel != null) {
+                ((IBLBase*)_iblcffCapabilityLevel)->Release();
+                _iblcffCapabilityLevel = null;
+            }
+        }
         #endregion
 
         #region Public Attributes

@@ -31,6 +31,17 @@ namespace RENNELIX.LibraryManager
         {
             cvz();
         }
+
+        /// <summary>
+        /// Releases the native check status object once; later calls do nothing.
+        /// </summary>
+        private unsafe void cvz()
+        {
+            if (_iblcffCheckCapabilityStatus != null) {
+                ((IBLBase*)_iblcffCheckCapabilityStatus)->Release();
+                _iblcffCheckCapabilityStatus = null;
+            }
+        }
         #endregion
 
         #region Public Attributes

@@ -31,6 +31,17 @@ namespace RENNELIX.LibraryManager
         {
             cvx();
         }
+
+        /// <summary>
+        /// Releases the native resource limit once; later calls do nothing.
+        /// </summary>
+        private unsafe void cvx()
+        {
+            if (_iblcffResourceLimit != null) {
+                ((IBLBase*)_iblcffResourceLimit)->Release();
+                _iblcffResourceLimit = null;
+            }
+        }
         #endregion
 
         #region Public Attributes

@@ -30,6 +30,17 @@ namespace RENNELIX.LibraryManager
         {
             cwf();
         }
+
+        /// <summary>
+        /// Releases the native VFD capability once; later calls do nothing.
+        /// </summary>
+        private unsafe void cwf()
+        {
+            if (_iblcffVFDCapability != null) {
+                ((IBLBase*)_iblcffVFDCapability)->Release();
+                _iblcffVFDCapability = null;
+            }
+        }
         #endregion
 
         #region Public Attributes

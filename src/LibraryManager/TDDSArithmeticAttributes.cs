@@ -11,6 +11,18 @@ namespace RENNELIX.LibraryManager
 		}
 
 		/// <summary>
+		/// Releases the native arithmetic attributes once; later calls do nothing.
+		/// </summary>
+		private unsafe void ReleaseUnmanaged()
+		{
+			if (this._iblddsArithmAttr != null)
+			{
+				((IBLBase*)this._iblddsArithmAttr)->Release();
+				this._iblddsArithmAttr = null;
+			}
+		}
+
+		/// <summary>
 		/// Managed and finalizer paths release the same native attributes interface.
 		/// </summary>
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)

@@ -4,6 +4,13 @@ namespace RENNELIX.LibraryManager
     {
         #region Constructor & Destructor
         /// <summary>
+        /// A block of the FBAP VFD, for the native item of block hBlock.
+        /// </summary>
+        public unsafe TDDSBlock(int hBlock, IBLDDSItem* iblddsItem) : base(hBlock, iblddsItem)
+        {
+        }
+
+        /// <summary>
         /// Private and empty; it hides the base method of the same name rather than overriding it,
         /// so the base cleanup still runs through base.Dispose.
         /// </summary>

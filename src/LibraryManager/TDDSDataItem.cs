@@ -15,6 +15,19 @@ namespace RENNELIX.LibraryManager
         {
             this.__Finalize();
         }
+
+        /// <summary>
+        /// Releases the native data item once; later calls do nothing.
+        /// </summary>
+        private unsafe void __Finalize()
+        {
+            if (this._iblddsDataItem != null)
+            {
+                ((IBLBase*)this._iblddsDataItem)->Release();
+                this._iblddsDataItem = null;
+            }
+        }
+
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using RENNELIX.LibraryManager;
+using a;
 
 namespace RENNELIX.LibraryManager
 {
@@ -26,6 +27,21 @@ namespace RENNELIX.LibraryManager
         private void __Dispose()
         {
             this.__Finalize();
+        }
+
+        /// <summary>
+        /// Releases the native description observer once: clears its slot, frees its GC root and
+        /// deletes it. A second call does nothing.
+        /// </summary>
+        private unsafe void __Finalize()
+        {
+            if (_iblDescriptionObserver != null)
+            {
+                Module1.Reset(_iblDescriptionObserver);
+                Module1.GcRootFree((vv*)((nint)_iblDescriptionObserver + 8 * Module1.PointerScale));
+                Module1.delete(_iblDescriptionObserver);
+                _iblDescriptionObserver = null;
+            }
         }
 
         /// <summary>

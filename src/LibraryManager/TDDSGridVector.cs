@@ -14,6 +14,19 @@ namespace RENNELIX.LibraryManager
         {
             this.__Finalize();
         }
+
+        /// <summary>
+        /// Releases the native vector once; later calls do nothing.
+        /// </summary>
+        private unsafe void __Finalize()
+        {
+            if (this._iblddsVector != null)
+            {
+                ((IBLBase*)this._iblddsVector)->Release();
+                this._iblddsVector = null;
+            }
+        }
+
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)

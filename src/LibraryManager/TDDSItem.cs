@@ -6,14 +6,56 @@ namespace RENNELIX.LibraryManager
 {
 	public partial class TDDSItem : IDisposable
 	{
+		/// <summary>
+		/// Keeps the block handle and takes over the reference to the native item.
+		/// </summary>
+		protected unsafe TDDSItem(int hBlock, IBLDDSItem* item)
+		{
+			this.nFileScope = hBlock;
+			this._iblddsItem = item;
+		}
+
+		/// <summary>
+		/// Gets the label of the item; null unless a subclass supplies it.
+		/// </summary>
+		public virtual String Label
+		{
+			get
+			{
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// Gets the help text of the item; null unless a subclass supplies it.
+		/// </summary>
+		public virtual String Help
+		{
+			get
+			{
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// Releases the native item once; later calls do nothing.
+		/// </summary>
+		private unsafe void ReleaseUnmanaged()
+		{
+			if (this._iblddsItem != null)
+			{
+				((IBLBase*)this._iblddsItem)->Release();
+				this._iblddsItem = null;
+			}
+		}
+
 		private void DisposeManaged()
 		{
 			this.ReleaseUnmanaged();
 		}
 
 		/// <summary>
-		/// Both branches end in the same native release, so calling Dispose again repeats that
-		/// release.
+		/// Both branches end in the same native release, which runs only once.
 		/// </summary>
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
 		{

@@ -15,6 +15,18 @@ namespace RENNELIX.LibraryManager
 			this.ReleaseUnmanaged();
 		}
 
+		/// <summary>
+		/// Releases the native item structure once; later calls do nothing.
+		/// </summary>
+		private unsafe void ReleaseUnmanaged()
+		{
+			if (this._iblDDSItemStructure != null)
+			{
+				((IBLBase*)this._iblDDSItemStructure)->Release();
+				this._iblDDSItemStructure = null;
+			}
+		}
+
 		public TDDSAddress Address
 		{
 			get
@@ -41,6 +53,79 @@ namespace RENNELIX.LibraryManager
 			{
 				E_DD_N_ITEM_TYPE result;
 				result = this._ItemType;
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// Gets the child structures, in native order, each a new wrapper the caller disposes.
+		/// </summary>
+		public unsafe IEnumerator<TDDSItemStructure> Childs
+		{
+			get
+			{
+				List<TDDSItemStructure> childs = new List<TDDSItemStructure>();
+				uint count = 0;
+				this._iblDDSItemStructure->GetChildCount(&count);
+				for (uint i = 0; i < count; i++)
+				{
+					IBLDDSItemStructure* child = null;
+					this._iblDDSItemStructure->GetChild(i, &child);
+					childs.Add(TDDSItemStructure.Wrap(child));
+				}
+				IEnumerator<TDDSItemStructure> result;
+				result = childs.GetEnumerator();
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// Gets the parent structure as a new wrapper the caller disposes, or null at the root.
+		/// </summary>
+		public unsafe TDDSItemStructure Parent
+		{
+			get
+			{
+				IBLDDSItemStructure* parent = null;
+				TDDSItemStructure result = null;
+				this._iblDDSItemStructure->GetParent(&parent);
+				if (parent != null)
+				{
+					result = TDDSItemStructure.Wrap(parent);
+				}
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// Gets the DD item this structure stands for, wrapped by its item type: a member, a
+		/// variable type or a block.
+		/// </summary>
+		public unsafe TDDSItem SpecificItem
+		{
+			get
+			{
+				IBLDDSItem* item = null;
+				TDDSItem result = null;
+				this._iblDDSItemStructure->GetSpecificItem(&item);
+				switch (this._ItemType)
+				{
+				case E_DD_N_ITEM_TYPE.ITEM_TYPE_N_MEMBER:
+					result = new TDDSMember(null, false, null, this._BlockHandle, item);
+					break;
+				case E_DD_N_ITEM_TYPE.ITEM_TYPE_N_VARIABLE:
+					result = new TDDSVarType(this._BlockHandle, item);
+					break;
+				case E_DD_N_ITEM_TYPE.ITEM_TYPE_N_BLOCK:
+					result = new TDDSBlock(this._BlockHandle, item);
+					break;
+				default:
+					if (item != null)
+					{
+						((IBLBase*)item)->Release();
+					}
+					break;
+				}
 				return result;
 			}
 		}
@@ -89,5 +174,15 @@ namespace RENNELIX.LibraryManager
 		private List<TDDSDescriptionObserver> registeredObserversList;
 
 		private TFBAPVFD _fbapVFD;
+
+		/// <summary>
+		/// Wraps a native structure reached from this one; the wrapper takes over its reference.
+		/// </summary>
+		private static unsafe TDDSItemStructure Wrap(IBLDDSItemStructure* itemStructure)
+		{
+			TDDSItemStructure result = new TDDSItemStructure();
+			result._iblDDSItemStructure = itemStructure;
+			return result;
+		}
 	}
 }

@@ -7,6 +7,13 @@ namespace RENNELIX.LibraryManager
 	public class TDDSParameter : TDDSItem
 	{
 		/// <summary>
+		/// Passes the block handle and the native item to the base.
+		/// </summary>
+		public unsafe TDDSParameter(int hBlock, IBLDDSItem* iblddsItem) : base(hBlock, iblddsItem)
+		{
+		}
+
+		/// <summary>
 		/// Owns its type description and disposes it before the base release.
 		/// </summary>
 		private void DisposeManaged()

@@ -29,6 +29,17 @@ namespace RENNELIX.LibraryManager
         {
             cwv();
         }
+
+        /// <summary>
+        /// Releases the native persistence manager once; later calls do nothing.
+        /// </summary>
+        private unsafe void cwv()
+        {
+            if (_iblDDSPersistenceManager != null) {
+                ((IBLBase*)_iblDDSPersistenceManager)->Release();
+                _iblDDSPersistenceManager = null;
+            }
+        }
         #endregion
 
         #region Public Attributes

@@ -11,6 +11,18 @@ namespace RENNELIX.LibraryManager
 		}
 
 		/// <summary>
+		/// Releases the native range once; later calls do nothing.
+		/// </summary>
+		private unsafe void ReleaseUnmanaged()
+		{
+			if (this._iblddsRange != null)
+			{
+				((IBLBase*)this._iblddsRange)->Release();
+				this._iblddsRange = null;
+			}
+		}
+
+		/// <summary>
 		/// Managed and finalizer paths both end in the same native range release.
 		/// </summary>
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)

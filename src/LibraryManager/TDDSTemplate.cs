@@ -13,6 +13,13 @@ namespace RENNELIX.LibraryManager
         string _help;
         string _label;
 
+        /// <summary>
+        /// Passes the block handle and the native item to the base.
+        /// </summary>
+        public unsafe TDDSTemplate(int hBlock, IBLDDSItem* iblddsItem) : base(hBlock, iblddsItem)
+        {
+        }
+
         private void __Dispose()
         {
             if (_parameterSet != null)

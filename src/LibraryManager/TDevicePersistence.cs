@@ -128,6 +128,90 @@ namespace RENNELIX.LibraryManager
 
         #region Protected Methods
 
+        /// <summary>
+        /// Reads manufacturer id, device type and the device, DD and CFF revisions.
+        /// </summary>
+        private unsafe void SetDeviceIdentification(IBLLMDevicePersistence* pDevicePersistence)
+        {
+            uint ulManufacId = 0;
+            ushort unDevType = 0;
+            byte DevRev = 0;
+            byte DDRev = 0;
+            byte CFFRev = 0;
+            if (pDevicePersistence->GetDeviceIdentification(&ulManufacId, &unDevType, &DevRev, &DDRev, &CFFRev) == 0) {
+                _deviceIdentification = new TDeviceIdentification(ulManufacId, unDevType, DevRev, DDRev, CFFRev);
+            }
+        }
+
+        /// <summary>
+        /// Reads the capability file path: first its size, then the string.
+        /// </summary>
+        private unsafe void SetCapabilityFilePath(IBLLMDevicePersistence* pDevicePersistence)
+        {
+            uint size = 0;
+            if (pDevicePersistence->GetCapabilityFilePath(null, &size) == 0) {
+                sbyte* buffer = stackalloc sbyte[(int)size];
+                if (pDevicePersistence->GetCapabilityFilePath(buffer, &size) == 0) {
+                    _capabilityFilePath = new string(buffer);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the DD binary file path: first its size, then the string.
+        /// </summary>
+        private unsafe void SetDDBinaryFilePath(IBLLMDevicePersistence* pDevicePersistence)
+        {
+            uint size = 0;
+            if (pDevicePersistence->GetDDBinaryFilePath(null, &size) == 0) {
+                sbyte* buffer = stackalloc sbyte[(int)size];
+                if (pDevicePersistence->GetDDBinaryFilePath(buffer, &size) == 0) {
+                    _ddBinaryFilePath = new string(buffer);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the DD symbol file path: first its size, then the string.
+        /// </summary>
+        private unsafe void SetDDSymbolFilePath(IBLLMDevicePersistence* pDevicePersistence)
+        {
+            uint size = 0;
+            if (pDevicePersistence->GetDDSymbolFilePath(null, &size) == 0) {
+                sbyte* buffer = stackalloc sbyte[(int)size];
+                if (pDevicePersistence->GetDDSymbolFilePath(buffer, &size) == 0) {
+                    _ddSymbolFilePath = new string(buffer);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the XML capability file path: first its size, then the string.
+        /// </summary>
+        private unsafe void SetXMLCapabilityFilePath(IBLLMDevicePersistence* pDevicePersistence)
+        {
+            uint size = 0;
+            if (pDevicePersistence->GetXMLCapabilityFilePath(null, &size) == 0) {
+                sbyte* buffer = stackalloc sbyte[(int)size];
+                if (pDevicePersistence->GetXMLCapabilityFilePath(buffer, &size) == 0) {
+                    _xmlCapabilityFilePath = new string(buffer);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the XML DD file path: first its size, then the string.
+        /// </summary>
+        private unsafe void SetXMLDDFilePath(IBLLMDevicePersistence* pDevicePersistence)
+        {
+            uint size = 0;
+            if (pDevicePersistence->GetXMLDDFilePath(null, &size) == 0) {
+                sbyte* buffer = stackalloc sbyte[(int)size];
+                if (pDevicePersistence->GetXMLDDFilePath(buffer, &size) == 0) {
+                    _xmlDDFilePath = new string(buffer);
+                }
+            }
+        }
         #endregion
         // End Class
     }

@@ -46,6 +46,18 @@ namespace RENNELIX.LibraryManager
             this.__Finalize();
         }
 
+        /// <summary>
+        /// Releases the native device query once; later calls do nothing.
+        /// </summary>
+        private unsafe void __Finalize()
+        {
+            if (this._iblDDSDeviceQuery != null)
+            {
+                ((IBLBase*)this._iblDDSDeviceQuery)->Release();
+                this._iblDDSDeviceQuery = null;
+            }
+        }
+
         public List<TDDSBlock> DDSBlockList
         {
             get { return this._DDSBlockList; }

@@ -5,9 +5,30 @@ namespace RENNELIX.LibraryManager
 {
 	public partial class TPCBlockCache : IDisposable
 	{
+		/// <summary>
+		/// Takes over the reference to the native block cache and keeps whether it updates itself.
+		/// </summary>
+		internal unsafe TPCBlockCache(IBLPCBlockCache* blockCache, bool updatingEnabled)
+		{
+			this._iblpcBlockCache = blockCache;
+			this._updatingEnabled = updatingEnabled;
+		}
+
 		private void DisposeManaged()
 		{
 			this.ReleaseUnmanaged();
+		}
+
+		/// <summary>
+		/// Releases the native block cache once; later calls do nothing.
+		/// </summary>
+		private unsafe void ReleaseUnmanaged()
+		{
+			if (this._iblpcBlockCache != null)
+			{
+				((IBLBase*)this._iblpcBlockCache)->Release();
+				this._iblpcBlockCache = null;
+			}
 		}
 
 		public TPCObserver Observer

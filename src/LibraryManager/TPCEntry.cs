@@ -10,6 +10,18 @@ namespace RENNELIX.LibraryManager
 			this.ReleaseUnmanaged();
 		}
 
+		/// <summary>
+		/// Releases the native cache entry once; later calls do nothing.
+		/// </summary>
+		private unsafe void ReleaseUnmanaged()
+		{
+			if (this._iblPCEntry != null)
+			{
+				((IBLBase*)this._iblPCEntry)->Release();
+				this._iblPCEntry = null;
+			}
+		}
+
 		public TDDSAddress Address
 		{
 			get

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using a;
 
 namespace RENNELIX.LibraryManager
 {
@@ -172,6 +173,21 @@ namespace RENNELIX.LibraryManager
 		}
 
 		/// <summary>
+		/// Releases the native block cache observer once: clears its slots, frees its GC root and
+		/// deletes it. A second call does nothing.
+		/// </summary>
+		private unsafe void ReleaseUnmanaged()
+		{
+			if (this._iblTPCObserver != null)
+			{
+				Module1.Reset(this._iblTPCObserver);
+				Module1.GcRootFree((ub*)((nint)this._iblTPCObserver + 8 * Module1.PointerScale));
+				Module1.delete(this._iblTPCObserver);
+				this._iblTPCObserver = null;
+			}
+		}
+
+		/// <summary>
 		/// Throws instead of returning null when the native observer is missing or already
 		/// released.
 		/// </summary>
@@ -183,7 +199,7 @@ namespace RENNELIX.LibraryManager
 			{
 				throw new TAPIException(TAPIError.InvalidPointer);
 			}
-			result = NativeHelpers.GetBase(this._iblTPCObserver);
+			result = Module1.GetBase(this._iblTPCObserver);
 			return result;
 		}
 

@@ -11,6 +11,18 @@ namespace RENNELIX.LibraryManager
 		}
 
 		/// <summary>
+		/// Releases the native cache value once; later calls do nothing.
+		/// </summary>
+		private unsafe void ReleaseUnmanaged()
+		{
+			if (this._iblPCValue != null)
+			{
+				((IBLBase*)this._iblPCValue)->Release();
+				this._iblPCValue = null;
+			}
+		}
+
+		/// <summary>
 		/// Exposes the native pointer without adding a reference, so it must not be used after
 		/// Dispose.
 		/// </summary>

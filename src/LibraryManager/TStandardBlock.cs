@@ -6,6 +6,14 @@ namespace RENNELIX.LibraryManager
     public partial class TStandardBlock : TDDSItem
     {
         #region Constructor & Destructor
+        /// <summary>
+        /// Passes the block handle and the native item to the base and keeps the block handle.
+        /// </summary>
+        public unsafe TStandardBlock(int hBlock, IBLDDSItem* iblddsItem) : base(hBlock, iblddsItem)
+        {
+          _hBlock = hBlock;
+        }
+
         /////////////////////////////////////////////////////////////////////
         //
         //    Function:
@@ -41,6 +49,17 @@ namespace RENNELIX.LibraryManager
           // cvu runs last, after the child wrappers are gone, and is also the only step the
           // finalizer path takes.
           cvu();
+        }
+
+        /// <summary>
+        /// Releases the native block query once; later calls do nothing.
+        /// </summary>
+        private unsafe void cvu()
+        {
+          if (_iblDDSBlockQuery != null) {
+            ((IBLBase*)_iblDDSBlockQuery)->Release();
+            _iblDDSBlockQuery = null;
+          }
         }
         #endregion
 
@@ -192,6 +211,18 @@ namespace RENNELIX.LibraryManager
         {
             // Always passes true to the overload.
             TPCBlockCache temp = GetParameterCache(true);
+            return temp;
+        }
+
+        /// <summary>
+        /// Gets the parameter cache of this block from the native block query; updatingEnabled
+        /// says whether the cache keeps its values updated.
+        /// </summary>
+        public unsafe TPCBlockCache GetParameterCache(bool updatingEnabled)
+        {
+            IBLPCBlockCache* blockCache = null;
+            _iblDDSBlockQuery->GetParameterCache(_hBlock, updatingEnabled, &blockCache);
+            TPCBlockCache temp = new TPCBlockCache(blockCache, updatingEnabled);
             return temp;
         }
         #endregion

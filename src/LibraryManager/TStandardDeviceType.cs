@@ -22,6 +22,18 @@ namespace RENNELIX.LibraryManager
 			this.ReleaseNativeObject();
 		}
 
+		/// <summary>
+		/// Releases the native standard device type once; later calls do nothing.
+		/// </summary>
+		private unsafe void ReleaseNativeObject()
+		{
+			if (this._iblStandardDeviceType != null)
+			{
+				((IBLBase*)this._iblStandardDeviceType)->Release();
+				this._iblStandardDeviceType = null;
+			}
+		}
+
 		#endregion
 
 		#region Properties

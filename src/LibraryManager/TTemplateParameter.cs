@@ -47,6 +47,18 @@ namespace RENNELIX.LibraryManager
             this.__Finalize();
         }
 
+        /// <summary>
+        /// Releases the native template parameter once; later calls do nothing.
+        /// </summary>
+        private unsafe void __Finalize()
+        {
+            if (this._iblTemplateParameter != null)
+            {
+                ((IBLBase*)this._iblTemplateParameter)->Release();
+                this._iblTemplateParameter = null;
+            }
+        }
+
         public TDDSParameter Parameter
         {
             get { return this._parameter; }

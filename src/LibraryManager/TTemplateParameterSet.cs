@@ -30,6 +30,18 @@ namespace RENNELIX.LibraryManager
             this.__Finalize();
         }
 
+        /// <summary>
+        /// Releases the native template parameter set once; later calls do nothing.
+        /// </summary>
+        private unsafe void __Finalize()
+        {
+            if (this._iblSet != null)
+            {
+                ((IBLBase*)this._iblSet)->Release();
+                this._iblSet = null;
+            }
+        }
+
         public List<TTemplateParameter> TemplateParameters
         {
             get { return this._templateParameters; }

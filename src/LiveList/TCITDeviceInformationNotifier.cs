@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using libde4fffdlnagdll;
 using System.Runtime.CompilerServices;
+using a;
 
 namespace RENNELIX.LiveList
 {
@@ -67,13 +68,28 @@ namespace RENNELIX.LiveList
         }
 
         /// <summary>
+        /// Releases the native device information callback object once: clears its slots,
+        /// frees its GC root and deletes it. A second call does nothing.
+        /// </summary>
+        unsafe private void DisposeOwn()
+        {
+            if (_iblDeviceInformationCb != null)
+            {
+                Module1.Reset(_iblDeviceInformationCb);
+                Module1.GcRootFree((ha*)((nint)_iblDeviceInformationCb + 8 * Module1.PointerScale));
+                Module1.delete(_iblDeviceInformationCb);
+                _iblDeviceInformationCb = null;
+            }
+        }
+
+        /// <summary>
         /// Throws InvalidPointer while no native callback object is attached.
         /// </summary>
         unsafe public IBLBase *GetBase()
         {
             if (_iblDeviceInformationCb == null) throw new TAPIException(TAPIError.InvalidPointer);
 
-            IBLBase *ret = TDeviceInformationCallback_GetIBLBase(_iblDeviceInformationCb);
+            IBLBase *ret = Module1.GetBase(_iblDeviceInformationCb);
             return ret;
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using libde4fffdlnagdll;
 using System.Runtime.CompilerServices;
+using a;
 
 namespace RENNELIX.LiveList
 {
@@ -74,13 +75,28 @@ namespace RENNELIX.LiveList
         }
 
         /// <summary>
+        /// Releases the native device replacement callback object once: clears its slots,
+        /// frees its GC root and deletes it. A second call does nothing.
+        /// </summary>
+        unsafe private void DisposeOwn()
+        {
+            if (_iblDeviceReplacementCb != null)
+            {
+                Module1.Reset(_iblDeviceReplacementCb);
+                Module1.GcRootFree((hu*)((nint)_iblDeviceReplacementCb + 8 * Module1.PointerScale));
+                Module1.delete(_iblDeviceReplacementCb);
+                _iblDeviceReplacementCb = null;
+            }
+        }
+
+        /// <summary>
         /// Throws InvalidPointer while no native callback object is attached.
         /// </summary>
         unsafe public IBLBase *GetBase()
         {
             if (_iblDeviceReplacementCb == null) throw new TAPIException(TAPIError.InvalidPointer);
 
-            IBLBase *ret = TDeviceReplacementCallback_GetIBLBase(_iblDeviceReplacementCb);
+            IBLBase *ret = Module1.GetBase(_iblDeviceReplacementCb);
             return ret;
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using libde4fffdlnagdll;
 using System.Runtime.CompilerServices;
+using a;
 
 namespace RENNELIX.LiveList
 {
@@ -31,7 +32,7 @@ namespace RENNELIX.LiveList
         {
             if (_iblResetDeviceCb == null) throw new TAPIException(TAPIError.InvalidPointer);
 
-            IBLBase *ret = TResetDeviceCallback_GetIBLBase(_iblResetDeviceCb);
+            IBLBase *ret = Module1.GetBase(_iblResetDeviceCb);
             return ret;
         }
 
@@ -103,6 +104,21 @@ namespace RENNELIX.LiveList
             else
             {
                 DisposeOwn();
+            }
+        }
+
+        /// <summary>
+        /// Releases the native reset device callback object once: clears its slots, frees its GC
+        /// root and deletes it. A second call does nothing.
+        /// </summary>
+        unsafe private void DisposeOwn()
+        {
+            if (_iblResetDeviceCb != null)
+            {
+                Module1.Reset(_iblResetDeviceCb);
+                Module1.GcRootFree((jl*)((nint)_iblResetDeviceCb + 8 * Module1.PointerScale));
+                Module1.delete(_iblResetDeviceCb);
+                _iblResetDeviceCb = null;
             }
         }
 

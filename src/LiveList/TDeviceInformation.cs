@@ -72,6 +72,24 @@ namespace RENNELIX.LiveList
             this.csx();
         }
 
+        /// <summary>
+        /// Releases the native side, once: unregisters the listener from the device information
+        /// interface, then releases the interface. The notifier is DisposeManaged's.
+        /// </summary>
+        private unsafe void csx()
+        {
+            if (this._hasListener)
+            {
+                this._iblDeviceInformation->RemoveListener(this._iblBase);
+                this._hasListener = false;
+            }
+            if (this._iblDeviceInformation != null)
+            {
+                ((IBLBase*)this._iblDeviceInformation)->Release();
+                this._iblDeviceInformation = null;
+            }
+        }
+
         public void Dispose()
         {
             this.Dispose(true);

@@ -23,6 +23,21 @@ namespace RENNELIX.LiveList
         protected UInt32 _status;
         #endregion
 
+        /// <summary>
+        /// Keeps the values of the device information reply as given.
+        /// </summary>
+        public TDeviceInformationResponse(uint invokeId, Byte providedInformation, Byte capabilityLevel, Byte compatibilityRevision, List<TErrorDescription> errors, TDeviceIdentification deviceIdentification, TCLAddressSpec address, UInt32 status)
+            : base(invokeId)
+        {
+            _providedInformation = providedInformation;
+            _capabilityLevel = capabilityLevel;
+            _compatibilityRevision = compatibilityRevision;
+            _errors = errors;
+            _deviceIdentification = deviceIdentification;
+            _address = address;
+            _status = status;
+        }
+
         public TDeviceIdentification DeviceIdentification
         {
             get

@@ -98,6 +98,24 @@ namespace RENNELIX.LiveList
             this.csv();
         }
 
+        /// <summary>
+        /// Releases the native side, once: unregisters the listener from the device replacement
+        /// interface, then releases the interface. The notifier is DisposeManaged's.
+        /// </summary>
+        private unsafe void csv()
+        {
+            if (this._hasListener)
+            {
+                this._iblDeviceReplacement->RemoveListener(this._iblBase);
+                this._hasListener = false;
+            }
+            if (this._iblDeviceReplacement != null)
+            {
+                ((IBLBase*)this._iblDeviceReplacement)->Release();
+                this._iblDeviceReplacement = null;
+            }
+        }
+
         public void Dispose()
         {
             this.Dispose(true);

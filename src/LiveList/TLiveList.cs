@@ -289,6 +289,42 @@ namespace RENNELIX.LiveList
         #endregion Properties
 
         /// <summary>
+        /// Releases this object's own state, once: unregisters the eventer's observer from the
+        /// live list interface, disposes the eventer, then releases the interface.
+        /// </summary>
+        unsafe private void DisposeOwn()
+        {
+            if (_hasListener)
+            {
+                _iblLiveListCommon->RemoveListener(_iblBaseCommon);
+                _hasListener = false;
+            }
+            if (_eventer != null)
+            {
+                _eventer.Dispose();
+                _eventer = null;
+            }
+            if (_iblLiveListCommon != null)
+            {
+                ((IBLBase *)(_iblLiveListCommon))->Release();
+                _iblLiveListCommon = null;
+            }
+        }
+
+        /// <summary>
+        /// The live list interface; throws InvalidPointer when there is none.
+        /// </summary>
+        unsafe internal IBLLiveListCommon3 *GetLiveListInterface()
+        {
+            if (_iblLiveListCommon == null)
+            {
+                throw new TAPIException(TAPIError.InvalidPointer);
+            }
+            IBLLiveListCommon3 *ret = _iblLiveListCommon;
+            return ret;
+        }
+
+        /// <summary>
         /// The version base interface is the live list interface viewed as its IBLBase base.
         /// </summary>
         unsafe protected override IBLBase *GetVersionBaseInterface()

@@ -17,7 +17,7 @@ namespace RENNELIX.LiveList
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
 
-            IBLBase* result2 = _observer->GetBase();
+            IBLBase* result2 = Module1.GetBase(_observer);
             return result2;
         }
 
@@ -98,6 +98,19 @@ namespace RENNELIX.LiveList
         private void DisposeManaged()
         {
             cta();
+        }
+
+        /// <summary>
+        /// Drops this notifier's reference to the native observer once; the last reference clears
+        /// its slots, frees its GC root and deletes it. A second call does nothing.
+        /// </summary>
+        private unsafe void cta()
+        {
+            if (_observer != null)
+            {
+                Module1.Release(_observer);
+                _observer = null;
+            }
         }
 
         public void Dispose()

@@ -29,6 +29,29 @@ namespace RENNELIX.LiveList
             DisposeProperties();
         }
 
+        /// <summary>
+        /// Releases what the reset component holds, once: unregisters its notifier from the reset
+        /// interface, disposes the notifier, then releases the interface.
+        /// </summary>
+        unsafe private void DisposeProperties()
+        {
+            if (_hasListener)
+            {
+                _iblResetDevice->RemoveListener(_citresetdevice.GetBase());
+                _hasListener = false;
+            }
+            if (_citresetdevice != null)
+            {
+                _citresetdevice.Dispose();
+                _citresetdevice = null;
+            }
+            if (_iblResetDevice != null)
+            {
+                ((IBLBase *)(_iblResetDevice))->Release();
+                _iblResetDevice = null;
+            }
+        }
+
         public TCITResetDevice CitResetDevice
         {
             get

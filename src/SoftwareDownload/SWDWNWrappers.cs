@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 using RENNELIX.Common;
+using a;
 
 namespace RENNELIX.SoftwareDownload
 {
@@ -685,6 +686,22 @@ namespace RENNELIX.SoftwareDownload
 
 
         /// <summary>
+        /// Releases the native software download callback once: clears its slots, frees its GC
+        /// root and deletes it. A second call does nothing.
+        /// </summary>
+        private unsafe void ReleaseCallback()
+        {
+            if (_iblError != null)
+            {
+                Module1.Reset(_iblError);
+                Module1.GcRootFree((aby*)((nint)_iblError + 8 * Module1.PointerScale));
+                Module1.delete(_iblError);
+                _iblError = null;
+            }
+        }
+
+
+        /// <summary>
         /// GetBase interface
         /// </summary>
         /// <returns></returns>
@@ -697,7 +714,7 @@ namespace RENNELIX.SoftwareDownload
             {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            return _iblError->GetBase();
+            return Module1.GetBase(_iblError);
         }
 
 

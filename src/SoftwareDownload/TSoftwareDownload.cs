@@ -25,6 +25,41 @@ namespace RENNELIX.SoftwareDownload {
 			TCITSoftwareDownload_Cleanup_OwnObjects();
 		} //TSoftwareDownload_Cleanup
 
+		/// <summary>
+		/// Releases what the software download holds, once: unregisters its listener from the
+		/// software download interface, disposes the messager and the TCITSoftwareDownload, then
+		/// releases the interface.
+		/// </summary>
+		unsafe private void TCITSoftwareDownload_Cleanup_OwnObjects() {
+			if (_hasListener) {
+				_iblSoftwareDownload->RemoveListener(_iblBase);
+				_hasListener = false;
+			}
+			if (_messager != null) {
+				_messager.Dispose();
+				_messager = null;
+			}
+			if (_softwaredownload != null) {
+				_softwaredownload.Dispose();
+				_softwaredownload = null;
+			}
+			if (_iblSoftwareDownload != null) {
+				((IBLBase*)_iblSoftwareDownload)->Release();
+				_iblSoftwareDownload = null;
+			}
+		} //TCITSoftwareDownload_Cleanup_OwnObjects
+
+		/// <summary>
+		/// The software download interface; throws InvalidPointer when there is none.
+		/// </summary>
+		unsafe internal IBLSoftwareDownload* GetSoftwareDownloadInterface() {
+			if (_iblSoftwareDownload == null) {
+				throw new TAPIException(TAPIError.InvalidPointer);
+			}
+			IBLSoftwareDownload* funcResult_ = _iblSoftwareDownload;
+			return funcResult_;
+		} //GetSoftwareDownloadInterface
+
 		public TCITSoftwareDownload pSoftwareDownload {
 			get {
 				TCITSoftwareDownload funcResult_ = default(TCITSoftwareDownload);

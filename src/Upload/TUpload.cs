@@ -22,6 +22,45 @@ namespace RENNELIX.Upload {
 			TCITSoftwareUpload_Cleanup_OwnObjects();
 		} //TUpload_Cleanup
 
+		/// <summary>
+		/// Releases what the upload holds, once: unregisters the notifier's and the messager's
+		/// callbacks from the upload interface, disposes the messager and the notifier, then
+		/// releases the interface.
+		/// </summary>
+		unsafe private void TCITSoftwareUpload_Cleanup_OwnObjects() {
+			if (_iblErrorCB != null) {
+				_iblUpload->RemoveListener(_iblErrorCB);
+				_iblErrorCB = null;
+			}
+			if (_iblUploadCB != null) {
+				_iblUpload->RemoveListener(_iblUploadCB);
+				_iblUploadCB = null;
+			}
+			if (_messager != null) {
+				_messager.Dispose();
+				_messager = null;
+			}
+			if (_notifier != null) {
+				_notifier.Dispose();
+				_notifier = null;
+			}
+			if (_iblUpload != null) {
+				((IBLBase*)_iblUpload)->Release();
+				_iblUpload = null;
+			}
+		} //TCITSoftwareUpload_Cleanup_OwnObjects
+
+		/// <summary>
+		/// The upload interface; throws InvalidPointer when there is none.
+		/// </summary>
+		unsafe internal IBLUpload* GetUploadInterface() {
+			if (_iblUpload == null) {
+				throw new TAPIException(TAPIError.InvalidPointer);
+			}
+			IBLUpload* funcResult_ = _iblUpload;
+			return funcResult_;
+		} //GetUploadInterface
+
 		public TUploadNotifier Notifier {
 			get {
 				TUploadNotifier funcResult_ = default(TUploadNotifier);

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
+using a;
 
 namespace RENNELIX.Upload {
 	public partial class TUploadNotifier: System.IDisposable {
@@ -11,6 +12,19 @@ namespace RENNELIX.Upload {
 		private void TUploadNotifier_Cleanup() {
 			TUploadNotifier_Cleanup_OwnObjects();
 		} //TUploadNotifier_Cleanup
+
+		/// <summary>
+		/// Releases the native upload callback object once: clears its slots, frees its GC root and
+		/// deletes it. A second call does nothing.
+		/// </summary>
+		unsafe private void TUploadNotifier_Cleanup_OwnObjects() {
+			if (_iblUploadCBImpl != null) {
+				Module1.Reset(_iblUploadCBImpl);
+				Module1.GcRootFree((ade*)((nint)_iblUploadCBImpl + 8 * Module1.PointerScale));
+				Module1.delete(_iblUploadCBImpl);
+				_iblUploadCBImpl = null;
+			}
+		} //TUploadNotifier_Cleanup_OwnObjects
 
 		/// <summary>
 		/// The handler is copied to a local first, so an unsubscribe on another thread between the

@@ -1,0 +1,9 @@
+namespace RENNELIX.Assignment
+{
+    /// <summary>
+    /// Native live-list service.
+    /// </summary>
+    public enum LL_SERVICE
+    {
+    }
+}

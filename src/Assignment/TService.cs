@@ -1,0 +1,9 @@
+namespace RENNELIX.Assignment
+{
+    /// <summary>
+    /// Live-list service an assignment error belongs to.
+    /// </summary>
+    public enum TService
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace RENNELIX.Clear
+{
+	/// <summary>
+	/// Receives clear notifications (TCITClear.MessageEvent).
+	/// </summary>
+	public delegate void TCITClearHandler(CNotifier p0);
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace RENNELIX.CommLayer
+{
+	/// <summary>
+	/// Receives HSE comm-layer notifications (TCITCommunication.MessageEvent).
+	/// </summary>
+	public delegate void TCITCommunicationHandler(CNotififier p0);
+}

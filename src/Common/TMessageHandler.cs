@@ -1,0 +1,9 @@
+using System;
+
+namespace RENNELIX.Common
+{
+	/// <summary>
+	/// Receives the messages the native stack reports (TCITMessager.MessageEvent).
+	/// </summary>
+	public delegate void TMessageHandler(TCITMessage p0);
+}

@@ -1,0 +1,16 @@
+namespace RENNELIX.Download
+{
+    /// <summary>
+    /// Kind of a difference item.
+    /// </summary>
+    public enum DifferenceItemType
+    {
+        Block,
+        Device,
+        Connection,
+        ConnectionSource,
+        ConnectionSink,
+        H1Link,
+        Parameter
+    }
+}

@@ -1,0 +1,9 @@
+namespace RENNELIX.Download
+{
+	/// <summary>
+	/// Marks a download component that reports loaded data differences.
+	/// </summary>
+	public interface IDownloadDifference
+	{
+	}
+}

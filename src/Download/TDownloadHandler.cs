@@ -1,0 +1,9 @@
+using System;
+
+namespace RENNELIX.Download
+{
+	/// <summary>
+	/// Receives download notifications (TCITDownload.MessageEvent).
+	/// </summary>
+	public delegate void TDownloadHandler(CNotififier p0);
+}

@@ -1,0 +1,9 @@
+namespace RENNELIX
+{
+    /// <summary>
+    /// The library's own native property object holding the H1 comm-layer open properties, read by the native stack. Opaque: Module1 reaches its fields by offset.
+    /// </summary>
+    public struct H1CLOpenProperties
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace RENNELIX
+{
+    /// <summary>
+    /// The library's own native property object holding the HSE comm-layer properties, read by the native stack. Opaque: Module1 reaches its fields by offset.
+    /// </summary>
+    public struct HseProperties
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace RENNELIX
+{
+    /// <summary>
+    /// Native live-list filter type.
+    /// </summary>
+    public enum LL_FILTER_TYPE
+    {
+    }
+}

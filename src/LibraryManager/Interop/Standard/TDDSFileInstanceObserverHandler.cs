@@ -1,0 +1,9 @@
+using System;
+
+namespace RENNELIX.LibraryManager.Interop.Standard
+{
+	/// <summary>
+	/// Receives file-instance load and save requests (TDDSFileInstanceObserver.Event).
+	/// </summary>
+	public delegate void TDDSFileInstanceObserverHandler(CPersistenceData p0);
+}

@@ -1,0 +1,9 @@
+namespace RENNELIX
+{
+    /// <summary>
+    /// Native upload filter type.
+    /// </summary>
+    public enum UPL_FILTER_TYPE
+    {
+    }
+}

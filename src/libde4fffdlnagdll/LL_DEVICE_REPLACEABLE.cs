@@ -1,0 +1,9 @@
+namespace libde4fffdlnagdll
+{
+    /// <summary>
+    /// Native answer whether a device can be replaced.
+    /// </summary>
+    public enum LL_DEVICE_REPLACEABLE
+    {
+    }
+}

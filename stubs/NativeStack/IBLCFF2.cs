@@ -1,0 +1,28 @@
+// Stands in for the native fieldbus stack: interface IBLCFF2.
+
+namespace RENNELIX
+{
+    /// <summary>
+    /// Native interface IBLCFF2 of the stand-in stack.
+    /// </summary>
+    public unsafe struct IBLCFF2
+    {
+        internal nint _object;
+
+        /// <summary>
+        /// Registers a listener (the IBLBase* of a callback object) with the component.
+        /// </summary>
+        public uint AddListener(IBLBase* pListener)
+        {
+            return StandInObject.Of<StackComponent>(_object).AddListener(pListener);
+        }
+
+        /// <summary>
+        /// Unregisters a listener registered with AddListener.
+        /// </summary>
+        public uint RemoveListener(IBLBase* pListener)
+        {
+            return StandInObject.Of<StackComponent>(_object).RemoveListener(pListener);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stands in for the native fieldbus stack: interface IBLCFFBlockTypeCapability.
+
+namespace RENNELIX
+{
+    /// <summary>
+    /// Native interface IBLCFFBlockTypeCapability of the stand-in stack.
+    /// </summary>
+    public struct IBLCFFBlockTypeCapability
+    {
+    }
+}

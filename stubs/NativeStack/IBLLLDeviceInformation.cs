@@ -1,0 +1,28 @@
+// Stands in for the native fieldbus stack: interface IBLLLDeviceInformation.
+
+namespace RENNELIX
+{
+    /// <summary>
+    /// Native interface IBLLLDeviceInformation of the stand-in stack.
+    /// </summary>
+    public unsafe struct IBLLLDeviceInformation
+    {
+        internal nint _object;
+
+        /// <summary>
+        /// Registers a listener (the IBLBase* of a callback object) with the component.
+        /// </summary>
+        public uint AddListener(IBLBase* pListener)
+        {
+            return StandInObject.Of<StackComponent>(_object).AddListener(pListener);
+        }
+
+        /// <summary>
+        /// Unregisters a listener registered with AddListener.
+        /// </summary>
+        public uint RemoveListener(IBLBase* pListener)
+        {
+            return StandInObject.Of<StackComponent>(_object).RemoveListener(pListener);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stands in for the native fieldbus stack: interface IBLLLPara.
+
+namespace RENNELIX
+{
+    /// <summary>
+    /// Native interface IBLLLPara of the stand-in stack.
+    /// </summary>
+    public struct IBLLLPara
+    {
+    }
+}
