@@ -1060,6 +1060,25 @@ internal partial class Module1
     }
 
     /// <summary>
+    /// The last release frees the four strings (device id, host, PD tag, HSE tag) and the object.
+    /// </summary>
+    internal static unsafe uint Release(CLAddressSpec* r)
+    {
+        var num = InterlockedDecrement((int*)((nint)r + 4 * PointerScale));
+        if (num == 0)
+        {
+            delete(*(void**)((nint)r + 8 * PointerScale));
+            delete(*(void**)((nint)r + 12 * PointerScale));
+            delete(*(void**)((nint)r + 20 * PointerScale));
+            delete(*(void**)((nint)r + 24 * PointerScale));
+            delete(r);
+        }
+
+        var result = (uint)num;
+        return result;
+    }
+
+    /// <summary>
     /// Shared size protocol for string getters. A null pSize or a null source returns 3. A size of
     /// 0 or a null output only reports the size (length + 1) and returns 0. A buffer that is too
     /// small gets the needed size and returns 2. Example: "FF" with *pSize = 2 returns 2 and sets
@@ -1094,6 +1113,23 @@ internal partial class Module1
                 strcpy(pszOut, pszString);
                 result = 0u;
             }
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// A native copy (new, ANSI, zero-terminated) of value; null for null. Free it with delete.
+    /// </summary>
+    internal static unsafe sbyte* NewString(string value)
+    {
+        sbyte* result = null;
+        if (value != null)
+        {
+            var ansi = Marshal.StringToHGlobalAnsi(value);
+            result = (sbyte*)@new(strlen((sbyte*)ansi) + 1);
+            strcpy(result, (sbyte*)ansi);
+            Marshal.FreeHGlobal(ansi);
         }
 
         return result;
@@ -1221,6 +1257,42 @@ internal partial class Module1
     {
         var result = (IBLBase*)r;
         return result;
+    }
+
+    /// <summary>
+    /// The stack reports an error: calls the Error slot when it is set.
+    /// </summary>
+    internal static unsafe void OnError(TIBLErrorImpl* r, uint Code, sbyte* pszAppId, sbyte* pszDescription)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, sbyte*, void>)slot)(Code, pszAppId, pszDescription);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a warning: calls the Warning slot when it is set.
+    /// </summary>
+    internal static unsafe void OnWarning(TIBLErrorImpl* r, uint Code, sbyte* pszAppId, sbyte* pszDescription)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, sbyte*, void>)slot)(Code, pszAppId, pszDescription);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an information: calls the Information slot when it is set.
+    /// </summary>
+    internal static unsafe void OnInformation(TIBLErrorImpl* r, uint Code, sbyte* pszAppId, sbyte* pszDescription)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, sbyte*, void>)slot)(Code, pszAppId, pszDescription);
+        }
     }
 
     [DebuggerStepThrough]

@@ -73,10 +73,10 @@ namespace RENNELIX {
                 result = (CCustomEnvironment*)Module1.@new(size);
                 Module1.memset(result, 0, size);
                 *(int*)((nint)result + 4 * Module1.PointerScale) = 1;
-                *(sbyte**)((nint)result + 8 * Module1.PointerScale) = NewNativeString(_environment.ComponentPath);
-                *(sbyte**)((nint)result + 12 * Module1.PointerScale) = NewNativeString(_environment.CommonDataPath);
-                *(sbyte**)((nint)result + 16 * Module1.PointerScale) = NewNativeString(_environment.UserDataPath);
-                *(sbyte**)((nint)result + 20 * Module1.PointerScale) = NewNativeString(_environment.DefaultConfigFilePath);
+                *(sbyte**)((nint)result + 8 * Module1.PointerScale) = Module1.NewString(_environment.ComponentPath);
+                *(sbyte**)((nint)result + 12 * Module1.PointerScale) = Module1.NewString(_environment.CommonDataPath);
+                *(sbyte**)((nint)result + 16 * Module1.PointerScale) = Module1.NewString(_environment.UserDataPath);
+                *(sbyte**)((nint)result + 20 * Module1.PointerScale) = Module1.NewString(_environment.DefaultConfigFilePath);
             }
             return result;
         }
@@ -90,20 +90,6 @@ namespace RENNELIX {
                 Module1.Destroy(environment);
                 Module1.delete(environment);
             }
-        }
-
-        /// <summary>
-        /// A native copy (Module1.@new, ANSI, zero-terminated) of value; null for null.
-        /// </summary>
-        private static unsafe sbyte* NewNativeString(string value) {
-            sbyte* result = null;
-            if (value != null) {
-                System.IntPtr ansi = Marshal.StringToHGlobalAnsi(value);
-                result = (sbyte*)Module1.@new(Module1.strlen((sbyte*)ansi) + 1);
-                Module1.strcpy(result, (sbyte*)ansi);
-                Marshal.FreeHGlobal(ansi);
-            }
-            return result;
         }
 
         private static IEnvironment _environment = null;

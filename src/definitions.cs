@@ -158,6 +158,70 @@ namespace RENNELIX.Common
       return result;
     }
 
+    /// <summary>
+    /// Builds the library's native address object (CLAddressSpec) for this address, with one
+    /// reference; Module1.Release frees it. Device id and tags are stored as 32 characters padded
+    /// with spaces, as the stack keeps them; null strings are stored empty.
+    /// </summary>
+    internal unsafe CLAddressSpec* ToNative()
+    {
+      CLAddressSpec* result = (CLAddressSpec*)Module1.@new((nuint)(28 * Module1.PointerScale));
+      Module1.memset(result, 0, (nuint)(28 * Module1.PointerScale));
+      *(int*)((nint)result + 4 * Module1.PointerScale) = 1;
+      *(sbyte**)((nint)result + 8 * Module1.PointerScale) = NewTag(_DeviceID);
+      *(sbyte**)((nint)result + 12 * Module1.PointerScale) = Module1.NewString(_HostString ?? string.Empty);
+      *(ushort*)((nint)result + 16 * Module1.PointerScale) = _LinkID;
+      *(byte*)((nint)result + 18 * Module1.PointerScale) = _Node;
+      *(sbyte**)((nint)result + 20 * Module1.PointerScale) = NewTag(_PDTag);
+      *(sbyte**)((nint)result + 24 * Module1.PointerScale) = NewTag(_HSETag);
+      return result;
+    }
+
+    /// <summary>
+    /// Reads an address the stack passes (a CLAddressSpec behind pAddress) through Module1's
+    /// getters; the trailing spaces of device id and tags are trimmed. Null gives null.
+    /// </summary>
+    internal static unsafe TCLAddressSpec FromNative(IBLBase* pAddress)
+    {
+      if (pAddress == null) {
+        return null;
+      }
+      CLAddressSpec* address = (CLAddressSpec*)pAddress;
+      sbyte* tag = stackalloc sbyte[33];
+      TCLAddressSpec result = new TCLAddressSpec();
+      Module1.GetDeviceId(address, tag);
+      result._DeviceID = new string(tag).TrimEnd(' ');
+      uint size = 0;
+      Module1.GetHostString(address, null, &size);
+      sbyte* host = stackalloc sbyte[(int)size];
+      Module1.GetHostString(address, host, &size);
+      result._HostString = new string(host);
+      ushort linkId = 0;
+      Module1.GetLinkId(address, &linkId);
+      result._LinkID = linkId;
+      byte node = 0;
+      Module1.GetNode(address, &node);
+      result._Node = node;
+      Module1.GetPdTag(address, tag);
+      result._PDTag = new string(tag).TrimEnd(' ');
+      Module1.GetHseTag(address, tag);
+      result._HSETag = new string(tag).TrimEnd(' ');
+      return result;
+    }
+
+    /// <summary>
+    /// A native 32-character field (33 bytes with the terminating zero) holding value padded with
+    /// spaces.
+    /// </summary>
+    private static unsafe sbyte* NewTag(string value)
+    {
+      sbyte* source = Module1.NewString(value ?? string.Empty);
+      sbyte* result = (sbyte*)Module1.@new(33);
+      Module1.CopyPadded(result, source, 33, (sbyte)' ');
+      Module1.delete(source);
+      return result;
+    }
+
     #region properties
     /// <summary>
     /// The device identifier.
@@ -288,6 +352,29 @@ namespace RENNELIX.Common
       _additionalDescription = additionalDescription;
     }
     
+    /// <summary>
+    /// Reads an FF error the stack reports: class, code, additional code and description. Null
+    /// throws InvalidPointer.
+    /// </summary>
+    internal unsafe TErrorInfo(IBLFFErrorInfo* pErrorInfo)
+    {
+      if (pErrorInfo == null) {
+        throw new TAPIException(TAPIError.InvalidPointer);
+      }
+      byte value = 0;
+      pErrorInfo->GetErrorClass(&value);
+      _errorClass = value;
+      pErrorInfo->GetErrorCode(&value);
+      _errorCode = value;
+      pErrorInfo->GetAdditionalCode(&value);
+      _additionalCode = value;
+      uint size = 0;
+      pErrorInfo->GetAdditionalDescription(null, &size);
+      sbyte* description = stackalloc sbyte[(int)size];
+      pErrorInfo->GetAdditionalDescription(description, &size);
+      _additionalDescription = new string(description);
+    }
+
     #region IDisposable methods
     /// <summary>
     /// Handles the resources allocated by this object.

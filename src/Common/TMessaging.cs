@@ -91,6 +91,26 @@ namespace RENNELIX.Common {
         
         private TIBLErrorImpl* _iblError;
         
+        /// <summary>
+        /// Creates the native error callback object that the stack reports through: its slots call
+        /// HandleError, HandleWarning and HandleInformation, and its GC root keeps their delegates.
+        /// </summary>
+        public TCITMessager()
+        {
+            TMessageDelegates delegates = new TMessageDelegates();
+            delegates.Error = new TMessageDelegates.TErrorDelegate(HandleError);
+            delegates.Warning = new TMessageDelegates.TWarningDelegate(HandleWarning);
+            delegates.Information = new TMessageDelegates.TInformationDelegate(HandleInformation);
+            _iblError = (TIBLErrorImpl*)Module1.@new((nuint)(24 * Module1.PointerScale));
+            *(nint*)_iblError = 0;
+            *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((cg*)((nint)_iblError + 8 * Module1.PointerScale));
+            Module1.GcRootSet((cg*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Error);
+            *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Warning);
+            *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Information);
+        }
+        
         private void ReleaseResources()
         {
             ReleaseUnmanagedResources();

@@ -16,6 +16,29 @@ namespace RENNELIX.FFConverter
         }
 
         /// <summary>
+        /// Reads the fields of a record the stack passes: FF type, size, name and the value in
+        /// wire form. Null gives an empty record.
+        /// </summary>
+        internal unsafe TRecord(IBLRecordEnumerator* pEnum) : this()
+        {
+            uint count = 0;
+            if (pEnum != null && pEnum->GetCount(&count) == 0)
+            {
+                for (uint i = 0; i < count; i++)
+                {
+                    int ffType = 0;
+                    uint size = 0;
+                    sbyte* name = null;
+                    byte* data = null;
+                    if (pEnum->GetField(i, &ffType, &size, &name, &data) == 0)
+                    {
+                        this.AddField(new TRecordField(ffType, size, new string(name), new TDataBuffer((System.IntPtr)data, size)));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Null items are ignored silently, so the field list never holds null.
         /// </summary>
         public void AddField(TRecordField item)
