@@ -1436,6 +1436,226 @@ internal partial class Module1
         return result;
     }
 
+    /// <summary>
+    /// The stack reports a device assigned: calls the OnAssignDevice slot when it is set.
+    /// </summary>
+    internal static unsafe void OnAssignDevice(TCommLayerCBImpl* r, uint handle, uint invokeId, ushort maxDeviceIndex, uint repeatTime)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, ushort, uint, void>)slot)(handle, invokeId, maxDeviceIndex, repeatTime);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a device cleared: calls the OnClearDevice slot when it is set.
+    /// </summary>
+    internal static unsafe void OnClearDevice(TCommLayerCBImpl* r, uint handle, uint invokeId)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, void>)slot)(handle, invokeId);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a connection opened: calls the OnOpenConnection slot when it is set.
+    /// </summary>
+    internal static unsafe void OnOpenConnection(TCommLayerCBImpl* r, uint handle, uint invokeId, uint commRef, short versionOdCalled, ushort profileNumberCalled)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, short, ushort, void>)slot)(handle, invokeId, commRef, versionOdCalled, profileNumberCalled);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a connection lost: calls the OnConnectionLost slot when it is set.
+    /// </summary>
+    internal static unsafe void OnConnectionLost(TCommLayerCBImpl* r, uint handle, uint invokeId, uint commRef, sbyte* abortDetail, byte abortIdentifier, byte reasonCode)
+    {
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, sbyte*, byte, byte, void>)slot)(handle, invokeId, commRef, abortDetail, abortIdentifier, reasonCode);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports data read: calls the OnRead slot when it is set.
+    /// </summary>
+    internal static unsafe void OnRead(TCommLayerCBImpl* r, uint handle, uint invokeId, uint commRef, uint dataLength, byte* data)
+    {
+        var slot = *(nint*)((nint)r + 28 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, uint, byte*, void>)slot)(handle, invokeId, commRef, dataLength, data);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports data written: calls the OnWrite slot when it is set.
+    /// </summary>
+    internal static unsafe void OnWrite(TCommLayerCBImpl* r, uint handle, uint invokeId, uint commRef)
+    {
+        var slot = *(nint*)((nint)r + 32 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, void>)slot)(handle, invokeId, commRef);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a download step: calls the OnDownload slot when it is set.
+    /// </summary>
+    internal static unsafe void OnDownload(TCommLayerCBImpl* r, uint handle, uint invokeId, uint commRef, byte finalResult)
+    {
+        var slot = *(nint*)((nint)r + 36 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, byte, void>)slot)(handle, invokeId, commRef, finalResult);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports object descriptions: calls the OnGetOd slot when it is set.
+    /// </summary>
+    internal static unsafe void OnGetOd(TCommLayerCBImpl* r, uint handle, uint invokeId, uint commRef, byte moreFollows, byte numberOfObjectDescr, uint dataLength, byte* data)
+    {
+        var slot = *(nint*)((nint)r + 40 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, byte, byte, uint, byte*, void>)slot)(handle, invokeId, commRef, moreFollows, numberOfObjectDescr, dataLength, data);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a device annunciation: calls the OnDeviceAnnunciation slot when it is set.
+    /// </summary>
+    internal static unsafe void OnDeviceAnnunciation(TCommLayerCBImpl* r, uint handle, sbyte* ipAddress, uint fdaAddress, uint invokeId, byte state, byte deviceType, byte deviceRedundancyState, byte duplicateDetectionState, ushort deviceIndex, ushort maxDeviceIndex, sbyte* opIPAddress, byte* deviceId, byte* pdTag, uint hseRepeatTime, ushort lanRedundancyPort, uint annunciationVersionNumber, uint hseDeviceVersionNumber, uint numberOfEntries, uint* entries)
+    {
+        var slot = *(nint*)((nint)r + 44 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, uint, uint, byte, byte, byte, byte, ushort, ushort, sbyte*, byte*, byte*, uint, ushort, uint, uint, uint, uint*, void>)slot)(handle, ipAddress, fdaAddress, invokeId, state, deviceType, deviceRedundancyState, duplicateDetectionState, deviceIndex, maxDeviceIndex, opIPAddress, deviceId, pdTag, hseRepeatTime, lanRedundancyPort, annunciationVersionNumber, hseDeviceVersionNumber, numberOfEntries, entries);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a device identified: calls the OnIdentify slot when it is set.
+    /// </summary>
+    internal static unsafe void OnIdentify(TCommLayerCBImpl* r, uint handle, sbyte* ipAddress, uint fdaAddress, uint invokeId, byte state, byte deviceType, byte deviceRedundancyState, byte duplicateDetectionState, ushort deviceIndex, ushort maxDeviceIndex, sbyte* opIPAddress, byte* deviceId, byte* pdTag, uint hseRepeatTime, ushort lanRedundancyPort, uint annunciationVersionNumber, uint hseDeviceVersionNumber, uint numberOfEntries, uint* entries)
+    {
+        var slot = *(nint*)((nint)r + 48 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, uint, uint, byte, byte, byte, byte, ushort, ushort, sbyte*, byte*, byte*, uint, ushort, uint, uint, uint, uint*, void>)slot)(handle, ipAddress, fdaAddress, invokeId, state, deviceType, deviceRedundancyState, duplicateDetectionState, deviceIndex, maxDeviceIndex, opIPAddress, deviceId, pdTag, hseRepeatTime, lanRedundancyPort, annunciationVersionNumber, hseDeviceVersionNumber, numberOfEntries, entries);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a tag reply: calls the OnTagReply slot when it is set.
+    /// </summary>
+    internal static unsafe void OnTagReply(TCommLayerCBImpl* r, uint handle, sbyte* ipAddress, uint fdaAddress, uint invokeId, CL_QUERY_TYPE queryType, byte h1NodeAddress, ushort linkId, uint vfdReference, uint indexOfQueriedObject, uint odVersion, byte* deviceId, byte* pdTag, byte duplicateDetectionState, ushort numberOfSelectors, ushort* selectors)
+    {
+        var slot = *(nint*)((nint)r + 52 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, uint, uint, CL_QUERY_TYPE, byte, ushort, uint, uint, uint, byte*, byte*, byte, ushort, ushort*, void>)slot)(handle, ipAddress, fdaAddress, invokeId, queryType, h1NodeAddress, linkId, vfdReference, indexOfQueriedObject, odVersion, deviceId, pdTag, duplicateDetectionState, numberOfSelectors, selectors);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a failed request: calls the OnError slot when it is set.
+    /// </summary>
+    internal static unsafe void OnError(TCommLayerCBImpl* r, uint handle, sbyte* ipAddress, uint fdaAddress, uint invokeId, uint commRef, CL_SERVICE service, IBLFFErrorInfo* errorInfo)
+    {
+        var slot = *(nint*)((nint)r + 56 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, uint, uint, uint, CL_SERVICE, IBLFFErrorInfo*, void>)slot)(handle, ipAddress, fdaAddress, invokeId, commRef, service, errorInfo);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an FMS identify result: calls the OnFmsIdentify slot when it is set.
+    /// </summary>
+    internal static unsafe void OnFmsIdentify(TCommLayerCBImpl* r, uint handle, uint commRef, uint invokeId, sbyte* vendorName, sbyte* modelName, sbyte* revision)
+    {
+        var slot = *(nint*)((nint)r + 60 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, sbyte*, sbyte*, sbyte*, void>)slot)(handle, commRef, invokeId, vendorName, modelName, revision);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an FMS status: calls the OnFmsStatus slot when it is set.
+    /// </summary>
+    internal static unsafe void OnFmsStatus(TCommLayerCBImpl* r, uint handle, uint commRef, uint invokeId, byte logicalStatus, byte physicalStatus, sbyte* detail, uint detailLength)
+    {
+        var slot = *(nint*)((nint)r + 64 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, byte, byte, sbyte*, uint, void>)slot)(handle, commRef, invokeId, logicalStatus, physicalStatus, detail, detailLength);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a physical read: calls the OnPhysicalRead slot when it is set.
+    /// </summary>
+    internal static unsafe void OnPhysicalRead(TCommLayerCBImpl* r, uint handle, uint commRef, uint invokeId, uint dataLength, byte* data)
+    {
+        var slot = *(nint*)((nint)r + 68 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, uint, byte*, void>)slot)(handle, commRef, invokeId, dataLength, data);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a physical write: calls the OnPhysicalWrite slot when it is set.
+    /// </summary>
+    internal static unsafe void OnPhysicalWrite(TCommLayerCBImpl* r, uint handle, uint commRef, uint invokeId)
+    {
+        var slot = *(nint*)((nint)r + 72 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, void>)slot)(handle, commRef, invokeId);
+        }
+    }
+
+    /// <summary>
+    /// The stack asks for the comm-layer handle: returns what the GetHandle slot returns, or 11
+    /// when it is not set.
+    /// </summary>
+    internal static unsafe uint GetHandle(TCommLayerCBImpl* r, uint* phCLHandle)
+    {
+        var result = 11u;
+        var slot = *(nint*)((nint)r + 76 * PointerScale);
+        if (slot != 0)
+        {
+            result = ((delegate* unmanaged<uint*, uint>)slot)(phCLHandle);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// The stack reports a redundant device pair: calls the OnRedundantDevices slot when it is set.
+    /// </summary>
+    internal static unsafe void OnRedundantDevices(TCommLayerCBImpl* r, uint handle, uint invokeId, ushort status, IBLBase* address1, IBLBase* address2)
+    {
+        var slot = *(nint*)((nint)r + 80 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, ushort, IBLBase*, IBLBase*, void>)slot)(handle, invokeId, status, address1, address2);
+        }
+    }
+
     [DebuggerStepThrough]
     internal static unsafe du* GcRootCreate(du* r)
     {
@@ -1566,6 +1786,24 @@ internal partial class Module1
     internal static unsafe uint AddRef(HseProperties* r)
     {
         var result = (uint)InterlockedIncrement((int*)((nint)r + 44 * PointerScale));
+        return result;
+    }
+
+    /// <summary>
+    /// The last release (count at offset 44) frees the two local IP address strings and the
+    /// object.
+    /// </summary>
+    internal static unsafe uint Release(HseProperties* r)
+    {
+        var num = InterlockedDecrement((int*)((nint)r + 44 * PointerScale));
+        if (num == 0)
+        {
+            delete(*(void**)((nint)r + 20 * PointerScale));
+            delete(*(void**)((nint)r + 24 * PointerScale));
+            delete(r);
+        }
+
+        var result = (uint)num;
         return result;
     }
 
@@ -1766,6 +2004,42 @@ internal partial class Module1
         return result;
     }
 
+    /// <summary>
+    /// The stack reports parameters read: calls the OnGetParameter slot when it is set.
+    /// </summary>
+    internal static unsafe void OnGetParameter(TLLBusParaCallback* r, uint ulInvokeId, IBLLLEnumPara* pEnum)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLLLEnumPara*, void>)slot)(ulInvokeId, pEnum);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a parameter written: calls the OnSetParameter slot when it is set.
+    /// </summary>
+    internal static unsafe void OnSetParameter(TLLBusParaCallback* r, uint ulInvokeId, IBLLLPara* pPara)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLLLPara*, void>)slot)(ulInvokeId, pPara);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a finished export: calls the OnExportComplete slot when it is set.
+    /// </summary>
+    internal static unsafe void OnExportComplete(TLLBusParaCallback* r, uint ulInvokeID, IBLStream* pStream)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLStream*, void>)slot)(ulInvokeID, pStream);
+        }
+    }
+
     [DebuggerStepThrough]
     internal static unsafe gk* GcRootCreate(gk* r)
     {
@@ -1808,6 +2082,18 @@ internal partial class Module1
     {
         *(nint*)((nint)r + 12 * PointerScale) = 0;
         GcRootSet((ha*)((nint)r + 8 * PointerScale), null);
+    }
+
+    /// <summary>
+    /// The stack reports device information: calls the OnDeviceInformation slot when it is set.
+    /// </summary>
+    internal static unsafe void OnDeviceInformation(TDeviceInformationCallback* r, uint ulInvokeId, uint iidAddressSpec, IBLBase* pIAddress, uint iid, IBLBase* pDeviceInformationResponse, uint ulStatus)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, IBLBase*, uint, IBLBase*, uint, void>)slot)(ulInvokeId, iidAddressSpec, pIAddress, iid, pDeviceInformationResponse, ulStatus);
+        }
     }
 
     /// <summary>
@@ -1917,6 +2203,32 @@ internal partial class Module1
         *(nint*)((nint)r + 16 * PointerScale) = 0;
         *(nint*)((nint)r + 12 * PointerScale) = 0;
         GcRootSet((hu*)((nint)r + 8 * PointerScale), null);
+    }
+
+    /// <summary>
+    /// The stack reports the replacement devices: calls the OnReplacementDevices slot when it is
+    /// set.
+    /// </summary>
+    internal static unsafe void OnReplacementDevices(TDeviceReplacementCallback* r, uint ulInvokeId, IBLEnumerator* pEnum)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLEnumerator*, void>)slot)(ulInvokeId, pEnum);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports whether a device is replaceable: calls the OnDeviceReplaceable slot when
+    /// it is set.
+    /// </summary>
+    internal static unsafe void OnDeviceReplaceable(TDeviceReplacementCallback* r, uint ulInvokeId, libde4fffdlnagdll.LL_DEVICE_REPLACEABLE deviceReplaceable, uint iidAddressSpec, IBLBase* pIAddress)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, libde4fffdlnagdll.LL_DEVICE_REPLACEABLE, uint, IBLBase*, void>)slot)(ulInvokeId, deviceReplaceable, iidAddressSpec, pIAddress);
+        }
     }
 
     internal static unsafe hu* GcRootCreate(hu* r, TDeviceReplacementDelegates t)
@@ -2033,6 +2345,44 @@ internal partial class Module1
         return result;
     }
 
+    /// <summary>
+    /// The stack reports a changed live list: calls the OnLiveListChanged slot when it is set.
+    /// </summary>
+    internal static unsafe void OnLiveListChanged(TLiveListObserver* r, IBLEnumerator* pEnum)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<IBLEnumerator*, void>)slot)(pEnum);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a completed link unpoll range update: calls the
+    /// OnUpdateLinkUnpollRangeComplete slot when it is set.
+    /// </summary>
+    internal static unsafe void OnUpdateLinkUnpollRangeComplete(TLiveListObserver* r, uint ulInvokeID)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, void>)slot)(ulInvokeID);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a failed link unpoll range update: calls the OnUpdateLinkUnpollRangeError
+    /// slot when it is set.
+    /// </summary>
+    internal static unsafe void OnUpdateLinkUnpollRangeError(TLiveListObserver* r, uint ulInvokeID, IBLFFErrorInfo* pErrorInfo)
+    {
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLFFErrorInfo*, void>)slot)(ulInvokeID, pErrorInfo);
+        }
+    }
+
     [DebuggerStepThrough]
     internal static unsafe jb* GcRootCreate(jb* r)
     {
@@ -2076,6 +2426,31 @@ internal partial class Module1
     {
         var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
+    }
+
+    /// <summary>
+    /// The stack reports a completed device reset: calls the OnResetDeviceComplete slot when it is
+    /// set.
+    /// </summary>
+    internal static unsafe void OnResetDeviceComplete(TResetDeviceCallback* r, uint ulInvokeId, ushort unErrors)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, ushort, void>)slot)(ulInvokeId, unErrors);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a failed device reset: calls the OnResetDeviceError slot when it is set.
+    /// </summary>
+    internal static unsafe void OnResetDeviceError(TResetDeviceCallback* r, uint ulInvokeId, IBLFFErrorInfo* pErrorInfo)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLFFErrorInfo*, void>)slot)(ulInvokeId, pErrorInfo);
+        }
     }
 
     [DebuggerStepThrough]
@@ -2448,6 +2823,155 @@ internal partial class Module1
     {
     }
 
+    /// <summary>
+    /// The stack reports an HSE device: calls the OnHSEDevicePresent slot when it is set.
+    /// </summary>
+    internal static unsafe void OnHSEDevicePresent(TAssignmentCBImpl* r, uint ulInvokeId, sbyte* pszIPAddress, sbyte* pszPdTag, ushort unDeviceIndex, uint ulHseRepeatTime, byte uchDeviceRevision, byte uchDDRevision, uint ulStatus)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, sbyte*, ushort, uint, byte, byte, uint, void>)slot)(ulInvokeId, pszIPAddress, pszPdTag, unDeviceIndex, ulHseRepeatTime, uchDeviceRevision, uchDDRevision, ulStatus);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an HSE device with its identification: calls the OnHSEDevicePresent2 slot
+    /// when it is set.
+    /// </summary>
+    internal static unsafe void OnHSEDevicePresent2(TAssignmentCBImpl* r, uint ulInvokeId, sbyte* pszIPAddress, sbyte* pszPdTag, ushort unDeviceIndex, uint ulHseRepeatTime, uint ulManufacturerId, ushort unDeviceType, byte uchDeviceRevision, byte uchDDRevision, byte bAutomaticVCRCreationEnabled, uint ulStatus)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, sbyte*, ushort, uint, uint, ushort, byte, byte, byte, uint, void>)slot)(ulInvokeId, pszIPAddress, pszPdTag, unDeviceIndex, ulHseRepeatTime, ulManufacturerId, unDeviceType, uchDeviceRevision, uchDDRevision, bAutomaticVCRCreationEnabled, ulStatus);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a port: calls the OnPortPresent slot when it is set.
+    /// </summary>
+    internal static unsafe void OnPortPresent(TAssignmentCBImpl* r, uint ulInvokeId, sbyte* pszIPAddress, ushort unLinkId, byte uchH1Node, uint ulStatus)
+    {
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, ushort, byte, uint, void>)slot)(ulInvokeId, pszIPAddress, unLinkId, uchH1Node, ulStatus);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an H1 device: calls the OnH1DevicePresent slot when it is set.
+    /// </summary>
+    internal static unsafe void OnH1DevicePresent(TAssignmentCBImpl* r, uint ulInvokeId, sbyte* pszIPAddress, ushort unLinkId, sbyte* pszH1PdTag, byte uchH1Node, byte uchDeviceRevision, byte uchDDRevision, uint ulStatus)
+    {
+        var slot = *(nint*)((nint)r + 28 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, ushort, sbyte*, byte, byte, byte, uint, void>)slot)(ulInvokeId, pszIPAddress, unLinkId, pszH1PdTag, uchH1Node, uchDeviceRevision, uchDDRevision, ulStatus);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an H1 device with its identification: calls the OnH1DevicePresent2 slot
+    /// when it is set.
+    /// </summary>
+    internal static unsafe void OnH1DevicePresent2(TAssignmentCBImpl* r, uint ulInvokeId, sbyte* pszIPAddress, ushort unLinkId, sbyte* pszH1PdTag, byte uchH1Node, uint ulManufacturerID, ushort unDeviceType, byte uchDeviceRevision, byte uchDDRevision, uint ulStatus)
+    {
+        var slot = *(nint*)((nint)r + 32 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, ushort, sbyte*, byte, uint, ushort, byte, byte, uint, void>)slot)(ulInvokeId, pszIPAddress, unLinkId, pszH1PdTag, uchH1Node, ulManufacturerID, unDeviceType, uchDeviceRevision, uchDDRevision, ulStatus);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an assigned HSE device: calls the OnAssignHSEDevice slot when it is set.
+    /// </summary>
+    internal static unsafe void OnAssignHSEDevice(TAssignmentCBImpl* r, uint ulInvokeId, uint ulHseRepeatTime)
+    {
+        var slot = *(nint*)((nint)r + 36 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, void>)slot)(ulInvokeId, ulHseRepeatTime);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an assigned port: calls the OnAssignPort slot when it is set.
+    /// </summary>
+    internal static unsafe void OnAssignPort(TAssignmentCBImpl* r, uint ulInvokeId)
+    {
+        var slot = *(nint*)((nint)r + 40 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, void>)slot)(ulInvokeId);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an assigned H1 device: calls the OnAssignH1Device slot when it is set.
+    /// </summary>
+    internal static unsafe void OnAssignH1Device(TAssignmentCBImpl* r, uint ulInvokeId)
+    {
+        var slot = *(nint*)((nint)r + 44 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, void>)slot)(ulInvokeId);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a failed assignment request: calls the OnError slot when it is set.
+    /// </summary>
+    internal static unsafe void OnError(TAssignmentCBImpl* r, uint ulInvokeId, LL_SERVICE uchService, IBLFFErrorInfo* pErrorInfo)
+    {
+        var slot = *(nint*)((nint)r + 48 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, LL_SERVICE, IBLFFErrorInfo*, void>)slot)(ulInvokeId, uchService, pErrorInfo);
+        }
+    }
+
+    /// <summary>
+    /// The comm layer reports a cleared device: calls the OnClearDevice slot when it is set.
+    /// </summary>
+    internal static unsafe void OnClearDevice(TAssignmentCBImpl* r, uint handle, uint invokeId)
+    {
+        var slot = *(nint*)((nint)r + 52 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, void>)slot)(handle, invokeId);
+        }
+    }
+
+    /// <summary>
+    /// The comm layer reports a failed request: calls the CLOnError slot when it is set.
+    /// </summary>
+    internal static unsafe void CLOnError(TAssignmentCBImpl* r, uint handle, sbyte* ipAddress, uint fdaAddress, uint invokeId, uint commRef, RENNELIX.CommLayer.TService service, byte errorClass, byte errorCode, byte additionalCode, sbyte* additionalDescription)
+    {
+        var slot = *(nint*)((nint)r + 56 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, uint, uint, uint, RENNELIX.CommLayer.TService, byte, byte, byte, sbyte*, void>)slot)(handle, ipAddress, fdaAddress, invokeId, commRef, service, errorClass, errorCode, additionalCode, additionalDescription);
+        }
+    }
+
+    /// <summary>
+    /// The comm layer asks for its handle: returns what the CLGetHandle slot returns, 11 when it is
+    /// empty.
+    /// </summary>
+    internal static unsafe uint CLGetHandle(TAssignmentCBImpl* r, uint* phCLHandle)
+    {
+        var slot = *(nint*)((nint)r + 60 * PointerScale);
+        if (slot != 0)
+        {
+            return ((delegate* unmanaged<uint*, uint>)slot)(phCLHandle);
+        }
+
+        return 11u;
+    }
+
     [DebuggerStepThrough]
     internal static unsafe ky* GcRootCreate(ky* r)
     {
@@ -2498,6 +3022,90 @@ internal partial class Module1
         return result;
     }
 
+    /// <summary>
+    /// The stack reports that a download starts: calls the DownloadStart slot when it is set.
+    /// </summary>
+    internal static unsafe void OnDownloadStart(TIBLDownloadCallback* r)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<void>)slot)();
+        }
+    }
+
+    /// <summary>
+    /// The stack reports the item being downloaded: calls the DownloadItem slot when it is set.
+    /// </summary>
+    internal static unsafe void OnDownloadItem(TIBLDownloadCallback* r, sbyte* pszAppId, sbyte* pszName, sbyte* pszDevId, uint ulVfdRef, uint ulIndex, uint ulSubIndex)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<sbyte*, sbyte*, sbyte*, uint, uint, uint, void>)slot)(pszAppId, pszName, pszDevId, ulVfdRef, ulIndex, ulSubIndex);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a download error: calls the DownloadError slot when it is set.
+    /// </summary>
+    internal static unsafe void OnDownloadError(TIBLDownloadCallback* r, sbyte* pszAppId, sbyte* pszName, sbyte* pszDevId, uint ulVfdRef, uint ulIndex, uint ulSubIndex, byte nErrorClass, byte nErrorCode, short nAddCode, sbyte* pszAddDescr, sbyte* pszErrorDescr)
+    {
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<sbyte*, sbyte*, sbyte*, uint, uint, uint, byte, byte, short, sbyte*, sbyte*, void>)slot)(pszAppId, pszName, pszDevId, ulVfdRef, ulIndex, ulSubIndex, nErrorClass, nErrorCode, nAddCode, pszAddDescr, pszErrorDescr);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports download progress: calls the DownloadProgress slot when it is set.
+    /// </summary>
+    internal static unsafe void OnDownloadProgress(TIBLDownloadCallback* r, uint ulObjects, uint ulObjectCount)
+    {
+        var slot = *(nint*)((nint)r + 28 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, void>)slot)(ulObjects, ulObjectCount);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports that the download is complete: calls the DownloadComplete slot when it is set.
+    /// </summary>
+    internal static unsafe void OnDownloadComplete(TIBLDownloadCallback* r, uint ulErrCount)
+    {
+        var slot = *(nint*)((nint)r + 32 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, void>)slot)(ulErrCount);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports the section being downloaded: calls the DownloadSection slot when it is set.
+    /// </summary>
+    internal static unsafe void OnDownloadSection(TIBLDownloadCallback* r, sbyte* pszAppId, sbyte* pszDisplayString)
+    {
+        var slot = *(nint*)((nint)r + 36 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<sbyte*, sbyte*, void>)slot)(pszAppId, pszDisplayString);
+        }
+    }
+
+    /// <summary>
+    /// The stack passes its loaded data difference report: calls the LoadedDataDiffComplete slot when it is set.
+    /// </summary>
+    internal static unsafe void OnLoadedDataDiffComplete(TIBLDownloadCallback* r, uint err, uint iid, IBLBase* pInterface)
+    {
+        var slot = *(nint*)((nint)r + 40 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, IBLBase*, void>)slot)(err, iid, pInterface);
+        }
+    }
+
     [DebuggerStepThrough]
     internal static unsafe ou* GcRootCreate(ou* r)
     {
@@ -2533,6 +3141,21 @@ internal partial class Module1
     internal static unsafe uint AddRef(LoaderProperties* r)
     {
         var result = (uint)InterlockedIncrement((int*)((nint)r + 12 * PointerScale));
+        return result;
+    }
+
+    /// <summary>
+    /// The last release (count at offset 12) frees the object.
+    /// </summary>
+    internal static unsafe uint Release(LoaderProperties* r)
+    {
+        var num = InterlockedDecrement((int*)((nint)r + 12 * PointerScale));
+        if (num == 0)
+        {
+            delete(r);
+        }
+
+        var result = (uint)num;
         return result;
     }
 
@@ -2584,6 +3207,90 @@ internal partial class Module1
     {
         var result = (IBLBase*)r;
         return result;
+    }
+
+    /// <summary>
+    /// The stack reports a subscription: calls the OnSubscribe slot when it is set.
+    /// </summary>
+    internal static unsafe void OnSubscribe(TIBLAlarmCallback* r, uint hCLHandle, uint ulID)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, void>)slot)(hCLHandle, ulID);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a subscription ended: calls the OnUnSubscribe slot when it is set.
+    /// </summary>
+    internal static unsafe void OnUnSubscribe(TIBLAlarmCallback* r, uint hCLHandle, uint ulID)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, void>)slot)(hCLHandle, ulID);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an acknowledgement: calls the OnAcknowledge slot when it is set.
+    /// </summary>
+    internal static unsafe void OnAcknowledge(TIBLAlarmCallback* r, uint hCLHandle, uint ulID)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, void>)slot)(hCLHandle, ulID);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a failed subscription service: calls the OnError slot when it is set.
+    /// </summary>
+    internal static unsafe void OnError(TIBLAlarmCallback* r, uint hCLHandle, uint ulID, RENNELIX.Alarms.Interop.CL_SUBSCRIPTION_SERVICE uchService, IBLFFErrorInfo* pErrorInfo)
+    {
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, RENNELIX.Alarms.Interop.CL_SUBSCRIPTION_SERVICE, IBLFFErrorInfo*, void>)slot)(hCLHandle, ulID, uchService, pErrorInfo);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an alarm: calls the OnAlarm slot when it is set.
+    /// </summary>
+    internal static unsafe void OnAlarm(TIBLAlarmCallback* r, uint hCLHandle, uint ulID, uint ulIndex, uint ulEventIndex, uint ulEventNumber, int iFFType, IBLRecordEnumerator* pEventEnum)
+    {
+        var slot = *(nint*)((nint)r + 28 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, uint, uint, int, IBLRecordEnumerator*, void>)slot)(hCLHandle, ulID, ulIndex, ulEventIndex, ulEventNumber, iFFType, pEventEnum);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an information report: calls the OnInfoReport slot when it is set.
+    /// </summary>
+    internal static unsafe void OnInfoReport(TIBLAlarmCallback* r, uint hCLHandle, uint ulID, uint ulIndex, uint ulLen, sbyte* pszData, int iFFType, IBLRecordEnumerator* pEnum)
+    {
+        var slot = *(nint*)((nint)r + 32 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, uint, sbyte*, int, IBLRecordEnumerator*, void>)slot)(hCLHandle, ulID, ulIndex, ulLen, pszData, iFFType, pEnum);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a trend: calls the OnTrend slot when it is set.
+    /// </summary>
+    internal static unsafe void OnTrend(TIBLAlarmCallback* r, uint hCLHandle, uint ulID, uint ulIndex, int iFFType, IBLRecordEnumerator* pEnum)
+    {
+        var slot = *(nint*)((nint)r + 36 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, uint, int, IBLRecordEnumerator*, void>)slot)(hCLHandle, ulID, ulIndex, iFFType, pEnum);
+        }
     }
 
     [DebuggerStepThrough]
@@ -2862,6 +3569,22 @@ internal partial class Module1
         return result;
     }
 
+    /// <summary>
+    /// The last release frees the tag string and the object.
+    /// </summary>
+    internal static unsafe uint Release(BlockConnectionInfo* r)
+    {
+        var num = InterlockedDecrement((int*)((nint)r + 4 * PointerScale));
+        if (num == 0)
+        {
+            delete(*(void**)((nint)r + 16 * PointerScale));
+            delete(r);
+        }
+
+        var result = (uint)num;
+        return result;
+    }
+
     internal static unsafe uint AddRef(BlockIdentification* r)
     {
         var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
@@ -2919,6 +3642,54 @@ internal partial class Module1
         *(nint*)((nint)r + 20 * PointerScale) = 0;
         *(nint*)((nint)r + 24 * PointerScale) = 0;
         GcRootSet((ub*)((nint)r + 8 * PointerScale), null);
+    }
+
+    /// <summary>
+    /// A cached value was updated: calls the Update slot when it is set.
+    /// </summary>
+    internal static unsafe void OnUpdate(TPCObserverImpl* r, uint iidAddress, IBLBase* pIAddress)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLBase*, void>)slot)(iidAddress, pIAddress);
+        }
+    }
+
+    /// <summary>
+    /// The cache's update period was revised: calls the RevisedUpdatePeriod slot when it is set.
+    /// </summary>
+    internal static unsafe void OnRevisedUpdatePeriod(TPCObserverImpl* r, uint ulRevisedUpdatePeriod)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, void>)slot)(ulRevisedUpdatePeriod);
+        }
+    }
+
+    /// <summary>
+    /// A unit changed: calls the UnitChanged slot when it is set.
+    /// </summary>
+    internal static unsafe void OnUnitChanged(TPCObserverImpl* r, uint p0, IBLBase* p1, IBLEnumerator* p2)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLBase*, IBLEnumerator*, void>)slot)(p0, p1, p2);
+        }
+    }
+
+    /// <summary>
+    /// The quality of a cached value changed: calls the QualityChanged slot when it is set.
+    /// </summary>
+    internal static unsafe void OnQualityChanged(TPCObserverImpl* r, uint iidAddress, IBLBase* pIAddress)
+    {
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLBase*, void>)slot)(iidAddress, pIAddress);
+        }
     }
 
     [DebuggerStepThrough]
@@ -3054,6 +3825,21 @@ internal partial class Module1
         return result;
     }
 
+    /// <summary>
+    /// The last release frees the object.
+    /// </summary>
+    internal static unsafe uint Release(DevIdentification* r)
+    {
+        var num = InterlockedDecrement((int*)((nint)r + 4 * PointerScale));
+        if (num == 0)
+        {
+            delete(r);
+        }
+
+        var result = (uint)num;
+        return result;
+    }
+
     internal static unsafe uint AddRef(TDescriptionObserverImpl* r)
     {
         var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
@@ -3070,6 +3856,18 @@ internal partial class Module1
     {
         *(nint*)((nint)r + 12 * PointerScale) = 0;
         GcRootSet((vv*)((nint)r + 8 * PointerScale), null);
+    }
+
+    /// <summary>
+    /// A description item was updated: calls the Update slot when it is set.
+    /// </summary>
+    internal static unsafe void OnUpdate(TDescriptionObserverImpl* r, uint iidAddress, IBLBase* pIAddress)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLBase*, void>)slot)(iidAddress, pIAddress);
+        }
     }
 
     [DebuggerStepThrough]
@@ -3136,6 +3934,21 @@ internal partial class Module1
         return result;
     }
 
+    /// <summary>
+    /// The last release frees the object.
+    /// </summary>
+    internal static unsafe uint Release(DDSAddress* r)
+    {
+        var num = InterlockedDecrement((int*)((nint)r + 4 * PointerScale));
+        if (num == 0)
+        {
+            delete(r);
+        }
+
+        var result = (uint)num;
+        return result;
+    }
+
     internal static unsafe uint AddRef(TMethodPresenterImpl* r)
     {
         var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
@@ -3154,6 +3967,117 @@ internal partial class Module1
         GcRootSet((yi*)((nint)r + 8 * PointerScale), null);
     }
 
+    internal static unsafe IBLBase* GetBase(TMethodPresenterImpl* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    /// <summary>
+    /// A method shows a prompt with dynamic values: calls the DisplayDynamics slot when it is set; 11 when it is not.
+    /// </summary>
+    internal static unsafe uint OnDisplayDynamics(TMethodPresenterImpl* r, sbyte* pszPrompt, IBLEnumerator* pEnum)
+    {
+        var result = 11u;
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            result = ((delegate* unmanaged<sbyte*, IBLEnumerator*, uint>)slot)(pszPrompt, pEnum);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// A method shows a message: calls the DisplayMessage slot when it is set; 11 when it is not.
+    /// </summary>
+    internal static unsafe uint OnDisplayMessage(TMethodPresenterImpl* r, sbyte* pszMessage)
+    {
+        var result = 11u;
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            result = ((delegate* unmanaged<sbyte*, uint>)slot)(pszMessage);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// A method lets the user edit a device value: calls the EditDeviceValue slot when it is set; 11 when it is not.
+    /// </summary>
+    internal static unsafe uint OnEditDeviceValue(TMethodPresenterImpl* r, sbyte* pszMessage, IBLBase* pItem, IBLBase* pIPCEntry, IBLBase* pIValue)
+    {
+        var result = 11u;
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            result = ((delegate* unmanaged<sbyte*, IBLBase*, IBLBase*, IBLBase*, uint>)slot)(pszMessage, pItem, pIPCEntry, pIValue);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// A method lets the user edit a local value: calls the EditLocalValue slot when it is set; 11 when it is not.
+    /// </summary>
+    internal static unsafe uint OnEditLocalValue(TMethodPresenterImpl* r, sbyte* pszMessage, IBLBase* pIValue)
+    {
+        var result = 11u;
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            result = ((delegate* unmanaged<sbyte*, IBLBase*, uint>)slot)(pszMessage, pIValue);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// A method asks for an acknowledgement: calls the GetAcknowledgement slot when it is set; 11 when it is not.
+    /// </summary>
+    internal static unsafe uint OnGetAcknowledgement(TMethodPresenterImpl* r, sbyte* pszMessage)
+    {
+        var result = 11u;
+        var slot = *(nint*)((nint)r + 28 * PointerScale);
+        if (slot != 0)
+        {
+            result = ((delegate* unmanaged<sbyte*, uint>)slot)(pszMessage);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// A method displays a menu: calls the MenuDisplay slot, which writes the selection through piSelection, when it is set; 11 when it is not.
+    /// </summary>
+    internal static unsafe uint OnMenuDisplay(TMethodPresenterImpl* r, IBLBase* pItemAddress, IBLEnumerator* pEnum, int* piSelection)
+    {
+        var result = 11u;
+        var slot = *(nint*)((nint)r + 32 * PointerScale);
+        if (slot != 0)
+        {
+            result = ((delegate* unmanaged<IBLBase*, IBLEnumerator*, int*, uint>)slot)(pItemAddress, pEnum, piSelection);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// A method lets the user select from a menu: calls the SelectFromMenu slot, which writes the selection through piSelection, when it is set; 11 when it is not.
+    /// </summary>
+    internal static unsafe uint OnSelectFromMenu(TMethodPresenterImpl* r, sbyte* pszMessage, IBLEnumerator* pEnum, int* piSelection)
+    {
+        var result = 11u;
+        var slot = *(nint*)((nint)r + 36 * PointerScale);
+        if (slot != 0)
+        {
+            result = ((delegate* unmanaged<sbyte*, IBLEnumerator*, int*, uint>)slot)(pszMessage, pEnum, piSelection);
+        }
+
+        return result;
+    }
+
     internal static unsafe uint AddRef(TMethodExecutionNotifyImpl* r)
     {
         var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
@@ -3166,6 +4090,48 @@ internal partial class Module1
         *(nint*)((nint)r + 16 * PointerScale) = 0;
         *(nint*)((nint)r + 20 * PointerScale) = 0;
         GcRootSet((yj*)((nint)r + 8 * PointerScale), null);
+    }
+
+    internal static unsafe IBLBase* GetBase(TMethodExecutionNotifyImpl* r)
+    {
+        var result = (IBLBase*)r;
+        return result;
+    }
+
+    /// <summary>
+    /// A method completed: calls the OnMethodComplete slot when it is set.
+    /// </summary>
+    internal static unsafe void OnMethodComplete(TMethodExecutionNotifyImpl* r, IBLBase* pIMethodItem)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<IBLBase*, void>)slot)(pIMethodItem);
+        }
+    }
+
+    /// <summary>
+    /// A method reported an error: calls the OnMethodError slot when it is set.
+    /// </summary>
+    internal static unsafe void OnMethodError(TMethodExecutionNotifyImpl* r, sbyte* pszErrorString)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<sbyte*, void>)slot)(pszErrorString);
+        }
+    }
+
+    /// <summary>
+    /// A method started: calls the OnMethodStart slot when it is set.
+    /// </summary>
+    internal static unsafe void OnMethodStart(TMethodExecutionNotifyImpl* r, IBLBase* pIMethodItem)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<IBLBase*, void>)slot)(pIMethodItem);
+        }
     }
 
     [DebuggerStepThrough]
@@ -3239,6 +4205,36 @@ internal partial class Module1
         GcRootSet((yz*) ((nint) r + 8 * PointerScale), null);
     }
 
+    /// <summary>
+    /// The stack asks to load a file instance: calls the Load slot when it is set; 11 when it is not.
+    /// </summary>
+    internal static unsafe uint OnLoad(TDDSFileInstanceObserverImpl* r, int hDevice, int hFileInstance, IBLBase* pIAddressSpec, IBLBase* pIStream)
+    {
+        var result = 11u;
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            result = ((delegate* unmanaged<int, int, IBLBase*, IBLBase*, uint>)slot)(hDevice, hFileInstance, pIAddressSpec, pIStream);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// The stack asks to save a file instance: calls the Save slot when it is set; 11 when it is not.
+    /// </summary>
+    internal static unsafe uint OnSave(TDDSFileInstanceObserverImpl* r, int hDevice, int hFileInstance, IBLBase* pIAddressSpec, IBLBase* pIStream)
+    {
+        var result = 11u;
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            result = ((delegate* unmanaged<int, int, IBLBase*, IBLBase*, uint>)slot)(hDevice, hFileInstance, pIAddressSpec, pIStream);
+        }
+
+        return result;
+    }
+
     [DebuggerStepThrough]
     internal static unsafe yz* GcRootCreate(yz* r)
     {
@@ -3310,6 +4306,90 @@ internal partial class Module1
         GcRootSet((aby*)((nint)r + 8 * PointerScale), null);
     }
 
+    /// <summary>
+    /// The stack reports that a software download is prepared: calls the Prepare slot when it is set.
+    /// </summary>
+    internal static unsafe void OnPrepare(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, uint ulResult, IBLFFErrorInfo* pErrorInfo, IBLEnumerator* pEnum)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, IBLFFErrorInfo*, IBLEnumerator*, void>)slot)(ulSwDwnlID, ulResult, pErrorInfo, pEnum);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports software download progress: calls the SoftwareDownloadProgress slot when it is set.
+    /// </summary>
+    internal static unsafe void OnSoftwareDownloadProgress(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, sbyte* pszDownloadFilePath, float fPercentage)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, float, void>)slot)(ulSwDwnlID, pszDownloadFilePath, fPercentage);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports that a software file is downloaded: calls the SoftwareDownloadFileComplete slot when it is set.
+    /// </summary>
+    internal static unsafe void OnSoftwareDownloadFileComplete(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, sbyte* pszDownloadFilePath)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, void>)slot)(ulSwDwnlID, pszDownloadFilePath);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports that the software download is complete: calls the SoftwareDownloadComplete slot when it is set.
+    /// </summary>
+    internal static unsafe void OnSoftwareDownloadComplete(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, uint ulResult, int iDomainErrorCode, int iMultidomainErrorCode, int iMultidomainAdditionalCode)
+    {
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, int, int, int, void>)slot)(ulSwDwnlID, ulResult, iDomainErrorCode, iMultidomainErrorCode, iMultidomainAdditionalCode);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a software download error: calls the SoftwareDownloadError slot when it is set.
+    /// </summary>
+    internal static unsafe void OnSoftwareDownloadError(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, sbyte* pszDownloadFilePath, IBLFFErrorInfo* pErrorInfo, sbyte* pszErrorDescr)
+    {
+        var slot = *(nint*)((nint)r + 28 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, sbyte*, IBLFFErrorInfo*, sbyte*, void>)slot)(ulSwDwnlID, pszDownloadFilePath, pErrorInfo, pszErrorDescr);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports that the software download is cancelled: calls the Cancel slot when it is set.
+    /// </summary>
+    internal static unsafe void OnCancel(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, uint ulResult, IBLFFErrorInfo* pErrorInfo)
+    {
+        var slot = *(nint*)((nint)r + 32 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, IBLFFErrorInfo*, void>)slot)(ulSwDwnlID, ulResult, pErrorInfo);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports that the software download is finished: calls the Finish slot when it is set.
+    /// </summary>
+    internal static unsafe void OnFinish(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, uint ulResult, IBLFFErrorInfo* pErrorInfo, IBLEnumerator* pEnum)
+    {
+        var slot = *(nint*)((nint)r + 36 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, uint, IBLFFErrorInfo*, IBLEnumerator*, void>)slot)(ulSwDwnlID, ulResult, pErrorInfo, pEnum);
+        }
+    }
+
     [DebuggerStepThrough]
     internal static unsafe aby* GcRootCreate(aby* r)
     {
@@ -3360,6 +4440,69 @@ internal partial class Module1
         *(nint*)((nint)r + 24 * PointerScale) = 0;
         *(nint*)((nint)r + 28 * PointerScale) = 0;
         GcRootSet((aco*)((nint)r + 8 * PointerScale), null);
+    }
+
+    /// <summary>
+    /// The stack reports a cleared HSE device: calls the OnClearHSEDevice slot when it is set.
+    /// </summary>
+    internal static unsafe void OnClearHSEDevice(TClearCBImpl* r, uint ulInvokeID)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, void>)slot)(ulInvokeID);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a cleared port: calls the OnClearPort slot when it is set.
+    /// </summary>
+    internal static unsafe void OnClearPort(TClearCBImpl* r, uint ulInvokeID)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, void>)slot)(ulInvokeID);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a cleared H1 device: calls the OnClearH1Device slot when it is set.
+    /// </summary>
+    internal static unsafe void OnClearH1Device(TClearCBImpl* r, uint ulInvokeID)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, void>)slot)(ulInvokeID);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a failed clear request: calls the OnClearError slot when it is set.
+    /// </summary>
+    internal static unsafe void OnClearError(TClearCBImpl* r, uint ulInvokeID, IBLFFErrorInfo* pErrorInfo)
+    {
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLFFErrorInfo*, void>)slot)(ulInvokeID, pErrorInfo);
+        }
+    }
+
+    /// <summary>
+    /// The stack asks for the comm layer handle: returns what the CLGetHandle slot returns, 11 when
+    /// it is empty.
+    /// </summary>
+    internal static unsafe uint CLGetHandle(TClearCBImpl* r, uint* phCLHandle)
+    {
+        var slot = *(nint*)((nint)r + 28 * PointerScale);
+        if (slot != 0)
+        {
+            return ((delegate* unmanaged<uint*, uint>)slot)(phCLHandle);
+        }
+
+        return 11u;
     }
 
     [DebuggerStepThrough]
@@ -3437,6 +4580,78 @@ internal partial class Module1
     {
         var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
+    }
+
+    /// <summary>
+    /// The stack reports that the upload starts: calls the UploadStart slot when it is set.
+    /// </summary>
+    internal static unsafe void OnUploadStart(TUploadCBImpl* r)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<void>)slot)();
+        }
+    }
+
+    /// <summary>
+    /// The stack reports that the upload is complete: calls the UploadComplete slot when it is set.
+    /// </summary>
+    internal static unsafe void OnUploadComplete(TUploadCBImpl* r, uint ulErrorCount)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, void>)slot)(ulErrorCount);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports that the topology is uploaded: calls the TopologyUploadFinished slot when it is set.
+    /// </summary>
+    internal static unsafe void OnTopologyUploadFinished(TUploadCBImpl* r)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<void>)slot)();
+        }
+    }
+
+    /// <summary>
+    /// The stack reports that the block infos are uploaded: calls the BlockInfosUploadFinished slot when it is set.
+    /// </summary>
+    internal static unsafe void OnBlockInfosUploadFinished(TUploadCBImpl* r)
+    {
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<void>)slot)();
+        }
+    }
+
+    /// <summary>
+    /// The stack reports upload progress: calls the ItemsUploadProgress slot when it is set.
+    /// </summary>
+    internal static unsafe void OnItemsUploadProgress(TUploadCBImpl* r, float fProgress)
+    {
+        var slot = *(nint*)((nint)r + 28 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<float, void>)slot)(fProgress);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an upload error: calls the UploadError slot when it is set.
+    /// </summary>
+    internal static unsafe void OnUploadError(TUploadCBImpl* r, IBLBase* pUploadErrorInfo)
+    {
+        var slot = *(nint*)((nint)r + 32 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<IBLBase*, void>)slot)(pUploadErrorInfo);
+        }
     }
 
     [DebuggerStepThrough]
@@ -3749,6 +4964,186 @@ internal partial class Module1
 
     internal static unsafe void OnConfirmation(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef)
     {
+    }
+
+    /// <summary>
+    /// The stack reports an H1 device assigned: calls the OnAssignDevice slot when it is set.
+    /// </summary>
+    internal static unsafe void OnAssignDevice(TH1CommLayerCBImpl* r, ushort handle, uint invokeId)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, void>)slot)(handle, invokeId);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an H1 device cleared: calls the OnClearDevice slot when it is set.
+    /// </summary>
+    internal static unsafe void OnClearDevice(TH1CommLayerCBImpl* r, ushort handle, uint invokeId)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, void>)slot)(handle, invokeId);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a connection opened: calls the OnOpenConnection slot when it is set.
+    /// </summary>
+    internal static unsafe void OnOpenConnection(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef)
+    {
+        var slot = *(nint*)((nint)r + 20 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, uint, void>)slot)(handle, invokeId, commRef);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a connection closed: calls the OnCloseConnection slot when it is set.
+    /// </summary>
+    internal static unsafe void OnCloseConnection(TH1CommLayerCBImpl* r, ushort handle, uint invokeId)
+    {
+        var slot = *(nint*)((nint)r + 24 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, void>)slot)(handle, invokeId);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a connection lost: calls the OnConnectionLost slot when it is set.
+    /// </summary>
+    internal static unsafe void OnConnectionLost(TH1CommLayerCBImpl* r, ushort handle, uint commRef, byte abortIdentifier, byte reasonCode, sbyte* abortDetail, byte local)
+    {
+        var slot = *(nint*)((nint)r + 28 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, byte, byte, sbyte*, byte, void>)slot)(handle, commRef, abortIdentifier, reasonCode, abortDetail, local);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports the devices identified: calls the OnSMIdentify slot when it is set.
+    /// </summary>
+    internal static unsafe void OnSMIdentify(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, IBLEnumerator* enumerator)
+    {
+        var slot = *(nint*)((nint)r + 32 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, IBLEnumerator*, void>)slot)(handle, invokeId, enumerator);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a live-list change: calls the OnLiveListChanged slot when it is set.
+    /// </summary>
+    internal static unsafe void OnLiveListChanged(TH1CommLayerCBImpl* r, uint propertiesID, IBLBase* pLiveListProperties)
+    {
+        var slot = *(nint*)((nint)r + 36 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<uint, IBLBase*, void>)slot)(propertiesID, pLiveListProperties);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a failed request: calls the OnError slot when it is set.
+    /// </summary>
+    internal static unsafe void OnError(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef, IBLFFErrorInfo* errorInfo)
+    {
+        var slot = *(nint*)((nint)r + 40 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, uint, IBLFFErrorInfo*, void>)slot)(handle, invokeId, commRef, errorInfo);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports data read: calls the OnRead slot when it is set.
+    /// </summary>
+    internal static unsafe void OnRead(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef, uint dataLength, byte* data)
+    {
+        var slot = *(nint*)((nint)r + 44 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, uint, uint, byte*, void>)slot)(handle, invokeId, commRef, dataLength, data);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports data written: calls the OnWrite slot when it is set.
+    /// </summary>
+    internal static unsafe void OnWrite(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef)
+    {
+        var slot = *(nint*)((nint)r + 48 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, uint, void>)slot)(handle, invokeId, commRef);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a download step: calls the OnDownload slot when it is set.
+    /// </summary>
+    internal static unsafe void OnDownload(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef, byte finalResult)
+    {
+        var slot = *(nint*)((nint)r + 52 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, uint, byte, void>)slot)(handle, invokeId, commRef, finalResult);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an object description: calls the OnGetOD slot when it is set.
+    /// </summary>
+    internal static unsafe void OnGetOD(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef, IBLRecordEnumerator* pEnum, uint dataLength, byte* data)
+    {
+        var slot = *(nint*)((nint)r + 56 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, uint, IBLRecordEnumerator*, uint, byte*, void>)slot)(handle, invokeId, commRef, pEnum, dataLength, data);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an FMS identify result: calls the OnFMSIdentify slot when it is set.
+    /// </summary>
+    internal static unsafe void OnFMSIdentify(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef, sbyte* vendorName, sbyte* modelName, sbyte* revision)
+    {
+        var slot = *(nint*)((nint)r + 60 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, uint, sbyte*, sbyte*, sbyte*, void>)slot)(handle, invokeId, commRef, vendorName, modelName, revision);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports an FMS status: calls the OnFMSStatus slot when it is set.
+    /// </summary>
+    internal static unsafe void OnFMSStatus(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint commRef, byte logicalStatus, byte physicalStatus, byte* localDetail, uint sizeLocalDetail)
+    {
+        var slot = *(nint*)((nint)r + 64 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, uint, byte, byte, byte*, uint, void>)slot)(handle, invokeId, commRef, logicalStatus, physicalStatus, localDetail, sizeLocalDetail);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a tag reply: calls the OnSMTagReply slot when it is set.
+    /// </summary>
+    internal static unsafe void OnSMTagReply(TH1CommLayerCBImpl* r, ushort handle, uint invokeId, uint propertiesID, IBLBase* pTagReplyProperties)
+    {
+        var slot = *(nint*)((nint)r + 68 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<ushort, uint, uint, IBLBase*, void>)slot)(handle, invokeId, propertiesID, pTagReplyProperties);
+        }
     }
 
     [DebuggerStepThrough]
@@ -4130,6 +5525,32 @@ internal partial class Module1
     {
         var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
         return result;
+    }
+
+    /// <summary>
+    /// The stack reports a MobiLink parameter read: calls the OnGetMobiLinkParameterDelegate slot
+    /// when it is set.
+    /// </summary>
+    internal static unsafe void OnGetMobiLinkParameter(TMobiLinkParameterHandler* r, int channel, uint serialNumber, ushort parameterId, uint err, byte* pData, uint dataLength)
+    {
+        var slot = *(nint*)((nint)r + 12 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<int, uint, ushort, uint, byte*, uint, void>)slot)(channel, serialNumber, parameterId, err, pData, dataLength);
+        }
+    }
+
+    /// <summary>
+    /// The stack reports a MobiLink parameter written: calls the OnSetMobiLinkParameterDelegate
+    /// slot when it is set.
+    /// </summary>
+    internal static unsafe void OnSetMobiLinkParameter(TMobiLinkParameterHandler* r, int channel, uint serialNumber, ushort parameterId, uint err)
+    {
+        var slot = *(nint*)((nint)r + 16 * PointerScale);
+        if (slot != 0)
+        {
+            ((delegate* unmanaged<int, uint, ushort, uint, void>)slot)(channel, serialNumber, parameterId, err);
+        }
     }
 
     /// <summary>

@@ -13,6 +13,27 @@ namespace RENNELIX
         /// <remarks>This class provides an interface for reading and setting parameters of buses</remarks>
         public partial class TCITBusPara : IDisposable
         {
+            /// <summary>
+            /// Creates the native bus parameter callback object that the stack reports through: its
+            /// slots call HandleOnGetParameter, HandleOnSetParameter and HandleOnExportComplete, and
+            /// its GC root keeps their delegates.
+            /// </summary>
+            public unsafe TCITBusPara()
+            {
+                TBusParaDelegates delegates = new TBusParaDelegates();
+                delegates.OnGetParameter = new TBusParaDelegates.TOnGetParameterDelegate(HandleOnGetParameter);
+                delegates.OnSetParameter = new TBusParaDelegates.TOnSetParameterDelegate(HandleOnSetParameter);
+                delegates.OnExportComplete = new TBusParaDelegates.TOnExportCompleteDelegate(HandleOnExportComplete);
+                _iblBusParaCb = (TLLBusParaCallback*)Module1.@new((nuint)(24 * Module1.PointerScale));
+                *(nint*)_iblBusParaCb = 0;
+                *(int*)((nint)_iblBusParaCb + 4 * Module1.PointerScale) = 1;
+                Module1.GcRootCreate((gk*)((nint)_iblBusParaCb + 8 * Module1.PointerScale));
+                Module1.GcRootSet((gk*)((nint)_iblBusParaCb + 8 * Module1.PointerScale), delegates);
+                *(nint*)((nint)_iblBusParaCb + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnGetParameter);
+                *(nint*)((nint)_iblBusParaCb + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSetParameter);
+                *(nint*)((nint)_iblBusParaCb + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnExportComplete);
+            }
+
             private void DisposeBusPara()
             {
                 DisposeBusParaExplicit();
@@ -101,6 +122,109 @@ namespace RENNELIX
                 // after this point cannot cause a null call.
                 handler = m_TBusParaHandler;
                 if ((object)handler != null) { handler(value0); }
+            }
+
+            /// <summary>
+            /// Called from native code with the parameters read. Every exception, including one
+            /// thrown by a subscriber, is swallowed so it never unwinds into the native caller.
+            /// </summary>
+            protected virtual unsafe void HandleOnGetParameter(UInt32 ulInvokeId, IBLLLEnumPara* pEnum)
+            {
+                UInt32 count;
+                IBLLLPara* para;
+                List<TLLParameter> parameters = null;
+                TGetParameterResponse response = null;
+                try
+                {
+                    parameters = new List<TLLParameter>();
+                    count = 0;
+                    pEnum->GetCount(&count);
+                    for (UInt32 i = 0; i < count; i++)
+                    {
+                        para = null;
+                        pEnum->GetItem(i, &para);
+                        parameters.Add(ReadParameter(para));
+                    }
+                    response = new TGetParameterResponse(ulInvokeId, parameters);
+                    Notify(response);
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            protected virtual unsafe void HandleOnSetParameter(UInt32 ulInvokeId, IBLLLPara* pPara)
+            {
+                TSetParameterResponse response = null;
+                try
+                {
+                    response = new TSetParameterResponse(ulInvokeId, ReadParameter(pPara));
+                    Notify(response);
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            /// <summary>
+            /// The exported text is read from the stream as it stands, without a terminating zero.
+            /// </summary>
+            protected virtual unsafe void HandleOnExportComplete(UInt32 ulInvokeID, IBLStream* pStream)
+            {
+                UInt32 size;
+                UInt32 read;
+                byte[] bytes = null;
+                string text = null;
+                TExportCompleteResponse response = null;
+                try
+                {
+                    size = 0;
+                    read = 0;
+                    pStream->GetSize(&size);
+                    bytes = new byte[size];
+                    fixed (byte* buffer = bytes)
+                    {
+                        pStream->Read(buffer, size, &read);
+                        text = new String((sbyte*)buffer, 0, (int)read);
+                    }
+                    response = new TExportCompleteResponse(ulInvokeID, text);
+                    Notify(response);
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            /// <summary>
+            /// One bus parameter: its filter and error flag, then its error information when the
+            /// flag is set, else its value (size and wire bytes).
+            /// </summary>
+            private static unsafe TLLParameter ReadParameter(IBLLLPara* pPara)
+            {
+                UInt32 filter = 0;
+                byte error = 0;
+                IBLFFErrorInfo* errorInfo = null;
+                Common.TErrorInfo info = null;
+                byte* data = null;
+                UInt32 size = 0;
+                TLLParameter parameter = new TLLParameter();
+                pPara->GetFilter(&filter);
+                parameter.ulFilter = filter;
+                pPara->GetError(&error);
+                parameter.Error = error;
+                if (error != 0)
+                {
+                    pPara->GetErrorInfo(&errorInfo);
+                    info = new Common.TErrorInfo(errorInfo);
+                    parameter.ErrorResponse = new TErrorResponse(info.ErrorClass, info.ErrorCode, info.AdditionalCode, info.AdditionalDescription);
+                }
+                else
+                {
+                    pPara->GetValue(&data, &size);
+                    parameter.Size = size;
+                    parameter.Value = new TDataBuffer((IntPtr)data, size);
+                }
+                return parameter;
             }
             #endregion
 

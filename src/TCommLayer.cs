@@ -31,6 +31,66 @@ namespace RENNELIX
             // private data
             bool _hasListener = false;
 
+            /// <summary>
+            /// Keeps the HSE properties and the comm layer id; gets the comm layer interface from
+            /// the component factory, handing the stack the HSE properties as an HseProperties
+            /// object, and the handle the stack gives the comm layer; creates CommLayer with that
+            /// handle and registers it with the comm layer interface; then creates Alarm.
+            /// </summary>
+            public unsafe TCommLayer(THseProperties hseProperties, Byte iCLID)
+            {
+                _HseProperties = hseProperties;
+                _iCLID = iCLID;
+                HseProperties* properties = NewNativeHseProperties(hseProperties);
+                try
+                {
+                    _iblCommLayer = CreateInterface<IBLCommLayer4>((factory, ppInterface) => factory->CreateCommLayer(iCLID, properties, ppInterface));
+                }
+                finally
+                {
+                    Module1.Release(properties);
+                }
+                UInt32 handle = 0;
+                uint status = _iblCommLayer->GetHandle(&handle);
+                if (status != 0)
+                {
+                    throw new TAPIException((TAPIError)status);
+                }
+                _handle = handle;
+                _CommLayer = new TCITCommunication();
+                _CommLayer.Handle = _handle;
+                status = _iblCommLayer->AddListener(_CommLayer.GetBase());
+                if (status != 0)
+                {
+                    throw new TAPIException((TAPIError)status);
+                }
+                _hasListener = true;
+                _alarm = new TSubscribe();
+            }
+
+            /// <summary>
+            /// Builds the library's native HSE properties object for the given properties, with one
+            /// reference; Module1.Release frees it. Null addresses are stored empty.
+            /// </summary>
+            private static unsafe HseProperties* NewNativeHseProperties(THseProperties hseProperties)
+            {
+                nuint size = (nuint)(48 * Module1.PointerScale);
+                HseProperties* result = (HseProperties*)Module1.@new(size);
+                Module1.memset(result, 0, size);
+                *(int*)((nint)result + 4 * Module1.PointerScale) = (int)hseProperties.ulMaxDataSize;
+                *(int*)((nint)result + 8 * Module1.PointerScale) = (int)hseProperties.ulMaxBuffers;
+                *(int*)((nint)result + 12 * Module1.PointerScale) = (int)hseProperties.ulMaxSessions;
+                *(int*)((nint)result + 16 * Module1.PointerScale) = (int)hseProperties.ulMaxVCR;
+                *(sbyte**)((nint)result + 20 * Module1.PointerScale) = Module1.NewString(hseProperties.LocIpAddr1 ?? String.Empty);
+                *(sbyte**)((nint)result + 24 * Module1.PointerScale) = Module1.NewString(hseProperties.LocIpAddr2 ?? String.Empty);
+                *(ushort*)((nint)result + 28 * Module1.PointerScale) = hseProperties.unInactiveCloseTime;
+                *(int*)((nint)result + 32 * Module1.PointerScale) = (int)hseProperties.ulTransmitDelayTime;
+                *(int*)((nint)result + 36 * Module1.PointerScale) = (int)hseProperties.ulMaxMessageLength;
+                *(int*)((nint)result + 40 * Module1.PointerScale) = (int)hseProperties.ulServiceTimeout;
+                *(int*)((nint)result + 44 * Module1.PointerScale) = 1;
+                return result;
+            }
+
             private void DisposeCommLayer()
             {
                 DisposeCommLayerExplicit();

@@ -20,21 +20,7 @@ namespace RENNELIX
             /// </summary>
             public unsafe TFFConverter()
             {
-                IBLComponentFactory* factory = null;
-                IBLFFDeviceInfo* deviceInfo = null;
-                CCustomEnvironment* environment = TLibrary.NewNativeEnvironment();
-                uint status = Module1.GetComponentFactory((IBLEnvironment*)environment, &factory);
-                if (status == 0)
-                {
-                    status = factory->CreateFFDeviceInfo(&deviceInfo);
-                    ((IBLBase*)factory)->Release();
-                }
-                TLibrary.DeleteNativeEnvironment(environment);
-                if (status != 0)
-                {
-                    throw new TAPIException((TAPIError)status);
-                }
-                _iblFFConverterCommon = deviceInfo;
+                _iblFFConverterCommon = CreateInterface<IBLFFDeviceInfo>((factory, ppInterface) => factory->CreateFFDeviceInfo(ppInterface));
 
                 _FFDeviceInfo = new TDevInfoConverter(_iblFFConverterCommon);
                 _Marshal = new TFFMarshal(_iblFFConverterCommon);

@@ -37,6 +37,23 @@ namespace RENNELIX
         /// <remarks>This class is provided for reading and setting parameters of busses. The LL Bus Configuration Interface uses the LL Interfaces LLParameter and LLEnumParameter.</remarks>
         public partial class TLLBusPara : IDisposable
         {
+            /// <summary>
+            /// Gets the bus parameter interface from the component factory, creates CitBusPara and
+            /// registers its callback object with the interface.
+            /// </summary>
+            public unsafe TLLBusPara()
+            {
+                _iblLLBusPara = RENNELIX.Common.TComponentBase.CreateInterface<IBLLLBusPara>((factory, ppInterface) => factory->CreateLLBusPara(ppInterface));
+                _citbuspara = new TCITBusPara();
+                _iblBase = _citbuspara.GetBase();
+                uint status = _iblLLBusPara->AddListener(_iblBase);
+                if (status != 0)
+                {
+                    throw new TAPIException((TAPIError)status);
+                }
+                _hasListener = true;
+            }
+
             #region properties
 
             public TCITBusPara CitBusPara

@@ -9,6 +9,14 @@ namespace RENNELIX {
         
         private IBLStream* _iblStream;
         
+        /// <summary>
+        /// Wraps a native stream and takes over one reference of it, which Dispose releases.
+        /// </summary>
+        internal TStream(IBLStream* stream)
+        {
+            _iblStream = stream;
+        }
+        
         private void ReleaseResources()
         {
             ReleaseUnmanagedResources();

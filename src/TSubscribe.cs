@@ -1,4 +1,5 @@
 using System;
+using RENNELIX.Common;
 
 namespace RENNELIX
 {
@@ -16,6 +17,23 @@ namespace RENNELIX
             private unsafe IBLBase* _iblBase;
             private bool _hasListener;
             private int _lSubscriptions;
+
+            /// <summary>
+            /// Gets the subscribe interface from the component factory, creates AlarmCB and
+            /// registers its callback object with the interface. Created by the comm layer.
+            /// </summary>
+            internal unsafe TSubscribe()
+            {
+                _iblCLSubscribe = TComponentBase.CreateInterface<IBLCLSubscribe>((factory, ppInterface) => factory->CreateCLSubscribe(ppInterface));
+                _alarmCB = new TCITAlarm();
+                _iblBase = _alarmCB.GetBase();
+                uint status = _iblCLSubscribe->AddListener(_iblBase);
+                if (status != 0)
+                {
+                    throw new TAPIException((TAPIError)status);
+                }
+                _hasListener = true;
+            }
 
             private void DisposeTrace()
             {
@@ -46,8 +64,7 @@ namespace RENNELIX
             }
 
             /// <summary>
-            /// Alarm callback target for this subscription; it may be null until it is assigned
-            /// elsewhere in this partial class.
+            /// Alarm callback target for this subscription; null after Dispose.
             /// </summary>
             public TCITAlarm AlarmCB
             {

@@ -520,6 +520,36 @@ namespace RENNELIX.Common
     /// </summary>
     public TComponentBase() {}
 
+    /// <summary>
+    /// Makes one interface with the component factory: writes it, with one reference, to its
+    /// argument and returns the status.
+    /// </summary>
+    internal unsafe delegate uint TCreateInterface<T>(IBLComponentFactory* factory, T** ppInterface) where T : unmanaged;
+
+    /// <summary>
+    /// Gets the component factory from the native stack, given the library's custom environment
+    /// object when TLibrary has a custom environment (else null), makes an interface with create,
+    /// then releases the factory and frees the environment object. Returns the interface with one
+    /// reference; a status other than Success, of the factory or of create, is thrown as a
+    /// TAPIException. Components and their sub-components get their interfaces through it.
+    /// </summary>
+    internal static unsafe T* CreateInterface<T>(TCreateInterface<T> create) where T : unmanaged
+    {
+      IBLComponentFactory* factory = null;
+      T* result = null;
+      CCustomEnvironment* environment = TLibrary.NewNativeEnvironment();
+      uint status = Module1.GetComponentFactory((IBLEnvironment*)environment, &factory);
+      if (status == 0) {
+        status = create(factory, &result);
+        ((IBLBase*)factory)->Release();
+      }
+      TLibrary.DeleteNativeEnvironment(environment);
+      if (status != 0) {
+        throw new TAPIException((TAPIError)status);
+      }
+      return result;
+    }
+
     #region IDisposable methods
     /// <summary>
     /// Handels the resources allocated by this object.

@@ -1,4 +1,5 @@
 using RENNELIX.CommLayer;
+using RENNELIX.Common;
 using System;
 using System.Runtime.InteropServices;
 
@@ -6,6 +7,23 @@ namespace RENNELIX.Assignment
 {
     public partial class TAssignment : System.IDisposable
     {
+        /// <summary>
+        /// Gets the assignment interface from the component factory, creates the Assignment
+        /// notifier and registers its callback object with the interface.
+        /// </summary>
+        public unsafe TAssignment()
+        {
+            this._iblAssignment = TComponentBase.CreateInterface<IBLLLAssignment>((factory, ppInterface) => factory->CreateLLAssignment(ppInterface));
+            this._assignment = new TCITAssignment();
+            this._iblBase = this._assignment.GetBase();
+            uint status = this._iblAssignment->AddListener(this._iblBase);
+            if (status != 0)
+            {
+                throw new TAPIException((TAPIError)status);
+            }
+            this._hasListener = true;
+        }
+
         /// <summary>
         /// Wires a communication layer into both this wrapper and the inner assignment object and
         /// subscribes to its messages. Calling it twice without removing first subscribes the
@@ -20,14 +38,16 @@ namespace RENNELIX.Assignment
 
         /// <summary>
         /// Undo of AddCommLayerInternal. It must run before _commlayer is nulled, since
-        /// unsubscribing goes through it; calling it with no layer attached throws a
-        /// NullReferenceException.
+        /// unsubscribing goes through it; with no layer attached there is nothing to unsubscribe.
         /// </summary>
         public void RemoveCommLayerInternal()
         {
             // A new delegate over the same method and target compares equal, so this removes the
             // handler added earlier.
-            this._commlayer.CommLayer.MessageEvent -= new CommLayer.TCITCommunicationHandler(this.CommLayerMessageHandler);
+            if (this._commlayer != null)
+            {
+                this._commlayer.CommLayer.MessageEvent -= new CommLayer.TCITCommunicationHandler(this.CommLayerMessageHandler);
+            }
             this.RemoveListener();
             this._commlayer = null;
             this._assignment.Commlayer = null;

@@ -7,6 +7,23 @@ namespace RENNELIX.Assignment
     public partial class TAssignmentH1 : System.IDisposable
     {
         /// <summary>
+        /// Gets the H1 assignment interface from the component factory, creates the Assignment
+        /// notifier and registers its H1 callback object with the interface.
+        /// </summary>
+        public unsafe TAssignmentH1()
+        {
+            this._iblAssignmentH1 = TComponentBase.CreateInterface<IBLH1Assignment2>((factory, ppInterface) => factory->CreateH1Assignment(ppInterface));
+            this._assignmentH1 = new TCITAssignment();
+            this._iblBase = this._assignmentH1.GetBaseH1();
+            uint status = this._iblAssignmentH1->AddListener(this._iblBase);
+            if (status != 0)
+            {
+                throw new TAPIException((TAPIError)status);
+            }
+            this._hasListener = true;
+        }
+
+        /// <summary>
         /// Port queries need only device id and link; node is 0 and the IP address, tag and last
         /// field are empty.
         /// </summary>

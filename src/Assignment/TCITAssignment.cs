@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 
 using RENNELIX.CommLayer;
 using RENNELIX.CommLayerH1;
+using RENNELIX.Common;
 using a;
 
 namespace RENNELIX.Assignment
@@ -189,6 +190,46 @@ namespace RENNELIX.Assignment
 		#endregion
 			
 		#region Member functions
+
+		/// <summary>
+		/// Creates the native assignment callback object that the stack reports through: its two
+		/// interfaces (the object and the H1 interface), its slots calling the Handle methods, and
+		/// its GC root keeping their delegates.
+		/// </summary>
+		public unsafe TCITAssignment()
+		{
+			TAssignmentDelegates delegates = new TAssignmentDelegates();
+			delegates.OnHSEDevicePresent = new TAssignmentDelegates.TOnHSEDevicePresentDelegate(HandleOnHSEDevicePresent);
+			delegates.OnHSEDevicePresent2 = new TAssignmentDelegates.TOnHSEDevicePresent2Delegate(HandleOnHSEDevicePresent2);
+			delegates.OnPortPresent = new TAssignmentDelegates.TOnPortPresentDelegate(HandleOnPortPresent);
+			delegates.OnH1DevicePresent = new TAssignmentDelegates.TOnH1DevicePresentDelegate(HandleOnH1DevicePresent);
+			delegates.OnH1DevicePresent2 = new TAssignmentDelegates.TOnH1DevicePresent2Delegate(HandleOnH1DevicePresent2);
+			delegates.OnAssignHSEDevice = new TAssignmentDelegates.TOnAssignHSEDeviceDelegate(HandleOnAssignHSEDevice);
+			delegates.OnAssignPort = new TAssignmentDelegates.TOnAssignPortDelegate(HandleOnAssignPort);
+			delegates.OnAssignH1Device = new TAssignmentDelegates.TOnAssignH1DeviceDelegate(HandleOnAssignH1Device);
+			delegates.OnError = new TAssignmentDelegates.TOnErrorDelegate(HandleOnError);
+			delegates.OnClearDevice = new TAssignmentDelegates.TOnClearDeviceDelegate(HandleOnClearDevice);
+			delegates.CLOnError = new TAssignmentDelegates.TCLOnErrorDelegate(HandleCLOnError);
+			delegates.CLGetHandle = new TAssignmentDelegates.TCLGetHandleDelegate(HandleCLGetHandle);
+			_iblError = (TAssignmentCBImpl*)Module1.@new((nuint)(64 * Module1.PointerScale));
+			*(nint*)_iblError = 0;
+			*(nint*)((nint)_iblError + 4 * Module1.PointerScale) = 0;
+			*(int*)((nint)_iblError + 8 * Module1.PointerScale) = 1;
+			Module1.GcRootCreate((ky*)((nint)_iblError + 12 * Module1.PointerScale));
+			Module1.GcRootSet((ky*)((nint)_iblError + 12 * Module1.PointerScale), delegates);
+			*(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnHSEDevicePresent);
+			*(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnHSEDevicePresent2);
+			*(nint*)((nint)_iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPortPresent);
+			*(nint*)((nint)_iblError + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnH1DevicePresent);
+			*(nint*)((nint)_iblError + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnH1DevicePresent2);
+			*(nint*)((nint)_iblError + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignHSEDevice);
+			*(nint*)((nint)_iblError + 40 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignPort);
+			*(nint*)((nint)_iblError + 44 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignH1Device);
+			*(nint*)((nint)_iblError + 48 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnError);
+			*(nint*)((nint)_iblError + 52 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearDevice);
+			*(nint*)((nint)_iblError + 56 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.CLOnError);
+			*(nint*)((nint)_iblError + 60 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.CLGetHandle);
+		}
 
 		/// <summary>
 		/// Releases the resources of this instance
@@ -458,6 +499,21 @@ namespace RENNELIX.Assignment
 				// Create TAssignH1Device
 				notification = new TAssignH1Device(ulInvokeId);
 				// Post TAssignH1Device
+				Notify(notification);
+			}
+			catch (System.Exception) { }
+		}
+
+		unsafe protected virtual void HandleOnError(uint ulInvokeId, LL_SERVICE uchService, IBLFFErrorInfo* pErrorInfo)
+		{
+			TErrorInfo errorInfo = null;
+			TErrorResponse notification = null;
+
+			try
+			{
+				errorInfo = new TErrorInfo(pErrorInfo);
+				notification = new TErrorResponse(ulInvokeId, (TService)uchService, errorInfo.ErrorClass, errorInfo.ErrorCode, errorInfo.AdditionalCode, errorInfo.AdditionalDescription);
+				// Post TErrorResponse
 				Notify(notification);
 			}
 			catch (System.Exception) { }

@@ -2,12 +2,37 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using RENNELIX.Common;
 using a;
 
 namespace RENNELIX.Clear
 {
     public partial class TCITClear : IDisposable
     {
+        /// <summary>
+        /// Creates the native clear callback object that the stack reports through: its slots call
+        /// the Handle methods, and its GC root keeps their delegates.
+        /// </summary>
+        public unsafe TCITClear()
+        {
+            TClearDelegates delegates = new TClearDelegates();
+            delegates.OnClearHSEDevice = new TClearDelegates.TOnClearHSEDeviceDelegate(HandleOnClearHSEDevice);
+            delegates.OnClearPort = new TClearDelegates.TOnClearPortDelegate(HandleOnClearPort);
+            delegates.OnClearH1Device = new TClearDelegates.TOnClearH1DeviceDelegate(HandleOnClearH1Device);
+            delegates.OnClearError = new TClearDelegates.TOnClearErrorDelegate(HandleOnClearError);
+            delegates.CLGetHandle = new TClearDelegates.TCLGetHandleDelegate(HandleCLGetHandle);
+            _iblError = (TClearCBImpl*)Module1.@new((nuint)(32 * Module1.PointerScale));
+            *(nint*)_iblError = 0;
+            *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((aco*)((nint)_iblError + 8 * Module1.PointerScale));
+            Module1.GcRootSet((aco*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearHSEDevice);
+            *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearPort);
+            *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearH1Device);
+            *(nint*)((nint)_iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearError);
+            *(nint*)((nint)_iblError + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.CLGetHandle);
+        }
+
         /// <summary>
         /// Throws InvalidPointer if the native callback object was never created or was already
         /// released; otherwise asks it for its base interface.
@@ -87,6 +112,20 @@ namespace RENNELIX.Clear
             try
             {
                 phandle = new TOnClearH1Device(ulInvokeID);
+                this.Notify(phandle);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        protected unsafe virtual void HandleOnClearError(uint ulInvokeID, IBLFFErrorInfo* pErrorInfo)
+        {
+            TOnClearError phandle = null;
+
+            try
+            {
+                phandle = new TOnClearError(ulInvokeID, new TErrorInfo(pErrorInfo));
                 this.Notify(phandle);
             }
             catch (Exception)

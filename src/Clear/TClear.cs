@@ -7,6 +7,23 @@ namespace RENNELIX.Clear
     public partial class TClear : IDisposable
     {
         /// <summary>
+        /// Gets the clear interface from the component factory, creates ClearEventNotifier and
+        /// registers its callback object with the interface.
+        /// </summary>
+        public unsafe TClear()
+        {
+            this._iblClear = TComponentBase.CreateInterface<IBLLLClear>((factory, ppInterface) => factory->CreateLLClear(ppInterface));
+            this._clear = new TCITClear();
+            this._iblBase = this._clear.GetBase();
+            uint status = this._iblClear->AddListener(this._iblBase);
+            if (status != 0)
+            {
+                throw new TAPIException((TAPIError)status);
+            }
+            this._hasListener = true;
+        }
+
+        /// <summary>
         /// Subscribe to MessageEvent on this object to receive clear results and errors.
         /// </summary>
         public TCITClear ClearEventNotifier

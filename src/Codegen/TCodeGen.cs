@@ -132,6 +132,28 @@ namespace RENNELIX.Codegen
 
 	public partial class TCodeGen : TComponentBase
 	{
+		/// <summary>
+		/// Gets the code generator and schedule generator interfaces from the component factory,
+		/// creates Messager and registers its callback object with both interfaces.
+		/// </summary>
+		public unsafe TCodeGen()
+		{
+			this._iblCodeGen = CreateInterface<IBLCodeGen2>((factory, ppInterface) => factory->CreateCodeGen(ppInterface));
+			this._iblScheduleGen = CreateInterface<IBLScheduleGen2>((factory, ppInterface) => factory->CreateScheduleGen(ppInterface));
+			this._messager = new TCITMessager();
+			IBLBase* listener = this._messager.GetBase();
+			uint status = this._iblCodeGen->AddListener(listener);
+			if (status == 0)
+			{
+				status = this._iblScheduleGen->AddListener(listener);
+			}
+			if (status != 0)
+			{
+				throw new TAPIException((TAPIError)status);
+			}
+			this._hasListener = true;
+		}
+
 		private void DisposeManagedResources()
 		{
 			this.ReleaseUnmanagedResources();

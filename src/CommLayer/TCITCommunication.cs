@@ -67,6 +67,57 @@ namespace RENNELIX.CommLayer {
     unsafe public partial class TCITCommunication : IDisposable
     {
         
+        /// <summary>
+        /// Creates the native communication callback object that the stack reports through: one
+        /// slot per TCommLayerDelegates field, each calling the Handle method of its name, and its
+        /// GC root keeps their delegates. The handle starts at 0 until Handle is set.
+        /// </summary>
+        public TCITCommunication()
+        {
+            TCommLayerDelegates delegates = new TCommLayerDelegates();
+            delegates.OnAssignDevice = new TCommLayerDelegates.TOnAssignDeviceDelegate(HandleOnAssignDevice);
+            delegates.OnClearDevice = new TCommLayerDelegates.TOnClearDeviceDelegate(HandleOnClearDevice);
+            delegates.OnOpenConnection = new TCommLayerDelegates.TOnOpenConnectionDelegate(HandleOnOpenConnection);
+            delegates.OnConnectionLost = new TCommLayerDelegates.TOnConnectionLostDelegate(HandleOnConnectionLost);
+            delegates.OnRead = new TCommLayerDelegates.TOnReadDelegate(HandleOnRead);
+            delegates.OnWrite = new TCommLayerDelegates.TOnWriteDelegate(HandleOnWrite);
+            delegates.OnDownload = new TCommLayerDelegates.TOnDownloadDelegate(HandleOnDownload);
+            delegates.OnGetOd = new TCommLayerDelegates.TOnGetOdDelegate(HandleOnGetOd);
+            delegates.OnDeviceAnnunciation = new TCommLayerDelegates.TOnDeviceAnnunciationDelegate(HandleOnDeviceAnnunciation);
+            delegates.OnIdentify = new TCommLayerDelegates.TOnIdentifyDelegate(HandleOnIdentify);
+            delegates.OnTagReply = new TCommLayerDelegates.TOnTagReplyDelegate(HandleOnTagReply);
+            delegates.OnError = new TCommLayerDelegates.TOnErrorDelegate(HandleOnError);
+            delegates.OnFmsIdentify = new TCommLayerDelegates.TOnFmsIdentifyDelegate(HandleOnFmsIdentify);
+            delegates.OnFmsStatus = new TCommLayerDelegates.TOnFmsStatusDelegate(HandleOnFmsStatus);
+            delegates.OnPhysicalRead = new TCommLayerDelegates.TOnPhysicalReadDelegate(HandleOnPhysicalRead);
+            delegates.OnPhysicalWrite = new TCommLayerDelegates.TOnPhysicalWriteDelegate(HandleOnPhysicalWrite);
+            delegates.GetHandle = new TCommLayerDelegates.TGetHandleDelegate(HandleGetHandle);
+            delegates.OnRedundantDevices = new TCommLayerDelegates.TOnRedundantDevicesDelegate(HandleOnRedundantDevices);
+            _iblError = (TCommLayerCBImpl*)Module1.@new((nuint)(84 * Module1.PointerScale));
+            *(nint*)_iblError = 0;
+            *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((du*)((nint)_iblError + 8 * Module1.PointerScale));
+            Module1.GcRootSet((du*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignDevice);
+            *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearDevice);
+            *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnOpenConnection);
+            *(nint*)((nint)_iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnConnectionLost);
+            *(nint*)((nint)_iblError + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnRead);
+            *(nint*)((nint)_iblError + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnWrite);
+            *(nint*)((nint)_iblError + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownload);
+            *(nint*)((nint)_iblError + 40 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnGetOd);
+            *(nint*)((nint)_iblError + 44 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDeviceAnnunciation);
+            *(nint*)((nint)_iblError + 48 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnIdentify);
+            *(nint*)((nint)_iblError + 52 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnTagReply);
+            *(nint*)((nint)_iblError + 56 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnError);
+            *(nint*)((nint)_iblError + 60 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnFmsIdentify);
+            *(nint*)((nint)_iblError + 64 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnFmsStatus);
+            *(nint*)((nint)_iblError + 68 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPhysicalRead);
+            *(nint*)((nint)_iblError + 72 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPhysicalWrite);
+            *(nint*)((nint)_iblError + 76 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.GetHandle);
+            *(nint*)((nint)_iblError + 80 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnRedundantDevices);
+        }
+        
         private void ReleaseResources()
         {
             ReleaseUnmanagedResources();
@@ -591,6 +642,59 @@ namespace RENNELIX.CommLayer {
             TPhysicalWriteResponse _response = null;
             try {
                 _response = new TPhysicalWriteResponse(handle, invokeId, commRef);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        /// <summary>
+        /// Decodes the error information of a failed request into a TErrorResponse; the native
+        /// service is cast to TService.
+        /// </summary>
+        unsafe virtual protected void HandleOnError(UInt32 handle,
+            [In()] sbyte* ipAddress,
+            UInt32 fdaAddress,
+            uint invokeId,
+            uint commRef,
+            CL_SERVICE service,
+            IBLFFErrorInfo* errorInfo)
+        {
+            String _ipAddress = null;
+
+            Common.TErrorInfo _errorInfo = null;
+
+            TErrorResponse _response = null;
+            
+            try {
+                _ipAddress = new String(ipAddress);
+                _errorInfo = new Common.TErrorInfo(errorInfo);
+                _response = new TErrorResponse(handle, invokeId, _ipAddress, fdaAddress, commRef, ((TService)(service)), _errorInfo.ErrorClass, _errorInfo.ErrorCode, _errorInfo.AdditionalCode, _errorInfo.AdditionalDescription);
+                Notify(_response);
+            }
+            catch (Exception) {
+            }
+        }
+        
+        /// <summary>
+        /// The two addresses are CLAddressSpec objects of the stack; a null address gives null.
+        /// </summary>
+        unsafe virtual protected void HandleOnRedundantDevices(UInt32 handle,
+            uint invokeId,
+            UInt16 status,
+            IBLBase* address1,
+            IBLBase* address2)
+        {
+            Common.TCLAddressSpec _address1 = null;
+
+            Common.TCLAddressSpec _address2 = null;
+
+            TRedundantDevicesResponse _response = null;
+            
+            try {
+                _address1 = Common.TCLAddressSpec.FromNative(address1);
+                _address2 = Common.TCLAddressSpec.FromNative(address2);
+                _response = new TRedundantDevicesResponse(handle, invokeId, status, _address1, _address2);
                 Notify(_response);
             }
             catch (Exception) {

@@ -520,6 +520,51 @@ namespace RENNELIX.CommLayerH1
 
 		public event TH1CommLayerNotificationHandler H1CommLayerNotificationEvent;
 
+        /// <summary>
+        /// Creates the native H1 callback object that the stack reports through: one slot per
+        /// TH1CommLayerDelegates field, each calling the Handle method of its name, and its GC root
+        /// keeps their delegates.
+        /// </summary>
+        unsafe public TH1CommLayerNotifier()
+        {
+            TH1CommLayerDelegates delegates = new TH1CommLayerDelegates();
+            delegates.OnAssignDevice = new TH1CommLayerDelegates.TOnAssignDeviceDelegate(HandleOnAssignDevice);
+            delegates.OnClearDevice = new TH1CommLayerDelegates.TOnClearDeviceDelegate(HandleOnClearDevice);
+            delegates.OnOpenConnection = new TH1CommLayerDelegates.TOnOpenConnectionDelegate(HandleOnOpenConnection);
+            delegates.OnCloseConnection = new TH1CommLayerDelegates.TOnCloseConnectionDelegate(HandleOnCloseConnection);
+            delegates.OnConnectionLost = new TH1CommLayerDelegates.TOnConnectionLostDelegate(HandleOnConnectionLost);
+            delegates.OnSMIdentify = new TH1CommLayerDelegates.TOnSMIdentifyDelegate(HandleOnSMIdentify);
+            delegates.OnLiveListChanged = new TH1CommLayerDelegates.TOnLiveListChangedDelegate(HandleOnLiveListChanged);
+            delegates.OnError = new TH1CommLayerDelegates.TOnErrorDelegate(HandleOnError);
+            delegates.OnRead = new TH1CommLayerDelegates.TOnReadDelegate(HandleOnRead);
+            delegates.OnWrite = new TH1CommLayerDelegates.TOnWriteDelegate(HandleOnWrite);
+            delegates.OnDownload = new TH1CommLayerDelegates.TOnDownloadDelegate(HandleOnDownload);
+            delegates.OnGetOD = new TH1CommLayerDelegates.TOnGetODDelegate(HandleOnGetOD);
+            delegates.OnFMSIdentify = new TH1CommLayerDelegates.TOnFMSIdentifyDelegate(HandleOnFMSIdentify);
+            delegates.OnFMSStatus = new TH1CommLayerDelegates.TOnFMSStatusDelegate(HandleOnFMSStatus);
+            delegates.OnSMTagReply = new TH1CommLayerDelegates.TOnSMTagReplyDelegate(HandleOnSMTagReply);
+            _iblCommLayerCBImpl = (TH1CommLayerCBImpl*)Module1.@new((nuint)(72 * Module1.PointerScale));
+            *(nint*)_iblCommLayerCBImpl = 0;
+            *(int*)((nint)_iblCommLayerCBImpl + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((aer*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale));
+            Module1.GcRootSet((aer*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblCommLayerCBImpl + 12 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnAssignDevice);
+            *(nint*)((nint)_iblCommLayerCBImpl + 16 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnClearDevice);
+            *(nint*)((nint)_iblCommLayerCBImpl + 20 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnOpenConnection);
+            *(nint*)((nint)_iblCommLayerCBImpl + 24 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnCloseConnection);
+            *(nint*)((nint)_iblCommLayerCBImpl + 28 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnConnectionLost);
+            *(nint*)((nint)_iblCommLayerCBImpl + 32 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnSMIdentify);
+            *(nint*)((nint)_iblCommLayerCBImpl + 36 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnLiveListChanged);
+            *(nint*)((nint)_iblCommLayerCBImpl + 40 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnError);
+            *(nint*)((nint)_iblCommLayerCBImpl + 44 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnRead);
+            *(nint*)((nint)_iblCommLayerCBImpl + 48 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnWrite);
+            *(nint*)((nint)_iblCommLayerCBImpl + 52 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnDownload);
+            *(nint*)((nint)_iblCommLayerCBImpl + 56 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnGetOD);
+            *(nint*)((nint)_iblCommLayerCBImpl + 60 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnFMSIdentify);
+            *(nint*)((nint)_iblCommLayerCBImpl + 64 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnFMSStatus);
+            *(nint*)((nint)_iblCommLayerCBImpl + 68 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnSMTagReply);
+        }
+
 		#region IDisposable Membres
     	
         private void InternalDispose()
@@ -693,6 +738,79 @@ namespace RENNELIX.CommLayerH1
             }
         }
 
+        unsafe protected void HandleOnSMIdentify(UInt16 handle, UInt32 invokeId, IBLEnumerator* enumerator)
+        {
+            List<TDeviceIdentInfo> identInfoList = null;
+            TIdentifyResponse r = null;
+
+            try
+            {
+                // Each item is a CLAddressSpec naming one device: device id, PD tag (both
+                // trimmed), node address and link id.
+                identInfoList = TNativeEnumerator.ToList<TDeviceIdentInfo>(enumerator, item =>
+                {
+                    Common.TCLAddressSpec address = Common.TCLAddressSpec.FromNative((IBLBase*)item);
+                    return new TDeviceIdentInfo(address.DeviceID, address.PDDTag, address.Node, address.LinkID);
+                });
+                r = new TIdentifyResponse(handle, invokeId, identInfoList);
+                Notify(r);
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+                return;
+            }
+        }
+
+        /// <summary>
+        /// The live-list properties carry the comm-layer handle, the node address and its new
+        /// state.
+        /// </summary>
+        unsafe protected void HandleOnLiveListChanged(UInt32 propertiesID, IBLBase* pLiveListProperties)
+        {
+            UInt16 handle;
+            byte node;
+            E_LIVELIST_H1_DEVICE_STATE state;
+            IBLH1LiveListProperties* properties = null;
+            TLiveListChangedResponse r = null;
+
+            try
+            {
+                handle = 0;
+                node = 0;
+                state = 0;
+                properties = (IBLH1LiveListProperties*)pLiveListProperties;
+                properties->GetHandle(&handle);
+                properties->GetNode(&node);
+                properties->GetState(&state);
+                r = new TLiveListChangedResponse(handle, node, state);
+                Notify(r);
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+                return;
+            }
+        }
+
+        unsafe protected void HandleOnError(UInt16 handle, UInt32 invokeId, UInt32 commRef, IBLFFErrorInfo* errorInfo)
+        {
+            Common.TErrorInfo info = null;
+            TErrorResponse r = null;
+
+            try
+            {
+                info = new Common.TErrorInfo(errorInfo);
+                r = new TErrorResponse(handle, invokeId, commRef, info.ErrorClass, info.ErrorCode, info.AdditionalCode, info.AdditionalDescription);
+                Notify(r);
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+                return;
+            }
+        }
+
         unsafe protected void HandleOnRead(UInt16 handle, UInt32 invokeId, UInt32 commRef, UInt32 dataLength, byte* data)
         {
             TReadResponse r = null;
@@ -745,6 +863,28 @@ namespace RENNELIX.CommLayerH1
             }
         }
 
+        unsafe protected void HandleOnGetOD(UInt16 handle, UInt32 invokeId, UInt32 commRef, IBLRecordEnumerator* pEnum, UInt32 dataLength, byte* data)
+        {
+            FFConverter.TRecord record = null;
+            TDataBuffer buffer = null;
+            TGetODResponse r = null;
+
+            try
+            {
+                // The decoded record lists the fields of the object description; the data keeps
+                // its dataLength bytes as received.
+                record = new FFConverter.TRecord(pEnum);
+                buffer = new TDataBuffer((IntPtr)data, dataLength);
+                r = new TGetODResponse(handle, invokeId, commRef, record, buffer);
+                Notify(r);
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+                return;
+            }
+        }
+
         
         unsafe protected void HandleOnFMSIdentify(UInt16 handle, UInt32 invokeId, UInt32 commRef, sbyte* vendorName, sbyte* modelName, sbyte* revision)
         {
@@ -788,6 +928,66 @@ namespace RENNELIX.CommLayerH1
                     localPv = new TDataBuffer((IntPtr)localDetail, sizeLocalDetail);
 
                 r = new TFMSStatusResponse(handle, invokeId, commRef, logicalStatus, physicalStatus, localPv);
+                Notify(r);
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+                return;
+            }
+        }
+
+        /// <summary>
+        /// Without tag-reply properties (no device answered) the response takes its failure form
+        /// with InvalidPointer; otherwise its success form, the device id trimmed.
+        /// </summary>
+        unsafe protected void HandleOnSMTagReply(UInt16 handle, UInt32 invokeId, UInt32 propertiesID, IBLBase* pTagReplyProperties)
+        {
+            H1CL_QUERY_TYPE queryType;
+            sbyte* deviceId = stackalloc sbyte[33];
+            byte node;
+            UInt32 vfdRef;
+            UInt16 odVersion;
+            UInt32 index;
+            UInt16 count;
+            UInt16 selector;
+            List<UInt16> selectors = null;
+            IBLH1TagReplyProperties* properties = null;
+            TFindTagResponse r = null;
+
+            try
+            {
+                if (pTagReplyProperties == null)
+                {
+                    r = new TFindTagResponse(handle, invokeId, TAPIError.InvalidPointer);
+                }
+                else
+                {
+                    queryType = 0;
+                    node = 0;
+                    vfdRef = 0;
+                    odVersion = 0;
+                    index = 0;
+                    count = 0;
+                    properties = (IBLH1TagReplyProperties*)pTagReplyProperties;
+                    properties->GetQueryType(&queryType);
+                    properties->GetDeviceId(deviceId);
+                    properties->GetNode(&node);
+                    properties->GetVfdReference(&vfdRef);
+                    properties->GetOdVersion(&odVersion);
+                    properties->GetIndex(&index);
+                    properties->GetSelectorCount(&count);
+                    selectors = new List<UInt16>();
+                    for (UInt16 i = 0; i < count; i++)
+                    {
+                        selector = 0;
+                        properties->GetSelector(i, &selector);
+                        selectors.Add(selector);
+                    }
+                    // The native query type is cast straight to TQueryType, as for the HSE tag
+                    // reply.
+                    r = new TFindTagResponse(handle, invokeId, (CommLayer.TQueryType)queryType, new string(deviceId).TrimEnd(), node, vfdRef, odVersion, index, selectors);
+                }
                 Notify(r);
             }
             catch (Exception ex)

@@ -26,6 +26,17 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		private uint _serialNumber;
 
+		/// <summary>
+		/// Describes an interface of the given type and connection type with the given serial
+		/// number.
+		/// </summary>
+		public TFfH1InterfaceDescription(EnumH1InterfaceType interfaceType, EnumH1InterfaceConnectionType connectionType, uint serialNumber)
+		{
+			_interfaceType = interfaceType;
+			_connectionType = connectionType;
+			_serialNumber = serialNumber;
+		}
+
 
 		#region Accessors
 
@@ -34,8 +45,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public EnumH1InterfaceType InterfaceType
 		{
-			// Read-only; nothing in this class assigns the fields, so all properties keep their
-			// defaults unless set elsewhere in the class.
+			// Read-only; the constructor assigns the fields.
 			get { EnumH1InterfaceType _interfaceType_cp = _interfaceType; return _interfaceType_cp; }
 		}
 

@@ -82,6 +82,25 @@ namespace RENNELIX.CommLayerH1
 
 
 		/// <summary>
+		/// Keeps the network access properties and the comm layer id, gets the H1 comm layer
+		/// interface for that id from the component factory, creates the notifier and registers
+		/// it with the interface. The handle stays 0 (not open).
+		/// </summary>
+		public unsafe TH1CommLayer(TH1NetworkAccessProperties networkAccessProperties, byte communicationLayerId)
+		{
+			_networkAccessProperties = networkAccessProperties;
+			_communicationLayerId = communicationLayerId;
+			_iblCommLayer = (IBLBase*)CreateInterface<IBLH1CL>((factory, ppInterface) => factory->CreateH1CommLayer(communicationLayerId, ppInterface));
+			_notifier = new TH1CommLayerNotifier();
+			_iblCommLayerCB = _notifier.GetBase();
+			uint status = ((IBLH1CL*)_iblCommLayer)->AddListener(_iblCommLayerCB);
+			if (status != 0)
+			{ throw new TAPIException((TAPIError)status); }
+			_hasListener = true;
+		}
+
+
+		/// <summary>
 		/// comm layer notifier
 		/// </summary>
 		public TH1CommLayerNotifier CommLayerNotifier { get { return _notifier; } }

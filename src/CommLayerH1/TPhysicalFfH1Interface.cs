@@ -46,6 +46,17 @@ namespace RENNELIX.CommLayerH1
 		/// Firmware Version description text
 		/// </summary>
 		private string _firmwareVersionDescription;
+
+		/// <summary>
+		/// Describes an interface of the given type and connection type with the given serial
+		/// number.
+		/// </summary>
+		public TPhysicalFfH1Interface(EnumH1InterfaceType interfaceType, EnumH1InterfaceConnectionType connectionType, uint serialNumber)
+		{
+			_interfaceType = interfaceType;
+			_connectionType = connectionType;
+			_serialNumber = serialNumber;
+		}
 		
 		
 		#region Accessors

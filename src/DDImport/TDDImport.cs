@@ -16,6 +16,22 @@ namespace RENNELIX.DDImport
         unsafe protected IBLCFF2 *_iblCFF = null;
         #endregion
 
+        /// <summary>
+        /// Gets the CFF interface from the component factory, creates Messager and registers its
+        /// callback object with the interface.
+        /// </summary>
+        unsafe public TDDImport()
+        {
+            _iblCFF = CreateInterface<IBLCFF2>((factory, ppInterface) => factory->CreateCFF(ppInterface));
+            _messager = new TCITMessager();
+            uint status = _iblCFF->AddListener(_messager.GetBase());
+            if (status != 0)
+            {
+                throw new TAPIException((TAPIError)status);
+            }
+            _hasListener = true;
+        }
+
         public TCITMessager Messager
         {
             get

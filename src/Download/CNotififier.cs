@@ -528,6 +528,35 @@ namespace RENNELIX.Download
 	/// </summary>
 	public partial class TCITDownload : CNotififier, IDisposable
 	{
+		/// <summary>
+		/// Creates the native download callback object that the stack reports through: its slots
+		/// call the Handle methods below, and its GC root keeps their delegates.
+		/// </summary>
+		public unsafe TCITDownload()
+		{
+			TDownloadDelegates delegates = new TDownloadDelegates();
+			delegates.OnDownloadStart = new TDownloadDelegates.TOnDownloadStartDelegate(this.HandleOnDownloadStart);
+			delegates.OnDownloadItem = new TDownloadDelegates.TOnDownloadItemDelegate(this.HandleOnDownloadItem);
+			delegates.OnDownloadError = new TDownloadDelegates.TOnDownloadErrorDelegate(this.HandleOnDownloadError);
+			delegates.OnDownloadProgress = new TDownloadDelegates.TOnDownloadProgressDelegate(this.HandleOnDownloadProgress);
+			delegates.OnDownloadComplete = new TDownloadDelegates.TOnDownloadCompleteDelegate(this.HandleOnDownloadComplete);
+			delegates.OnDownloadSection = new TDownloadDelegates.TOnDownloadSectionDelegate(this.HandleOnDownloadSection);
+			delegates.OnLoadedDataDiffComplete = new TDownloadDelegates.TOnLoadedDataDiffCompleteDelegate(this.HandleOnLoadedDataDiffComplete);
+			this._iblError = (TIBLDownloadCallback*)Module1.@new((nuint)(44 * Module1.PointerScale));
+			*(nint*)this._iblError = 0;
+			*(nint*)((nint)this._iblError + 4 * Module1.PointerScale) = 0;
+			*(int*)((nint)this._iblError + 8 * Module1.PointerScale) = 1;
+			Module1.GcRootCreate((ou*)((nint)this._iblError + 12 * Module1.PointerScale));
+			Module1.GcRootSet((ou*)((nint)this._iblError + 12 * Module1.PointerScale), delegates);
+			*(nint*)((nint)this._iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadStart);
+			*(nint*)((nint)this._iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadItem);
+			*(nint*)((nint)this._iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadError);
+			*(nint*)((nint)this._iblError + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadProgress);
+			*(nint*)((nint)this._iblError + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadComplete);
+			*(nint*)((nint)this._iblError + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadSection);
+			*(nint*)((nint)this._iblError + 40 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnLoadedDataDiffComplete);
+		}
+
 		private void DisposeManagedResources()
 		{
 			this.ReleaseUnmanagedResources();
@@ -708,6 +737,28 @@ namespace RENNELIX.Download
 				strAppId = new string(pszAppId);
 				strDisplayString = new string(pszDisplayString);
 				notification = new TDownloadSection(strAppId, strDisplayString);
+				this.Notify(notification);
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		/// <summary>
+		/// The stack's difference report (the loaded data compared with loaded data or with a file;
+		/// the interface id is not needed) is read into a TDifferenceItemBuilder that the
+		/// notification passes on; a null report gives an empty one.
+		/// </summary>
+		protected virtual unsafe void HandleOnLoadedDataDiffComplete(uint err, uint iid, IBLBase* pInterface)
+		{
+			TLoadedDataDiffComplete notification;
+			TDifferenceItemBuilder builder = null;
+			notification = null;
+			try
+			{
+				builder = new TDifferenceItemBuilder();
+				builder.Build((IBLDiffItemBase*)pInterface);
+				notification = new TLoadedDataDiffComplete((TAPIError)err, builder);
 				this.Notify(notification);
 			}
 			catch (Exception)

@@ -76,12 +76,18 @@ namespace RENNELIX.Download
 
 
 		/// <summary>
-		/// Keeps the parent item and starts with no children.
+		/// Keeps the parent item, starts with no children and reads the item type and the change
+		/// kind of the native item.
 		/// </summary>
 		protected unsafe TDifferenceItemBase(TDifferenceItemBase parent, IBLDiffItemBase* item)
 		{
+			uint value = 0;
 			this._parent = parent;
 			this._childs = new List<IDifferenceItemBase>();
+			item->GetItemType(&value);
+			this._itemType = (DifferenceItemType)value;
+			item->GetChangeKind(&value);
+			this._kind = (ChangeKind)value;
 		}
 
 		public void AddChild(IDifferenceItemBase item)
@@ -106,10 +112,16 @@ namespace RENNELIX.Download
 	internal abstract class TDifferenceConfigurationItemBase : TDifferenceItemBase, IDifferenceConfigurationItemBase
 	{
 		/// <summary>
-		/// Passes the parent item and the native item to the base.
+		/// Passes the parent item and the native item to the base and reads the application ID and
+		/// the user tag.
 		/// </summary>
 		protected unsafe TDifferenceConfigurationItemBase(TDifferenceItemBase parent, IBLDiffItemBase* item) : base(parent, item)
 		{
+			sbyte* text = null;
+			item->GetApplicationId(&text);
+			this._appId = new string(text);
+			item->GetUserTag(&text);
+			this._userTag = new string(text);
 		}
 
 		/// <summary>
@@ -151,10 +163,16 @@ namespace RENNELIX.Download
 	internal class TDifferenceBlock : TDifferenceConfigurationItemBase, IDifferenceBlock
 	{
 		/// <summary>
-		/// Passes the parent item and the native block to the base.
+		/// Passes the parent item and the native block to the base and reads the block information.
 		/// </summary>
 		public unsafe TDifferenceBlock(TDifferenceItemBase parent, IBLDiffBlock* item) : base(parent, (IBLDiffItemBase*)item)
 		{
+			uint index = 0;
+			ushort profile = 0;
+			ushort profileRevision = 0;
+			sbyte* tag = null;
+			item->GetBlockInfo(&index, &profile, &profileRevision, &tag);
+			this._info = new TBlockConnectionInfo(index, profile, profileRevision, new string(tag));
 		}
 
 		/// <summary>
@@ -180,10 +198,20 @@ namespace RENNELIX.Download
 	internal class TDifferenceDevice : TDifferenceConfigurationItemBase, IDifferenceDevice
 	{
 		/// <summary>
-		/// Passes the parent item and the native item to the base.
+		/// Passes the parent item and the native item to the base and reads the device address and
+		/// the device type identification.
 		/// </summary>
 		public unsafe TDifferenceDevice(TDifferenceItemBase parent, IBLDiffItemBase* item) : base(parent, item)
 		{
+			IBLBase* address = null;
+			uint manufacId = 0;
+			ushort devType = 0;
+			byte devRev = 0;
+			byte ddRev = 0;
+			item->GetAddress(&address);
+			this._address = TCLAddressSpec.FromNative(address);
+			item->GetDeviceIdentification(&manufacId, &devType, &devRev, &ddRev);
+			this._type = new TDeviceIdentification(manufacId, devType, devRev, ddRev);
 		}
 
 
@@ -399,10 +427,15 @@ namespace RENNELIX.Download
 	internal class TDifferenceConnectionEndpoint : TDifferenceConfigurationItemBase, IDifferenceConnectionEndpoint
 	{
 		/// <summary>
-		/// Passes the parent item and the native item to the base.
+		/// Passes the parent item and the native item to the base and reads the name; an endpoint of
+		/// item type ConnectionSource is the source. The associated block is set by the builder.
 		/// </summary>
 		public unsafe TDifferenceConnectionEndpoint(TDifferenceItemBase parent, IBLDiffItemBase* item) : base(parent, item)
 		{
+			sbyte* name = null;
+			this._source = this._itemType == DifferenceItemType.ConnectionSource;
+			item->GetName(&name);
+			this._name = new string(name);
 		}
 
 		/// <summary>
@@ -460,6 +493,20 @@ namespace RENNELIX.Download
 
 	internal partial class TTraverseContainer : IDisposable
 	{
+		/// <summary>
+		/// Holds a native item, with the reference the walk got for it, until disposed; reads its
+		/// item type. The parent is the difference item it becomes a child of (null for a root item).
+		/// </summary>
+		public unsafe TTraverseContainer(IBLDiffItemBase* item, TDifferenceItemBase parent, [MarshalAs(UnmanagedType.U1)] bool root)
+		{
+			uint itemType = 0;
+			this._item = item;
+			this._parent = parent;
+			this._root = root;
+			item->GetItemType(&itemType);
+			this._itemType = (DifferenceItemType)itemType;
+		}
+
 		private void DisposeManagedResources()
 		{
 			this.ReleaseUnmanagedResources();
@@ -693,6 +740,132 @@ namespace RENNELIX.Download
 		}
 
 		/// <summary>
+		/// Fills the builder from the native difference report the stack passes: the report's
+		/// children are the root items and its change kind is that of the alarm configuration. The
+		/// items are walked level by level, each under its parent; blocks go into the lookup table,
+		/// connections and connection endpoints into their lists, and each endpoint then gets the
+		/// block its native item names. An item of unknown type is left out with its children. A
+		/// null report leaves the builder empty.
+		/// </summary>
+		public unsafe void Build(IBLDiffItemBase* report)
+		{
+			Queue<TTraverseContainer> pending = new Queue<TTraverseContainer>();
+			List<KeyValuePair<IDifferenceConnectionEndpoint, ulong>> endpointBlocks = new List<KeyValuePair<IDifferenceConnectionEndpoint, ulong>>();
+			uint kind = 0;
+			this.Clear();
+			this._alarmConfigurationChange = ChangeKind.NotChanged;
+			if (report == null)
+			{
+				return;
+			}
+			report->GetChangeKind(&kind);
+			this._alarmConfigurationChange = (ChangeKind)kind;
+			TDifferenceItemBuilder.EnqueueChildren(pending, report, null, true);
+			while (pending.Count > 0)
+			{
+				TTraverseContainer container = pending.Dequeue();
+				try
+				{
+					TDifferenceItemBase item = this.CreateItem(container, endpointBlocks);
+					if (item != null)
+					{
+						TDifferenceItemBuilder.EnqueueChildren(pending, container.Item, item, false);
+					}
+				}
+				finally
+				{
+					container.Dispose();
+				}
+			}
+			foreach (KeyValuePair<IDifferenceConnectionEndpoint, ulong> endpointBlock in endpointBlocks)
+			{
+				TBlockLookupItem lookupItem = null;
+				if (this._blockLookupTable.TryGetValue(endpointBlock.Value, out lookupItem))
+				{
+					endpointBlock.Key.AssociatedFunctionBlock = lookupItem.Block;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Queues a container for each child of the native item; each child comes with one reference,
+		/// which its container releases.
+		/// </summary>
+		private static unsafe void EnqueueChildren(Queue<TTraverseContainer> pending, IBLDiffItemBase* item, TDifferenceItemBase parent, bool root)
+		{
+			uint count = 0;
+			item->GetChildCount(&count);
+			for (uint index = 0; index < count; index++)
+			{
+				IBLDiffItemBase* child = null;
+				if (item->GetChild(index, &child) == 0)
+				{
+					pending.Enqueue(new TTraverseContainer(child, parent, root));
+				}
+			}
+		}
+
+		/// <summary>
+		/// The difference item for the container's native item, by its item type, entered where it
+		/// belongs: a root configuration item into the root items, any other item under its parent;
+		/// a block into the lookup table, a connection and an endpoint into their lists, with the key
+		/// of the endpoint's native block noted in endpointBlocks. Null for an unknown item type.
+		/// </summary>
+		private unsafe TDifferenceItemBase CreateItem(TTraverseContainer container, List<KeyValuePair<IDifferenceConnectionEndpoint, ulong>> endpointBlocks)
+		{
+			TDifferenceItemBase result;
+			switch (container.ItemType)
+			{
+				case DifferenceItemType.Device:
+					result = new TDifferenceDevice(container.Parent, container.Item);
+					break;
+				case DifferenceItemType.Block:
+				{
+					TDifferenceBlock block = new TDifferenceBlock(container.Parent, (IBLDiffBlock*)container.Item);
+					TBlockLookupItem lookupItem = new TBlockLookupItem(block, (IBLDiffBlock*)container.Item);
+					this._blockLookupTable[lookupItem.Key] = lookupItem;
+					result = block;
+					break;
+				}
+				case DifferenceItemType.Connection:
+				{
+					TDifferenceConnection connection = new TDifferenceConnection(container.Parent, (IBLDiffConnection*)container.Item);
+					this._connectionList.Add(connection);
+					result = connection;
+					break;
+				}
+				case DifferenceItemType.ConnectionSource:
+				case DifferenceItemType.ConnectionSink:
+				{
+					IBLDiffBlock* nativeBlock = null;
+					TDifferenceConnectionEndpoint endpoint = new TDifferenceConnectionEndpoint(container.Parent, container.Item);
+					container.Item->GetBlock(&nativeBlock);
+					endpointBlocks.Add(new KeyValuePair<IDifferenceConnectionEndpoint, ulong>(endpoint, (ulong)((long)nativeBlock)));
+					this._connectionEndpointList.Add(endpoint);
+					result = endpoint;
+					break;
+				}
+				case DifferenceItemType.H1Link:
+					result = new TDifferenceH1Link(container.Parent, container.Item);
+					break;
+				case DifferenceItemType.Parameter:
+					result = new TDifferenceParameter(container.Parent, container.Item);
+					break;
+				default:
+					return null;
+			}
+			if (!container.IsRootItem())
+			{
+				container.Parent.AddChild(result);
+			}
+			else if (result is IDifferenceConfigurationItemBase)
+			{
+				this._rootItemList.Add((IDifferenceConfigurationItemBase)result);
+			}
+			return result;
+		}
+
+		/// <summary>
 		/// Each list is null-checked so that Clear also runs on a partly built builder; only the
 		/// lists are emptied and the items they held are not disposed.
 		/// </summary>
@@ -749,10 +922,13 @@ namespace RENNELIX.Download
 	internal class TDifferenceH1Link : TDifferenceConfigurationItemBase, IDifferenceH1Link
 	{
 		/// <summary>
-		/// Passes the parent item and the native item to the base.
+		/// Passes the parent item and the native item to the base and reads the link address.
 		/// </summary>
 		public unsafe TDifferenceH1Link(TDifferenceItemBase parent, IBLDiffItemBase* item) : base(parent, item)
 		{
+			IBLBase* address = null;
+			item->GetAddress(&address);
+			this._address = TCLAddressSpec.FromNative(address);
 		}
 
 		/// <summary>
@@ -774,10 +950,23 @@ namespace RENNELIX.Download
 	internal class TDifferenceParameter : TDifferenceItemBase, IDifferenceParameter
 	{
 		/// <summary>
-		/// Passes the parent item and the native item to the base.
+		/// Passes the parent item and the native item to the base and reads the parameter's name,
+		/// index and subindex and its two flags.
 		/// </summary>
 		public unsafe TDifferenceParameter(TDifferenceItemBase parent, IBLDiffItemBase* item) : base(parent, item)
 		{
+			sbyte* name = null;
+			uint index = 0;
+			uint subIndex = 0;
+			byte indexRelative = 0;
+			byte structured = 0;
+			item->GetName(&name);
+			this._name = new string(name);
+			item->GetParameterIndex(&index, &subIndex, &indexRelative, &structured);
+			this._index = index;
+			this._subIndex = subIndex;
+			this._indexRelative = indexRelative != 0;
+			this._structuredParameter = structured != 0;
 		}
 
 		public virtual string Name

@@ -24,6 +24,43 @@ namespace RENNELIX.Download
 
 		private TDifferenceItemBuilder _builder;
 
+		/// <summary>
+		/// Gets the loader interface from the component factory, creates pDownload and Messager
+		/// and registers pDownload's callback object with the loader interface.
+		/// </summary>
+		public unsafe TDownload()
+		{
+			this._iblLoader = CreateInterface<IBLLoader>((factory, ppInterface) => factory->CreateLoader(ppInterface));
+			this._download = new TCITDownload();
+			this._messager = new TCITMessager();
+			this._iblBase = this._download.GetBase();
+			uint status = this._iblLoader->AddListener(this._iblBase);
+			if (status != 0)
+			{
+				throw new TAPIException((TAPIError)status);
+			}
+			this._hasListener = true;
+		}
+
+		/// <summary>
+		/// Hands Options and ConnectRetries to the loader as a LoaderProperties object, which the
+		/// loader reads; the object is released here. A status other than Success is thrown.
+		/// </summary>
+		private unsafe void SetLoaderProperties()
+		{
+			LoaderProperties* properties = (LoaderProperties*)Module1.@new((nuint)(16 * Module1.PointerScale));
+			Module1.memset(properties, 0, (nuint)(16 * Module1.PointerScale));
+			*(int*)((nint)properties + 12 * Module1.PointerScale) = 1;
+			Module1.SetOption(properties, (uint)this._options);
+			Module1.SetRetries(properties, this._connectRetries);
+			uint status = this.GetLoaderInterface()->SetLoaderProperties(Module1.GetBase(properties));
+			Module1.Release(properties);
+			if (status != 0)
+			{
+				throw new TAPIException((TAPIError)status);
+			}
+		}
+
 		private void DisposeManaged()
 		{
 			this.ReleaseUnmanaged();
@@ -83,8 +120,8 @@ namespace RENNELIX.Download
 		}
 
 		/// <summary>
-		/// Plain field access; the options are only stored here and take effect wherever the
-		/// download reads them.
+		/// The options are stored here and handed to the loader, together with ConnectRetries, as
+		/// loader properties.
 		/// </summary>
 		public DLD_OPTIONS Options
 		{
@@ -97,9 +134,13 @@ namespace RENNELIX.Download
 			set
 			{
 				this._options = value;
+				this.SetLoaderProperties();
 			}
 		}
 
+		/// <summary>
+		/// Stored here and handed to the loader, together with Options, as loader properties.
+		/// </summary>
 		public uint ConnectRetries
 		{
 			get
@@ -111,6 +152,7 @@ namespace RENNELIX.Download
 			set
 			{
 				this._connectRetries = value;
+				this.SetLoaderProperties();
 			}
 		}
 

@@ -36,6 +36,27 @@ namespace RENNELIX.LibraryManager
         #region Constructor & Destructor
 
         /// <summary>
+        /// Wraps the user's notify object and creates the native notify object a running method
+        /// reports through: its slots call the Handle methods, and its GC root keeps their delegates.
+        /// </summary>
+        public unsafe TDDSMethodExecutionProxy(IDDSMethodExecutionNotify original)
+        {
+            _iOriginal = original;
+            TMethodExecutionDelegates delegates = new TMethodExecutionDelegates();
+            delegates.OnMethodComplete = new TMethodExecutionDelegates.TOnMethodCompleteDelegate(HandleOnMethodComplete);
+            delegates.OnMethodError = new TMethodExecutionDelegates.TOnMethodErrorDelegate(HandleOnMethodError);
+            delegates.OnMethodStart = new TMethodExecutionDelegates.TOnMethodStartDelegate(HandleOnMethodStart);
+            _methodExecutionNotify = (TMethodExecutionNotifyImpl*)Module1.@new((nuint)(24 * Module1.PointerScale));
+            *(nint*)_methodExecutionNotify = 0;
+            *(int*)((nint)_methodExecutionNotify + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((yj*)((nint)_methodExecutionNotify + 8 * Module1.PointerScale));
+            Module1.GcRootSet((yj*)((nint)_methodExecutionNotify + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_methodExecutionNotify + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnMethodComplete);
+            *(nint*)((nint)_methodExecutionNotify + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnMethodError);
+            *(nint*)((nint)_methodExecutionNotify + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnMethodStart);
+        }
+
+        /// <summary>
         /// Either path ends in cwo, releasing the native notify object.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
@@ -80,6 +101,18 @@ namespace RENNELIX.LibraryManager
 
         #region Public Methods
 
+        /// <summary>
+        /// Throws InvalidPointer when no native notify object exists, for example after release.
+        /// </summary>
+        public unsafe IBLBase* GetBase()
+        {
+            if (_methodExecutionNotify == null) {
+                throw new TAPIException(TAPIError.InvalidPointer);
+            }
+            IBLBase* result = Module1.GetBase(_methodExecutionNotify);
+            return result;
+        }
+
         public virtual void OnMethodComplete(TDDSAddress methodItem)
         {
             _iOriginal.OnMethodComplete(methodItem);
@@ -102,6 +135,47 @@ namespace RENNELIX.LibraryManager
 
         #region Protected Methods
 
+        /// <summary>
+        /// Called from native code; every exception, the user's notify object's too, is swallowed.
+        /// </summary>
+        protected unsafe virtual void HandleOnMethodComplete(IBLBase* pIMethodItem)
+        {
+            TDDSAddress methodItem = null;
+            try
+            {
+                methodItem = TDDSAddress.FromNative(pIMethodItem);
+                OnMethodComplete(methodItem);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        protected unsafe virtual void HandleOnMethodError(sbyte* pszErrorString)
+        {
+            string errorString = null;
+            try
+            {
+                errorString = new String(pszErrorString);
+                OnMethodError(errorString);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        protected unsafe virtual void HandleOnMethodStart(IBLBase* pIMethodItem)
+        {
+            TDDSAddress methodItem = null;
+            try
+            {
+                methodItem = TDDSAddress.FromNative(pIMethodItem);
+                OnMethodStart(methodItem);
+            }
+            catch (Exception)
+            {
+            }
+        }
         #endregion
         // End Class
     }

@@ -7,6 +7,8 @@ namespace RENNELIX.LibraryManager
     {
         ITEM_TYPE_N_VARIABLE,
         ITEM_TYPE_N_BLOCK,
-        ITEM_TYPE_N_MEMBER
+        ITEM_TYPE_N_MEMBER,
+        ITEM_TYPE_N_RECORD,
+        ITEM_TYPE_N_ARRAY
     }
 }

@@ -220,6 +220,24 @@ namespace RENNELIX.LibraryManager
     {
         #region Constructor & Destructor
         /// <summary>
+        /// Creates the native observer the stack asks for loads and saves through: its slots call
+        /// HandleLoad and HandleSave, and its GC root keeps their delegates.
+        /// </summary>
+        public unsafe TDDSFileInstanceObserver()
+        {
+            TFileInstanceObserverDelegates delegates = new TFileInstanceObserverDelegates();
+            delegates.Load = new TFileInstanceObserverDelegates.TLoadDelegate(HandleLoad);
+            delegates.Save = new TFileInstanceObserverDelegates.TSaveDelegate(HandleSave);
+            _iblFileInstanceObserver = (TDDSFileInstanceObserverImpl*)Module1.@new((nuint)(20 * Module1.PointerScale));
+            *(nint*)_iblFileInstanceObserver = 0;
+            *(int*)((nint)_iblFileInstanceObserver + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((yz*)((nint)_iblFileInstanceObserver + 8 * Module1.PointerScale));
+            Module1.GcRootSet((yz*)((nint)_iblFileInstanceObserver + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblFileInstanceObserver + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Load);
+            *(nint*)((nint)_iblFileInstanceObserver + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Save);
+        }
+
+        /// <summary>
         /// Either path ends in cwt, releasing the native observer.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
@@ -318,6 +336,51 @@ namespace RENNELIX.LibraryManager
 
         #region Protected Methods
 
+        /// <summary>
+        /// Called from native code. The stream is borrowed: the TStream takes a reference of its
+        /// own. Returns 0, or 11 when anything throws, a subscriber included.
+        /// </summary>
+        protected unsafe virtual uint HandleLoad(int hDevice, int hFileInstance, IBLBase* pIAddressSpec, IBLBase* pIStream)
+        {
+            uint result = 0;
+            RENNELIX.Common.TCLAddressSpec addressSpec = null;
+            TStream stream = null;
+            TLoad load = null;
+            try
+            {
+                addressSpec = RENNELIX.Common.TCLAddressSpec.FromNative(pIAddressSpec);
+                pIStream->AddRef();
+                stream = new TStream((IBLStream*)pIStream);
+                load = new TLoad((ushort)hDevice, (ushort)hFileInstance, addressSpec, stream);
+                raise_Event(load);
+            }
+            catch (Exception)
+            {
+                result = 11u;
+            }
+            return result;
+        }
+
+        protected unsafe virtual uint HandleSave(int hDevice, int hFileInstance, IBLBase* pIAddressSpec, IBLBase* pIStream)
+        {
+            uint result = 0;
+            RENNELIX.Common.TCLAddressSpec addressSpec = null;
+            TStream stream = null;
+            TSave save = null;
+            try
+            {
+                addressSpec = RENNELIX.Common.TCLAddressSpec.FromNative(pIAddressSpec);
+                pIStream->AddRef();
+                stream = new TStream((IBLStream*)pIStream);
+                save = new TSave((ushort)hDevice, (ushort)hFileInstance, addressSpec, stream);
+                raise_Event(save);
+            }
+            catch (Exception)
+            {
+                result = 11u;
+            }
+            return result;
+        }
         #endregion
         // End Class
     }

@@ -94,6 +94,22 @@ namespace RENNELIX.LibraryManager
         bool _hasListener; 
 
         /// <summary>
+        /// Gets the library manager interface from the component factory, creates Messager and
+        /// registers its callback object with the interface.
+        /// </summary>
+        public unsafe TLibraryManager()
+        {
+            _iblLibManager = CreateInterface<IBLLibManager5>((factory, ppInterface) => factory->CreateLibManager(ppInterface));
+            _messager = new TCITMessager();
+            uint status = _iblLibManager->AddListener(_messager.GetBase());
+            if (status != 0)
+            {
+                throw new TAPIException((TAPIError)status);
+            }
+            _hasListener = true;
+        }
+
+        /// <summary>
         /// Get an object of type TDevice representing the device and
         /// connect to the new device instance for which the given device provides a connection.
         /// The device instance be contructed based on information passed inside the devIdent variable
@@ -154,10 +170,13 @@ namespace RENNELIX.LibraryManager
 
         /// <summary>
         /// Asks the library manager interface for a device instance of devIdent, connected when
-        /// bOnline is true; a status other than Success is thrown as a TAPIException. The
-        /// identification goes to the stack as its values; address, block connection information
-        /// and registerNotifiers are not passed on, and no TDevice is built from the stack's
-        /// answer: the result is null.
+        /// bOnline is true: the identification, the address and each block connection
+        /// information of enumBlockConnInfo (when given) go to the stack as the library's
+        /// DevIdentification, CLAddressSpec and BlockConnectionInfo objects, released once it has
+        /// answered. A status other than Success is thrown as a TAPIException; otherwise the
+        /// device query the stack gives becomes a TDevice with devIdent and address.
+        /// registerNotifiers is not passed on: no state-change or version-change notifier exists
+        /// to register.
         /// </summary>
         private unsafe TDevice
             GetDeviceInstance(TDeviceIdentification devIdent, TCLAddressSpec address,
@@ -166,12 +185,76 @@ namespace RENNELIX.LibraryManager
         {
             TDevice device = null;
             IBLLibManager5* pLibMan = GetLibraryInterface();
-            uint status = pLibMan->GetDeviceInstance(devIdent.ulManufacId, devIdent.unDevType, devIdent.DevRev, devIdent.DDRev, (byte)(bOnline ? 1 : 0));
+            List<IntPtr> blockConnInfos = new List<IntPtr>();
+            if (enumBlockConnInfo != null)
+            {
+                while (enumBlockConnInfo.MoveNext())
+                {
+                    blockConnInfos.Add((IntPtr)NewNativeBlockConnectionInfo(enumBlockConnInfo.Current));
+                }
+            }
+            IntPtr[] ppBlockConnInfo = blockConnInfos.ToArray();
+            DevIdentification* pDevIdent = NewNativeDevIdentification(devIdent);
+            CLAddressSpec* pAddress = address.ToNative();
+            IBLDDSDeviceQuery3* pDevice = null;
+            uint status;
+            try
+            {
+                fixed (IntPtr* pBlockConnInfo = ppBlockConnInfo)
+                {
+                    status = pLibMan->GetDeviceInstance((IBLBase*)pDevIdent, (IBLBase*)pAddress, (uint)ppBlockConnInfo.Length, (IBLBase**)pBlockConnInfo, (byte)(bOnline ? 1 : 0), &pDevice);
+                }
+            }
+            finally
+            {
+                Module1.Release(pAddress);
+                Module1.Release(pDevIdent);
+                foreach (IntPtr blockConnInfo in ppBlockConnInfo)
+                {
+                    Module1.Release((BlockConnectionInfo*)blockConnInfo);
+                }
+            }
             if (status != 0)
             {
                 throw new TAPIException((TAPIError)status);
             }
+            device = new TDevice(pDevice, devIdent, address);
             return (device);
+        }
+
+        /// <summary>
+        /// Builds the library's native device identification object for devIdent, with one
+        /// reference; Module1.Release frees it.
+        /// </summary>
+        private static unsafe DevIdentification* NewNativeDevIdentification(TDeviceIdentification devIdent)
+        {
+            nuint size = (nuint)(20 * Module1.PointerScale);
+            DevIdentification* result = (DevIdentification*)Module1.@new(size);
+            Module1.memset(result, 0, size);
+            *(int*)((nint)result + 4 * Module1.PointerScale) = 1;
+            *(int*)((nint)result + 8 * Module1.PointerScale) = (int)devIdent.ulManufacId;
+            *(ushort*)((nint)result + 12 * Module1.PointerScale) = devIdent.unDevType;
+            *(byte*)((nint)result + 14 * Module1.PointerScale) = devIdent.DevRev;
+            *(byte*)((nint)result + 15 * Module1.PointerScale) = devIdent.DDRev;
+            *(byte*)((nint)result + 16 * Module1.PointerScale) = devIdent.CFFRev;
+            return result;
+        }
+
+        /// <summary>
+        /// Builds the library's native block connection information object for blockConnInfo,
+        /// with one reference; Module1.Release frees it. A null tag is stored empty.
+        /// </summary>
+        private static unsafe BlockConnectionInfo* NewNativeBlockConnectionInfo(TBlockConnectionInfo blockConnInfo)
+        {
+            nuint size = (nuint)(20 * Module1.PointerScale);
+            BlockConnectionInfo* result = (BlockConnectionInfo*)Module1.@new(size);
+            Module1.memset(result, 0, size);
+            *(int*)((nint)result + 4 * Module1.PointerScale) = 1;
+            *(int*)((nint)result + 8 * Module1.PointerScale) = (int)blockConnInfo.Index;
+            *(ushort*)((nint)result + 12 * Module1.PointerScale) = blockConnInfo.Profile;
+            *(ushort*)((nint)result + 14 * Module1.PointerScale) = blockConnInfo.ProfileRevision;
+            *(sbyte**)((nint)result + 16 * Module1.PointerScale) = Module1.NewString(blockConnInfo.Tag ?? String.Empty);
+            return result;
         }
 
         /// <summary>

@@ -18,6 +18,40 @@ namespace RENNELIX.LibraryManager
 			this.SetAddressType();
 		}
 
+		/// <summary>
+		/// Builds the library's native address object (DDSAddress) for this address, with one
+		/// reference; Module1.Release frees it. Address type, item id (index), sub-index, member id
+		/// (offset) and block handle (size) are stored at 8, 12, 16, 20 and 24.
+		/// </summary>
+		internal unsafe DDSAddress* ToNative()
+		{
+			DDSAddress* result = (DDSAddress*)Module1.@new((nuint)(28 * Module1.PointerScale));
+			Module1.memset(result, 0, (nuint)(28 * Module1.PointerScale));
+			*(int*)((nint)result + 4 * Module1.PointerScale) = 1;
+			*(int*)((nint)result + 8 * Module1.PointerScale) = (int)this._ulAddressType;
+			*(int*)((nint)result + 12 * Module1.PointerScale) = (int)this._ulItemId;
+			*(int*)((nint)result + 16 * Module1.PointerScale) = this._iSubIndex;
+			*(int*)((nint)result + 20 * Module1.PointerScale) = (int)this._ulMemberId;
+			*(int*)((nint)result + 24 * Module1.PointerScale) = this._hBlock;
+			return result;
+		}
+
+		/// <summary>
+		/// Reads an address the stack passes (a DDSAddress behind pAddress) through Module1's
+		/// getters; the address type is derived again from the values read. Null gives null.
+		/// </summary>
+		internal static unsafe TDDSAddress FromNative(IBLBase* pAddress)
+		{
+			if (pAddress == null)
+			{
+				return null;
+			}
+			DDSAddress* address = (DDSAddress*)pAddress;
+			TDDSAddress result;
+			result = new TDDSAddress((int)Module1.GetSize(address), Module1.GetIndex(address), Module1.GetSubIndex(address), Module1.GetOffset(address));
+			return result;
+		}
+
 		public int BlockHandle
 		{
 			get

@@ -11,6 +11,22 @@ namespace RENNELIX.LibraryManager
         }
 
         /// <summary>
+        /// A block of the FBAP VFD with the values of a standard block (see TStandardBlock) and its
+        /// tag, index, execution time, views index, export flag and instance type.
+        /// </summary>
+        public unsafe TDDSBlock(int hBlock, IBLDDSItem* iblddsItem, uint ulDDItemId, uint ulParamCount, ushort unProfile, ushort unProfileRev, DDS_N_BLOCK_CLASS DDSBlockClass, string Label, string Help, byte NumberOfView3, byte NumberOfView4, System.Collections.Generic.List<TDDSParameter> ParameterList, System.Collections.Generic.List<TDDSView> ViewList, IBLDDSBlockQuery2* iblDDSBlockQuery,
+                                string Tag, uint ulIndex, uint ulExecutionTime, uint ulViewsIndex, int iExported, E_N_BLOCK_INSTANCE_TYPE blockInstanceType)
+            : base(hBlock, iblddsItem, ulDDItemId, ulParamCount, unProfile, unProfileRev, DDSBlockClass, Label, Help, NumberOfView3, NumberOfView4, ParameterList, ViewList, iblDDSBlockQuery)
+        {
+          _Tag = Tag;
+          _ulIndex = ulIndex;
+          _ulExecutionTime = ulExecutionTime;
+          _ulViewsIndex = ulViewsIndex;
+          _iExported = iExported;
+          _blockInstanceType = blockInstanceType;
+        }
+
+        /// <summary>
         /// Private and empty; it hides the base method of the same name rather than overriding it,
         /// so the base cleanup still runs through base.Dispose.
         /// </summary>

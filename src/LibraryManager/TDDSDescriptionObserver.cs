@@ -12,6 +12,22 @@ namespace RENNELIX.LibraryManager
         protected unsafe TDescriptionObserverImpl* _iblDescriptionObserver;
 
         /// <summary>
+        /// Creates the native observer the stack reports description updates through: its slot
+        /// calls HandleUpdate, and its GC root keeps the delegate.
+        /// </summary>
+        public unsafe TDDSDescriptionObserver()
+        {
+            TDescriptionObserverDelegates delegates = new TDescriptionObserverDelegates();
+            delegates.Update = new TDescriptionObserverDelegates.TUpdateDelegate(HandleUpdate);
+            _iblDescriptionObserver = (TDescriptionObserverImpl*)Module1.@new((nuint)(16 * Module1.PointerScale));
+            *(nint*)_iblDescriptionObserver = 0;
+            *(int*)((nint)_iblDescriptionObserver + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((vv*)((nint)_iblDescriptionObserver + 8 * Module1.PointerScale));
+            Module1.GcRootSet((vv*)((nint)_iblDescriptionObserver + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblDescriptionObserver + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Update);
+        }
+
+        /// <summary>
         /// The handler is copied to a local first so that a subscriber removed between the check
         /// and the call cannot cause a null invocation.
         /// </summary>
@@ -56,6 +72,22 @@ namespace RENNELIX.LibraryManager
             IBLBase* pbaseRet = ((IBLBase*)_iblDescriptionObserver);
             return pbaseRet;
         }
+        /// <summary>
+        /// Called from native code; every exception, a subscriber's too, is swallowed.
+        /// </summary>
+        protected unsafe virtual void HandleUpdate(UInt32 iidAddress, IBLBase* pIAddress)
+        {
+            TDDSAddress address = null;
+            try
+            {
+                address = TDDSAddress.FromNative(pIAddress);
+                raise_UpdateEvent(address);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)

@@ -7,6 +7,28 @@ namespace RENNELIX.LibraryManager
 	public partial class TDDSItemStructure : IDisposable
 	{
 		/// <summary>
+		/// Takes over the reference to the native item structure and reads its item type, block
+		/// handle and address (null when it has none).
+		/// </summary>
+		internal unsafe TDDSItemStructure(IBLDDSItemStructure* pItem)
+		{
+			int itemType = 0;
+			int blockHandle = 0;
+			IBLBase* address = null;
+			this._iblDDSItemStructure = pItem;
+			pItem->GetItemType(&itemType);
+			pItem->GetBlockHandle(&blockHandle);
+			pItem->GetAddress(&address);
+			this._ItemType = (E_DD_N_ITEM_TYPE)itemType;
+			this._BlockHandle = blockHandle;
+			this._Address = TDDSAddress.FromNative(address);
+			if (address != null)
+			{
+				Module1.Release((DDSAddress*)address);
+			}
+		}
+
+		/// <summary>
 		/// The VFD reference is dropped before the native release so nothing reaches it afterwards.
 		/// </summary>
 		private void DisposeManaged()
@@ -98,8 +120,8 @@ namespace RENNELIX.LibraryManager
 		}
 
 		/// <summary>
-		/// Gets the DD item this structure stands for, wrapped by its item type: a member, a
-		/// variable type or a block.
+		/// Gets the DD item this structure stands for, wrapped by its item type: a member (named as
+		/// the item), a variable type or a block.
 		/// </summary>
 		public unsafe TDDSItem SpecificItem
 		{
@@ -111,7 +133,7 @@ namespace RENNELIX.LibraryManager
 				switch (this._ItemType)
 				{
 				case E_DD_N_ITEM_TYPE.ITEM_TYPE_N_MEMBER:
-					result = new TDDSMember(null, false, null, this._BlockHandle, item);
+					result = new TDDSMember(null, false, TDDSItemStructure.GetItemName(item), this._BlockHandle, item);
 					break;
 				case E_DD_N_ITEM_TYPE.ITEM_TYPE_N_VARIABLE:
 					result = new TDDSVarType(this._BlockHandle, item);
@@ -176,12 +198,30 @@ namespace RENNELIX.LibraryManager
 		private TFBAPVFD _fbapVFD;
 
 		/// <summary>
+		/// Reads the name of a native item: first its size, then the string. Null when there is no
+		/// item or it has no name.
+		/// </summary>
+		private static unsafe string GetItemName(IBLDDSItem* item)
+		{
+			string name = null;
+			uint size = 0;
+			if (item != null && item->GetName(null, &size) == 0)
+			{
+				sbyte* buffer = stackalloc sbyte[(int)size];
+				if (item->GetName(buffer, &size) == 0)
+				{
+					name = new string(buffer);
+				}
+			}
+			return name;
+		}
+
+		/// <summary>
 		/// Wraps a native structure reached from this one; the wrapper takes over its reference.
 		/// </summary>
 		private static unsafe TDDSItemStructure Wrap(IBLDDSItemStructure* itemStructure)
 		{
-			TDDSItemStructure result = new TDDSItemStructure();
-			result._iblDDSItemStructure = itemStructure;
+			TDDSItemStructure result = new TDDSItemStructure(itemStructure);
 			return result;
 		}
 	}

@@ -17,18 +17,29 @@ namespace RENNELIX.LibraryManager
         --------------------------------------------------------------*/
 		protected System.String _MenuItemString;
 		/// <summary>
-		/// The display qualifier, bit mask and reference address are never assigned here, so they
-		/// keep their default values unless a subclass or the base class sets them.
+		/// The display qualifier, bit mask and reference address are set by the constructor.
 		/// </summary>
 		protected E_DD_N_ITEM_DISPLAY_QUALIFIER _DisplayQualifier;
 		/// <summary>
-		/// Bit mask field; it stays zero when nothing assigns it.
+		/// Bit mask field; zero when the constructor is given none.
 		/// </summary>
 		protected System.UInt32 _ulBitMask;
 		/// <summary>
 		/// The reference address may be null; check before use.
 		/// </summary>
 		protected TDDSAddress _ReferenceAddress;
+
+		/// <summary>
+		/// A menu item on the native item structure pItem (whose reference it takes over), with its
+		/// message string, display qualifier, bit mask and the address of the data element.
+		/// </summary>
+		internal unsafe TDDSMenuItem(IBLDDSItemStructure* pItem, System.String MenuItemString, E_DD_N_ITEM_DISPLAY_QUALIFIER DisplayQualifier, System.UInt32 ulBitMask, TDDSAddress ReferenceAddress) : base(pItem)
+		{
+			_MenuItemString = MenuItemString;
+			_DisplayQualifier = DisplayQualifier;
+			_ulBitMask = ulBitMask;
+			_ReferenceAddress = ReferenceAddress;
+		}
 
 		/// <summary>
 		/// used to get display qualifier of the menu item

@@ -14,6 +14,20 @@ namespace RENNELIX.LibraryManager
 		}
 
 		/// <summary>
+		/// A parameter with its name, default value, type description (which it owns), relative
+		/// index and whether it has a default and is referenced in a no-download collection.
+		/// </summary>
+		public unsafe TDDSParameter(int hBlock, IBLDDSItem* iblddsItem, string Name, string DefaultValue, TDDSParaTypeDesc ParaTypeDesc, uint ulRelativeIndex, [MarshalAs(UnmanagedType.U1)] bool bDefault, [MarshalAs(UnmanagedType.U1)] bool bRefInNoDownloadCollection) : base(hBlock, iblddsItem)
+		{
+			this._Name = Name;
+			this._DefaultValue = DefaultValue;
+			this._ParaTypeDesc = ParaTypeDesc;
+			this._ulRelativeIndex = ulRelativeIndex;
+			this._bDefault = bDefault;
+			this._bRefInNoDownloadCollection = bRefInNoDownloadCollection;
+		}
+
+		/// <summary>
 		/// Owns its type description and disposes it before the base release.
 		/// </summary>
 		private void DisposeManaged()

@@ -20,6 +20,16 @@ namespace RENNELIX.LibraryManager
         {
         }
 
+        /// <summary>
+        /// A template with its parameter set, which it owns, its help text and its label.
+        /// </summary>
+        public unsafe TDDSTemplate(int hBlock, IBLDDSItem* iblddsItem, TTemplateParameterSet parameterSet, string help, string label) : base(hBlock, iblddsItem)
+        {
+            _parameterSet = parameterSet;
+            _help = help;
+            _label = label;
+        }
+
         private void __Dispose()
         {
             if (_parameterSet != null)

@@ -61,6 +61,25 @@ namespace RENNELIX.LibraryManager
 			_HSEDevType =HSEDevType ;
 			
 		}//eof TDevice()
+
+		/// <summary>
+		/// A device instance from the native device query, whose reference goes to the device's
+		/// FBAP VFD (one TDDSBlock for each block of the query), with the identification and address
+		/// it was created for. The enumerator holds the one FBAP VFD instance.
+		/// </summary>
+		internal unsafe TDevice(IBLDDSDeviceQuery3* pDeviceQuery,
+						TDeviceIdentification DeviceIdentification,
+						TCLAddressSpec Address)
+		{
+			System.Collections.Generic.List<TVFDInstance> vfdInstanceList = new System.Collections.Generic.List<TVFDInstance>();
+			TVFDInstance vfdInstance = new TVFDInstance();
+			vfdInstance.VFDType = CFF_N_VFDTYPE.CFF_N_VFDTYPE_FBAP_VFD;
+			vfdInstance.VFDTypeInst = new TFBAPVFD(pDeviceQuery);
+			vfdInstanceList.Add(vfdInstance);
+			_VFDInstanceEnumerator = vfdInstanceList.GetEnumerator();
+			_Address = Address;
+			_DeviceIdentification = DeviceIdentification;
+		}//eof TDevice()
       
 		#endregion
 

@@ -15,6 +15,70 @@ namespace RENNELIX.LibraryManager
         TCFFVFDCapability _vfdCapability;
 
         /// <summary>
+        /// An FBAP VFD with its blocks, persistence manager, templates and VFD capability, which it
+        /// owns, the device handle and the native device query, whose reference it takes over.
+        /// </summary>
+        public unsafe TFBAPVFD(List<TDDSBlock> DDSBlockList, TDDSPersistenceManager PersistenceManager, List<TDDSTemplate> templates, Int32 hDevice, IBLDDSDeviceQuery3* iblDDSDeviceQuery, TCFFVFDCapability vfdCapability)
+        {
+            this._VFDType = CFF_N_VFDTYPE.CFF_N_VFDTYPE_FBAP_VFD;
+            this._DDSBlockList = DDSBlockList;
+            this._PersistenceManager = PersistenceManager;
+            this._templates = templates;
+            this._hDevice = hDevice;
+            this._iblDDSDeviceQuery = iblDDSDeviceQuery;
+            this._vfdCapability = vfdCapability;
+        }
+
+        /// <summary>
+        /// The FBAP VFD of a device instance: takes over the reference to the device query and reads
+        /// the device handle and its blocks. Each block gets its handle, index, profile, profile
+        /// revision and tag, and its own reference to the block query; what only a device
+        /// description gives (item id, class, label, parameters, views) stays empty.
+        /// </summary>
+        internal unsafe TFBAPVFD(IBLDDSDeviceQuery3* iblDDSDeviceQuery)
+        {
+            Int32 hDevice = 0;
+            uint count = 0;
+            this._VFDType = CFF_N_VFDTYPE.CFF_N_VFDTYPE_FBAP_VFD;
+            this._iblDDSDeviceQuery = iblDDSDeviceQuery;
+            this._DDSBlockList = new List<TDDSBlock>();
+            iblDDSDeviceQuery->GetDeviceHandle(&hDevice);
+            this._hDevice = hDevice;
+            iblDDSDeviceQuery->GetBlockCount(&count);
+            for (uint i = 0; i < count; i++)
+            {
+                int hBlock = 0;
+                uint ulIndex = 0;
+                ushort unProfile = 0;
+                ushort unProfileRev = 0;
+                IBLDDSBlockQuery2* blockQuery = null;
+                iblDDSDeviceQuery->GetBlock(i, &hBlock, &ulIndex, &unProfile, &unProfileRev);
+                iblDDSDeviceQuery->GetBlockQuery(&blockQuery);
+                this._DDSBlockList.Add(new TDDSBlock(hBlock, null, 0, 0, unProfile, unProfileRev, DDS_N_BLOCK_CLASS.BLOCK_N_CLASS_INVALID, null, null, 0, 0,
+                                                     new List<TDDSParameter>(), new List<TDDSView>(), blockQuery,
+                                                     this.GetBlockTag(i), ulIndex, 0, 0, 0, (E_N_BLOCK_INSTANCE_TYPE)0));
+            }
+        }
+
+        /// <summary>
+        /// Reads the tag of block index from the device query: first its size, then the string.
+        /// </summary>
+        private unsafe string GetBlockTag(uint index)
+        {
+            string tag = null;
+            uint size = 0;
+            if (this._iblDDSDeviceQuery->GetBlockTag(index, null, &size) == 0)
+            {
+                sbyte* buffer = stackalloc sbyte[(int)size];
+                if (this._iblDDSDeviceQuery->GetBlockTag(index, buffer, &size) == 0)
+                {
+                    tag = new string(buffer);
+                }
+            }
+            return tag;
+        }
+
+        /// <summary>
         /// Blocks are disposed while the list is kept, and _DDSBlockList must not be null here or
         /// this throws. Templates, the persistence manager and the capability object follow, and
         /// the native query goes last.

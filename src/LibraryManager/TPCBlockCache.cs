@@ -6,12 +6,16 @@ namespace RENNELIX.LibraryManager
 	public partial class TPCBlockCache : IDisposable
 	{
 		/// <summary>
-		/// Takes over the reference to the native block cache and keeps whether it updates itself.
+		/// Takes over the reference to the native block cache and keeps whether it updates itself;
+		/// creates the observer the cache reports through and registers it with the cache.
 		/// </summary>
 		internal unsafe TPCBlockCache(IBLPCBlockCache* blockCache, bool updatingEnabled)
 		{
 			this._iblpcBlockCache = blockCache;
 			this._updatingEnabled = updatingEnabled;
+			this._tpcObserver = new TPCObserver();
+			this._iblBase = this._tpcObserver.GetBase();
+			this._iblpcBlockCache->AddListener(this._iblBase);
 		}
 
 		private void DisposeManaged()
@@ -20,12 +24,15 @@ namespace RENNELIX.LibraryManager
 		}
 
 		/// <summary>
-		/// Releases the native block cache once; later calls do nothing.
+		/// Unregisters the observer and releases the native block cache once; later calls do
+		/// nothing.
 		/// </summary>
 		private unsafe void ReleaseUnmanaged()
 		{
 			if (this._iblpcBlockCache != null)
 			{
+				this._iblpcBlockCache->RemoveListener(this._iblBase);
+				this._iblBase = null;
 				((IBLBase*)this._iblpcBlockCache)->Release();
 				this._iblpcBlockCache = null;
 			}

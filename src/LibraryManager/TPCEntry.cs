@@ -5,6 +5,39 @@ namespace RENNELIX.LibraryManager
 {
 	public partial class TPCEntry : IDisposable
 	{
+		/// <summary>
+		/// Takes over the reference to the native cache entry and reads its values and address.
+		/// </summary>
+		internal unsafe TPCEntry(IBLPCEntry* pEntry)
+		{
+			uint size = 0;
+			uint parameterId = 0;
+			uint numberOfElements = 0;
+			int itemType = 0;
+			int ffType = 0;
+			IBLBase* address = null;
+			bool isHeadEntry = false;
+			this._iblPCEntry = pEntry;
+			pEntry->GetSize(&size);
+			pEntry->GetParameterId(&parameterId);
+			pEntry->GetNumberOfElements(&numberOfElements);
+			pEntry->GetItemType(&itemType);
+			pEntry->GetFFType(&ffType);
+			pEntry->GetAddress(&address);
+			pEntry->IsHeadEntry(&isHeadEntry);
+			this._uiSize = size;
+			this._uiParameterID = parameterId;
+			this._uiNumberOfElements = numberOfElements;
+			this._ItemType = (E_DD_N_ITEM_TYPE)itemType;
+			this._iFFType = ffType;
+			this._Address = TDDSAddress.FromNative(address);
+			this._bIsHeadEntry = isHeadEntry;
+			if (address != null)
+			{
+				Module1.Release((DDSAddress*)address);
+			}
+		}
+
 		private void DisposeManaged()
 		{
 			this.ReleaseUnmanaged();

@@ -134,6 +134,29 @@ namespace RENNELIX.LibraryManager
 	{
 		protected unsafe TPCObserverImpl* _iblTPCObserver;
 		private TPCObserverHandler _eventHandler;
+
+		/// <summary>
+		/// Creates the native observer the block cache reports through: its slots call HandleUpdate,
+		/// HandleRevisedUpdatePeriod, HandleUnitChanged and HandleQualityChanged, and its GC root keeps
+		/// their delegates.
+		/// </summary>
+		public unsafe TPCObserver()
+		{
+			TPCObserverDelegates delegates = new TPCObserverDelegates();
+			delegates.Update = new TPCObserverDelegates.TUpdateDelegate(this.HandleUpdate);
+			delegates.RevisedUpdatePeriod = new TPCObserverDelegates.TRevisedUpdatePeriodDelegate(this.HandleRevisedUpdatePeriod);
+			delegates.UnitChanged = new TPCObserverDelegates.TUnitChangedDelegate(this.HandleUnitChanged);
+			delegates.QualityChanged = new TPCObserverDelegates.TQualityChangedDelegate(this.HandleQualityChanged);
+			this._iblTPCObserver = (TPCObserverImpl*)Module1.@new((nuint)(28 * Module1.PointerScale));
+			*(nint*)this._iblTPCObserver = 0;
+			*(int*)((nint)this._iblTPCObserver + 4 * Module1.PointerScale) = 1;
+			Module1.GcRootCreate((ub*)((nint)this._iblTPCObserver + 8 * Module1.PointerScale));
+			Module1.GcRootSet((ub*)((nint)this._iblTPCObserver + 8 * Module1.PointerScale), delegates);
+			*(nint*)((nint)this._iblTPCObserver + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Update);
+			*(nint*)((nint)this._iblTPCObserver + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.RevisedUpdatePeriod);
+			*(nint*)((nint)this._iblTPCObserver + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.UnitChanged);
+			*(nint*)((nint)this._iblTPCObserver + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.QualityChanged);
+		}
 		/// <summary>
 		/// Accessors are synchronized, so adding and removing handlers from different threads does
 		/// not lose a subscription.
@@ -215,6 +238,59 @@ namespace RENNELIX.LibraryManager
 			{
 				tRevisedUpdatePeriod = new TRevisedUpdatePeriod(ulRevisedUpdatePeriod);
 				this.raise_Event(tRevisedUpdatePeriod);
+			}
+			catch
+			{
+			}
+		}
+
+		protected unsafe virtual void HandleUpdate(uint iidAddress, IBLBase* pIAddress)
+		{
+			TUpdate tUpdate;
+			tUpdate = null;
+			try
+			{
+				tUpdate = new TUpdate(TDDSAddress.FromNative(pIAddress));
+				this.raise_Event(tUpdate);
+			}
+			catch
+			{
+			}
+		}
+
+		protected unsafe virtual void HandleQualityChanged(uint iidAddress, IBLBase* pIAddress)
+		{
+			TQualityChanged tQualityChanged;
+			tQualityChanged = null;
+			try
+			{
+				tQualityChanged = new TQualityChanged(TDDSAddress.FromNative(pIAddress));
+				this.raise_Event(tQualityChanged);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>
+		/// p1 is the new value (an IBLPCValue, borrowed: the TPCValue takes a reference of its own)
+		/// and p2 lists the addresses of the entries whose unit changed.
+		/// </summary>
+		protected unsafe virtual void HandleUnitChanged(uint p0, IBLBase* p1, IBLEnumerator* p2)
+		{
+			TUnitChanged tUnitChanged;
+			TPCValue tPCValue;
+			List<TDDSAddress> addressList;
+			tUnitChanged = null;
+			tPCValue = null;
+			addressList = null;
+			try
+			{
+				p1->AddRef();
+				tPCValue = new TPCValue((IBLPCValue*)p1);
+				addressList = TNativeEnumerator.ToList<TDDSAddress>(p2, item => TDDSAddress.FromNative((IBLBase*)item));
+				tUnitChanged = new TUnitChanged(tPCValue, addressList.GetEnumerator());
+				this.raise_Event(tUnitChanged);
 			}
 			catch
 			{

@@ -5,6 +5,14 @@ namespace RENNELIX.LibraryManager
 {
 	public partial class TPCValue : IDisposable
 	{
+		/// <summary>
+		/// Takes over the reference to the native cache value.
+		/// </summary>
+		internal unsafe TPCValue(IBLPCValue* pValue)
+		{
+			this._iblPCValue = pValue;
+		}
+
 		private void DisposeManaged()
 		{
 			this.ReleaseUnmanaged();

@@ -7,11 +7,36 @@ namespace RENNELIX.LibraryManager
     {
         #region Constructor & Destructor
         /// <summary>
-        /// Passes the block handle and the native item to the base and keeps the block handle.
+        /// Passes the block handle and the native item to the base and keeps the block handle; the
+        /// parameter and view lists start empty.
         /// </summary>
         public unsafe TStandardBlock(int hBlock, IBLDDSItem* iblddsItem) : base(hBlock, iblddsItem)
         {
           _hBlock = hBlock;
+          _ParameterList = new List<TDDSParameter>();
+          _ViewList = new List<TDDSView>();
+        }
+
+        /// <summary>
+        /// A block with its DD item id, parameter count, profile and profile revision, block class,
+        /// label, help, numbers of views 3 and 4, parameters and views, which it owns, and the
+        /// native block query, whose reference it takes over.
+        /// </summary>
+        public unsafe TStandardBlock(int hBlock, IBLDDSItem* iblddsItem, uint ulDDItemId, uint ulParamCount, ushort unProfile, ushort unProfileRev, DDS_N_BLOCK_CLASS DDSBlockClass, string Label, string Help, byte NumberOfView3, byte NumberOfView4, List<TDDSParameter> ParameterList, List<TDDSView> ViewList, IBLDDSBlockQuery2* iblDDSBlockQuery) : base(hBlock, iblddsItem)
+        {
+          _hBlock = hBlock;
+          _ulDDItemId = ulDDItemId;
+          _ulParamCount = ulParamCount;
+          _unProfile = unProfile;
+          _unProfileRev = unProfileRev;
+          _DDSBlockClass = DDSBlockClass;
+          _Label = Label;
+          _Help = Help;
+          _NumberOfView3 = NumberOfView3;
+          _NumberOfView4 = NumberOfView4;
+          _ParameterList = ParameterList;
+          _ViewList = ViewList;
+          _iblDDSBlockQuery = iblDDSBlockQuery;
         }
 
         /////////////////////////////////////////////////////////////////////

@@ -15,6 +15,18 @@ namespace RENNELIX.LibraryManager
 		private List<TStandardBlock> _standardBlockList;
 		#endregion
 
+		#region constructor
+		/// <summary>
+		/// A standard device type on the native standard device type, whose reference it takes
+		/// over, with its standard blocks.
+		/// </summary>
+		public unsafe TStandardDeviceType(IBLLMStandardDeviceType* iblStandardDeviceType, List<TStandardBlock> standardBlockList)
+		{
+			_iblStandardDeviceType = iblStandardDeviceType;
+			_standardBlockList = standardBlockList;
+		}
+		#endregion
+
 		#region IDisposable Member
 		[System.Diagnostics.DebuggerHidden()]
 		private void __Dispose()

@@ -22,6 +22,53 @@ namespace RENNELIX.LibraryManager
         TDDSBlock _block;
 
         /// <summary>
+        /// Takes over the reference to the native template parameter and reads its address, value,
+        /// parameter and item structure. The parameter's item type decides what is built: a record
+        /// member or an array element at the address's sub-index, else a simple variable. The
+        /// block is looked up in fbapVFD when one is given, else taken from the parameter's parent.
+        /// </summary>
+        internal unsafe TTemplateParameter(IBLTemplateParameter* iblTemplateParameter, TFBAPVFD fbapVFD)
+        {
+            IBLBase* address = null;
+            IBLPCValue* value = null;
+            IBLDDSItem* parameter = null;
+            IBLDDSItemStructure* itemStructure = null;
+            TDDSItemStructure paramStructure = null;
+
+            this._iblTemplateParameter = iblTemplateParameter;
+            iblTemplateParameter->GetAddress(&address);
+            this._address = TDDSAddress.FromNative(address);
+            Module1.Release((DDSAddress*)address);
+            iblTemplateParameter->GetValue(&value);
+            this._value = new TPCValue(value);
+            iblTemplateParameter->GetParameter(&parameter);
+            this._parameter = new TDDSParameter(this._address.BlockHandle, parameter);
+            iblTemplateParameter->GetItemStructure(&itemStructure);
+            paramStructure = new TDDSItemStructure(itemStructure);
+
+            try
+            {
+                switch (paramStructure.ItemType)
+                {
+                    case E_DD_N_ITEM_TYPE.ITEM_TYPE_N_RECORD:
+                        this.BuildRecordInfo(paramStructure, this._address.SubIndex);
+                        break;
+                    case E_DD_N_ITEM_TYPE.ITEM_TYPE_N_ARRAY:
+                        this.BuildArrayInfo(paramStructure, this._address.SubIndex);
+                        break;
+                    default:
+                        this.BuildVarInfo(paramStructure);
+                        break;
+                }
+                this.ResolveBlockReference(fbapVFD, paramStructure);
+            }
+            finally
+            {
+                ((IDisposable)paramStructure).Dispose();
+            }
+        }
+
+        /// <summary>
         /// Owned wrappers are disposed before __Finalize releases the native interface, so none of
         /// them outlives the object it came from. The block is only dropped, not disposed, because
         /// it belongs to the device's block list or to the description tree.

@@ -11,6 +11,16 @@ namespace RENNELIX.LibraryManager
         private List<TTemplateParameter> _templateParameters;
 
         /// <summary>
+        /// A template parameter set on the native set, whose reference it takes over, with its
+        /// template parameters, which it owns.
+        /// </summary>
+        public unsafe TTemplateParameterSet(IBLTemplateParameterSet* iblSet, List<TTemplateParameter> templateParameters)
+        {
+            this._iblSet = iblSet;
+            this._templateParameters = templateParameters;
+        }
+
+        /// <summary>
         /// Each parameter is disposed before the list is cleared, and the native set is released
         /// last.
         /// </summary>

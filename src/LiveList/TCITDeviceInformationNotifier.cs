@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using libde4fffdlnagdll;
+using RENNELIX.Common;
+using RENNELIX.LibraryManager;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using a;
 
 namespace RENNELIX.LiveList
@@ -25,6 +28,21 @@ namespace RENNELIX.LiveList
         unsafe TDeviceInformationCallback *_iblDeviceInformationCb;
         #endregion// Private member variables
 
+        /// <summary>
+        /// Creates the native device information callback object that the stack reports through:
+        /// its slot calls HandleOnDeviceInformation, and its GC root keeps the delegate.
+        /// </summary>
+        unsafe public TCITDeviceInformationNotifier()
+        {
+            TDeviceInformationDelegates delegates = new TDeviceInformationDelegates();
+            delegates.OnDeviceInformation = new TDeviceInformationDelegates.TOnDeviceInformationDelegate(HandleOnDeviceInformation);
+            _iblDeviceInformationCb = (TDeviceInformationCallback*)Module1.@new((nuint)(16 * Module1.PointerScale));
+            *(nint*)_iblDeviceInformationCb = 0;
+            *(int*)((nint)_iblDeviceInformationCb + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((ha*)((nint)_iblDeviceInformationCb + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblDeviceInformationCb + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDeviceInformation);
+        }
+
         #region Events
 
         /// <summary>
@@ -45,6 +63,52 @@ namespace RENNELIX.LiveList
             eventHandler = this._deviceInformationNotificationEvent;
             if (eventHandler != null)
                 eventHandler(value0);
+        }
+
+        /// <summary>
+        /// Runs on the native callback thread: reads the device information response (its
+        /// information bytes, the device identification and its errors as FMS error descriptions)
+        /// and the address. Any exception, including one thrown by a subscriber, is swallowed.
+        /// </summary>
+        unsafe protected virtual void HandleOnDeviceInformation(UInt32 ulInvokeId, UInt32 iidAddressSpec, IBLBase *pIAddress, UInt32 iid, IBLBase *pDeviceInformationResponse, UInt32 ulStatus)
+        {
+            TDeviceInformationResponse csObj = null;
+            IBLDeviceInformationResponse *response = (IBLDeviceInformationResponse *)pDeviceInformationResponse;
+            IBLEnumerator *pErrors = null;
+
+            try
+            {
+                Byte providedInformation = 0;
+                Byte capabilityLevel = 0;
+                Byte compatibilityRevision = 0;
+                response->GetProvidedInformation(&providedInformation);
+                response->GetCapabilityLevel(&capabilityLevel);
+                response->GetCompatibilityRevision(&compatibilityRevision);
+                UInt32 manufacturerId = 0;
+                UInt16 deviceType = 0;
+                Byte deviceRevision = 0;
+                Byte ddRevision = 0;
+                response->GetManufacturerId(&manufacturerId);
+                response->GetDeviceType(&deviceType);
+                response->GetDeviceRevision(&deviceRevision);
+                response->GetDdRevision(&ddRevision);
+                response->GetErrors(&pErrors);
+                List<TErrorDescription> errors = TNativeEnumerator.ToList<TErrorDescription>(pErrors, delegate(IntPtr pError)
+                {
+                    TErrorInfo errorInfo = new TErrorInfo((IBLFFErrorInfo *)pError);
+                    return new TErrorDescription(errorInfo.AdditionalDescription, true, errorInfo);
+                });
+                csObj = new TDeviceInformationResponse(ulInvokeId, providedInformation, capabilityLevel, compatibilityRevision, errors, new TDeviceIdentification(manufacturerId, deviceType, deviceRevision, ddRevision), TCLAddressSpec.FromNative(pIAddress), ulStatus);
+                this.Notify(csObj);
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                if (pErrors != null)
+                    ((IBLBase *)pErrors)->Release();
+            }
         }
 
         #endregion

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using libde4fffdlnagdll;
+using RENNELIX.Common;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using a;
 
 namespace RENNELIX.LiveList
@@ -31,6 +33,23 @@ namespace RENNELIX.LiveList
         Boolean _disposed = false;
         #endregion// Private member variables
 
+        /// <summary>
+        /// Creates the native device replacement callback object that the stack reports through:
+        /// its slots call the Handle methods, and its GC root keeps their delegates.
+        /// </summary>
+        unsafe public TCITDeviceReplacementNotifier()
+        {
+            TDeviceReplacementDelegates delegates = new TDeviceReplacementDelegates();
+            delegates.OnReplacementDevices = new TDeviceReplacementDelegates.TOnReplacementDevicesDelegate(HandleOnReplacementDevices);
+            delegates.OnDeviceReplaceable = new TDeviceReplacementDelegates.TOnDeviceReplaceableDelegate(HandleOnDeviceReplaceable);
+            _iblDeviceReplacementCb = (TDeviceReplacementCallback*)Module1.@new((nuint)(20 * Module1.PointerScale));
+            *(nint*)_iblDeviceReplacementCb = 0;
+            *(int*)((nint)_iblDeviceReplacementCb + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((hu*)((nint)_iblDeviceReplacementCb + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblDeviceReplacementCb + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnReplacementDevices);
+            *(nint*)((nint)_iblDeviceReplacementCb + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDeviceReplaceable);
+        }
+
         #region Events
 
         /// <summary>
@@ -52,6 +71,42 @@ namespace RENNELIX.LiveList
             eventHandler = this._deviceReplacementNotificationEvent;
             if (eventHandler != null)
                 eventHandler(value0);
+        }
+
+        /// <summary>
+        /// Runs on the native callback thread: the enumerator's addresses become the list of
+        /// replacement devices. Any exception, including one thrown by a subscriber, is swallowed.
+        /// </summary>
+        unsafe protected virtual void HandleOnReplacementDevices(UInt32 ulInvokeId, IBLEnumerator *pEnum)
+        {
+            TGetReplacementDevicesResponse csObj = null;
+
+            try
+            {
+                List<TCLAddressSpec> addressList = TNativeEnumerator.ToList<TCLAddressSpec>(pEnum, delegate(IntPtr pAddress)
+                {
+                    return TCLAddressSpec.FromNative((IBLBase *)pAddress);
+                });
+                csObj = new TGetReplacementDevicesResponse(ulInvokeId, addressList);
+                this.Notify(csObj);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        unsafe protected virtual void HandleOnDeviceReplaceable(UInt32 ulInvokeId, LL_DEVICE_REPLACEABLE deviceReplaceable, UInt32 iidAddressSpec, IBLBase *pIAddress)
+        {
+            TIsDeviceReplaceableResponse csObj = null;
+
+            try
+            {
+                csObj = new TIsDeviceReplaceableResponse(ulInvokeId, (DeviceReplaceable)deviceReplaceable, TCLAddressSpec.FromNative(pIAddress));
+                this.Notify(csObj);
+            }
+            catch (Exception)
+            {
+            }
         }
 
         #endregion

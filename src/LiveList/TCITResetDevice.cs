@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using libde4fffdlnagdll;
+using RENNELIX.Common;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using a;
 
 namespace RENNELIX.LiveList
@@ -27,6 +29,24 @@ namespace RENNELIX.LiveList
         TResetDeviceHandler _Event = null;
         unsafe TResetDeviceCallback *_iblResetDeviceCb;
         #endregion
+
+        /// <summary>
+        /// Creates the native reset device callback object that the stack reports through: its
+        /// slots call the Handle methods, and its GC root keeps their delegates.
+        /// </summary>
+        unsafe public TCITResetDevice()
+        {
+            TResetDeviceDelegates delegates = new TResetDeviceDelegates();
+            delegates.OnResetDeviceComplete = new TResetDeviceDelegates.TOnResetDeviceCompleteDelegate(HandleOnResetDeviceComplete);
+            delegates.OnResetDeviceError = new TResetDeviceDelegates.TOnResetDeviceErrorDelegate(HandleOnResetDeviceError);
+            _iblResetDeviceCb = (TResetDeviceCallback*)Module1.@new((nuint)(20 * Module1.PointerScale));
+            *(nint*)_iblResetDeviceCb = 0;
+            *(int*)((nint)_iblResetDeviceCb + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((jl*)((nint)_iblResetDeviceCb + 8 * Module1.PointerScale));
+            Module1.GcRootSet((jl*)((nint)_iblResetDeviceCb + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblResetDeviceCb + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnResetDeviceComplete);
+            *(nint*)((nint)_iblResetDeviceCb + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnResetDeviceError);
+        }
 
         unsafe public IBLBase *GetBase()
         {
@@ -82,6 +102,22 @@ namespace RENNELIX.LiveList
             }
             // we catch all exceptions because in case we want to notify the error, this function will be called from
             // we do not want to have CIT crashing.
+            catch (Exception)
+            {
+            }
+        }
+
+        unsafe protected virtual void HandleOnResetDeviceError(UInt32 ulInvokeId, IBLFFErrorInfo *pErrorInfo)
+        {
+            TErrorInfo errorInfo = null;
+            TResetDeviceErrorResponse csObj = null;
+
+            try
+            {
+                errorInfo = new TErrorInfo(pErrorInfo);
+                csObj = new TResetDeviceErrorResponse(ulInvokeId, new TErrorResponse(errorInfo.ErrorClass, errorInfo.ErrorCode, errorInfo.AdditionalCode, errorInfo.AdditionalDescription));
+                this.Notify(csObj);
+            }
             catch (Exception)
             {
             }

@@ -7,6 +7,23 @@ namespace RENNELIX.LiveList
     public partial class TDeviceInformation : System.IDisposable
     {
         /// <summary>
+        /// Gets the device information interface from the component factory, creates
+        /// DeviceInformationNotifier and registers its callback object with the interface.
+        /// </summary>
+        public unsafe TDeviceInformation()
+        {
+            this._iblDeviceInformation = TComponentBase.CreateInterface<IBLLLDeviceInformation>((factory, ppInterface) => factory->CreateLLDeviceInformation(ppInterface));
+            this._notifier = new TCITDeviceInformationNotifier();
+            this._iblBase = this._notifier.GetBase();
+            uint status = this._iblDeviceInformation->AddListener(this._iblBase);
+            if (status != 0)
+            {
+                throw new TAPIException((TAPIError)status);
+            }
+            this._hasListener = true;
+        }
+
+        /// <summary>
         /// Becomes null after Dispose.
         /// </summary>
         public TCITDeviceInformationNotifier DeviceInformationNotifier

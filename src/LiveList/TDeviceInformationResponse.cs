@@ -11,8 +11,8 @@ namespace RENNELIX.LiveList
         #region Private member variables
 
         /// <summary>
-        /// Fields are filled by the partial class part that builds the response from the native
-        /// reply.
+        /// Fields are set by the constructor, which TCITDeviceInformationNotifier calls with the
+        /// values of the native reply.
         /// </summary>
         protected Byte _providedInformation;
         protected Byte _capabilityLevel;

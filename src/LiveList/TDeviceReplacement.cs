@@ -7,6 +7,23 @@ namespace RENNELIX.LiveList
     public partial class TDeviceReplacement : System.IDisposable
     {
         /// <summary>
+        /// Gets the device replacement interface from the component factory, creates
+        /// DeviceReplacementNotifier and registers its callback object with the interface.
+        /// </summary>
+        public unsafe TDeviceReplacement()
+        {
+            this._iblDeviceReplacement = TComponentBase.CreateInterface<IBLLLDeviceReplacement>((factory, ppInterface) => factory->CreateLLDeviceReplacement(ppInterface));
+            this._citDeviceReplacement = new TCITDeviceReplacementNotifier();
+            this._iblBase = this._citDeviceReplacement.GetBase();
+            uint status = this._iblDeviceReplacement->AddListener(this._iblBase);
+            if (status != 0)
+            {
+                throw new TAPIException((TAPIError)status);
+            }
+            this._hasListener = true;
+        }
+
+        /// <summary>
         /// Device replacement is checked by PD tag; device id and the last field are left empty.
         /// </summary>
         public TCLAddressSpec NewHSEAddressSpecForIsDeviceReplaceable(string ipAddress, ushort linkID, byte node, string pdTag)

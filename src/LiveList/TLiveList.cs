@@ -25,6 +25,32 @@ namespace RENNELIX.LiveList
         private Boolean _hasListener = false;
         unsafe protected IBLLiveListCommon3 *_iblLiveListCommon = null;
 
+        /// <summary>
+        /// Gets the live list interface from the component factory, creates LiveListEventer and
+        /// registers its observer with the interface, then creates the sub-components Assignment,
+        /// AssignmentH1, Clear, BusPara, ResetDevice, DeviceReplacement and DeviceInformation, each
+        /// with its own interface and notifier. Not scanning; CollectPeriod 0.
+        /// </summary>
+        unsafe public TLiveList()
+        {
+            _iblLiveListCommon = CreateInterface<IBLLiveListCommon3>((factory, ppInterface) => factory->CreateLiveList(ppInterface));
+            _eventer = new TLiveListEventer();
+            _iblBaseCommon = _eventer.GetBase();
+            uint status = _iblLiveListCommon->AddListener(_iblBaseCommon);
+            if (status != 0)
+            {
+                throw new TAPIException((TAPIError)status);
+            }
+            _hasListener = true;
+            _assignment = new TAssignment();
+            _assignmentH1 = new TAssignmentH1();
+            _clear = new TClear();
+            _buspara = new TLLBusPara();
+            _resetdevice = new TResetDevice();
+            _deviceReplacement = new TDeviceReplacement();
+            _deviceInformation = new TDeviceInformation();
+        }
+
         /// <summary> 
         /// Cleans up all resources that are being used.
         /// </summary>

@@ -2,11 +2,35 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using RENNELIX.Common;
+using a;
 
 namespace RENNELIX.LiveList
 {
     public partial class TLiveListEventer : IDisposable
     {
+        /// <summary>
+        /// Creates the native live list observer that the stack reports through, holding this
+        /// notifier's reference: its slots call the Handle methods, and its GC root keeps their
+        /// delegates.
+        /// </summary>
+        public unsafe TLiveListEventer()
+        {
+            TLiveListDelegates delegates = new TLiveListDelegates();
+            delegates.OnLiveListChanged = new TLiveListDelegates.TOnLivelistChangedDelegate(HandleOnLiveListChanged);
+            delegates.OnUpdateLinkUnpollRangeComplete = new TLiveListDelegates.TOnUpdateLinkUnpollRangeCompleteDelegate(HandleOnUpdateLinkUnpollRangeComplete);
+            delegates.OnUpdateLinkUnpollRangeError = new TLiveListDelegates.TOnUpdateLinkUnpollRangeErrorDelegate(HandleOnUpdateLinkUnpollRangeError);
+            _observer = (TLiveListObserver*)Module1.@new((nuint)(28 * Module1.PointerScale));
+            *(nint*)_observer = 0;
+            *(nint*)((nint)_observer + 4 * Module1.PointerScale) = 0;
+            *(int*)((nint)_observer + 8 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((jb*)((nint)_observer + 12 * Module1.PointerScale));
+            Module1.GcRootSet((jb*)((nint)_observer + 12 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_observer + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnLiveListChanged);
+            *(nint*)((nint)_observer + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnUpdateLinkUnpollRangeComplete);
+            *(nint*)((nint)_observer + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnUpdateLinkUnpollRangeError);
+        }
+
         /// <summary>
         /// Throws InvalidPointer when the native observer is missing or already released.
         /// </summary>
@@ -22,6 +46,68 @@ namespace RENNELIX.LiveList
         }
 
         /// <summary>
+        /// Called from native code: each live-list entry of the enumerator becomes its scan item
+        /// (H1 device, HSE device or link), delivered together as one list.
+        /// </summary>
+        protected unsafe virtual void HandleOnLiveListChanged(IBLEnumerator* pEnum)
+        {
+            List<CNotififier> list = null;
+
+            try
+            {
+                list = TNativeEnumerator.ToList<CNotififier>(pEnum, new Converter<IntPtr, CNotififier>(ToScanItem));
+                this.Notify(list);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Reads one live-list entry: its type chooses the scan item, which gets the entry's
+        /// unique ids and address; an entry of another type gives a plain TLiveListScanItem.
+        /// </summary>
+        private static unsafe CNotififier ToScanItem(IntPtr pItem)
+        {
+            IBLLiveListEntry* entry = (IBLLiveListEntry*)pItem;
+            TLiveListScanItem item = null;
+            uint itemType = 0;
+            entry->GetItemType(&itemType);
+            switch ((LiveListItemType)itemType)
+            {
+                case LiveListItemType.H1Device:
+                    item = new TLiveListScanH1Item();
+                    break;
+                case LiveListItemType.HseDevice:
+                    byte isHseFieldDevice = 0;
+                    byte isLinkingDevice = 0;
+                    byte isSecondary = 0;
+                    ushort deviceIndex = 0;
+                    uint hseRepeatTime = 0;
+                    entry->GetHseDeviceInfo(&isHseFieldDevice, &isLinkingDevice, &isSecondary, &deviceIndex, &hseRepeatTime);
+                    item = new TLiveListScanHseItem(isHseFieldDevice != 0, isLinkingDevice != 0, isSecondary != 0, deviceIndex, hseRepeatTime);
+                    break;
+                case LiveListItemType.Link:
+                    uint linkNumber = 0;
+                    entry->GetLinkNumber(&linkNumber);
+                    item = new TLiveListScanLinkItem(linkNumber);
+                    break;
+                default:
+                    item = new TLiveListScanItem();
+                    break;
+            }
+            uint oldUniqueId = 0;
+            uint newUniqueId = 0;
+            entry->GetUniqueIds(&oldUniqueId, &newUniqueId);
+            item.OldUniqueID = oldUniqueId;
+            item.NewUniqueID = newUniqueId;
+            IBLBase* address = null;
+            entry->GetAddress(&address);
+            item.Address = TCLAddressSpec.FromNative(address);
+            return item;
+        }
+
+        /// <summary>
         /// Called from native code; subscriber exceptions are swallowed so none crosses into the
         /// native stack.
         /// </summary>
@@ -33,6 +119,22 @@ namespace RENNELIX.LiveList
             {
                 response = null;
                 response = new TUpdateLinkPollRangeResponse(ulInvokeID);
+                this.Notify(response);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        protected unsafe virtual void HandleOnUpdateLinkUnpollRangeError(uint ulInvokeID, IBLFFErrorInfo* pErrorInfo)
+        {
+            TErrorInfo errorInfo = null;
+            TUpdateLinkPollRangeResponse response = null;
+
+            try
+            {
+                errorInfo = new TErrorInfo(pErrorInfo);
+                response = new TUpdateLinkPollRangeResponse(ulInvokeID, new TErrorResponse(errorInfo.ErrorClass, errorInfo.ErrorCode, errorInfo.AdditionalCode, errorInfo.AdditionalDescription));
                 this.Notify(response);
             }
             catch (Exception)

@@ -3,11 +3,21 @@ using System.Runtime.InteropServices;
 namespace RENNELIX.LiveList
 {
     /// <summary>
-    /// Live-list entry for a device on HSE. The flags, index and repeat time have no setters, so
-    /// they stay false or 0 unless set from within the class.
+    /// Live-list entry for a device on HSE. The flags, index and repeat time have no setters; the
+    /// constructor sets them.
     /// </summary>
     public class TLiveListScanHseItem : TLiveListScanItem
     {
+        public TLiveListScanHseItem([MarshalAs(UnmanagedType.U1)] bool isHseFieldDevice, [MarshalAs(UnmanagedType.U1)] bool isLinkingDevice, [MarshalAs(UnmanagedType.U1)] bool isSecondary, ushort deviceIndex, uint hseRepeatTime)
+        {
+            this._itemType = LiveListItemType.HseDevice;
+            this._isHseFieldDevice = isHseFieldDevice;
+            this._isLinkingDevice = isLinkingDevice;
+            this._isSecondary = isSecondary;
+            this._deviceIndex = deviceIndex;
+            this._hseRepeatTime = hseRepeatTime;
+        }
+
         public bool IsHseFieldDevice
         {
             [return: MarshalAs(UnmanagedType.U1)]

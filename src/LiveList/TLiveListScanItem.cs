@@ -81,7 +81,7 @@ namespace RENNELIX.LiveList
             }
         }
         /// <summary>
-        /// UnknownType unless a subclass sets it; only the H1 item shown sets it.
+        /// UnknownType unless a subclass sets it: H1Device, HseDevice or Link.
         /// </summary>
         public LiveListItemType ItemType
         {

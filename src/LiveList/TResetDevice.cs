@@ -18,6 +18,22 @@ namespace RENNELIX.LiveList
         protected TCITResetDevice _citresetdevice = null;
 
         /// <summary>
+        /// Gets the reset interface from the component factory, creates CitResetDevice and
+        /// registers its callback object with the interface.
+        /// </summary>
+        unsafe public TResetDevice()
+        {
+            _iblResetDevice = TComponentBase.CreateInterface<IBLResetDevice>((factory, ppInterface) => factory->CreateResetDevice(ppInterface));
+            _citresetdevice = new TCITResetDevice();
+            uint status = _iblResetDevice->AddListener(_citresetdevice.GetBase());
+            if (status != 0)
+            {
+                throw new TAPIException((TAPIError)status);
+            }
+            _hasListener = true;
+        }
+
+        /// <summary>
         /// The disposed flag is set under the lock before properties are released, so a concurrent
         /// CheckDisposed fails instead of using a half-released object.
         /// </summary>

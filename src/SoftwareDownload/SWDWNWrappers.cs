@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 using RENNELIX.Common;
 using a;
@@ -107,6 +108,35 @@ namespace RENNELIX.SoftwareDownload
             _strSoftwareName = strSoftwareName;
             _strDomainName = strDomainName;
             _strMultidomainInstance = strMultidomainInstance;
+        }
+
+        /// <summary>
+        /// Reads a domain description the stack reports (an item of the prepare notification's
+        /// enumerator).
+        /// </summary>
+        /// <param name="pDomainInfo">native domain information</param>
+        internal unsafe TDomainInfo(IBLDomainInfo* pDomainInfo)
+        {
+            sbyte* pszManufacturerID = null;
+            sbyte* pszDeviceFamily = null;
+            sbyte* pszDeviceType = null;
+            sbyte* pszSoftwareRevision = null;
+            sbyte* pszSoftwareName = null;
+            sbyte* pszDomainName = null;
+            sbyte* pszMultidomainInstance = null;
+            byte uchDeviceRevision = 0;
+            byte uchDDRevision = 0;
+            pDomainInfo->GetDomainInfo(&pszManufacturerID, &pszDeviceFamily, &pszDeviceType, &uchDeviceRevision, &uchDDRevision,
+                                       &pszSoftwareRevision, &pszSoftwareName, &pszDomainName, &pszMultidomainInstance);
+            _strManufacturerID = new string(pszManufacturerID);
+            _strDeviceFamily = new string(pszDeviceFamily);
+            _strDeviceType = new string(pszDeviceType);
+            _uchDeviceRevision = uchDeviceRevision;
+            _uchDDRevision = uchDDRevision;
+            _strSoftwareRevision = new string(pszSoftwareRevision);
+            _strSoftwareName = new string(pszSoftwareName);
+            _strDomainName = new string(pszDomainName);
+            _strMultidomainInstance = new string(pszMultidomainInstance);
         }
 
         /// <summary>
@@ -677,6 +707,35 @@ namespace RENNELIX.SoftwareDownload
 
 
         /// <summary>
+        /// Creates the native software download callback that the stack reports through: its slots
+        /// call the Handle methods below, and its GC root keeps their delegates.
+        /// </summary>
+        public unsafe TCITSoftwareDownload()
+        {
+            TSoftwareDownloadDelegates delegates = new TSoftwareDownloadDelegates();
+            delegates.OnPrepare = new TSoftwareDownloadDelegates.TOnPrepareDelegate(HandleOnPrepare);
+            delegates.OnSoftwareDownloadProgress = new TSoftwareDownloadDelegates.TOnSoftwareDownloadProgressDelegate(HandleOnSoftwareDownloadProgress);
+            delegates.OnSoftwareDownloadFileComplete = new TSoftwareDownloadDelegates.TOnSoftwareDownloadFileCompleteDelegate(HandleOnSoftwareDownloadFileComplete);
+            delegates.OnSoftwareDownloadComplete = new TSoftwareDownloadDelegates.TOnSoftwareDownloadCompleteDelegate(HandleOnSoftwareDownloadComplete);
+            delegates.OnSoftwareDownloadError = new TSoftwareDownloadDelegates.TOnSoftwareDownloadErrorDelegate(HandleOnSoftwareDownloadError);
+            delegates.OnCancel = new TSoftwareDownloadDelegates.TOnCancelDelegate(HandleOnCancel);
+            delegates.OnFinish = new TSoftwareDownloadDelegates.TOnFinishDelegate(HandleOnFinish);
+            _iblError = (TIBLSoftwareDownloadCallback*)Module1.@new((nuint)(40 * Module1.PointerScale));
+            *(nint*)_iblError = 0;
+            *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((aby*)((nint)_iblError + 8 * Module1.PointerScale));
+            Module1.GcRootSet((aby*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPrepare);
+            *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadProgress);
+            *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadFileComplete);
+            *(nint*)((nint)_iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadComplete);
+            *(nint*)((nint)_iblError + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadError);
+            *(nint*)((nint)_iblError + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnCancel);
+            *(nint*)((nint)_iblError + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnFinish);
+        }
+
+
+        /// <summary>
         /// Releases the native callback when the object is disposed explicitly.
         /// </summary>
         private void DisposeManagedResources()
@@ -776,6 +835,32 @@ namespace RENNELIX.SoftwareDownload
         // handlers
 
         /// <summary>
+        /// HandleOnPrepare
+        /// </summary>
+        /// <param name="ulSwDwnlID"></param>
+        /// <param name="ulResult"></param>
+        /// <param name="pErrorInfo"></param>
+        /// <param name="pEnum">domain descriptions (IBLDomainInfo items)</param>
+        protected virtual unsafe void HandleOnPrepare(uint ulSwDwnlID, uint ulResult, IBLFFErrorInfo *pErrorInfo, IBLEnumerator *pEnum)
+        {
+            TOnPrepare _message = null;
+            TErrorInfo _errorInfo = null;
+            List<TDomainInfo> _domainInfos = null;
+
+            try
+            {
+                _errorInfo = new TErrorInfo(pErrorInfo);
+                _domainInfos = TNativeEnumerator.ToList<TDomainInfo>(pEnum, item => new TDomainInfo((IBLDomainInfo*)item));
+                _message = new TOnPrepare(ulSwDwnlID, ulResult, _errorInfo, _domainInfos);
+                Notify(_message);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+
+        /// <summary>
         /// HandleOnSoftwareDownloadProgress
         /// </summary>
         /// <param name="ulSwDwnlID"></param>
@@ -847,6 +932,81 @@ namespace RENNELIX.SoftwareDownload
                 // before notifying.
                 _message = new TOnSoftwareDownloadComplete(ulSwDwnlID, ulResult, iDomainErrorCode,
                                                                 iMultidomainErrorCode,  iMultidomainAdditionalCode);
+                Notify(_message);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// HandleOnSoftwareDownloadError
+        /// </summary>
+        /// <param name="ulSwDwnlID"></param>
+        /// <param name="pszDownloadFilePath"></param>
+        /// <param name="pErrorInfo"></param>
+        /// <param name="pszErrorDescr"></param>
+        protected virtual unsafe void HandleOnSoftwareDownloadError(uint ulSwDwnlID, sbyte *pszDownloadFilePath, IBLFFErrorInfo *pErrorInfo,
+                                                                                sbyte *pszErrorDescr)
+        {
+            TOnSoftwareDownloadError _message = null;
+            string _strDownloadFilePath = null;
+            string _strErrorDescr = null;
+            TErrorInfo _errorInfo = null;
+
+            try
+            {
+                _strDownloadFilePath = new string(pszDownloadFilePath);
+                _errorInfo = new TErrorInfo(pErrorInfo);
+                _strErrorDescr = new string(pszErrorDescr);
+                _message = new TOnSoftwareDownloadError(ulSwDwnlID, _strDownloadFilePath, _errorInfo, _strErrorDescr);
+                Notify(_message);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+
+        /// <summary>
+        /// HandleOnCancel
+        /// </summary>
+        /// <param name="ulSwDwnlID"></param>
+        /// <param name="ulResult"></param>
+        /// <param name="pErrorInfo"></param>
+        protected virtual unsafe void HandleOnCancel(uint ulSwDwnlID, uint ulResult, IBLFFErrorInfo *pErrorInfo)
+        {
+            TOnCancel _message = null;
+            TErrorInfo _errorInfo = null;
+
+            try
+            {
+                _errorInfo = new TErrorInfo(pErrorInfo);
+                _message = new TOnCancel(ulSwDwnlID, ulResult, _errorInfo);
+                Notify(_message);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+
+        /// <summary>
+        /// HandleOnFinish
+        /// </summary>
+        /// <param name="ulSwDwnlID"></param>
+        /// <param name="ulResult"></param>
+        /// <param name="pErrorInfo"></param>
+        /// <param name="pEnum">not passed on: TOnFinish carries no list</param>
+        protected virtual unsafe void HandleOnFinish(uint ulSwDwnlID, uint ulResult, IBLFFErrorInfo *pErrorInfo, IBLEnumerator *pEnum)
+        {
+            TOnFinish _message = null;
+            TErrorInfo _errorInfo = null;
+
+            try
+            {
+                _errorInfo = new TErrorInfo(pErrorInfo);
+                _message = new TOnFinish(ulSwDwnlID, ulResult, _errorInfo);
                 Notify(_message);
             }
             catch (Exception)

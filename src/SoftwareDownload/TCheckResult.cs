@@ -8,8 +8,10 @@ namespace RENNELIX.SoftwareDownload {
 	/// </summary>
 	public class TCheckResult: System.IDisposable {
 		/// <summary>
-		/// No code here assigns these fields, so each keeps its default (null for the references)
-		/// unless set elsewhere in the class.
+		/// Set by the constructor. Each detail field below belongs to one bit of Result, in
+		/// declaration order from INCONSISTENCY_NAME_HEADER_MANUFACTURER (0x1) up to
+		/// INCONSISTENCY_HEADER_DESCRIPTOR_DD_REVISION (0x4000); InvalidDomainName belongs to
+		/// NO_DESCRIPTOR_DOMAIN_NAME_FOUND.
 		/// </summary>
 		private E_SW_DL_CHECK_RESULT _Result;
 
@@ -42,6 +44,44 @@ namespace RENNELIX.SoftwareDownload {
 		private TInconsistentDeviceRevision_Header_Descriptor _InconsistentDeviceRevision_Header_Descriptor;
 
 		private TInconsistentDDRevision_Header_Descriptor _InconsistentDDRevision_Header_Descriptor;
+
+		/// <summary>
+		/// The details come in the order of the bits of Result they belong to (0x1 first); null
+		/// where that mismatch was not reported.
+		/// </summary>
+		public TCheckResult(E_SW_DL_CHECK_RESULT Result,
+			TInconsistentManufacturer_Name_Header InconsistentManufacturer_Name_Header,
+			TInconsistentDeviceFamily_Name_Header InconsistentDeviceFamily_Name_Header,
+			TInconsistentDeviceType_Name_Header InconsistentDeviceType_Name_Header,
+			TInconsistentDomainName_Name_Header InconsistentDomainName_Name_Header,
+			TInconsistentSoftwareName_Name_Header InconsistentSoftwareName_Name_Header,
+			TInconsistentSoftwareRevision_Name_Header InconsistentSoftwareRevision_Name_Header,
+			TInconsistentDeviceID_Name_Device InconsistentDeviceID_Name_Device,
+			TInvalidDomainName InvalidDomainName,
+			TInconsistentManufacturer_Name_Descriptor InconsistentManufacturer_Name_Descriptor,
+			TInconsistentDeviceFamily_Name_Descriptor InconsistentDeviceFamily_Name_Descriptor,
+			TInconsistentDeviceType_Name_Descriptor InconsistentDeviceType_Name_Descriptor,
+			TInconsistentSoftwareRevision_Name_Descriptor InconsistentSoftwareRevision_Name_Descriptor,
+			TInconsistentSoftwareName_Name_Descriptor InconsistentSoftwareName_Name_Descriptor,
+			TInconsistentDeviceRevision_Header_Descriptor InconsistentDeviceRevision_Header_Descriptor,
+			TInconsistentDDRevision_Header_Descriptor InconsistentDDRevision_Header_Descriptor) {
+			_Result = Result;
+			_InconsistentManufacturer_Name_Header = InconsistentManufacturer_Name_Header;
+			_InconsistentDeviceFamily_Name_Header = InconsistentDeviceFamily_Name_Header;
+			_InconsistentDeviceType_Name_Header = InconsistentDeviceType_Name_Header;
+			_InconsistentDomainName_Name_Header = InconsistentDomainName_Name_Header;
+			_InconsistentSoftwareName_Name_Header = InconsistentSoftwareName_Name_Header;
+			_InconsistentSoftwareRevision_Name_Header = InconsistentSoftwareRevision_Name_Header;
+			_InconsistentDeviceID_Name_Device = InconsistentDeviceID_Name_Device;
+			_InvalidDomainName = InvalidDomainName;
+			_InconsistentManufacturer_Name_Descriptor = InconsistentManufacturer_Name_Descriptor;
+			_InconsistentDeviceFamily_Name_Descriptor = InconsistentDeviceFamily_Name_Descriptor;
+			_InconsistentDeviceType_Name_Descriptor = InconsistentDeviceType_Name_Descriptor;
+			_InconsistentSoftwareRevision_Name_Descriptor = InconsistentSoftwareRevision_Name_Descriptor;
+			_InconsistentSoftwareName_Name_Descriptor = InconsistentSoftwareName_Name_Descriptor;
+			_InconsistentDeviceRevision_Header_Descriptor = InconsistentDeviceRevision_Header_Descriptor;
+			_InconsistentDDRevision_Header_Descriptor = InconsistentDDRevision_Header_Descriptor;
+		}
 
 		/// <summary>
 		/// Managed disposal runs the same owned-object cleanup as finalization; the held descriptor

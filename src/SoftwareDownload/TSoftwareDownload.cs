@@ -21,6 +21,23 @@ namespace RENNELIX.SoftwareDownload {
 
 		private TCITMessager _messager;
 
+		/// <summary>
+		/// Gets the software download interface from the component factory, creates
+		/// pSoftwareDownload and Messager and registers pSoftwareDownload's callback object with
+		/// the interface.
+		/// </summary>
+		unsafe public TSoftwareDownload() {
+			_iblSoftwareDownload = CreateInterface<IBLSoftwareDownload>((factory, ppInterface) => factory->CreateSoftwareDownload(ppInterface));
+			_softwaredownload = new TCITSoftwareDownload();
+			_messager = new TCITMessager();
+			_iblBase = _softwaredownload.GetBase();
+			uint status = _iblSoftwareDownload->AddListener(_iblBase);
+			if (status != 0) {
+				throw new TAPIException((TAPIError)status);
+			}
+			_hasListener = true;
+		} //TSoftwareDownload
+
 		private void TSoftwareDownload_Cleanup() {
 			TCITSoftwareDownload_Cleanup_OwnObjects();
 		} //TSoftwareDownload_Cleanup

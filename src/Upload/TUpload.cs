@@ -18,6 +18,28 @@ namespace RENNELIX.Upload {
 
 		unsafe private IBLBase* _iblErrorCB;
 
+		/// <summary>
+		/// Gets the upload interface from the component factory, creates Notifier and Messager and
+		/// registers their callback objects with the interface.
+		/// </summary>
+		unsafe public TUpload() {
+			_iblUpload = CreateInterface<IBLUpload>((factory, ppInterface) => factory->CreateUpload(ppInterface));
+			_notifier = new TUploadNotifier();
+			_messager = new TCITMessager();
+			IBLBase* uploadCB = _notifier.GetBase();
+			uint status = _iblUpload->AddListener(uploadCB);
+			if (status != 0) {
+				throw new TAPIException((TAPIError)status);
+			}
+			_iblUploadCB = uploadCB;
+			IBLBase* errorCB = _messager.GetBase();
+			status = _iblUpload->AddListener(errorCB);
+			if (status != 0) {
+				throw new TAPIException((TAPIError)status);
+			}
+			_iblErrorCB = errorCB;
+		} //TUpload
+
 		private void TUpload_Cleanup() {
 			TCITSoftwareUpload_Cleanup_OwnObjects();
 		} //TUpload_Cleanup

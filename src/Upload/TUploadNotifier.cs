@@ -2,12 +2,38 @@ using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using a;
+using RENNELIX.Common;
 
 namespace RENNELIX.Upload {
 	public partial class TUploadNotifier: System.IDisposable {
 		public event TUploadNotificationHandler UploadNotificationEvent;
 
 		unsafe private TUploadCBImpl* _iblUploadCBImpl;
+
+		/// <summary>
+		/// Creates the native upload callback object that the stack reports through: its slots call
+		/// the Handle methods below, and its GC root keeps their delegates.
+		/// </summary>
+		unsafe public TUploadNotifier() {
+			TUploadDelegates delegates = new TUploadDelegates();
+			delegates.OnUploadStart = new TUploadDelegates.TOnUploadStartDelegate(HandleOnUploadStart);
+			delegates.OnUploadComplete = new TUploadDelegates.TOnUploadCompleteDelegate(HandleOnUploadComplete);
+			delegates.OnTopologyUploadFinished = new TUploadDelegates.TOnTopologyUploadFinishedDelegate(HandleOnTopologyUploadFinished);
+			delegates.OnBlockInfosUploadFinished = new TUploadDelegates.TOnBlockInfosUploadFinishedDelegate(HandleOnBlockInfosUploadFinished);
+			delegates.OnItemsUploadProgress = new TUploadDelegates.TOnItemsUploadProgressDelegate(HandleOnItemsUploadProgress);
+			delegates.OnUploadError = new TUploadDelegates.TOnUploadErrorDelegate(HandleOnUploadError);
+			_iblUploadCBImpl = (TUploadCBImpl*)Module1.@new((nuint)(36 * Module1.PointerScale));
+			*(nint*)_iblUploadCBImpl = 0;
+			*(int*)((nint)_iblUploadCBImpl + 4 * Module1.PointerScale) = 1;
+			Module1.GcRootCreate((ade*)((nint)_iblUploadCBImpl + 8 * Module1.PointerScale));
+			Module1.GcRootSet((ade*)((nint)_iblUploadCBImpl + 8 * Module1.PointerScale), delegates);
+			*(nint*)((nint)_iblUploadCBImpl + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnUploadStart);
+			*(nint*)((nint)_iblUploadCBImpl + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnUploadComplete);
+			*(nint*)((nint)_iblUploadCBImpl + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnTopologyUploadFinished);
+			*(nint*)((nint)_iblUploadCBImpl + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnBlockInfosUploadFinished);
+			*(nint*)((nint)_iblUploadCBImpl + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnItemsUploadProgress);
+			*(nint*)((nint)_iblUploadCBImpl + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnUploadError);
+		} //TUploadNotifier
 
 		private void TUploadNotifier_Cleanup() {
 			TUploadNotifier_Cleanup_OwnObjects();
@@ -109,6 +135,35 @@ namespace RENNELIX.Upload {
 			TUploadProgress e = null;
 			try {
 				e = new TUploadProgress(fProgress);
+				Notify(e);
+			} catch (System.Exception) {
+			}
+
+		}
+
+		/// <summary>
+		/// The stack's upload error information is read through its interface: error type, address,
+		/// FF error and, where the error involves a block, the block information.
+		/// </summary>
+		unsafe protected void HandleOnUploadError(IBLBase* pUploadErrorInfo) {
+			TUploadError e = null;
+			IBLUploadErrorInfo* info = (IBLUploadErrorInfo*)pUploadErrorInfo;
+			uint errorType = 0;
+			IBLBase* address = null;
+			IBLFFErrorInfo* errorInfo = null;
+			sbyte* tagName = null;
+			sbyte* itemName = null;
+			uint index = 0;
+			uint subIndex = 0;
+			try {
+				info->GetErrorType(&errorType);
+				info->GetAddress(&address);
+				info->GetErrorInfo(&errorInfo);
+				if (info->GetBlockInformation(&tagName, &itemName, &index, &subIndex) == 0) {
+					e = new TUploadError((EnumUploadErrorType)errorType, TCLAddressSpec.FromNative(address), new TErrorInfo(errorInfo), new TUploadBlockInformation(new String(tagName), new String(itemName), index, subIndex));
+				} else {
+					e = new TUploadError((EnumUploadErrorType)errorType, TCLAddressSpec.FromNative(address), new TErrorInfo(errorInfo));
+				}
 				Notify(e);
 			} catch (System.Exception) {
 			}

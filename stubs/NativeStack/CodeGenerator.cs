@@ -1,5 +1,6 @@
 // Stands in for the native fieldbus stack: its code generator (behind IBLCodeGen2). It has no real
-// code generator: it reads the project file it is given and answers from whether it could.
+// code generator: it reads the project file it is given, answers from whether it could and reports
+// that through the registered messagers.
 
 using RENNELIX.Codegen;
 
@@ -11,25 +12,21 @@ namespace RENNELIX
     internal unsafe class CodeGenerator : ProjectGenerator
     {
         /// <summary>
-        /// Generates the code of the given project with the given strategy: reads the project file;
-        /// the status says whether it could (see ReadProject).
+        /// Generates the code of the given project with the given strategy: reads the project file
+        /// and reports it (see Generate); the status says whether it could.
         /// </summary>
         internal uint Codegen(SCG_STRATEGY strategy, sbyte* projectFilePath)
         {
-            byte[] project;
-            uint status = ReadProject(projectFilePath, out project);
-            return status;
+            return Generate("CodeGen", "Codegen", strategy, projectFilePath);
         }
 
         /// <summary>
         /// Checks whether the given project can be generated with the given strategy: reads the
-        /// project file; the status says whether it could (see ReadProject).
+        /// project file and reports it (see Generate); the status says whether it could.
         /// </summary>
         internal uint Check(SCG_STRATEGY strategy, sbyte* projectFilePath)
         {
-            byte[] project;
-            uint status = ReadProject(projectFilePath, out project);
-            return status;
+            return Generate("CodeGen", "Check", strategy, projectFilePath);
         }
     }
 }

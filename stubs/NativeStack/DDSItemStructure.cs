@@ -1,30 +1,46 @@
 // Stands in for the native fieldbus stack: a node of a DD item structure tree (behind
-// IBLDDSItemStructure). It reads no device description: it holds the parent, children and
-// specific item it was given.
+// IBLDDSItemStructure). It reads no device description: it holds the parent, children, specific
+// item, item type, block handle and address it was given.
 
 using System.Collections.Generic;
+using RENNELIX.LibraryManager;
 
 namespace RENNELIX
 {
     /// <summary>
     /// A node of the stand-in stack's DD item structure tree. A node holds a reference to each
-    /// child and to its specific item; its parent it only points to.
+    /// child, to its specific item and to its address; its parent it only points to.
     /// </summary>
     internal unsafe class DDSItemStructure : StandInObject
     {
         private readonly DDSItemStructure _parent;
         private readonly List<DDSItemStructure> _children = new List<DDSItemStructure>();
         private readonly StandInObject _specificItem;
+        private readonly E_DD_N_ITEM_TYPE _itemType;
+        private readonly int _blockHandle;
+        private DDSAddress* _address;
 
         /// <summary>
-        /// Creates a node for specificItem (may be null) under parent (null for a root). The node
-        /// takes over the creator's reference to specificItem; the parent takes over the node's
+        /// Creates a node without an address, as the overload below.
+        /// </summary>
+        internal DDSItemStructure(DDSItemStructure parent, StandInObject specificItem, E_DD_N_ITEM_TYPE itemType, int blockHandle)
+            : this(parent, specificItem, itemType, blockHandle, null)
+        {
+        }
+
+        /// <summary>
+        /// Creates a node of itemType in block blockHandle at address (may be null) for
+        /// specificItem (may be null) under parent (null for a root). The node takes over the
+        /// creator's references to specificItem and address; the parent takes over the node's
         /// first reference and lists it as its last child.
         /// </summary>
-        internal DDSItemStructure(DDSItemStructure parent, StandInObject specificItem)
+        internal DDSItemStructure(DDSItemStructure parent, StandInObject specificItem, E_DD_N_ITEM_TYPE itemType, int blockHandle, DDSAddress* address)
         {
             _parent = parent;
             _specificItem = specificItem;
+            _itemType = itemType;
+            _blockHandle = blockHandle;
+            _address = address;
             if (parent != null)
             {
                 parent._children.Add(this);
@@ -80,8 +96,43 @@ namespace RENNELIX
             return (uint)TAPIError.Success;
         }
 
+        internal uint GetItemType(int* pItemType)
+        {
+            if (pItemType == null)
+            {
+                return (uint)TAPIError.InvalidPointer;
+            }
+            *pItemType = (int)_itemType;
+            return (uint)TAPIError.Success;
+        }
+
+        internal uint GetBlockHandle(int* pBlockHandle)
+        {
+            if (pBlockHandle == null)
+            {
+                return (uint)TAPIError.InvalidPointer;
+            }
+            *pBlockHandle = _blockHandle;
+            return (uint)TAPIError.Success;
+        }
+
+        internal uint GetAddress(IBLBase** ppAddress)
+        {
+            if (ppAddress == null)
+            {
+                return (uint)TAPIError.InvalidPointer;
+            }
+            *ppAddress = null;
+            if (_address != null)
+            {
+                Module1.AddRef(_address);
+                *ppAddress = (IBLBase*)_address;
+            }
+            return (uint)TAPIError.Success;
+        }
+
         /// <summary>
-        /// Releases the children and the specific item.
+        /// Releases the children, the specific item and the address.
         /// </summary>
         protected override void Destroy()
         {
@@ -93,6 +144,11 @@ namespace RENNELIX
             if (_specificItem != null)
             {
                 _specificItem.Release();
+            }
+            if (_address != null)
+            {
+                Module1.Release(_address);
+                _address = null;
             }
         }
 

@@ -24,5 +24,13 @@ namespace RENNELIX
         {
             return StandInObject.Of<StackComponent>(_object).RemoveListener(pListener);
         }
+
+        /// <summary>
+        /// Writes the handle the stack gave the comm layer to *phCLHandle.
+        /// </summary>
+        public uint GetHandle(uint* phCLHandle)
+        {
+            return StandInObject.Of<HseCommLayer>(_object).GetHandle(phCLHandle);
+        }
     }
 }

@@ -41,5 +41,30 @@ namespace RENNELIX
         {
             return StandInObject.Of<DDSItemStructure>(_object).GetSpecificItem(ppItem);
         }
+
+        /// <summary>
+        /// Gets the DD item type of this node (an E_DD_N_ITEM_TYPE code).
+        /// </summary>
+        public uint GetItemType(int* pItemType)
+        {
+            return StandInObject.Of<DDSItemStructure>(_object).GetItemType(pItemType);
+        }
+
+        /// <summary>
+        /// Gets the handle of the block this node belongs to.
+        /// </summary>
+        public uint GetBlockHandle(int* pBlockHandle)
+        {
+            return StandInObject.Of<DDSItemStructure>(_object).GetBlockHandle(pBlockHandle);
+        }
+
+        /// <summary>
+        /// Gets the address of this node (a DDSAddress, with a reference the caller releases);
+        /// null when it has none.
+        /// </summary>
+        public uint GetAddress(IBLBase** ppAddress)
+        {
+            return StandInObject.Of<DDSItemStructure>(_object).GetAddress(ppAddress);
+        }
     }
 }

@@ -26,12 +26,14 @@ namespace RENNELIX
         }
 
         /// <summary>
-        /// Gets a device instance for the given device identification, connected when bOnline is
-        /// non-zero.
+        /// Gets a device instance (its device query, with one reference) for the given device
+        /// identification (a DevIdentification), bus address (a CLAddressSpec, may be null) and
+        /// block connection information (ulBlockConnInfoCount BlockConnectionInfo objects),
+        /// connected when bOnline is non-zero.
         /// </summary>
-        public uint GetDeviceInstance(uint ulManufacId, ushort unDevType, byte uchDevRev, byte uchDDRev, byte bOnline)
+        public uint GetDeviceInstance(IBLBase* pDevIdent, IBLBase* pAddress, uint ulBlockConnInfoCount, IBLBase** ppBlockConnInfo, byte bOnline, IBLDDSDeviceQuery3** ppDevice)
         {
-            return StandInObject.Of<DeviceLibrary>(_object).GetDeviceInstance(ulManufacId, unDevType, uchDevRev, uchDDRev, bOnline);
+            return StandInObject.Of<DeviceLibrary>(_object).GetDeviceInstance(pDevIdent, pAddress, ulBlockConnInfoCount, ppBlockConnInfo, bOnline, ppDevice);
         }
     }
 }

@@ -24,5 +24,14 @@ namespace RENNELIX
         {
             return StandInObject.Of<StackComponent>(_object).RemoveListener(pListener);
         }
+
+        /// <summary>
+        /// Gives the loader the download options and connect retries of a loader properties object
+        /// (the library's LoaderProperties).
+        /// </summary>
+        public uint SetLoaderProperties(IBLBase* pProperties)
+        {
+            return StandInObject.Of<DeviceLoader>(_object).SetLoaderProperties(pProperties);
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stands in for the native fieldbus stack: its schedule generator (behind IBLScheduleGen2). It has
-// no real scheduler: it reads the project file it is given and answers from whether it could.
+// no real scheduler: it reads the project file it is given, answers from whether it could and
+// reports that through the registered messagers.
 
 using RENNELIX.Codegen;
 
@@ -12,13 +13,11 @@ namespace RENNELIX
     {
         /// <summary>
         /// Builds the schedule of the given project with the given strategy: reads the project
-        /// file; the status says whether it could (see ReadProject).
+        /// file and reports it (see Generate); the status says whether it could.
         /// </summary>
         internal uint BuildSchedule(SCG_STRATEGY strategy, sbyte* projectFilePath)
         {
-            byte[] project;
-            uint status = ReadProject(projectFilePath, out project);
-            return status;
+            return Generate("ScheduleGen", "BuildSchedule", strategy, projectFilePath);
         }
     }
 }

@@ -49,7 +49,7 @@ namespace RENNELIX.Tests
         [Fact]
         public void H1CommLayerBuildsAddressesAndFindTagQueries()
         {
-            using (var commLayer = new TH1CommLayer())
+            using (var commLayer = new TH1CommLayer(new TFFusbNetworkAccessProperties(), TH1CommLayer.FFusbCommLayerId))
             {
                 AssertAddress(commLayer.NewAddressSpecForIdentify(3, 20), "", "", 3, 20, "");
                 AssertAddress(commLayer.NewAddressSpecForAssign("DEV"), "DEV", "", 0, 0, "");

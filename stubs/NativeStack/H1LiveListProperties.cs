@@ -1,0 +1,54 @@
+// Stands in for the native fieldbus stack: a change of the H1 live list it reports to the H1 comm
+// layer's callback (behind IBLH1LiveListProperties). It holds the values it was created with.
+
+using RENNELIX.CommLayerH1;
+
+namespace RENNELIX
+{
+    /// <summary>
+    /// One live-list change: the comm-layer handle, the node address and its new state.
+    /// </summary>
+    internal unsafe class H1LiveListProperties : StandInObject
+    {
+        private readonly ushort _handle;
+        private readonly byte _node;
+        private readonly E_LIVELIST_H1_DEVICE_STATE _state;
+
+        internal H1LiveListProperties(ushort handle, byte node, E_LIVELIST_H1_DEVICE_STATE state)
+        {
+            _handle = handle;
+            _node = node;
+            _state = state;
+        }
+
+        internal uint GetHandle(ushort* punHandle)
+        {
+            if (punHandle == null)
+            {
+                return (uint)TAPIError.InvalidPointer;
+            }
+            *punHandle = _handle;
+            return (uint)TAPIError.Success;
+        }
+
+        internal uint GetNode(byte* puchNode)
+        {
+            if (puchNode == null)
+            {
+                return (uint)TAPIError.InvalidPointer;
+            }
+            *puchNode = _node;
+            return (uint)TAPIError.Success;
+        }
+
+        internal uint GetState(E_LIVELIST_H1_DEVICE_STATE* pState)
+        {
+            if (pState == null)
+            {
+                return (uint)TAPIError.InvalidPointer;
+            }
+            *pState = _state;
+            return (uint)TAPIError.Success;
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using RENNELIX.Common;
+using RENNELIX.LibraryManager;
+using Xunit;
+
+namespace RENNELIX.Tests
+{
+    public unsafe class LibraryManagerTests
+    {
+        [Fact]
+        public void DeviceInstanceIsBuiltFromItsIdentificationAddressAndBlocks()
+        {
+            var manager = new TLibraryManager();
+            var iface = manager.GetLibraryInterface();
+            var stack = Stack.Hold(iface);
+            var messages = new List<TCITMessage>();
+            manager.Messager.MessageEvent += messages.Add;
+            var identification = new TDeviceIdentification(0x1E6D11, 0x0008, 3, 1);
+            var address = new TCLAddressSpec("DEV", "", 3, 20, "PT101", "");
+            var blocks = new List<TBlockConnectionInfo> { new TBlockConnectionInfo(400, 0x0101, 1, "AI1"), new TBlockConnectionInfo(600, 0x0108, 2, "PID1") };
+
+            var device = manager.GetDeviceInstance(identification, address, true, blocks.GetEnumerator());
+
+            Assert.Same(identification, device.DeviceIdentification);
+            Assert.Same(address, device.AddressSpec);
+            var enumerator = device.GetVFDInstanceEnumerator();
+            Assert.True(enumerator.MoveNext());
+            var vfd = (TFBAPVFD)enumerator.Current.VFDTypeInst;
+            Assert.Equal(new object[] { "AI1", 400u, (ushort)0x0101, (ushort)1 },
+                new object[] { vfd.DDSBlockList[0].Tag, vfd.DDSBlockList[0].ulIndex, vfd.DDSBlockList[0].unProfile, vfd.DDSBlockList[0].unProfileRev });
+            Assert.Equal(new object[] { "PID1", 600u, (ushort)0x0108, (ushort)2 },
+                new object[] { vfd.DDSBlockList[1].Tag, vfd.DDSBlockList[1].ulIndex, vfd.DDSBlockList[1].unProfile, vfd.DDSBlockList[1].unProfileRev });
+            var message = Assert.Single(messages);
+            Assert.Equal(TCITMessageCategory.informational, message.Category);
+            Assert.EndsWith(": manufacturer 0x1E6D11, type 0x0008, revision 3, DD revision 1, link 3 node 20, 2 blocks, online", message.Description);
+            device.Dispose();
+            manager.Dispose();
+            Stack.AssertLetGo(stack, iface);
+        }
+    }
+}
