@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using RENNELIX.Assignment;
 using Xunit;
 
@@ -126,13 +125,14 @@ namespace RENNELIX.Tests
                 Assert.Equal(0u, Module1.CLGetHandle(callback, &handle));
                 Assert.Equal(0u, handle);
 
-                var commLayer = (RENNELIX.CommLayer.TCommLayer)RuntimeHelpers.GetUninitializedObject(typeof(RENNELIX.CommLayer.TCommLayer));
-                System.GC.SuppressFinalize(commLayer);
-                typeof(RENNELIX.CommLayer.TCommLayer).GetField("_handle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(commLayer, 42u);
-                assignment.Commlayer = commLayer;
+                using (var commLayer = new RENNELIX.CommLayer.TCommLayer(new RENNELIX.CommLayer.THseProperties(), 1))
+                {
+                    assignment.Commlayer = commLayer;
 
-                Assert.Equal(0u, Module1.CLGetHandle(callback, &handle));
-                Assert.Equal(42u, handle);
+                    Assert.Equal(0u, Module1.CLGetHandle(callback, &handle));
+                    Assert.NotEqual(0, commLayer.Handle);
+                    Assert.Equal((uint)commLayer.Handle, handle);
+                }
             }
         }
 
