@@ -54,7 +54,10 @@ internal partial class Module1
     internal static dj globalObjectB;
     [FixedAddressValueType]
     internal static ei globalObjectC;
-    /// <summary>Multiplies this file's 32-bit object offsets, also those in comments.</summary>
+    /// <summary>
+    /// IntPtr.Size / 4: the factor by which every 32-bit offset and size of the library's own
+    /// native objects is multiplied. Offsets named in this file's comments are the 32-bit ones.
+    /// </summary>
     internal static readonly int PointerScale = IntPtr.Size / 4;
 
     /// <summary>
@@ -197,18 +200,9 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe sbyte* strcpy(sbyte* p0, sbyte* p1);
 
-    /// <summary>
-    /// Keeps the uint result its callers use; libc's strlen returns a size_t, which is 64-bit on
-    /// 64-bit Linux.
-    /// </summary>
-    public static unsafe uint strlen(sbyte* p0)
-    {
-        return (uint)libc_strlen(p0);
-    }
-
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("libc", EntryPoint = "strlen", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    private static extern unsafe nuint libc_strlen(sbyte* p0);
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    public static extern unsafe nuint strlen(sbyte* p0);
 
     public static unsafe int InterlockedDecrement(int* p0)
     {
@@ -3023,7 +3017,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that a download starts: calls the DownloadStart slot when it is set.
+    /// The stack reports that a download starts: calls the OnDownloadStart slot when it is set.
     /// </summary>
     internal static unsafe void OnDownloadStart(TIBLDownloadCallback* r)
     {
@@ -3035,7 +3029,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports the item being downloaded: calls the DownloadItem slot when it is set.
+    /// The stack reports the item being downloaded: calls the OnDownloadItem slot when it is set.
     /// </summary>
     internal static unsafe void OnDownloadItem(TIBLDownloadCallback* r, sbyte* pszAppId, sbyte* pszName, sbyte* pszDevId, uint ulVfdRef, uint ulIndex, uint ulSubIndex)
     {
@@ -3047,7 +3041,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports a download error: calls the DownloadError slot when it is set.
+    /// The stack reports a download error: calls the OnDownloadError slot when it is set.
     /// </summary>
     internal static unsafe void OnDownloadError(TIBLDownloadCallback* r, sbyte* pszAppId, sbyte* pszName, sbyte* pszDevId, uint ulVfdRef, uint ulIndex, uint ulSubIndex, byte nErrorClass, byte nErrorCode, short nAddCode, sbyte* pszAddDescr, sbyte* pszErrorDescr)
     {
@@ -3059,7 +3053,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports download progress: calls the DownloadProgress slot when it is set.
+    /// The stack reports download progress: calls the OnDownloadProgress slot when it is set.
     /// </summary>
     internal static unsafe void OnDownloadProgress(TIBLDownloadCallback* r, uint ulObjects, uint ulObjectCount)
     {
@@ -3071,7 +3065,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that the download is complete: calls the DownloadComplete slot when it is set.
+    /// The stack reports that the download is complete: calls the OnDownloadComplete slot when it
+    /// is set.
     /// </summary>
     internal static unsafe void OnDownloadComplete(TIBLDownloadCallback* r, uint ulErrCount)
     {
@@ -3083,7 +3078,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports the section being downloaded: calls the DownloadSection slot when it is set.
+    /// The stack reports the section being downloaded: calls the OnDownloadSection slot when it is
+    /// set.
     /// </summary>
     internal static unsafe void OnDownloadSection(TIBLDownloadCallback* r, sbyte* pszAppId, sbyte* pszDisplayString)
     {
@@ -3095,7 +3091,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack passes its loaded data difference report: calls the LoadedDataDiffComplete slot when it is set.
+    /// The stack passes its loaded data difference report: calls the OnLoadedDataDiffComplete slot
+    /// when it is set.
     /// </summary>
     internal static unsafe void OnLoadedDataDiffComplete(TIBLDownloadCallback* r, uint err, uint iid, IBLBase* pInterface)
     {
@@ -3974,7 +3971,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// A method shows a prompt with dynamic values: calls the DisplayDynamics slot when it is set; 11 when it is not.
+    /// A method shows a prompt with dynamic values: calls the DisplayDynamics slot when it is set;
+    /// 11 when it is not.
     /// </summary>
     internal static unsafe uint OnDisplayDynamics(TMethodPresenterImpl* r, sbyte* pszPrompt, IBLEnumerator* pEnum)
     {
@@ -4004,7 +4002,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// A method lets the user edit a device value: calls the EditDeviceValue slot when it is set; 11 when it is not.
+    /// A method lets the user edit a device value: calls the EditDeviceValue slot when it is set;
+    /// 11 when it is not.
     /// </summary>
     internal static unsafe uint OnEditDeviceValue(TMethodPresenterImpl* r, sbyte* pszMessage, IBLBase* pItem, IBLBase* pIPCEntry, IBLBase* pIValue)
     {
@@ -4019,7 +4018,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// A method lets the user edit a local value: calls the EditLocalValue slot when it is set; 11 when it is not.
+    /// A method lets the user edit a local value: calls the EditLocalValue slot when it is set; 11
+    /// when it is not.
     /// </summary>
     internal static unsafe uint OnEditLocalValue(TMethodPresenterImpl* r, sbyte* pszMessage, IBLBase* pIValue)
     {
@@ -4034,7 +4034,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// A method asks for an acknowledgement: calls the GetAcknowledgement slot when it is set; 11 when it is not.
+    /// A method asks for an acknowledgement: calls the GetAcknowledgement slot when it is set; 11
+    /// when it is not.
     /// </summary>
     internal static unsafe uint OnGetAcknowledgement(TMethodPresenterImpl* r, sbyte* pszMessage)
     {
@@ -4049,7 +4050,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// A method displays a menu: calls the MenuDisplay slot, which writes the selection through piSelection, when it is set; 11 when it is not.
+    /// A method displays a menu: calls the MenuDisplay slot, which writes the selection through
+    /// piSelection, when it is set; 11 when it is not.
     /// </summary>
     internal static unsafe uint OnMenuDisplay(TMethodPresenterImpl* r, IBLBase* pItemAddress, IBLEnumerator* pEnum, int* piSelection)
     {
@@ -4064,7 +4066,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// A method lets the user select from a menu: calls the SelectFromMenu slot, which writes the selection through piSelection, when it is set; 11 when it is not.
+    /// A method lets the user select from a menu: calls the SelectFromMenu slot, which writes the
+    /// selection through piSelection, when it is set; 11 when it is not.
     /// </summary>
     internal static unsafe uint OnSelectFromMenu(TMethodPresenterImpl* r, sbyte* pszMessage, IBLEnumerator* pEnum, int* piSelection)
     {
@@ -4206,7 +4209,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack asks to load a file instance: calls the Load slot when it is set; 11 when it is not.
+    /// The stack asks to load a file instance: calls the Load slot when it is set; 11 when it is
+    /// not.
     /// </summary>
     internal static unsafe uint OnLoad(TDDSFileInstanceObserverImpl* r, int hDevice, int hFileInstance, IBLBase* pIAddressSpec, IBLBase* pIStream)
     {
@@ -4221,7 +4225,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack asks to save a file instance: calls the Save slot when it is set; 11 when it is not.
+    /// The stack asks to save a file instance: calls the Save slot when it is set; 11 when it is
+    /// not.
     /// </summary>
     internal static unsafe uint OnSave(TDDSFileInstanceObserverImpl* r, int hDevice, int hFileInstance, IBLBase* pIAddressSpec, IBLBase* pIStream)
     {
@@ -4307,7 +4312,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that a software download is prepared: calls the Prepare slot when it is set.
+    /// The stack reports that a software download is prepared: calls the OnPrepare slot when it is
+    /// set.
     /// </summary>
     internal static unsafe void OnPrepare(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, uint ulResult, IBLFFErrorInfo* pErrorInfo, IBLEnumerator* pEnum)
     {
@@ -4319,7 +4325,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports software download progress: calls the SoftwareDownloadProgress slot when it is set.
+    /// The stack reports software download progress: calls the OnSoftwareDownloadProgress slot when
+    /// it is set.
     /// </summary>
     internal static unsafe void OnSoftwareDownloadProgress(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, sbyte* pszDownloadFilePath, float fPercentage)
     {
@@ -4331,7 +4338,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that a software file is downloaded: calls the SoftwareDownloadFileComplete slot when it is set.
+    /// The stack reports that a software file is downloaded: calls the
+    /// OnSoftwareDownloadFileComplete slot when it is set.
     /// </summary>
     internal static unsafe void OnSoftwareDownloadFileComplete(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, sbyte* pszDownloadFilePath)
     {
@@ -4343,7 +4351,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that the software download is complete: calls the SoftwareDownloadComplete slot when it is set.
+    /// The stack reports that the software download is complete: calls the
+    /// OnSoftwareDownloadComplete slot when it is set.
     /// </summary>
     internal static unsafe void OnSoftwareDownloadComplete(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, uint ulResult, int iDomainErrorCode, int iMultidomainErrorCode, int iMultidomainAdditionalCode)
     {
@@ -4355,7 +4364,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports a software download error: calls the SoftwareDownloadError slot when it is set.
+    /// The stack reports a software download error: calls the OnSoftwareDownloadError slot when it
+    /// is set.
     /// </summary>
     internal static unsafe void OnSoftwareDownloadError(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, sbyte* pszDownloadFilePath, IBLFFErrorInfo* pErrorInfo, sbyte* pszErrorDescr)
     {
@@ -4367,7 +4377,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that the software download is cancelled: calls the Cancel slot when it is set.
+    /// The stack reports that the software download is cancelled: calls the OnCancel slot when it
+    /// is set.
     /// </summary>
     internal static unsafe void OnCancel(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, uint ulResult, IBLFFErrorInfo* pErrorInfo)
     {
@@ -4379,7 +4390,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that the software download is finished: calls the Finish slot when it is set.
+    /// The stack reports that the software download is finished: calls the OnFinish slot when it is
+    /// set.
     /// </summary>
     internal static unsafe void OnFinish(TIBLSoftwareDownloadCallback* r, uint ulSwDwnlID, uint ulResult, IBLFFErrorInfo* pErrorInfo, IBLEnumerator* pEnum)
     {
@@ -4583,7 +4595,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that the upload starts: calls the UploadStart slot when it is set.
+    /// The stack reports that the upload starts: calls the OnUploadStart slot when it is set.
     /// </summary>
     internal static unsafe void OnUploadStart(TUploadCBImpl* r)
     {
@@ -4595,7 +4607,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that the upload is complete: calls the UploadComplete slot when it is set.
+    /// The stack reports that the upload is complete: calls the OnUploadComplete slot when it is
+    /// set.
     /// </summary>
     internal static unsafe void OnUploadComplete(TUploadCBImpl* r, uint ulErrorCount)
     {
@@ -4607,7 +4620,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that the topology is uploaded: calls the TopologyUploadFinished slot when it is set.
+    /// The stack reports that the topology is uploaded: calls the OnTopologyUploadFinished slot
+    /// when it is set.
     /// </summary>
     internal static unsafe void OnTopologyUploadFinished(TUploadCBImpl* r)
     {
@@ -4619,7 +4633,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports that the block infos are uploaded: calls the BlockInfosUploadFinished slot when it is set.
+    /// The stack reports that the block infos are uploaded: calls the OnBlockInfosUploadFinished
+    /// slot when it is set.
     /// </summary>
     internal static unsafe void OnBlockInfosUploadFinished(TUploadCBImpl* r)
     {
@@ -4631,7 +4646,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports upload progress: calls the ItemsUploadProgress slot when it is set.
+    /// The stack reports upload progress: calls the OnItemsUploadProgress slot when it is set.
     /// </summary>
     internal static unsafe void OnItemsUploadProgress(TUploadCBImpl* r, float fProgress)
     {
@@ -4643,7 +4658,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The stack reports an upload error: calls the UploadError slot when it is set.
+    /// The stack reports an upload error: calls the OnUploadError slot when it is set.
     /// </summary>
     internal static unsafe void OnUploadError(TUploadCBImpl* r, IBLBase* pUploadErrorInfo)
     {

@@ -200,7 +200,7 @@ namespace RENNELIX.Codegen
 			{
 				throw new TAPIException(TAPIError.InvalidPointer);
 			}
-			sbyte* path = (sbyte*)Marshal.StringToHGlobalAnsi(projectFilePath);
+			sbyte* path = Module1.NewString(projectFilePath);
 			uint status;
 			try
 			{
@@ -208,7 +208,7 @@ namespace RENNELIX.Codegen
 			}
 			finally
 			{
-				Marshal.FreeHGlobal((System.IntPtr)path);
+				Module1.delete(path);
 			}
 			if (status != 0)
 			{
@@ -225,7 +225,7 @@ namespace RENNELIX.Codegen
 		public unsafe void Codegen2(TSCGStrategy strategy, string projectFilePath)
 		{
 			IBLCodeGen2* codeGen = this.GetCodeGenInterface();
-			sbyte* path = (sbyte*)Marshal.StringToHGlobalAnsi(projectFilePath);
+			sbyte* path = Module1.NewString(projectFilePath);
 			uint status;
 			try
 			{
@@ -233,7 +233,7 @@ namespace RENNELIX.Codegen
 			}
 			finally
 			{
-				Marshal.FreeHGlobal((System.IntPtr)path);
+				Module1.delete(path);
 			}
 			if (status != 0)
 			{
@@ -249,7 +249,7 @@ namespace RENNELIX.Codegen
 		public unsafe void Check2(TSCGStrategy strategy, string projectFilePath)
 		{
 			IBLCodeGen2* codeGen = this.GetCodeGenInterface();
-			sbyte* path = (sbyte*)Marshal.StringToHGlobalAnsi(projectFilePath);
+			sbyte* path = Module1.NewString(projectFilePath);
 			uint status;
 			try
 			{
@@ -257,7 +257,7 @@ namespace RENNELIX.Codegen
 			}
 			finally
 			{
-				Marshal.FreeHGlobal((System.IntPtr)path);
+				Module1.delete(path);
 			}
 			if (status != 0)
 			{

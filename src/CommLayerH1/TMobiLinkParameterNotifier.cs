@@ -41,7 +41,6 @@ namespace RENNELIX.CommLayerH1 {
 			*(nint*)handler = 0;
 			*(int*)((nint)handler + 4 * Module1.PointerScale) = 1;
 			Module1.GcRootCreate((afy*)((nint)handler + 8 * Module1.PointerScale), delegates);
-			Module1.GcRootSet((afy*)((nint)handler + 8 * Module1.PointerScale), delegates);
 			*(nint*)((nint)handler + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnGetMobiLinkParameterDelegate);
 			*(nint*)((nint)handler + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSetMobiLinkParameterDelegate);
 			_iblMobiLinkParameterHandler = handler;

@@ -752,8 +752,6 @@ namespace RENNELIX.Download
 			Queue<TTraverseContainer> pending = new Queue<TTraverseContainer>();
 			List<KeyValuePair<IDifferenceConnectionEndpoint, ulong>> endpointBlocks = new List<KeyValuePair<IDifferenceConnectionEndpoint, ulong>>();
 			uint kind = 0;
-			this.Clear();
-			this._alarmConfigurationChange = ChangeKind.NotChanged;
 			if (report == null)
 			{
 				return;

@@ -39,9 +39,9 @@ namespace RENNELIX.LibraryManager
         /// Wraps the user's notify object and creates the native notify object a running method
         /// reports through: its slots call the Handle methods, and its GC root keeps their delegates.
         /// </summary>
-        public unsafe TDDSMethodExecutionProxy(IDDSMethodExecutionNotify original)
+        public unsafe TDDSMethodExecutionProxy(IDDSMethodExecutionNotify iOriginal)
         {
-            _iOriginal = original;
+            _iOriginal = iOriginal;
             TMethodExecutionDelegates delegates = new TMethodExecutionDelegates();
             delegates.OnMethodComplete = new TMethodExecutionDelegates.TOnMethodCompleteDelegate(HandleOnMethodComplete);
             delegates.OnMethodError = new TMethodExecutionDelegates.TOnMethodErrorDelegate(HandleOnMethodError);
@@ -141,39 +141,30 @@ namespace RENNELIX.LibraryManager
         protected unsafe virtual void HandleOnMethodComplete(IBLBase* pIMethodItem)
         {
             TDDSAddress methodItem = null;
-            try
-            {
+            try {
                 methodItem = TDDSAddress.FromNative(pIMethodItem);
                 OnMethodComplete(methodItem);
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
             }
         }
 
         protected unsafe virtual void HandleOnMethodError(sbyte* pszErrorString)
         {
             string errorString = null;
-            try
-            {
+            try {
                 errorString = new String(pszErrorString);
                 OnMethodError(errorString);
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
             }
         }
 
         protected unsafe virtual void HandleOnMethodStart(IBLBase* pIMethodItem)
         {
             TDDSAddress methodItem = null;
-            try
-            {
+            try {
                 methodItem = TDDSAddress.FromNative(pIMethodItem);
                 OnMethodStart(methodItem);
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
             }
         }
         #endregion

@@ -62,9 +62,9 @@ namespace RENNELIX.LibraryManager
         /// Wraps the user's presenter and creates the native presenter a running method calls: its
         /// slots call the Handle methods, and its GC root keeps their delegates.
         /// </summary>
-        public unsafe TDDSMethodPresenterProxy(IDDSMethodPresenter original)
+        public unsafe TDDSMethodPresenterProxy(IDDSMethodPresenter iOriginal)
         {
-            _iOriginal = original;
+            _iOriginal = iOriginal;
             TMethodPresenterDelegates delegates = new TMethodPresenterDelegates();
             delegates.DisplayDynamics = new TMethodPresenterDelegates.TDisplayDynamicsDelegate(HandleDisplayDynamics);
             delegates.DisplayMessage = new TMethodPresenterDelegates.TDisplayMessageDelegate(HandleDisplayMessage);
@@ -201,14 +201,11 @@ namespace RENNELIX.LibraryManager
             uint result = 0;
             string prompt = null;
             List<TDDSItemStructure> items = null;
-            try
-            {
+            try {
                 prompt = new String(pszPrompt);
                 items = TNativeEnumerator.ToList<TDDSItemStructure>(pEnum, item => NewItemStructure((IBLBase*)item));
                 DisplayDynamics(prompt, items.GetEnumerator());
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
                 result = 11u;
             }
             return result;
@@ -218,13 +215,10 @@ namespace RENNELIX.LibraryManager
         {
             uint result = 0;
             string message = null;
-            try
-            {
+            try {
                 message = new String(pszMessage);
                 DisplayMessage(message);
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
                 result = 11u;
             }
             return result;
@@ -240,8 +234,7 @@ namespace RENNELIX.LibraryManager
             TDDSItemStructure item = null;
             TPCEntry cacheEntry = null;
             TPCValue value = null;
-            try
-            {
+            try {
                 message = new String(pszMessage);
                 item = NewItemStructure(pItem);
                 pIPCEntry->AddRef();
@@ -249,9 +242,7 @@ namespace RENNELIX.LibraryManager
                 pIValue->AddRef();
                 value = new TPCValue((IBLPCValue*)pIValue);
                 EditDeviceValue(message, item, cacheEntry, value);
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
                 result = 11u;
             }
             return result;
@@ -262,15 +253,12 @@ namespace RENNELIX.LibraryManager
             uint result = 0;
             string message = null;
             TPCValue value = null;
-            try
-            {
+            try {
                 message = new String(pszMessage);
                 pIValue->AddRef();
                 value = new TPCValue((IBLPCValue*)pIValue);
                 EditLocalValue(message, value);
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
                 result = 11u;
             }
             return result;
@@ -280,13 +268,10 @@ namespace RENNELIX.LibraryManager
         {
             uint result = 0;
             string message = null;
-            try
-            {
+            try {
                 message = new String(pszMessage);
                 GetAcknowledgement(message);
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
                 result = 11u;
             }
             return result;
@@ -300,14 +285,11 @@ namespace RENNELIX.LibraryManager
             uint result = 0;
             TDDSAddress menuItem = null;
             List<string> options = null;
-            try
-            {
+            try {
                 menuItem = TDDSAddress.FromNative(pItemAddress);
                 options = TNativeEnumerator.ToList<string>(pEnum, item => OptionText((StringProperty*)item));
                 *piSelection = MenuDisplay(menuItem, options.GetEnumerator());
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
                 result = 11u;
             }
             return result;
@@ -318,14 +300,11 @@ namespace RENNELIX.LibraryManager
             uint result = 0;
             string message = null;
             List<string> options = null;
-            try
-            {
+            try {
                 message = new String(pszMessage);
                 options = TNativeEnumerator.ToList<string>(pEnum, item => OptionText((StringProperty*)item));
                 *piSelection = SelectFromMenu(message, options.GetEnumerator());
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
                 result = 11u;
             }
             return result;

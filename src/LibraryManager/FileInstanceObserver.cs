@@ -346,16 +346,13 @@ namespace RENNELIX.LibraryManager
             RENNELIX.Common.TCLAddressSpec addressSpec = null;
             TStream stream = null;
             TLoad load = null;
-            try
-            {
+            try {
                 addressSpec = RENNELIX.Common.TCLAddressSpec.FromNative(pIAddressSpec);
                 pIStream->AddRef();
                 stream = new TStream((IBLStream*)pIStream);
                 load = new TLoad((ushort)hDevice, (ushort)hFileInstance, addressSpec, stream);
                 raise_Event(load);
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
                 result = 11u;
             }
             return result;
@@ -367,16 +364,13 @@ namespace RENNELIX.LibraryManager
             RENNELIX.Common.TCLAddressSpec addressSpec = null;
             TStream stream = null;
             TSave save = null;
-            try
-            {
+            try {
                 addressSpec = RENNELIX.Common.TCLAddressSpec.FromNative(pIAddressSpec);
                 pIStream->AddRef();
                 stream = new TStream((IBLStream*)pIStream);
                 save = new TSave((ushort)hDevice, (ushort)hFileInstance, addressSpec, stream);
                 raise_Event(save);
-            }
-            catch (Exception)
-            {
+            } catch (Exception) {
                 result = 11u;
             }
             return result;

@@ -9,10 +9,10 @@ namespace RENNELIX.LibraryManager
 		/// <summary>
 		/// Keeps the block handle and takes over the reference to the native item.
 		/// </summary>
-		protected unsafe TDDSItem(int hBlock, IBLDDSItem* item)
+		protected unsafe TDDSItem(int hBlock, IBLDDSItem* iblddsItem)
 		{
 			this.nFileScope = hBlock;
-			this._iblddsItem = item;
+			this._iblddsItem = iblddsItem;
 		}
 
 		/// <summary>

@@ -10,15 +10,15 @@ namespace RENNELIX.LibraryManager
 		/// Takes over the reference to the native item structure and reads its item type, block
 		/// handle and address (null when it has none).
 		/// </summary>
-		internal unsafe TDDSItemStructure(IBLDDSItemStructure* pItem)
+		internal unsafe TDDSItemStructure(IBLDDSItemStructure* iblDDSItemStructure)
 		{
 			int itemType = 0;
 			int blockHandle = 0;
 			IBLBase* address = null;
-			this._iblDDSItemStructure = pItem;
-			pItem->GetItemType(&itemType);
-			pItem->GetBlockHandle(&blockHandle);
-			pItem->GetAddress(&address);
+			this._iblDDSItemStructure = iblDDSItemStructure;
+			iblDDSItemStructure->GetItemType(&itemType);
+			iblDDSItemStructure->GetBlockHandle(&blockHandle);
+			iblDDSItemStructure->GetAddress(&address);
 			this._ItemType = (E_DD_N_ITEM_TYPE)itemType;
 			this._BlockHandle = blockHandle;
 			this._Address = TDDSAddress.FromNative(address);
@@ -93,7 +93,7 @@ namespace RENNELIX.LibraryManager
 				{
 					IBLDDSItemStructure* child = null;
 					this._iblDDSItemStructure->GetChild(i, &child);
-					childs.Add(TDDSItemStructure.Wrap(child));
+					childs.Add(new TDDSItemStructure(child));
 				}
 				IEnumerator<TDDSItemStructure> result;
 				result = childs.GetEnumerator();
@@ -113,7 +113,7 @@ namespace RENNELIX.LibraryManager
 				this._iblDDSItemStructure->GetParent(&parent);
 				if (parent != null)
 				{
-					result = TDDSItemStructure.Wrap(parent);
+					result = new TDDSItemStructure(parent);
 				}
 				return result;
 			}
@@ -214,15 +214,6 @@ namespace RENNELIX.LibraryManager
 				}
 			}
 			return name;
-		}
-
-		/// <summary>
-		/// Wraps a native structure reached from this one; the wrapper takes over its reference.
-		/// </summary>
-		private static unsafe TDDSItemStructure Wrap(IBLDDSItemStructure* itemStructure)
-		{
-			TDDSItemStructure result = new TDDSItemStructure(itemStructure);
-			return result;
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace RENNELIX.LibraryManager
 		/// </summary>
 		protected E_DD_N_ITEM_DISPLAY_QUALIFIER _DisplayQualifier;
 		/// <summary>
-		/// Bit mask field; zero when the constructor is given none.
+		/// Bit mask field; set by the constructor.
 		/// </summary>
 		protected System.UInt32 _ulBitMask;
 		/// <summary>
@@ -30,10 +30,11 @@ namespace RENNELIX.LibraryManager
 		protected TDDSAddress _ReferenceAddress;
 
 		/// <summary>
-		/// A menu item on the native item structure pItem (whose reference it takes over), with its
-		/// message string, display qualifier, bit mask and the address of the data element.
+		/// A menu item on the native item structure iblDDSItemStructure (whose reference it takes
+		/// over), with its message string, display qualifier, bit mask and the address of the data
+		/// element.
 		/// </summary>
-		internal unsafe TDDSMenuItem(IBLDDSItemStructure* pItem, System.String MenuItemString, E_DD_N_ITEM_DISPLAY_QUALIFIER DisplayQualifier, System.UInt32 ulBitMask, TDDSAddress ReferenceAddress) : base(pItem)
+		internal unsafe TDDSMenuItem(IBLDDSItemStructure* iblDDSItemStructure, System.String MenuItemString, E_DD_N_ITEM_DISPLAY_QUALIFIER DisplayQualifier, System.UInt32 ulBitMask, TDDSAddress ReferenceAddress) : base(iblDDSItemStructure)
 		{
 			_MenuItemString = MenuItemString;
 			_DisplayQualifier = DisplayQualifier;

@@ -9,9 +9,9 @@ namespace RENNELIX.LibraryManager
 		/// Takes over the reference to the native block cache and keeps whether it updates itself;
 		/// creates the observer the cache reports through and registers it with the cache.
 		/// </summary>
-		internal unsafe TPCBlockCache(IBLPCBlockCache* blockCache, bool updatingEnabled)
+		internal unsafe TPCBlockCache(IBLPCBlockCache* iblpcBlockCache, bool updatingEnabled)
 		{
-			this._iblpcBlockCache = blockCache;
+			this._iblpcBlockCache = iblpcBlockCache;
 			this._updatingEnabled = updatingEnabled;
 			this._tpcObserver = new TPCObserver();
 			this._iblBase = this._tpcObserver.GetBase();

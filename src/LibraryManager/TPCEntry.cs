@@ -8,7 +8,7 @@ namespace RENNELIX.LibraryManager
 		/// <summary>
 		/// Takes over the reference to the native cache entry and reads its values and address.
 		/// </summary>
-		internal unsafe TPCEntry(IBLPCEntry* pEntry)
+		internal unsafe TPCEntry(IBLPCEntry* iblPCEntry)
 		{
 			uint size = 0;
 			uint parameterId = 0;
@@ -17,14 +17,14 @@ namespace RENNELIX.LibraryManager
 			int ffType = 0;
 			IBLBase* address = null;
 			bool isHeadEntry = false;
-			this._iblPCEntry = pEntry;
-			pEntry->GetSize(&size);
-			pEntry->GetParameterId(&parameterId);
-			pEntry->GetNumberOfElements(&numberOfElements);
-			pEntry->GetItemType(&itemType);
-			pEntry->GetFFType(&ffType);
-			pEntry->GetAddress(&address);
-			pEntry->IsHeadEntry(&isHeadEntry);
+			this._iblPCEntry = iblPCEntry;
+			iblPCEntry->GetSize(&size);
+			iblPCEntry->GetParameterId(&parameterId);
+			iblPCEntry->GetNumberOfElements(&numberOfElements);
+			iblPCEntry->GetItemType(&itemType);
+			iblPCEntry->GetFFType(&ffType);
+			iblPCEntry->GetAddress(&address);
+			iblPCEntry->IsHeadEntry(&isHeadEntry);
 			this._uiSize = size;
 			this._uiParameterID = parameterId;
 			this._uiNumberOfElements = numberOfElements;

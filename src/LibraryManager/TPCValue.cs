@@ -8,9 +8,9 @@ namespace RENNELIX.LibraryManager
 		/// <summary>
 		/// Takes over the reference to the native cache value.
 		/// </summary>
-		internal unsafe TPCValue(IBLPCValue* pValue)
+		internal unsafe TPCValue(IBLPCValue* iblPCValue)
 		{
-			this._iblPCValue = pValue;
+			this._iblPCValue = iblPCValue;
 		}
 
 		private void DisposeManaged()

@@ -18,12 +18,7 @@ namespace RENNELIX
 
         internal uint GetSize(uint* pulSize)
         {
-            if (pulSize == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pulSize = (uint)_bytes.Length;
-            return (uint)TAPIError.Success;
+            return Copy((uint)_bytes.Length, pulSize);
         }
 
         /// <summary>

@@ -22,27 +22,27 @@ namespace RENNELIX
 
         /// <summary>
         /// Creates the FF device-info object; *ppDeviceInfo gets its interface with one reference.
-        /// Returns 3 for a null ppDeviceInfo, else 0.
+        /// Returns InvalidPointer for a null ppDeviceInfo, else Success.
         /// </summary>
         internal uint CreateFFDeviceInfo(IBLFFDeviceInfo** ppDeviceInfo)
         {
             if (ppDeviceInfo == null)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             *ppDeviceInfo = new FFDeviceInfo().Interface<IBLFFDeviceInfo>();
-            return 0;
+            return (uint)TAPIError.Success;
         }
 
         /// <summary>
-        /// Creates an HSE comm layer with the given id and HSE properties (read, not kept); returns 3
-        /// for a null pProperties or ppCommLayer, else 0.
+        /// Creates an HSE comm layer with the given id and HSE properties (read, not kept); returns
+        /// InvalidPointer for a null pProperties or ppCommLayer, else Success.
         /// </summary>
         internal uint CreateCommLayer(byte commLayerId, HseProperties* pProperties, IBLCommLayer4** ppCommLayer)
         {
             if (pProperties == null || ppCommLayer == null)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             return Create(new HseCommLayer(commLayerId, pProperties), ppCommLayer);
         }
@@ -185,17 +185,17 @@ namespace RENNELIX
 
         /// <summary>
         /// Gives the component the environment's values and writes its interface, with one
-        /// reference, to *ppInterface. Returns 3 for a null ppInterface, else 0.
+        /// reference, to *ppInterface. Returns InvalidPointer for a null ppInterface, else Success.
         /// </summary>
         private uint Create<T>(StackComponent component, T** ppInterface) where T : unmanaged
         {
             if (ppInterface == null)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             component.Environment = ReadEnvironment();
             *ppInterface = component.Interface<T>();
-            return 0;
+            return (uint)TAPIError.Success;
         }
 
         /// <summary>

@@ -41,22 +41,12 @@ namespace RENNELIX
 
         internal uint GetDeviceHandle(int* phDevice)
         {
-            if (phDevice == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *phDevice = _deviceHandle;
-            return (uint)TAPIError.Success;
+            return Copy(_deviceHandle, phDevice);
         }
 
         internal uint GetBlockCount(uint* pulCount)
         {
-            if (pulCount == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pulCount = (uint)_blocks.Count;
-            return (uint)TAPIError.Success;
+            return Copy((uint)_blocks.Count, pulCount);
         }
 
         internal uint GetBlock(uint ulIndex, int* phBlock, uint* pulBlockIndex, ushort* punProfile, ushort* punProfileRev)

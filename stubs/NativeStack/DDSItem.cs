@@ -5,7 +5,7 @@ namespace RENNELIX
 {
     /// <summary>
     /// A DD item of the stand-in stack. The name is a native copy that lives as long as the item;
-    /// an item without a name reports it as missing (status 3).
+    /// an item without a name reports it as missing (InvalidPointer).
     /// </summary>
     internal unsafe class DDSItem : StandInObject
     {

@@ -49,12 +49,7 @@ namespace RENNELIX
 
         internal uint GetChildCount(uint* pCount)
         {
-            if (pCount == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pCount = (uint)_children.Count;
-            return (uint)TAPIError.Success;
+            return Copy((uint)_children.Count, pCount);
         }
 
         internal uint GetChild(uint index, IBLDDSItemStructure** ppChild)
@@ -98,22 +93,12 @@ namespace RENNELIX
 
         internal uint GetItemType(int* pItemType)
         {
-            if (pItemType == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pItemType = (int)_itemType;
-            return (uint)TAPIError.Success;
+            return Copy((int)_itemType, pItemType);
         }
 
         internal uint GetBlockHandle(int* pBlockHandle)
         {
-            if (pBlockHandle == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pBlockHandle = _blockHandle;
-            return (uint)TAPIError.Success;
+            return Copy(_blockHandle, pBlockHandle);
         }
 
         internal uint GetAddress(IBLBase** ppAddress)

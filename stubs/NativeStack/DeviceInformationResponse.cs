@@ -48,22 +48,12 @@ namespace RENNELIX
 
         internal uint GetManufacturerId(uint* pManufacId)
         {
-            if (pManufacId == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pManufacId = _manufacturerId;
-            return (uint)TAPIError.Success;
+            return Copy(_manufacturerId, pManufacId);
         }
 
         internal uint GetDeviceType(ushort* pType)
         {
-            if (pType == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pType = _deviceType;
-            return (uint)TAPIError.Success;
+            return Copy(_deviceType, pType);
         }
 
         internal uint GetDeviceRevision(byte* pDevRev)
@@ -83,16 +73,6 @@ namespace RENNELIX
                 return (uint)TAPIError.InvalidPointer;
             }
             *ppErrors = new Enumerator(_errors).Interface<IBLEnumerator>();
-            return (uint)TAPIError.Success;
-        }
-
-        private static uint Copy(byte value, byte* pValue)
-        {
-            if (pValue == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pValue = value;
             return (uint)TAPIError.Success;
         }
     }

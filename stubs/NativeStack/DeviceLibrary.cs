@@ -21,7 +21,7 @@ namespace RENNELIX
         /// profile revision and tag), all read through their getters (the objects are not kept).
         /// *ppDevice gets the device query with one reference. Reports an information (code 0)
         /// naming the handle, the identification, the address (when given), the number of blocks
-        /// and whether online was asked. Returns 3 for a null pDevIdent or ppDevice, else 0:
+        /// and whether online was asked. Returns InvalidPointer for a null pDevIdent or ppDevice, else Success:
         /// without device descriptions every identification is accepted.
         /// </summary>
         internal uint GetDeviceInstance(IBLBase* pDevIdent, IBLBase* pAddress, uint ulBlockConnInfoCount, IBLBase** ppBlockConnInfo, byte bOnline, IBLDDSDeviceQuery3** ppDevice)

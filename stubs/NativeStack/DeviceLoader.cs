@@ -20,17 +20,18 @@ namespace RENNELIX
 
         /// <summary>
         /// Takes the options and retries of the given loader properties object, read through its
-        /// getters (the object itself is not kept). Returns 3 for a null pProperties, else 0.
+        /// getters (the object itself is not kept). Returns InvalidPointer for a null pProperties,
+        /// else Success.
         /// </summary>
         internal uint SetLoaderProperties(IBLBase* pProperties)
         {
             if (pProperties == null)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             Option = Module1.GetOption((LoaderProperties*)pProperties);
             Retries = Module1.GetRetries((LoaderProperties*)pProperties);
-            return 0;
+            return (uint)TAPIError.Success;
         }
     }
 }

@@ -1,15 +1,12 @@
 // Stands in for the native fieldbus stack: what its library manager keeps about a device type
 // (behind IBLLMDevicePersistence). It reads no files: it holds the values it was created with.
 
-using System;
-using System.Runtime.InteropServices;
-
 namespace RENNELIX
 {
     /// <summary>
     /// A device type's identification and file paths, as the stand-in library manager gives them.
-    /// The paths are kept as native UTF-8 strings and handed out with the library's own
-    /// two-call copy (Module1.CopyString).
+    /// The paths are native copies that live as long as the object, handed out with the library's
+    /// own two-call copy (Module1.CopyString).
     /// </summary>
     internal unsafe class DevicePersistence : StandInObject
     {
@@ -25,7 +22,7 @@ namespace RENNELIX
         private sbyte* _xmlDDFilePath;
 
         /// <summary>
-        /// Holds the given values; a null path is reported as missing (status 3).
+        /// Holds the given values; a null path is reported as missing (InvalidPointer).
         /// </summary>
         internal DevicePersistence(uint manufacturerId, ushort deviceType, byte deviceRevision, byte ddRevision, byte cffRevision,
             string capabilityFilePath, string ddBinaryFilePath, string ddSymbolFilePath, string xmlCapabilityFilePath, string xmlDDFilePath)
@@ -35,11 +32,11 @@ namespace RENNELIX
             _deviceRevision = deviceRevision;
             _ddRevision = ddRevision;
             _cffRevision = cffRevision;
-            _capabilityFilePath = (sbyte*)Marshal.StringToCoTaskMemUTF8(capabilityFilePath);
-            _ddBinaryFilePath = (sbyte*)Marshal.StringToCoTaskMemUTF8(ddBinaryFilePath);
-            _ddSymbolFilePath = (sbyte*)Marshal.StringToCoTaskMemUTF8(ddSymbolFilePath);
-            _xmlCapabilityFilePath = (sbyte*)Marshal.StringToCoTaskMemUTF8(xmlCapabilityFilePath);
-            _xmlDDFilePath = (sbyte*)Marshal.StringToCoTaskMemUTF8(xmlDDFilePath);
+            _capabilityFilePath = Module1.NewString(capabilityFilePath);
+            _ddBinaryFilePath = Module1.NewString(ddBinaryFilePath);
+            _ddSymbolFilePath = Module1.NewString(ddSymbolFilePath);
+            _xmlCapabilityFilePath = Module1.NewString(xmlCapabilityFilePath);
+            _xmlDDFilePath = Module1.NewString(xmlDDFilePath);
         }
 
         internal uint GetDeviceIdentification(uint* pManufacId, ushort* pDevType, byte* pDevRev, byte* pDDRev, byte* pCFFRev)
@@ -86,11 +83,11 @@ namespace RENNELIX
         /// </summary>
         protected override void Destroy()
         {
-            Marshal.FreeCoTaskMem((IntPtr)_capabilityFilePath);
-            Marshal.FreeCoTaskMem((IntPtr)_ddBinaryFilePath);
-            Marshal.FreeCoTaskMem((IntPtr)_ddSymbolFilePath);
-            Marshal.FreeCoTaskMem((IntPtr)_xmlCapabilityFilePath);
-            Marshal.FreeCoTaskMem((IntPtr)_xmlDDFilePath);
+            Module1.delete(_capabilityFilePath);
+            Module1.delete(_ddBinaryFilePath);
+            Module1.delete(_ddSymbolFilePath);
+            Module1.delete(_xmlCapabilityFilePath);
+            Module1.delete(_xmlDDFilePath);
             _capabilityFilePath = null;
             _ddBinaryFilePath = null;
             _ddSymbolFilePath = null;

@@ -20,12 +20,7 @@ namespace RENNELIX
 
         internal uint GetCount(uint* pulCount)
         {
-            if (pulCount == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pulCount = (uint)_items.Count;
-            return (uint)TAPIError.Success;
+            return Copy((uint)_items.Count, pulCount);
         }
 
         internal uint GetItem(uint ulIndex, IBLBase** ppItem)

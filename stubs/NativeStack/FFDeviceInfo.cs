@@ -1,63 +1,64 @@
-// Stands in for the native fieldbus stack: the FF device-info object behind IBLFFDeviceInfo.
+// Stands in for the native fieldbus stack: the FF device-info object behind IBLFFDeviceInfo. It
+// reads no device description: it creates the converter's objects.
 
 namespace RENNELIX
 {
     /// <summary>
     /// The stand-in stack's FF device-info object. It creates the marshaller, unmarshaller, type
-    /// information and error decoder of an FF converter; it reads no device description.
+    /// information and error decoder of an FF converter.
     /// </summary>
     internal unsafe class FFDeviceInfo : StandInObject
     {
         /// <summary>
-        /// Creates a marshaller; returns 3 for a null ppMarshal, else 0.
+        /// Creates a marshaller; returns InvalidPointer for a null ppMarshal, else Success.
         /// </summary>
         internal uint CreateMarshal(IBLMarshal** ppMarshal)
         {
             if (ppMarshal == null)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             *ppMarshal = new FFMarshaller().Interface<IBLMarshal>();
-            return 0;
+            return (uint)TAPIError.Success;
         }
 
         /// <summary>
-        /// Creates an unmarshaller; returns 3 for a null ppUnmarshal, else 0.
+        /// Creates an unmarshaller; returns InvalidPointer for a null ppUnmarshal, else Success.
         /// </summary>
         internal uint CreateUnmarshal(IBLUnmarshal** ppUnmarshal)
         {
             if (ppUnmarshal == null)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             *ppUnmarshal = new FFUnmarshaller().Interface<IBLUnmarshal>();
-            return 0;
+            return (uint)TAPIError.Success;
         }
 
         /// <summary>
-        /// Creates the type information object; returns 3 for a null ppTypeInfo, else 0.
+        /// Creates the type information object; returns InvalidPointer for a null ppTypeInfo, else Success.
         /// </summary>
         internal uint CreateTypeInfo(IBLFFTypeInfo** ppTypeInfo)
         {
             if (ppTypeInfo == null)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             *ppTypeInfo = new FFTypeInfo().Interface<IBLFFTypeInfo>();
-            return 0;
+            return (uint)TAPIError.Success;
         }
 
         /// <summary>
-        /// Creates the error decoder; returns 3 for a null ppErrorDecode, else 0.
+        /// Creates the error decoder; returns InvalidPointer for a null ppErrorDecode, else Success.
         /// </summary>
         internal uint CreateErrorDecode(IBLFFErrorDecode** ppErrorDecode)
         {
             if (ppErrorDecode == null)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             *ppErrorDecode = new FFErrorDecoder().Interface<IBLFFErrorDecode>();
-            return 0;
+            return (uint)TAPIError.Success;
         }
     }
 }

@@ -42,16 +42,6 @@ namespace RENNELIX
             return Module1.CopyString(_additionalDescription, pszOut, pSize);
         }
 
-        private static uint Copy(byte value, byte* pValue)
-        {
-            if (pValue == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pValue = value;
-            return (uint)TAPIError.Success;
-        }
-
         protected override void Destroy()
         {
             Module1.delete(_additionalDescription);

@@ -14,52 +14,52 @@ namespace RENNELIX
         private uint _size;
 
         /// <summary>
-        /// Drops the wire bytes collected so far. Returns 0.
+        /// Drops the wire bytes collected so far. Returns Success.
         /// </summary>
         internal uint Reset()
         {
             NativeMemory.Free(_buffer);
             _buffer = null;
             _size = 0;
-            return 0;
+            return (uint)TAPIError.Success;
         }
 
         /// <summary>
         /// Appends the wire form of the value of FF type typeCode held in host form in the size
-        /// bytes at pData. Returns 4 for an unknown type code or a size that is not the type's, 3
-        /// for a null pData, else 0.
+        /// bytes at pData. Returns InvalidArgument for an unknown type code or a size that is not the
+        /// type's, InvalidPointer for a null pData, else Success.
         /// </summary>
         internal uint Marshal(int typeCode, byte* pData, uint size)
         {
             int typeSize = FFWireFormat.SizeOf(typeCode);
             if (typeSize < 0 || (typeSize > 0 && size != (uint)typeSize))
             {
-                return 4;
+                return (uint)TAPIError.InvalidArgument;
             }
             if (pData == null && size != 0)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             _buffer = (byte*)NativeMemory.Realloc(_buffer, _size + size);
             FFWireFormat.Convert(typeCode, pData, _buffer + _size, size);
             _size += size;
-            return 0;
+            return (uint)TAPIError.Success;
         }
 
         /// <summary>
         /// Gives the wire bytes collected since the last Reset: *ppData points to them (valid until
-        /// the next Reset or Marshal) and *pSize is their count. Returns 3 for a null argument, else
-        /// 0.
+        /// the next Reset or Marshal) and *pSize is their count. Returns InvalidPointer for a null
+        /// argument, else Success.
         /// </summary>
         internal uint GetBuffer(byte** ppData, uint* pSize)
         {
             if (ppData == null || pSize == null)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             *ppData = _buffer;
             *pSize = _size;
-            return 0;
+            return (uint)TAPIError.Success;
         }
 
         protected override void Destroy()

@@ -19,13 +19,13 @@ namespace RENNELIX
         private byte* _value;
 
         /// <summary>
-        /// Sets the wire bytes to read: size bytes at pData. Returns 0.
+        /// Sets the wire bytes to read: size bytes at pData. Returns Success.
         /// </summary>
         internal uint SetBuffer(byte* pData, uint size)
         {
             _wire = pData;
             _wireSize = size;
-            return 0;
+            return (uint)TAPIError.Success;
         }
 
         /// <summary>
@@ -33,25 +33,25 @@ namespace RENNELIX
         /// *ppValue points to it (valid until the next Unmarshal) and *pSize is its size. length is
         /// the size of the host value for the types whose size the caller gives: the bit string's
         /// width, the octet string's length, and for a visible string its characters plus a
-        /// terminating zero. Returns 3 for a null argument, 4 for an unknown type code, a zero
-        /// visible string length or too few wire bytes, else 0.
+        /// terminating zero. Returns InvalidPointer for a null argument, InvalidArgument for an
+        /// unknown type code, a zero visible string length or too few wire bytes, else Success.
         /// </summary>
         internal uint Unmarshal(int typeCode, uint length, byte** ppValue, uint* pSize)
         {
             if (ppValue == null || pSize == null)
             {
-                return 3;
+                return (uint)TAPIError.InvalidPointer;
             }
             int typeSize = FFWireFormat.SizeOf(typeCode);
             if (typeSize < 0 || (typeCode == FFWireFormat.VisibleString && length == 0))
             {
-                return 4;
+                return (uint)TAPIError.InvalidArgument;
             }
             uint size = typeSize > 0 ? (uint)typeSize : length;
             uint wireSize = typeCode == FFWireFormat.VisibleString ? size - 1 : size;
             if (wireSize > _wireSize)
             {
-                return 4;
+                return (uint)TAPIError.InvalidArgument;
             }
             _value = (byte*)NativeMemory.Realloc(_value, size == 0 ? 1 : size);
             FFWireFormat.Convert(typeCode, _wire, _value, wireSize);
@@ -63,7 +63,7 @@ namespace RENNELIX
             _wireSize -= wireSize;
             *ppValue = _value;
             *pSize = size;
-            return 0;
+            return (uint)TAPIError.Success;
         }
 
         protected override void Destroy()

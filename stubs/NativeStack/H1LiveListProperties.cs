@@ -23,32 +23,17 @@ namespace RENNELIX
 
         internal uint GetHandle(ushort* punHandle)
         {
-            if (punHandle == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *punHandle = _handle;
-            return (uint)TAPIError.Success;
+            return Copy(_handle, punHandle);
         }
 
         internal uint GetNode(byte* puchNode)
         {
-            if (puchNode == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *puchNode = _node;
-            return (uint)TAPIError.Success;
+            return Copy(_node, puchNode);
         }
 
         internal uint GetState(E_LIVELIST_H1_DEVICE_STATE* pState)
         {
-            if (pState == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pState = _state;
-            return (uint)TAPIError.Success;
+            return Copy(_state, pState);
         }
     }
 }

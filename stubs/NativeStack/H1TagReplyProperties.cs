@@ -31,12 +31,7 @@ namespace RENNELIX
 
         internal uint GetQueryType(H1CL_QUERY_TYPE* pQueryType)
         {
-            if (pQueryType == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pQueryType = _queryType;
-            return (uint)TAPIError.Success;
+            return Copy(_queryType, pQueryType);
         }
 
         internal uint GetDeviceId(sbyte* pszDeviceId)
@@ -52,52 +47,27 @@ namespace RENNELIX
 
         internal uint GetNode(byte* puchNode)
         {
-            if (puchNode == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *puchNode = _node;
-            return (uint)TAPIError.Success;
+            return Copy(_node, puchNode);
         }
 
         internal uint GetVfdReference(uint* pulVfdReference)
         {
-            if (pulVfdReference == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pulVfdReference = _vfdReference;
-            return (uint)TAPIError.Success;
+            return Copy(_vfdReference, pulVfdReference);
         }
 
         internal uint GetOdVersion(ushort* punOdVersion)
         {
-            if (punOdVersion == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *punOdVersion = _odVersion;
-            return (uint)TAPIError.Success;
+            return Copy(_odVersion, punOdVersion);
         }
 
         internal uint GetIndex(uint* pulIndex)
         {
-            if (pulIndex == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pulIndex = _index;
-            return (uint)TAPIError.Success;
+            return Copy(_index, pulIndex);
         }
 
         internal uint GetSelectorCount(ushort* punCount)
         {
-            if (punCount == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *punCount = (ushort)_selectors.Length;
-            return (uint)TAPIError.Success;
+            return Copy((ushort)_selectors.Length, punCount);
         }
 
         internal uint GetSelector(ushort unIndex, ushort* punSelector)

@@ -66,16 +66,12 @@ namespace RENNELIX
         internal uint Handle { get; }
 
         /// <summary>
-        /// Writes the comm layer's handle to *phCLHandle. Returns 3 for a null phCLHandle, else 0.
+        /// Writes the comm layer's handle to *phCLHandle. Returns InvalidPointer for a null
+        /// phCLHandle, else Success.
         /// </summary>
         internal uint GetHandle(uint* phCLHandle)
         {
-            if (phCLHandle == null)
-            {
-                return 3;
-            }
-            *phCLHandle = Handle;
-            return 0;
+            return Copy(Handle, phCLHandle);
         }
     }
 }

@@ -1,4 +1,6 @@
-// Stands in for the native fieldbus stack: interface IBLDeviceInformationResponse.
+// Stands in for the native fieldbus stack: the interface of the device information response it
+// hands to the device information callback (no interface name for it appears in the library;
+// named here).
 
 namespace RENNELIX
 {

@@ -1,4 +1,6 @@
-// Stands in for the native fieldbus stack: interface IBLH1LiveListProperties.
+// Stands in for the native fieldbus stack: the interface of the live-list change properties it
+// hands to the H1 comm layer callback (no interface name for them appears in the library; named
+// here).
 
 using RENNELIX.CommLayerH1;
 

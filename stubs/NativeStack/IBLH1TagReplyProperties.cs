@@ -1,4 +1,5 @@
-// Stands in for the native fieldbus stack: interface IBLH1TagReplyProperties.
+// Stands in for the native fieldbus stack: the interface of the tag reply properties it hands to
+// the H1 comm layer callback (no interface name for them appears in the library; named here).
 
 namespace RENNELIX
 {

@@ -1,4 +1,5 @@
-// Stands in for the native fieldbus stack: interface IBLLiveListEntry.
+// Stands in for the native fieldbus stack: the interface of the live-list entries it hands to the
+// live list observer (no interface name for them appears in the library; named here).
 
 namespace RENNELIX
 {

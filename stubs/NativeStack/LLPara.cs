@@ -42,22 +42,12 @@ namespace RENNELIX
 
         internal uint GetFilter(uint* pulFilter)
         {
-            if (pulFilter == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pulFilter = _filter;
-            return (uint)TAPIError.Success;
+            return Copy(_filter, pulFilter);
         }
 
         internal uint GetError(byte* puchError)
         {
-            if (puchError == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *puchError = _error;
-            return (uint)TAPIError.Success;
+            return Copy(_error, puchError);
         }
 
         internal uint GetErrorInfo(IBLFFErrorInfo** ppErrorInfo)

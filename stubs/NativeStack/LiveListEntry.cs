@@ -55,12 +55,7 @@ namespace RENNELIX
 
         internal uint GetItemType(uint* pulItemType)
         {
-            if (pulItemType == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pulItemType = (uint)_itemType;
-            return (uint)TAPIError.Success;
+            return Copy((uint)_itemType, pulItemType);
         }
 
         internal uint GetUniqueIds(uint* pulOldUniqueId, uint* pulNewUniqueId)
@@ -100,12 +95,7 @@ namespace RENNELIX
 
         internal uint GetLinkNumber(uint* pulLinkNumber)
         {
-            if (pulLinkNumber == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pulLinkNumber = _linkNumber;
-            return (uint)TAPIError.Success;
+            return Copy(_linkNumber, pulLinkNumber);
         }
     }
 }

@@ -72,16 +72,6 @@ namespace RENNELIX
             return Copy(_isHeadEntry, pbIsHeadEntry);
         }
 
-        private static uint Copy<T>(T value, T* pValue) where T : unmanaged
-        {
-            if (pValue == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pValue = value;
-            return (uint)TAPIError.Success;
-        }
-
         protected override void Destroy()
         {
             Module1.Release(_address);

@@ -38,12 +38,7 @@ namespace RENNELIX
 
         internal uint GetCount(uint* pulCount)
         {
-            if (pulCount == null)
-            {
-                return (uint)TAPIError.InvalidPointer;
-            }
-            *pulCount = (uint)_fields.Count;
-            return (uint)TAPIError.Success;
+            return Copy((uint)_fields.Count, pulCount);
         }
 
         internal uint GetField(uint ulIndex, int* piFFType, uint* pulSize, sbyte** ppszName, byte** ppData)

@@ -1,5 +1,5 @@
 // Stands in for the native fieldbus stack: a component that keeps the listeners registered with it
-// and the environment it was created under.
+// and the environment it was created under. It talks to no device.
 
 using System.Collections.Generic;
 
@@ -7,8 +7,9 @@ namespace RENNELIX
 {
     /// <summary>
     /// A component of the stand-in stack. It keeps the listener interfaces (the IBLBase* of the
-    /// library's callback objects) registered with it, in registration order; the component reports
-    /// through them.
+    /// library's callback objects) registered with it, in registration order, borrowed (no
+    /// reference is taken: the library removes a listener before it frees it); the component
+    /// reports through them.
     /// </summary>
     internal unsafe class StackComponent : StandInObject
     {

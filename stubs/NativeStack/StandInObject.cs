@@ -65,5 +65,19 @@ namespace RENNELIX
         protected virtual void Destroy()
         {
         }
+
+        /// <summary>
+        /// Writes value to *pValue, as the getters of the stand-in's objects do. Returns
+        /// InvalidPointer for a null pValue, else Success.
+        /// </summary>
+        protected static uint Copy<T>(T value, T* pValue) where T : unmanaged
+        {
+            if (pValue == null)
+            {
+                return (uint)TAPIError.InvalidPointer;
+            }
+            *pValue = value;
+            return (uint)TAPIError.Success;
+        }
     }
 }

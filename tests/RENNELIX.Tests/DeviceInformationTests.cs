@@ -44,11 +44,9 @@ namespace RENNELIX.Tests
             var received = new List<TLiveListEvent>();
             notifier.DeviceInformationNotificationEvent += received.Add;
             var callback = (TDeviceInformationCallback*)notifier.GetBase();
-            var response = new DeviceInformationResponse(0, 0, 0, 0, 0, 0, 0).Interface<IBLBase>();
 
             Module1.Reset(callback);
-            Module1.OnDeviceInformation(callback, 1, 0, null, 0, response, 0);
-            response->Release();
+            Module1.OnDeviceInformation(callback, 1, 0, null, 0, null, 0);
             notifier.Dispose();
             notifier.Dispose();
 

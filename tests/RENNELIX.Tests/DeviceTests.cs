@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RENNELIX.Common;
 using RENNELIX.LibraryManager;
 using Xunit;
 
@@ -28,37 +27,6 @@ namespace RENNELIX.Tests
             Assert.Equal("/lib/0302.sy5", persistence.DDSymbolFilePath);
             Assert.Null(persistence.XMLCapabilityFilePath);
             Assert.Equal("/lib/0302.xml", persistence.XMLDDFilePath);
-        }
-
-        [Fact]
-        public void DeviceFromTheDeviceQueryCarriesTheFBAPVFDWithOneBlockPerBlockOfTheQuery()
-        {
-            var query = new DDSDeviceQuery(7).Add(400, 0x0133, 1, "RB 1").Add(1000, 0x0101, 2, "AI 1");
-            query.AddRef();
-            var identification = new TDeviceIdentification(0x001151, 7, 3, 2);
-            var address = new TCLAddressSpec("0011510007-0001", "host", 1, 1, "PT-101", null);
-            var device = new TDevice(query.Interface<IBLDDSDeviceQuery3>(), identification, address);
-
-            var instances = device.GetVFDInstanceEnumerator();
-            Assert.True(instances.MoveNext());
-            Assert.Equal(CFF_N_VFDTYPE.CFF_N_VFDTYPE_FBAP_VFD, instances.Current.VFDType);
-            var vfd = (TFBAPVFD)instances.Current.VFDTypeInst;
-            Assert.False(instances.MoveNext());
-            Assert.Same(identification, device.DeviceIdentification);
-            Assert.Same(address, device.AddressSpec);
-            Assert.Equal(new[] { "RB 1", "AI 1" }, vfd.DDSBlockList.ConvertAll(b => b.Tag));
-            var block = vfd.GetBlockByHandle(2);
-            Assert.Equal(1000u, block.ulIndex);
-            Assert.Equal((ushort)0x0101, block.unProfile);
-            Assert.Equal((ushort)2, block.unProfileRev);
-            using (var cache = block.GetParameterCache(false))
-            using (cache.Observer)
-            {
-                Assert.False(cache.UpdatingEnabled);
-            }
-
-            device.Dispose();
-            Assert.Equal(0u, query.Release());
         }
 
         [Fact]

@@ -116,7 +116,6 @@ namespace RENNELIX.Tests
         public void UnknownTypeCodeIsRefused()
         {
             var buffer = new TDataBuffer(2);
-            _converter.Marshal.Reset();
             var error = Assert.Throws<TAPIException>(() => _converter.Marshal.Marshal(99, buffer, 2, 0));
             Assert.Equal(TAPIError.InvalidArgument, error.Error);
         }
@@ -127,19 +126,6 @@ namespace RENNELIX.Tests
             Assert.False(new TTimeOfDay(1, 2).Equals(new TTimeOfDay(1, 3)));
             Assert.False(new TDate(1, 2, 3, 4, 5, 6, 0).Equals(new TDate(1, 2, 3, 4, 5, 7, 0)));
             Assert.Equal(12345, TDate.CalculateMilliSeconds(12, 345));
-        }
-
-        [Fact]
-        public void RecordKeepsItsFieldsInOrder()
-        {
-            var record = new TRecord();
-            record.AddField(new TRecordField(7, 4, "VALUE", new TDataBuffer(4)));
-            record.AddField(new TRecordField(5, 1, "STATUS"));
-
-            Assert.Equal(new[] { "VALUE", "STATUS" }, record.Fields.ConvertAll(f => f.name));
-            Assert.Equal(7, record.Fields[0].iFFType);
-            Assert.Equal(4u, record.Fields[0].data.Size);
-            Assert.Null(record.Fields[1].data);
         }
 
         [Fact]

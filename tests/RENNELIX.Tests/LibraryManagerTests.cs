@@ -25,11 +25,17 @@ namespace RENNELIX.Tests
             Assert.Same(address, device.AddressSpec);
             var enumerator = device.GetVFDInstanceEnumerator();
             Assert.True(enumerator.MoveNext());
+            Assert.Equal(CFF_N_VFDTYPE.CFF_N_VFDTYPE_FBAP_VFD, enumerator.Current.VFDType);
             var vfd = (TFBAPVFD)enumerator.Current.VFDTypeInst;
             Assert.Equal(new object[] { "AI1", 400u, (ushort)0x0101, (ushort)1 },
                 new object[] { vfd.DDSBlockList[0].Tag, vfd.DDSBlockList[0].ulIndex, vfd.DDSBlockList[0].unProfile, vfd.DDSBlockList[0].unProfileRev });
             Assert.Equal(new object[] { "PID1", 600u, (ushort)0x0108, (ushort)2 },
                 new object[] { vfd.DDSBlockList[1].Tag, vfd.DDSBlockList[1].ulIndex, vfd.DDSBlockList[1].unProfile, vfd.DDSBlockList[1].unProfileRev });
+            using (var cache = vfd.DDSBlockList[1].GetParameterCache(false))
+            using (cache.Observer)
+            {
+                Assert.False(cache.UpdatingEnabled);
+            }
             var message = Assert.Single(messages);
             Assert.Equal(TCITMessageCategory.informational, message.Category);
             Assert.EndsWith(": manufacturer 0x1E6D11, type 0x0008, revision 3, DD revision 1, link 3 node 20, 2 blocks, online", message.Description);

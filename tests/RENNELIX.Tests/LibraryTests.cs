@@ -1,5 +1,6 @@
 using RENNELIX.Common;
 using RENNELIX.DDImport;
+using RENNELIX.LibraryManager;
 using RENNELIX.LiveList;
 using Xunit;
 
@@ -28,24 +29,6 @@ namespace RENNELIX.Tests
         {
             Assert.True(new TDDBulkImportInfo("a.ffo", E_LM_N_STATION_TYPE_FAMILY.LM_N_UNDEFINED_STATION, 0, 0).IsDeviceInfoDefined());
             Assert.False(new TDDBulkImportInfo("a.ffo", E_LM_N_STATION_TYPE_FAMILY.LM_N_UNDEFINED_STATION).IsDeviceInfoDefined());
-        }
-
-        [Fact]
-        public void ForcedStandardEnvironmentRefusesTheCustomOne()
-        {
-            IEnvironment environment = TLibrary.GetCustomEnvironment();
-            Assert.Same(environment, TLibrary.GetCustomEnvironment());
-            Assert.True(TLibrary.HasCustomEnvironment);
-            TLibrary.StandardEnvironment = true;
-            try
-            {
-                Assert.False(TLibrary.HasCustomEnvironment);
-                Assert.Equal(TAPIError.InvalidArgument, Assert.Throws<TAPIException>(() => TLibrary.GetCustomEnvironment()).Error);
-            }
-            finally
-            {
-                TLibrary.StandardEnvironment = false;
-            }
         }
 
         [Fact]

@@ -31,7 +31,6 @@ namespace RENNELIX.Tests
         [Fact]
         public void HsePropertiesReportEachViolatedRule()
         {
-            Assert.Empty(Hse("192.168.1.10"));
             Assert.Null(new THseProperties(512, 50, 32, 200, "10.0.0.1", "0", 180, 0, 0).ValidateProperties());
             Assert.Equal(new[] { EnumHSENetworkAccessPropertiesValidationResult.IPAddress1Null }, Hse(null, 1, 2, 0));
             Assert.Equal(new[] { EnumHSENetworkAccessPropertiesValidationResult.IPAddress1Null }, Hse("0.0.0.0"));

@@ -1,4 +1,4 @@
-namespace RENNELIX
+namespace RENNELIX.LibraryManager
 {
     /// <summary>
     /// Library manager station type family.
