@@ -126,6 +126,18 @@ namespace RENNELIX.Tests
             Assert.False(new TTimeOfDay(1, 2).Equals(new TTimeOfDay(1, 3)));
             Assert.False(new TDate(1, 2, 3, 4, 5, 6, 0).Equals(new TDate(1, 2, 3, 4, 5, 7, 0)));
             Assert.Equal(12345, TDate.CalculateMilliSeconds(12, 345));
+            Assert.Equal(TAPIError.InvalidArgument, Assert.Throws<TAPIException>(() => TDate.CalculateMilliSeconds(60, 0)).Error);
+        }
+
+        [Fact]
+        public void RecordKeepsItsFieldsInOrderAndIgnoresNull()
+        {
+            var record = new TRecord();
+            record.AddField(new TRecordField(7, 4, "VALUE"));
+            record.AddField(null);
+            record.AddField(new TRecordField(5, 1, "STATUS"));
+
+            Assert.Equal(new[] { "VALUE", "STATUS" }, record.Fields.ConvertAll(f => f.name));
         }
 
         [Fact]
