@@ -982,9 +982,6 @@ namespace RENNELIX
 			}
 		}
 
-		// don't write a destructor - may interfere with automatic type De/Construction
-		// handled by Dispose-Pattern in the Base-Class
-
 		// Misc
 		protected unsafe void CreateBuffer( uint size )
 		{
@@ -1027,6 +1024,11 @@ namespace RENNELIX
 		// DisposePattern: Destructor deletes unmanaged resources; Dispose(bool explicit)
 		// does the work. The boolean flag should be considered as a flag meaning:
 		// "called from user"(true) or "called from runtime"(false)
+		~TDataBuffer()
+		{
+			Dispose(false);
+		}
+
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool explicitDisposing)
 		{
 			if (explicitDisposing)

@@ -18,6 +18,8 @@ namespace RENNELIX.Download
 
 		private unsafe IBLBase* _iblBase;
 
+		private unsafe IBLBase* _iblErrorCB;
+
 		private TCITDownload _download;
 
 		private TCITMessager _messager;
@@ -26,7 +28,7 @@ namespace RENNELIX.Download
 
 		/// <summary>
 		/// Gets the loader interface from the component factory, creates pDownload and Messager
-		/// and registers pDownload's callback object with the loader interface.
+		/// and registers pDownload's and the Messager's callback objects with the loader interface.
 		/// </summary>
 		public unsafe TDownload()
 		{
@@ -40,6 +42,13 @@ namespace RENNELIX.Download
 				throw new TAPIException((TAPIError)status);
 			}
 			this._hasListener = true;
+			IBLBase* errorCB = this._messager.GetBase();
+			status = this._iblLoader->AddListener(errorCB);
+			if (status != 0)
+			{
+				throw new TAPIException((TAPIError)status);
+			}
+			this._iblErrorCB = errorCB;
 		}
 
 		/// <summary>
@@ -67,12 +76,17 @@ namespace RENNELIX.Download
 		}
 
 		/// <summary>
-		/// Releases what the download holds, once: unregisters its listener from the loader
-		/// interface, disposes the difference builder, the messager and the TCITDownload, then
-		/// releases the loader interfaces.
+		/// Releases what the download holds, once: unregisters the messager's and its own listener
+		/// from the loader interface, disposes the difference builder, the messager and the
+		/// TCITDownload, then releases the loader interfaces.
 		/// </summary>
 		private unsafe void ReleaseUnmanaged()
 		{
+			if (this._iblErrorCB != null)
+			{
+				this._iblLoader->RemoveListener(this._iblErrorCB);
+				this._iblErrorCB = null;
+			}
 			if (this._hasListener)
 			{
 				this._iblLoader->RemoveListener(this._iblBase);

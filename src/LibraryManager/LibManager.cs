@@ -170,13 +170,12 @@ namespace RENNELIX.LibraryManager
 
         /// <summary>
         /// Asks the library manager interface for a device instance of devIdent, connected when
-        /// bOnline is true: the identification, the address and each block connection
+        /// bOnline is true, with its state-change and version-change notifiers registered when
+        /// registerNotifiers is true: the identification, the address and each block connection
         /// information of enumBlockConnInfo (when given) go to the stack as the library's
         /// DevIdentification, CLAddressSpec and BlockConnectionInfo objects, released once it has
         /// answered. A status other than Success is thrown as a TAPIException; otherwise the
         /// device query the stack gives becomes a TDevice with devIdent and address.
-        /// registerNotifiers is not passed on: no state-change or version-change notifier exists
-        /// to register.
         /// </summary>
         private unsafe TDevice
             GetDeviceInstance(TDeviceIdentification devIdent, TCLAddressSpec address,
@@ -202,7 +201,7 @@ namespace RENNELIX.LibraryManager
             {
                 fixed (IntPtr* pBlockConnInfo = ppBlockConnInfo)
                 {
-                    status = pLibMan->GetDeviceInstance((IBLBase*)pDevIdent, (IBLBase*)pAddress, (uint)ppBlockConnInfo.Length, (IBLBase**)pBlockConnInfo, (byte)(bOnline ? 1 : 0), &pDevice);
+                    status = pLibMan->GetDeviceInstance((IBLBase*)pDevIdent, (IBLBase*)pAddress, (uint)ppBlockConnInfo.Length, (IBLBase**)pBlockConnInfo, (byte)(bOnline ? 1 : 0), (byte)(registerNotifiers ? 1 : 0), &pDevice);
                 }
             }
             finally

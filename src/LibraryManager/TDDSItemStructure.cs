@@ -201,7 +201,7 @@ namespace RENNELIX.LibraryManager
 		/// Reads the name of a native item: first its size, then the string. Null when there is no
 		/// item or it has no name.
 		/// </summary>
-		private static unsafe string GetItemName(IBLDDSItem* item)
+		internal static unsafe string GetItemName(IBLDDSItem* item)
 		{
 			string name = null;
 			uint size = 0;

@@ -23,7 +23,7 @@ namespace RENNELIX.LibraryManager
 
         /// <summary>
         /// Takes over the reference to the native template parameter and reads its address, value,
-        /// parameter and item structure. The parameter's item type decides what is built: a record
+        /// parameter (with its name) and item structure. The parameter's item type decides what is built: a record
         /// member or an array element at the address's sub-index, else a simple variable. The
         /// block is looked up in fbapVFD when one is given, else taken from the parameter's parent.
         /// </summary>
@@ -42,7 +42,7 @@ namespace RENNELIX.LibraryManager
             iblTemplateParameter->GetValue(&value);
             this._value = new TPCValue(value);
             iblTemplateParameter->GetParameter(&parameter);
-            this._parameter = new TDDSParameter(this._address.BlockHandle, parameter);
+            this._parameter = new TDDSParameter(this._address.BlockHandle, parameter, TDDSItemStructure.GetItemName(parameter), null, null, 0, false, false);
             iblTemplateParameter->GetItemStructure(&itemStructure);
             paramStructure = new TDDSItemStructure(itemStructure);
 

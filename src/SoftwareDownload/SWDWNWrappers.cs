@@ -849,7 +849,7 @@ namespace RENNELIX.SoftwareDownload
 
             try
             {
-                _errorInfo = new TErrorInfo(pErrorInfo);
+                _errorInfo = pErrorInfo != null ? new TErrorInfo(pErrorInfo) : null;
                 _domainInfos = TNativeEnumerator.ToList<TDomainInfo>(pEnum, item => new TDomainInfo((IBLDomainInfo*)item));
                 _message = new TOnPrepare(ulSwDwnlID, ulResult, _errorInfo, _domainInfos);
                 Notify(_message);
@@ -981,7 +981,7 @@ namespace RENNELIX.SoftwareDownload
 
             try
             {
-                _errorInfo = new TErrorInfo(pErrorInfo);
+                _errorInfo = pErrorInfo != null ? new TErrorInfo(pErrorInfo) : null;
                 _message = new TOnCancel(ulSwDwnlID, ulResult, _errorInfo);
                 Notify(_message);
             }
@@ -1005,7 +1005,7 @@ namespace RENNELIX.SoftwareDownload
 
             try
             {
-                _errorInfo = new TErrorInfo(pErrorInfo);
+                _errorInfo = pErrorInfo != null ? new TErrorInfo(pErrorInfo) : null;
                 _message = new TOnFinish(ulSwDwnlID, ulResult, _errorInfo);
                 Notify(_message);
             }

@@ -13,6 +13,8 @@ namespace RENNELIX.SoftwareDownload {
 
 		private unsafe IBLBase* _iblBase;
 
+		private unsafe IBLBase* _iblErrorCB;
+
 		private Byte _commLayerId;
 
 		private bool _hasListener;
@@ -23,8 +25,8 @@ namespace RENNELIX.SoftwareDownload {
 
 		/// <summary>
 		/// Gets the software download interface from the component factory, creates
-		/// pSoftwareDownload and Messager and registers pSoftwareDownload's callback object with
-		/// the interface.
+		/// pSoftwareDownload and Messager and registers pSoftwareDownload's and the Messager's
+		/// callback objects with the interface.
 		/// </summary>
 		unsafe public TSoftwareDownload() {
 			_iblSoftwareDownload = CreateInterface<IBLSoftwareDownload>((factory, ppInterface) => factory->CreateSoftwareDownload(ppInterface));
@@ -36,6 +38,12 @@ namespace RENNELIX.SoftwareDownload {
 				throw new TAPIException((TAPIError)status);
 			}
 			_hasListener = true;
+			IBLBase* errorCB = _messager.GetBase();
+			status = _iblSoftwareDownload->AddListener(errorCB);
+			if (status != 0) {
+				throw new TAPIException((TAPIError)status);
+			}
+			_iblErrorCB = errorCB;
 		} //TSoftwareDownload
 
 		private void TSoftwareDownload_Cleanup() {
@@ -43,11 +51,15 @@ namespace RENNELIX.SoftwareDownload {
 		} //TSoftwareDownload_Cleanup
 
 		/// <summary>
-		/// Releases what the software download holds, once: unregisters its listener from the
-		/// software download interface, disposes the messager and the TCITSoftwareDownload, then
-		/// releases the interface.
+		/// Releases what the software download holds, once: unregisters the messager's and its own
+		/// listener from the software download interface, disposes the messager and the
+		/// TCITSoftwareDownload, then releases the interface.
 		/// </summary>
 		unsafe private void TCITSoftwareDownload_Cleanup_OwnObjects() {
+			if (_iblErrorCB != null) {
+				_iblSoftwareDownload->RemoveListener(_iblErrorCB);
+				_iblErrorCB = null;
+			}
 			if (_hasListener) {
 				_iblSoftwareDownload->RemoveListener(_iblBase);
 				_hasListener = false;

@@ -21,10 +21,11 @@ namespace RENNELIX
         /// profile revision and tag), all read through their getters (the objects are not kept).
         /// *ppDevice gets the device query with one reference. Reports an information (code 0)
         /// naming the handle, the identification, the address (when given), the number of blocks
-        /// and whether online was asked. Returns InvalidPointer for a null pDevIdent or ppDevice, else Success:
-        /// without device descriptions every identification is accepted.
+        /// and whether online and registered notifiers were asked (no notifier is simulated).
+        /// Returns InvalidPointer for a null pDevIdent or ppDevice, else Success: without device
+        /// descriptions every identification is accepted.
         /// </summary>
-        internal uint GetDeviceInstance(IBLBase* pDevIdent, IBLBase* pAddress, uint ulBlockConnInfoCount, IBLBase** ppBlockConnInfo, byte bOnline, IBLDDSDeviceQuery3** ppDevice)
+        internal uint GetDeviceInstance(IBLBase* pDevIdent, IBLBase* pAddress, uint ulBlockConnInfoCount, IBLBase** ppBlockConnInfo, byte bOnline, byte bRegisterNotifiers, IBLDDSDeviceQuery3** ppDevice)
         {
             if (pDevIdent == null || ppDevice == null)
             {
@@ -60,7 +61,8 @@ namespace RENNELIX
                 Module1.GetNode((CLAddressSpec*)pAddress, &node);
                 text += ", link " + linkId + " node " + node;
             }
-            text += ", " + ulBlockConnInfoCount + " blocks, " + (bOnline != 0 ? "online" : "offline");
+            text += ", " + ulBlockConnInfoCount + " blocks, " + (bOnline != 0 ? "online" : "offline")
+                + (bRegisterNotifiers != 0 ? ", notifiers registered" : ", no notifiers");
             *ppDevice = device.Interface<IBLDDSDeviceQuery3>();
             ReportInformation(0, "LibManager", text);
             return (uint)TAPIError.Success;

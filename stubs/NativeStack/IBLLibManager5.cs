@@ -29,11 +29,12 @@ namespace RENNELIX
         /// Gets a device instance (its device query, with one reference) for the given device
         /// identification (a DevIdentification), bus address (a CLAddressSpec, may be null) and
         /// block connection information (ulBlockConnInfoCount BlockConnectionInfo objects),
-        /// connected when bOnline is non-zero.
+        /// connected when bOnline is non-zero, with its state-change and version-change notifiers
+        /// registered when bRegisterNotifiers is non-zero.
         /// </summary>
-        public uint GetDeviceInstance(IBLBase* pDevIdent, IBLBase* pAddress, uint ulBlockConnInfoCount, IBLBase** ppBlockConnInfo, byte bOnline, IBLDDSDeviceQuery3** ppDevice)
+        public uint GetDeviceInstance(IBLBase* pDevIdent, IBLBase* pAddress, uint ulBlockConnInfoCount, IBLBase** ppBlockConnInfo, byte bOnline, byte bRegisterNotifiers, IBLDDSDeviceQuery3** ppDevice)
         {
-            return StandInObject.Of<DeviceLibrary>(_object).GetDeviceInstance(pDevIdent, pAddress, ulBlockConnInfoCount, ppBlockConnInfo, bOnline, ppDevice);
+            return StandInObject.Of<DeviceLibrary>(_object).GetDeviceInstance(pDevIdent, pAddress, ulBlockConnInfoCount, ppBlockConnInfo, bOnline, bRegisterNotifiers, ppDevice);
         }
     }
 }

@@ -174,38 +174,50 @@ namespace RENNELIX.Tests
         [Fact]
         public void DownloadHandsOptionsAndRetriesToTheLoader()
         {
-            var download = new TDownload();
-            var iface = download.GetLoaderInterface();
-            var stack = Stack.Hold<DeviceLoader>(iface);
-            var received = new List<object>();
-            download.pDownload.MessageEvent += n => received.Add(n);
+            using (var native = new Native())
+            {
+                var download = new TDownload();
+                var iface = download.GetLoaderInterface();
+                var stack = Stack.Hold<DeviceLoader>(iface);
+                var received = new List<object>();
+                var messages = new List<TCITMessage>();
+                download.pDownload.MessageEvent += n => received.Add(n);
+                download.Messager.MessageEvent += messages.Add;
 
-            download.Options = (DLD_OPTIONS)5;
-            download.ConnectRetries = 3;
-            Module1.OnDownloadStart((TIBLDownloadCallback*)Assert.Single(stack.Listeners));
+                download.Options = (DLD_OPTIONS)5;
+                download.ConnectRetries = 3;
+                Module1.OnDownloadStart((TIBLDownloadCallback*)stack.Listeners[0]);
+                Module1.OnInformation((TIBLErrorImpl*)stack.Listeners[1], 4, native.Str("DL"), native.Str("downloading"));
 
-            Assert.Equal(new uint[] { 5, 3 }, new[] { stack.Option, stack.Retries });
-            Assert.IsType<TDownloadStart>(Assert.Single(received));
-            Assert.NotNull(download.Messager);
-            download.Dispose();
-            Stack.AssertLetGo(stack, iface);
+                Assert.Equal(new uint[] { 5, 3 }, new[] { stack.Option, stack.Retries });
+                Assert.IsType<TDownloadStart>(Assert.Single(received));
+                Assert.Equal("downloading", Assert.Single(messages).Description);
+                download.Dispose();
+                Stack.AssertLetGo(stack, iface);
+            }
         }
 
         [Fact]
-        public void SoftwareDownloadRegistersItsNotifier()
+        public void SoftwareDownloadRegistersItsNotifierAndItsMessager()
         {
-            var softwareDownload = new TSoftwareDownload();
-            var iface = softwareDownload.GetSoftwareDownloadInterface();
-            var stack = Stack.Hold(iface);
-            var received = new List<CNotifier>();
-            softwareDownload.pSoftwareDownload.MessageEvent += received.Add;
+            using (var native = new Native())
+            {
+                var softwareDownload = new TSoftwareDownload();
+                var iface = softwareDownload.GetSoftwareDownloadInterface();
+                var stack = Stack.Hold(iface);
+                var received = new List<CNotifier>();
+                var messages = new List<TCITMessage>();
+                softwareDownload.pSoftwareDownload.MessageEvent += received.Add;
+                softwareDownload.Messager.MessageEvent += messages.Add;
 
-            Module1.OnSoftwareDownloadComplete((TIBLSoftwareDownloadCallback*)Assert.Single(stack.Listeners), 1, 0, 0, 0, 0);
+                Module1.OnSoftwareDownloadComplete((TIBLSoftwareDownloadCallback*)stack.Listeners[0], 1, 0, 0, 0, 0);
+                Module1.OnError((TIBLErrorImpl*)stack.Listeners[1], 5, native.Str("SWDL"), native.Str("no domain"));
 
-            Assert.IsType<TOnSoftwareDownloadComplete>(Assert.Single(received));
-            Assert.NotNull(softwareDownload.Messager);
-            softwareDownload.Dispose();
-            Stack.AssertLetGo(stack, iface);
+                Assert.IsType<TOnSoftwareDownloadComplete>(Assert.Single(received));
+                Assert.Equal("no domain", Assert.Single(messages).Description);
+                softwareDownload.Dispose();
+                Stack.AssertLetGo(stack, iface);
+            }
         }
 
         [Fact]

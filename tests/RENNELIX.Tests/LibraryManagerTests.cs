@@ -36,9 +36,13 @@ namespace RENNELIX.Tests
             {
                 Assert.False(cache.UpdatingEnabled);
             }
-            var message = Assert.Single(messages);
+            var message = messages[0];
             Assert.Equal(TCITMessageCategory.informational, message.Category);
-            Assert.EndsWith(": manufacturer 0x1E6D11, type 0x0008, revision 3, DD revision 1, link 3 node 20, 2 blocks, online", message.Description);
+            Assert.EndsWith(": manufacturer 0x1E6D11, type 0x0008, revision 3, DD revision 1, link 3 node 20, 2 blocks, online, notifiers registered", message.Description);
+            using (var device2 = manager.GetDeviceInstance2(identification, address, false, null))
+            {
+                Assert.EndsWith("node 20, 0 blocks, offline, no notifiers", messages[1].Description);
+            }
             device.Dispose();
             manager.Dispose();
             Stack.AssertLetGo(stack, iface);

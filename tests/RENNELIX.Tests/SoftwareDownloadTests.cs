@@ -53,6 +53,26 @@ namespace RENNELIX.Tests
         }
 
         [Fact]
+        public void SuccessWithoutErrorInfoReachesMessageEvent()
+        {
+            using (var download = new TCITSoftwareDownload())
+            {
+                var received = new List<CNotifier>();
+                download.MessageEvent += received.Add;
+                var callback = (TIBLSoftwareDownloadCallback*)download.GetBase();
+
+                Module1.OnPrepare(callback, 7, (uint)E_SW_DL_PREPARE_RESULT.MULTI_DOMAIN_DEVICE, null, null);
+                Module1.OnCancel(callback, 7, 0, null);
+                Module1.OnFinish(callback, 7, 0, null, null);
+
+                Assert.Equal(3, received.Count);
+                Assert.Null(Assert.IsType<TOnPrepare>(received[0]).ErrorInfo);
+                Assert.Null(Assert.IsType<TOnCancel>(received[1]).ErrorInfo);
+                Assert.Null(Assert.IsType<TOnFinish>(received[2]).ErrorInfo);
+            }
+        }
+
+        [Fact]
         public void ResetObjectIsSilentAndDisposeLetsGoOfIt()
         {
             var download = new TCITSoftwareDownload();

@@ -57,7 +57,7 @@ namespace RENNELIX.Tests
                 Assert.Equal("VALUE", parameter.MemberName);
                 Assert.NotNull(parameter.VariableType);
                 Assert.NotNull(parameter.Value);
-                Assert.NotNull(parameter.Parameter);
+                Assert.Equal("OUT", parameter.Parameter.Name);
                 Assert.Equal(5, parameter.Block.Handle);
             }
             Assert.Equal(TAPIError.InvalidArgument, Assert.Throws<TAPIException>(() => Build(param, new TDDSAddress(5, 0x2001, 3, 0), null)).Error);
