@@ -23,9 +23,10 @@ namespace RENNELIX.LibraryManager
 
         /// <summary>
         /// Takes over the reference to the native template parameter and reads its address, value,
-        /// parameter (with its name) and item structure. The parameter's item type decides what is built: a record
-        /// member or an array element at the address's sub-index, else a simple variable. The
-        /// block is looked up in fbapVFD when one is given, else taken from the parameter's parent.
+        /// parameter (with its name) and item structure. The parameter's item type decides what is
+        /// built: a record member or an array element at the address's sub-index, else a simple
+        /// variable. The block is looked up in fbapVFD when one is given, else taken from the
+        /// parameter's parent.
         /// </summary>
         internal unsafe TTemplateParameter(IBLTemplateParameter* iblTemplateParameter, TFBAPVFD fbapVFD)
         {
