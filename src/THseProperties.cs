@@ -320,8 +320,6 @@ namespace RENNELIX
                         }
 
                         if ((ipAddress1MostSignificantByte[0] & 0xFF) == 0xFF
-                        || (ipAddress1MostSignificantByte[1] & 0xFF) == 0xFF
-                        || (ipAddress1MostSignificantByte[2] & 0xFF) == 0xFF
                         || (ipAddress1MostSignificantByte[3] & 0xFF) == 0xFF)
                         {
                             vrIp1Broadcast = new THsePropertiesValidationResult(EnumHSENetworkAccessPropertiesValidationResult.IPAddress1Broadcast);

@@ -104,7 +104,7 @@ namespace RENNELIX.Upload {
 						if ((abParts[0] & 0XF0) == 0XE0) {
 							funcResult_ = UploadFilterValidationResult.InvalidIPMulticast;
 							return funcResult_;
-						} else if ((abParts[0] & 0XFF) == 0XFF || (abParts[1] & 0XFF) == 0XFF || (abParts[2] & 0XFF) == 0XFF || (abParts[3] & 0XFF) == 0XFF) {
+						} else if ((abParts[0] & 0XFF) == 0XFF || (abParts[3] & 0XFF) == 0XFF) {
 							funcResult_ = UploadFilterValidationResult.InvalidIPBroadcast;
 							return funcResult_;
 						}

@@ -35,7 +35,7 @@ namespace RENNELIX.Tests
             Assert.Equal(new[] { EnumHSENetworkAccessPropertiesValidationResult.IPAddress1Null }, Hse(null, 1, 2, 0));
             Assert.Equal(new[] { EnumHSENetworkAccessPropertiesValidationResult.IPAddress1Null }, Hse("0.0.0.0"));
             Assert.Equal(new[] { EnumHSENetworkAccessPropertiesValidationResult.IPAddress1Multicast }, Hse("224.0.0.1"));
-            Assert.Equal(new[] { EnumHSENetworkAccessPropertiesValidationResult.IPAddress1Broadcast }, Hse("10.0.255.1"));
+            Assert.Equal(new[] { EnumHSENetworkAccessPropertiesValidationResult.IPAddress1Broadcast }, Hse("10.0.0.255"));
             Assert.Equal(new[] { EnumHSENetworkAccessPropertiesValidationResult.IPAddressFormatException }, Hse("10.0.x.1"));
             Assert.Equal(new[] { EnumHSENetworkAccessPropertiesValidationResult.MaxDataSizeTooSmall, EnumHSENetworkAccessPropertiesValidationResult.InactiveCloseTimeOutOfRange },
                 Hse("10.0.0.1", 512, 600, 0));
@@ -98,7 +98,7 @@ namespace RENNELIX.Tests
             Assert.Equal(UploadFilterValidationResult.InvalidIPAddress, new TUploadFilter(UploadFilterType.IPAddress, "10.*.2.3").ValidateFilter());
             Assert.Equal(UploadFilterValidationResult.InvalidIPNull, new TUploadFilter(UploadFilterType.IPAddress, "0.0.0.0").ValidateFilter());
             Assert.Equal(UploadFilterValidationResult.InvalidIPMulticast, new TUploadFilter(UploadFilterType.IPAddress, "230.1.2.3").ValidateFilter());
-            Assert.Equal(UploadFilterValidationResult.InvalidIPBroadcast, new TUploadFilter(UploadFilterType.IPAddress, "10.1.255.3").ValidateFilter());
+            Assert.Equal(UploadFilterValidationResult.InvalidIPBroadcast, new TUploadFilter(UploadFilterType.IPAddress, "10.1.2.255").ValidateFilter());
             Assert.Equal(UploadFilterValidationResult.FilterTypeNotSupported, new TUploadFilter(UploadFilterType.LinkId, "1").ValidateFilter());
 
             var options = new TUploadOptions(UploadContent.All);
