@@ -80,42 +80,42 @@ internal partial class Module1
     /// <summary>
     /// Set once the per-process initialization has run.
     /// </summary>
-    internal static bool aho;
+    internal static bool perProcessInitialized;
 
     /// <summary>
     /// Set while per-process state exists that must be uninitialized.
     /// </summary>
-    internal static bool ahp;
+    internal static bool uninitializeRequired;
 
     /// <summary>
     /// Set once the native initialization has run.
     /// </summary>
-    internal static bool ahq;
+    internal static bool nativeInitialized;
 
     /// <summary>
     /// Set when this path owns the C runtime startup, so ExitCallback must run _cexit.
     /// </summary>
-    internal static bool ahz;
+    internal static bool ownsRuntimeStartup;
 
     /// <summary>
     /// The number of domains that have taken the language support; changed only with Interlocked.
     /// </summary>
-    internal static int ahr;
+    internal static int domainCount;
 
     /// <summary>
-    /// Capacity, in entries, of the process exit list from aie to aif.
+    /// Capacity, in entries, of the process exit list from __onexitbegin to __onexitend.
     /// </summary>
-    internal static uint aid;
+    internal static uint __exit_list_size;
 
     /// <summary>
     /// Begin of the process exit list, stored encoded.
     /// </summary>
-    internal static unsafe delegate*<void>* aie;
+    internal static unsafe delegate*<void>* __onexitbegin;
 
     /// <summary>
-    /// End of the process exit list, stored encoded like aie; equal to aie while the list is empty.
+    /// End of the process exit list, stored encoded like __onexitbegin; equal to __onexitbegin while the list is empty.
     /// </summary>
-    internal static unsafe delegate*<void>* aif;
+    internal static unsafe delegate*<void>* __onexitend;
 
     internal enum __enative_startup_state
     {
@@ -142,11 +142,11 @@ internal partial class Module1
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void cpe(string p0, Exception p1);
+    public static extern void ThrowModuleLoadException(string p0, Exception p1);
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void cpe(string p0);
+    public static extern void ThrowModuleLoadException(string p0);
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
@@ -154,11 +154,11 @@ internal partial class Module1
 
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void cpg(Exception p0, Exception p1);
+    public static extern void ThrowNestedModuleLoadException(Exception p0, Exception p1);
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MSVCR80", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    public static extern void cph(EventHandler p0);
+    public static extern void RegisterModuleUninitializer(EventHandler p0);
 
     [DllImport("MSVCRT", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
@@ -312,8 +312,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsInDllMain()
     {
-        var num = (__native_dllmain_reason != uint.MaxValue) ? 1 : 0;
-        return num != 0;
+        return __native_dllmain_reason != uint.MaxValue;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -335,8 +334,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsInVcclrit()
     {
-        var num = (__native_vcclrit_reason != uint.MaxValue) ? 1 : 0;
-        return num != 0;
+        return __native_vcclrit_reason != uint.MaxValue;
     }
 
     /// <summary>
@@ -347,18 +345,15 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsSafeForManagedCode()
     {
-        var num = (__native_dllmain_reason != uint.MaxValue) ? 1 : 0;
-        if (num == 0)
+        if (__native_dllmain_reason == uint.MaxValue)
         {
             return true;
         }
-        var num2 = (__native_vcclrit_reason != uint.MaxValue) ? 1 : 0;
-        if (num2 != 0)
+        if (__native_vcclrit_reason != uint.MaxValue)
         {
             return true;
         }
-        var num3 = (__native_dllmain_reason != 1 && __native_dllmain_reason != 0) ? 1 : 0;
-        return num3 != 0;
+        return __native_dllmain_reason != 1 && __native_dllmain_reason != 0;
     }
 
     /// <summary>
@@ -372,27 +367,26 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// True if the first condition holds and aho is still false, or if the second condition holds,
-    /// ahq is false and native startup has not begun.
+    /// True if the first condition holds and perProcessInitialized is still false, or if the second condition holds,
+    /// nativeInitialized is false and native startup has not begun.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool NeedsInitialization()
     {
-        var num = (bku() && !aho || bkv() && !ahq && __native_startup_state == __enative_startup_state.__uninitialized) ? 1 : 0;
-        return num != 0;
+        return HasPerProcess() && !perProcessInitialized || HasNative() && !nativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool NeedsUninitialization()
     {
-        return ahp;
+        return uninitializeRequired;
     }
 
     /// <summary>
     /// Whether the module has per-process initializers to run. This library has none.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bku()
+    internal static bool HasPerProcess()
     {
         return false;
     }
@@ -401,7 +395,7 @@ internal partial class Module1
     /// Whether the module has native initializers to run. This library has none.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bkv()
+    internal static bool HasNative()
     {
         return false;
     }
@@ -443,23 +437,23 @@ internal partial class Module1
 
     internal static unsafe void InitializeDefaultAppDomain(LanguageSupport* r)
     {
-        GcRootSet((e*)r, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        bky();
+        GcRootSet((StringGcRoot*)r, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        RunDefaultDomainInitializers();
     }
 
     /// <summary>
-    /// The default-domain initialization. With no per-process or native initializers (bku and bkv
+    /// The default-domain initialization. With no per-process or native initializers (HasPerProcess and HasNative
     /// are false) there is nothing to run.
     /// </summary>
-    internal static void bky()
+    internal static void RunDefaultDomainInitializers()
     {
     }
 
     [DebuggerStepThrough]
     internal static unsafe void RegisterUnloadEvents(LanguageSupport* r)
     {
-        GcRootSet((e*)r, "The C++ module failed to load during registration for the unload events.\n");
-        cph(DomainUnload);
+        GcRootSet((StringGcRoot*)r, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterModuleUninitializer(DomainUnload);
     }
 
     internal static void ExitAppDomain()
@@ -468,21 +462,21 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Runs the module exit callbacks, then clears the init flags. _cexit runs only when ahz says
+    /// Runs the module exit callbacks, then clears the init flags. _cexit runs only when ownsRuntimeStartup says
     /// this path owns the C runtime startup. After it, the startup state returns to uninitialized
     /// so a later load starts over.
     /// </summary>
     internal static unsafe int ExitCallback(void* cookie)
     {
         _exit_callback();
-        aho = false;
-        if (ahz)
+        perProcessInitialized = false;
+        if (ownsRuntimeStartup)
         {
             _cexit();
             __native_startup_state = __enative_startup_state.__uninitialized;
-            ahz = false;
+            ownsRuntimeStartup = false;
         }
-        ahq = false;
+        nativeInitialized = false;
         return 0;
     }
 
@@ -504,9 +498,9 @@ internal partial class Module1
 
     /// <summary>
     /// Runs at most once per domain: the Exchange on unloadHandled lets only the first caller past,
-    /// and nothing happens unless unload events were registered. The domain counter ahr is
+    /// and nothing happens unless unload events were registered. The domain counter domainCount is
     /// decremented before the app-domain exit callbacks run. Only the caller that takes it to zero
-    /// also runs the process-wide teardown in blp.
+    /// also runs the process-wide teardown in UninitializeProcess.
     /// </summary>
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [PrePrepareMethod]
@@ -516,11 +510,11 @@ internal partial class Module1
         // body.
         if (unloadRegistered != 0 && Interlocked.Exchange(ref unloadHandled, 1) == 0)
         {
-            var num = Interlocked.Decrement(ref ahr) == 0;
+            var num = Interlocked.Decrement(ref domainCount) == 0;
             _app_exit_callback();
             if (num)
             {
-                blp();
+                UninitializeProcess();
             }
         }
     }
@@ -530,13 +524,13 @@ internal partial class Module1
     /// process-wide state (nothing registers exit callbacks or sets the init flags), so there is
     /// nothing to undo.
     /// </summary>
-    internal static void blp()
+    internal static void UninitializeProcess()
     {
     }
 
     /// <summary>
     /// Undoes the domain count taken in InitializeLanguageSupport. Any exception raised while
-    /// cleaning up goes to cpg together with the exception that caused the failed load, so neither
+    /// cleaning up goes to ThrowNestedModuleLoadException together with the exception that caused the failed load, so neither
     /// one is lost.
     /// </summary>
     [DebuggerStepThrough]
@@ -545,29 +539,29 @@ internal partial class Module1
     {
         try
         {
-            // Decrement first, so that only the last domain out (count reaching zero) triggers blp
+            // Decrement first, so that only the last domain out (count reaching zero) triggers UninitializeProcess
             // after its own exit callbacks.
-            var num = (Interlocked.Decrement(ref ahr) == 0 ? 1 : 0) != 0;
+            var num = Interlocked.Decrement(ref domainCount) == 0;
             ExitAppDomain();
             if (num)
             {
-                blp();
+                UninitializeProcess();
             }
         }
         catch (Exception ex)
         {
-            cpg(innerException, ex);
+            ThrowNestedModuleLoadException(innerException, ex);
         }
         catch
         {
-            cpg(innerException, null);
+            ThrowNestedModuleLoadException(innerException, null);
         }
     }
 
     /// <summary>
     /// Loads the C++ language support for this domain. The GC root first holds a generic failure
-    /// message so that cpe can report it if anything below throws. The domain count is taken inside
-    /// a constrained region before blm runs, so a failure can always tell whether the count must be
+    /// message so that ThrowModuleLoadException can report it if anything below throws. The domain count is taken inside
+    /// a constrained region before RunLanguageSupportStages runs, so a failure can always tell whether the count must be
     /// undone.
     /// </summary>
     [DebuggerStepThrough]
@@ -578,33 +572,33 @@ internal partial class Module1
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            GcRootSet((e*)r, "The C++ module failed to load.\n");
+            GcRootSet((StringGcRoot*)r, "The C++ module failed to load.\n");
             // The increment sits in a finally block of an empty try. A thread abort cannot split
-            // it from setting the flag, so the flag is true exactly when ahr was raised.
+            // it from setting the flag, so the flag is true exactly when domainCount was raised.
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
             }
             finally
             {
-                Interlocked.Increment(ref ahr);
+                Interlocked.Increment(ref domainCount);
                 flag = true;
             }
 
-            blm(r);
+            RunLanguageSupportStages(r);
         }
         catch (Exception ex)
         {
-            // Cleanup runs only when the count was raised; otherwise the decrement would take ahr
+            // Cleanup runs only when the count was raised; otherwise the decrement would take domainCount
             // below what was taken.
             if (flag)
             {
                 Cleanup(r, ex);
             }
 
-            // The message comes from the GC root set above, or from a later stage if blm replaced
+            // The message comes from the GC root set above, or from a later stage if RunLanguageSupportStages replaced
             // it.
-            cpe(GcRootGet((e*)r), ex);
+            ThrowModuleLoadException(GcRootGet((StringGcRoot*)r), ex);
         }
         catch
         {
@@ -613,7 +607,7 @@ internal partial class Module1
                 Cleanup(r, null);
             }
 
-            cpe(GcRootGet((e*)r), null);
+            ThrowModuleLoadException(GcRootGet((StringGcRoot*)r), null);
         }
     }
 
@@ -621,7 +615,7 @@ internal partial class Module1
     /// The language support stages for this domain. This library has no C++ initializers, so no
     /// stage runs and the message in the GC root stays as InitializeLanguageSupport set it.
     /// </summary>
-    internal static unsafe void blm(LanguageSupport* r)
+    internal static unsafe void RunLanguageSupportStages(LanguageSupport* r)
     {
     }
 
@@ -631,13 +625,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe LanguageSupport* CreateLanguageSupport(LanguageSupport* r)
     {
-        GcRootCreate((e*)r);
+        GcRootCreate((StringGcRoot*)r);
         return r;
     }
 
     internal static unsafe void DestroyLanguageSupport(LanguageSupport* r)
     {
-        GcRootFree((e*)r);
+        GcRootFree((StringGcRoot*)r);
     }
 
     /// <summary>
@@ -645,7 +639,7 @@ internal partial class Module1
     /// GcRoot* helper reads and writes the handle as an nint.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe e* GcRootCreate(e* r)
+    internal static unsafe StringGcRoot* GcRootCreate(StringGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -657,7 +651,7 @@ internal partial class Module1
     /// into a handle, so each Create must be matched by exactly one Free.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(e* r)
+    internal static unsafe void GcRootFree(StringGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -670,7 +664,7 @@ internal partial class Module1
     /// the old object be collected while the slot stays allocated.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe e* GcRootSet(e* r, string t)
+    internal static unsafe StringGcRoot* GcRootSet(StringGcRoot* r, string t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -678,7 +672,7 @@ internal partial class Module1
         return r;
     }
 
-    internal static unsafe string GcRootGet(e* r)
+    internal static unsafe string GcRootGet(StringGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -694,28 +688,27 @@ internal partial class Module1
         void* obj = lockHandle;
         if (obj != null)
         {
-            var value = new nint(obj);
-            return (ValueType)GCHandle.FromIntPtr(value);
+            return GCHandle.FromIntPtr(new nint(obj));
         }
 
         return null;
     }
 
     /// <summary>
-    /// Clears the raw handle before bmc stores the new lock object.
+    /// Clears the raw handle before StoreLockObject stores the new lock object.
     /// </summary>
     [DebuggerStepThrough]
     internal static unsafe void SetLockObject(object value)
     {
         lockHandle = null;
-        bmc(value);
+        StoreLockObject(value);
     }
 
     /// <summary>
     /// Stores the lock object in a new normal GCHandle kept in lockHandle.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void bmc(object value)
+    internal static unsafe void StoreLockObject(object value)
     {
         lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
@@ -724,7 +717,7 @@ internal partial class Module1
     /// Returns the lock object held by lockHandle, or null when no handle is stored.
     /// </summary>
     [DebuggerStepThrough]
-    internal static object bmd()
+    internal static object GetLockObject()
     {
         var handle = GetLockHandle();
         if (handle == null)
@@ -739,7 +732,7 @@ internal partial class Module1
     /// Frees the handle in lockHandle, if one is stored, and clears it; the lock object is dropped.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void bme()
+    internal static unsafe void FreeLockObject()
     {
         var handle = GetLockHandle();
         if (handle != null)
@@ -753,8 +746,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsLockInitialized()
     {
-        var num = (bmd() != null) ? 1 : 0;
-        return num != 0;
+        return GetLockObject() != null;
     }
 
     /// <summary>
@@ -769,7 +761,7 @@ internal partial class Module1
         {
             var value = new object();
             lockHandle = null;
-            bmc(value);
+            StoreLockObject(value);
             lockCount = 0;
         }
 
@@ -777,7 +769,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// When the count reaches zero, bme drops the lock object, and the next AddLockRef creates a
+    /// When the count reaches zero, FreeLockObject drops the lock object, and the next AddLockRef creates a
     /// new one. A call with no matching add takes the count below zero.
     /// </summary>
     [DebuggerStepThrough]
@@ -786,20 +778,20 @@ internal partial class Module1
         lockCount--;
         if (lockCount == 0)
         {
-            bme();
+            FreeLockObject();
         }
     }
 
     [DebuggerStepThrough]
     internal static void EnterLock()
     {
-        Monitor.Enter(bmd());
+        Monitor.Enter(GetLockObject());
     }
 
     [DebuggerStepThrough]
     internal static void ExitLock()
     {
-        Monitor.Exit(bmd());
+        Monitor.Exit(GetLockObject());
     }
 
     /// <summary>
@@ -813,7 +805,7 @@ internal partial class Module1
         var value = false;
         if (IsLockInitialized())
         {
-            Monitor.Enter(bmd());
+            Monitor.Enter(GetLockObject());
             value = true;
         }
 
@@ -827,7 +819,7 @@ internal partial class Module1
         var value = false;
         if (IsLockInitialized())
         {
-            Monitor.Exit(bmd());
+            Monitor.Exit(GetLockObject());
             value = true;
         }
 
@@ -856,27 +848,26 @@ internal partial class Module1
         lockCount--;
         if (lockCount == 0)
         {
-            bme();
+            FreeLockObject();
         }
     }
 
     /// <summary>
     /// Allocates the process exit list with room for 32 entries. Example: 128 * PointerScale bytes
-    /// / IntPtr.Size-byte function pointers = 32, which is the capacity stored in aid. The begin
+    /// / IntPtr.Size-byte function pointers = 32, which is the capacity stored in __exit_list_size. The begin
     /// pointer is stored encoded, and the end pointer starts equal to it because the list is empty.
     /// Returns 0 when no lock could be set up.
     /// </summary>
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
-        var value = true;
         var result = 0;
-        if (EnsureLock() == value)
+        if (EnsureLock())
         {
             var intPtr = Marshal.AllocHGlobal(128 * PointerScale);
-            aie = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
-            aif = aie;
-            aid = 32u;
+            __onexitbegin = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            __onexitend = __onexitbegin;
+            __exit_list_size = 32u;
             result = 1;
         }
 
@@ -891,8 +882,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
     {
-        var value = true;
-        if (EnsureLock() == value)
+        if (EnsureLock())
         {
             var intPtr = Marshal.AllocHGlobal(128 * PointerScale);
             __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
@@ -1049,8 +1039,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint AddRef(CLAddressSpec* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -1068,8 +1057,7 @@ internal partial class Module1
             delete(r);
         }
 
-        var result = (uint)num;
-        return result;
+        return (uint)num;
     }
 
     /// <summary>
@@ -1191,32 +1179,27 @@ internal partial class Module1
     internal static unsafe uint AddRef(CCustomEnvironment* r)
     {
         InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        var result = (uint)(*(int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetEnvironmentValue2(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
     {
-        var result = CopyString(*(sbyte**)((nint)r + 12 * PointerScale), pszOut, pSize);
-        return result;
+        return CopyString(*(sbyte**)((nint)r + 12 * PointerScale), pszOut, pSize);
     }
 
     internal static unsafe uint GetEnvironmentValue1(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
     {
-        var result = CopyString(*(sbyte**)((nint)r + 8 * PointerScale), pszOut, pSize);
-        return result;
+        return CopyString(*(sbyte**)((nint)r + 8 * PointerScale), pszOut, pSize);
     }
 
     internal static unsafe uint GetEnvironmentValue4(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
     {
-        var result = CopyString(*(sbyte**)((nint)r + 20 * PointerScale), pszOut, pSize);
-        return result;
+        return CopyString(*(sbyte**)((nint)r + 20 * PointerScale), pszOut, pSize);
     }
 
     internal static unsafe uint GetEnvironmentValue3(CCustomEnvironment* r, sbyte* pszOut, uint* pSize)
     {
-        var result = CopyString(*(sbyte**)((nint)r + 16 * PointerScale), pszOut, pSize);
-        return result;
+        return CopyString(*(sbyte**)((nint)r + 16 * PointerScale), pszOut, pSize);
     }
 
     /// <summary>
@@ -1225,14 +1208,12 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsEnabled(CCustomEnvironment* r)
     {
-        var value = false;
-        return value;
+        return false;
     }
 
     internal static unsafe uint AddRef(TIBLErrorImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -1244,13 +1225,12 @@ internal partial class Module1
         *(nint*)((nint)r + 12 * PointerScale) = 0;
         *(nint*)((nint)r + 16 * PointerScale) = 0;
         *(nint*)((nint)r + 20 * PointerScale) = 0;
-        GcRootSet((cg*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((MessageDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TIBLErrorImpl* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     /// <summary>
@@ -1290,7 +1270,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe cg* GcRootCreate(cg* r)
+    internal static unsafe MessageDelegatesGcRoot* GcRootCreate(MessageDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -1298,7 +1278,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(cg* r)
+    internal static unsafe void GcRootFree(MessageDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -1307,7 +1287,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe cg* GcRootSet(cg* r, TMessageDelegates t)
+    internal static unsafe MessageDelegatesGcRoot* GcRootSet(MessageDelegatesGcRoot* r, TMessageDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -1317,8 +1297,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(StringProperty* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -1363,11 +1342,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe string DecodeUtf8(TUTF8Transcoder* r, sbyte* pszByteStream)
     {
-        var result = default(string);
-        UTF8Encoding uTF8Encoding = null;
-        result = null;
-        uTF8Encoding = null;
-        result = null;
+        string result = null;
         try
         {
             if (pszByteStream == null)
@@ -1376,8 +1351,7 @@ internal partial class Module1
             }
 
             var count = (int)strlen(pszByteStream);
-            uTF8Encoding = new UTF8Encoding(false, false);
-            result = new string(pszByteStream, 0, count, uTF8Encoding);
+            result = new string(pszByteStream, 0, count, new UTF8Encoding(false, false));
         }
         catch (TAPIException)
         {
@@ -1415,19 +1389,17 @@ internal partial class Module1
         *(nint*)((nint)r + 72 * PointerScale) = 0;
         *(nint*)((nint)r + 76 * PointerScale) = 0;
         *(nint*)((nint)r + 80 * PointerScale) = 0;
-        GcRootSet((du*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((CommLayerDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TCommLayerCBImpl* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe uint AddRef(TCommLayerCBImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -1651,7 +1623,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe du* GcRootCreate(du* r)
+    internal static unsafe CommLayerDelegatesGcRoot* GcRootCreate(CommLayerDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -1659,7 +1631,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(du* r)
+    internal static unsafe void GcRootFree(CommLayerDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -1668,7 +1640,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe du* GcRootSet(du* r, TCommLayerDelegates t)
+    internal static unsafe CommLayerDelegatesGcRoot* GcRootSet(CommLayerDelegatesGcRoot* r, TCommLayerDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -1709,8 +1681,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TFindTagPropertiesImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -1779,8 +1750,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint AddRef(HseProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 44 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 44 * PointerScale));
     }
 
     /// <summary>
@@ -1797,8 +1767,7 @@ internal partial class Module1
             delete(r);
         }
 
-        var result = (uint)num;
-        return result;
+        return (uint)num;
     }
 
     /// <summary>
@@ -1806,8 +1775,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetTypeId(HseProperties* r)
     {
-        var result = 62u;
-        return result;
+        return 62u;
     }
 
     internal static unsafe uint GetMaxDataSize(HseProperties* r, uint* pulMaxDataSize)
@@ -1983,19 +1951,17 @@ internal partial class Module1
         *(nint*)((nint)r + 12 * PointerScale) = 0;
         *(nint*)((nint)r + 16 * PointerScale) = 0;
         *(nint*)((nint)r + 20 * PointerScale) = 0;
-        GcRootSet((gk*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((BusParaDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TLLBusParaCallback* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe uint AddRef(TLLBusParaCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -2035,7 +2001,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe gk* GcRootCreate(gk* r)
+    internal static unsafe BusParaDelegatesGcRoot* GcRootCreate(BusParaDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -2043,7 +2009,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(gk* r)
+    internal static unsafe void GcRootFree(BusParaDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2052,7 +2018,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe gk* GcRootSet(gk* r, TBusParaDelegates t)
+    internal static unsafe BusParaDelegatesGcRoot* GcRootSet(BusParaDelegatesGcRoot* r, TBusParaDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2062,20 +2028,18 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TDeviceInformationCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe IBLBase* GetBase(TDeviceInformationCallback* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe void Reset(TDeviceInformationCallback* r)
     {
         *(nint*)((nint)r + 12 * PointerScale) = 0;
-        GcRootSet((ha*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((DeviceInformationDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     /// <summary>
@@ -2094,7 +2058,7 @@ internal partial class Module1
     /// Unlike most GcRootCreate overloads, this one pins the given delegates from the start rather
     /// than creating an empty handle.
     /// </summary>
-    internal static unsafe ha* GcRootCreate(ha* r, TDeviceInformationDelegates t)
+    internal static unsafe DeviceInformationDelegatesGcRoot* GcRootCreate(DeviceInformationDelegatesGcRoot* r, TDeviceInformationDelegates t)
     {
         var value = (nint)GCHandle.Alloc(t);
         *(nint*)r = value;
@@ -2102,7 +2066,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(ha* r)
+    internal static unsafe void GcRootFree(DeviceInformationDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2111,7 +2075,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ha* GcRootSet(ha* r, TDeviceInformationDelegates t)
+    internal static unsafe DeviceInformationDelegatesGcRoot* GcRootSet(DeviceInformationDelegatesGcRoot* r, TDeviceInformationDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2141,27 +2105,23 @@ internal partial class Module1
     internal static unsafe uint Lock(CExclusiveSection* r)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)r);
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint Unlock(CExclusiveSection* r)
     {
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)r);
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint AddRef(hk* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetValue(hk* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 8 * PointerScale));
     }
 
     /// <summary>
@@ -2173,20 +2133,17 @@ internal partial class Module1
         Lock((CExclusiveSection*)((nint)r + 20 * PointerScale));
         *(int*)((nint)r + 16 * PointerScale) = 0;
         Unlock((CExclusiveSection*)((nint)r + 20 * PointerScale));
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint AddRef(TDeviceReplacementCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe IBLBase* GetBase(TDeviceReplacementCallback* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     /// <summary>
@@ -2196,7 +2153,7 @@ internal partial class Module1
     {
         *(nint*)((nint)r + 16 * PointerScale) = 0;
         *(nint*)((nint)r + 12 * PointerScale) = 0;
-        GcRootSet((hu*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((DeviceReplacementDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     /// <summary>
@@ -2225,7 +2182,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe hu* GcRootCreate(hu* r, TDeviceReplacementDelegates t)
+    internal static unsafe DeviceReplacementDelegatesGcRoot* GcRootCreate(DeviceReplacementDelegatesGcRoot* r, TDeviceReplacementDelegates t)
     {
         var value = (nint)GCHandle.Alloc(t);
         *(nint*)r = value;
@@ -2233,7 +2190,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(hu* r)
+    internal static unsafe void GcRootFree(DeviceReplacementDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2242,7 +2199,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe hu* GcRootSet(hu* r, TDeviceReplacementDelegates t)
+    internal static unsafe DeviceReplacementDelegatesGcRoot* GcRootSet(DeviceReplacementDelegatesGcRoot* r, TDeviceReplacementDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2252,20 +2209,17 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(LiveListFilter* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 12 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 12 * PointerScale));
     }
 
     internal static unsafe LL_FILTER_TYPE GetFilterType(LiveListFilter* r)
     {
-        var result = (LL_FILTER_TYPE)(*(int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (LL_FILTER_TYPE)(*(int*)((nint)r + 8 * PointerScale));
     }
 
     internal static unsafe uint GetFilterString(LiveListFilter* r, sbyte* pszOut, uint* pSize)
     {
-        var result = CopyString(*(sbyte**)((nint)r + 4 * PointerScale), pszOut, pSize);
-        return result;
+        return CopyString(*(sbyte**)((nint)r + 4 * PointerScale), pszOut, pSize);
     }
 
     internal static unsafe void Reset(TLiveListObserver* r)
@@ -2273,18 +2227,17 @@ internal partial class Module1
         *(nint*)((nint)r + 16 * PointerScale) = 0;
         *(nint*)((nint)r + 20 * PointerScale) = 0;
         *(nint*)((nint)r + 24 * PointerScale) = 0;
-        GcRootSet((jb*)((nint)r + 12 * PointerScale), null);
+        GcRootSet((LiveListDelegatesGcRoot*)((nint)r + 12 * PointerScale), null);
     }
 
     internal static unsafe uint AddRef(TLiveListObserver* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 8 * PointerScale));
     }
 
     /// <summary>
     /// The count lives at offset 8. When it reaches zero, Reset drops the managed delegates before
-    /// Destroy runs the teardown in buf and frees the memory. The object must not be touched after
+    /// Destroy runs Teardown and frees the memory. The object must not be touched after
     /// a zero result.
     /// </summary>
     internal static unsafe uint Release(TLiveListObserver* r)
@@ -2293,50 +2246,41 @@ internal partial class Module1
         if (num == 0)
         {
             Reset(r);
-            TLiveListObserver* ptr = r;
-            void* obj;
-            if (ptr != null)
+            if (r != null)
             {
-                obj = Destroy(ptr, 1u);
-            }
-            else
-            {
-                obj = null;
+                Destroy(r, 1u);
             }
         }
 
-        var result = (uint)num;
-        return result;
+        return (uint)num;
     }
 
     /// <summary>
-    /// Always runs the teardown in buf. The memory itself is freed only when bit 0 of s is set. The
+    /// Always runs Teardown. The memory itself is freed only when bit 0 of s is set. The
     /// returned pointer is dangling in that case.
     /// </summary>
     internal static unsafe void* Destroy(TLiveListObserver* r, uint s)
     {
-        buf(r);
+        Teardown(r);
         if ((s & 1) != 0)
         {
             delete(r);
         }
 
-        var result = r;
-        return result;
+        return r;
     }
 
     /// <summary>
     /// The observer's teardown: frees the GC root at offset 12 that holds the live list delegates.
     /// </summary>
-    internal static unsafe void buf(TLiveListObserver* r)
+    internal static unsafe void Teardown(TLiveListObserver* r)
     {
-        GcRootFree((jb*)((nint)r + 12 * PointerScale));
+        GcRootFree((LiveListDelegatesGcRoot*)((nint)r + 12 * PointerScale));
     }
 
     internal static unsafe IBLBase* GetBase(TLiveListObserver* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     /// <summary>
@@ -2378,7 +2322,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe jb* GcRootCreate(jb* r)
+    internal static unsafe LiveListDelegatesGcRoot* GcRootCreate(LiveListDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -2386,7 +2330,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(jb* r)
+    internal static unsafe void GcRootFree(LiveListDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2395,7 +2339,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe jb* GcRootSet(jb* r, TLiveListDelegates t)
+    internal static unsafe LiveListDelegatesGcRoot* GcRootSet(LiveListDelegatesGcRoot* r, TLiveListDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2407,19 +2351,17 @@ internal partial class Module1
     {
         *(nint*)((nint)r + 12 * PointerScale) = 0;
         *(nint*)((nint)r + 16 * PointerScale) = 0;
-        GcRootSet((jl*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((ResetDeviceDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TResetDeviceCallback* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe uint AddRef(TResetDeviceCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -2448,7 +2390,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe jl* GcRootCreate(jl* r)
+    internal static unsafe ResetDeviceDelegatesGcRoot* GcRootCreate(ResetDeviceDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -2456,7 +2398,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(jl* r)
+    internal static unsafe void GcRootFree(ResetDeviceDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2465,7 +2407,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe jl* GcRootSet(jl* r, TResetDeviceDelegates t)
+    internal static unsafe ResetDeviceDelegatesGcRoot* GcRootSet(ResetDeviceDelegatesGcRoot* r, TResetDeviceDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2475,8 +2417,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(BulkImportInfo* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetString(BulkImportInfo* r, sbyte* pszString, uint* pSize)
@@ -2515,8 +2456,7 @@ internal partial class Module1
     internal static unsafe uint GetStationTypeFamily(BulkImportInfo* r, int* stationTypeFamily)
     {
         *stationTypeFamily = *(int*)((nint)r + 12 * PointerScale);
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     /// <summary>
@@ -2559,14 +2499,12 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(ju* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetValue(ju* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 8 * PointerScale));
     }
 
     internal static unsafe uint Clear(ju* r)
@@ -2574,8 +2512,7 @@ internal partial class Module1
         Lock((CExclusiveSection*)((nint)r + 20 * PointerScale));
         *(int*)((nint)r + 16 * PointerScale) = 0;
         Unlock((CExclusiveSection*)((nint)r + 20 * PointerScale));
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     /// <summary>
@@ -2639,8 +2576,7 @@ internal partial class Module1
     internal static unsafe uint SetOption(Properties* r, int Option)
     {
         *(int*)((nint)r + 12 * PointerScale) = Option;
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint GetOption(Properties* r, int* pOption)
@@ -2666,8 +2602,7 @@ internal partial class Module1
     {
         *(int*)((nint)r + 16 * PointerScale) = (int)ulManufacId;
         *(sbyte*)((nint)r + 22 * PointerScale) = unchecked((sbyte)255);
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint GetManufacturerId(Properties* r, uint* pulManufacId, byte* pbAvailable)
@@ -2694,8 +2629,7 @@ internal partial class Module1
     {
         *(ushort*)((nint)r + 20 * PointerScale) = unType;
         *(sbyte*)((nint)r + 23 * PointerScale) = unchecked((sbyte)255);
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint GetDeviceType(Properties* r, ushort* punType, byte* pbAvailable)
@@ -2718,15 +2652,13 @@ internal partial class Module1
     internal static unsafe uint SetStationTypeFamily(Properties* r, int stationTypeFamily)
     {
         *(int*)((nint)r + (24 - 4) * PointerScale) = stationTypeFamily;
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint GetStationTypeFamily(Properties* r, int* stationTypeFamily)
     {
         *stationTypeFamily = *(int*)((nint)r + (24 - 4) * PointerScale);
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     /// <summary>
@@ -2734,14 +2666,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint SetDirectory(Properties* r, sbyte* pszDir)
     {
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint GetDirectory(Properties* r, sbyte* pszDir, uint* pSize)
     {
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     /// <summary>
@@ -2749,14 +2679,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint AddRef(Properties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 28 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 28 * PointerScale));
     }
 
     internal static unsafe IBLBase* GetBase(Properties* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe void Reset(TAssignmentCBImpl* r)
@@ -2773,7 +2701,7 @@ internal partial class Module1
         *(nint*)((nint)r + 52 * PointerScale) = 0;
         *(nint*)((nint)r + 56 * PointerScale) = 0;
         *(nint*)((nint)r + 60 * PointerScale) = 0;
-        GcRootSet((ky*)((nint)r + 12 * PointerScale), null);
+        GcRootSet((AssignmentDelegatesGcRoot*)((nint)r + 12 * PointerScale), null);
     }
 
     /// <summary>
@@ -2802,8 +2730,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TAssignmentCBImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 8 * PointerScale));
     }
 
     /// <summary>
@@ -2967,7 +2894,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ky* GcRootCreate(ky* r)
+    internal static unsafe AssignmentDelegatesGcRoot* GcRootCreate(AssignmentDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -2975,7 +2902,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(ky* r)
+    internal static unsafe void GcRootFree(AssignmentDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2984,7 +2911,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ky* GcRootSet(ky* r, TAssignmentDelegates t)
+    internal static unsafe AssignmentDelegatesGcRoot* GcRootSet(AssignmentDelegatesGcRoot* r, TAssignmentDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -2994,8 +2921,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TIBLDownloadCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 8 * PointerScale));
     }
 
     internal static unsafe void Reset(TIBLDownloadCallback* r)
@@ -3007,13 +2933,12 @@ internal partial class Module1
         *(nint*)((nint)r + 32 * PointerScale) = 0;
         *(nint*)((nint)r + 36 * PointerScale) = 0;
         *(nint*)((nint)r + 40 * PointerScale) = 0;
-        GcRootSet((ou*)((nint)r + 12 * PointerScale), null);
+        GcRootSet((DownloadDelegatesGcRoot*)((nint)r + 12 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TIBLDownloadCallback* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     /// <summary>
@@ -3104,7 +3029,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ou* GcRootCreate(ou* r)
+    internal static unsafe DownloadDelegatesGcRoot* GcRootCreate(DownloadDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -3112,7 +3037,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(ou* r)
+    internal static unsafe void GcRootFree(DownloadDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -3121,7 +3046,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ou* GcRootSet(ou* r, TDownloadDelegates t)
+    internal static unsafe DownloadDelegatesGcRoot* GcRootSet(DownloadDelegatesGcRoot* r, TDownloadDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -3131,14 +3056,12 @@ internal partial class Module1
 
     internal static unsafe IBLBase* GetBase(LoaderProperties* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe uint AddRef(LoaderProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 12 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 12 * PointerScale));
     }
 
     /// <summary>
@@ -3152,8 +3075,7 @@ internal partial class Module1
             delete(r);
         }
 
-        var result = (uint)num;
-        return result;
+        return (uint)num;
     }
 
     /// <summary>
@@ -3167,8 +3089,7 @@ internal partial class Module1
 
     internal static unsafe uint GetOption(LoaderProperties* r)
     {
-        var result = (uint)(*(int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe void SetRetries(LoaderProperties* r, uint ulRetries)
@@ -3178,14 +3099,12 @@ internal partial class Module1
 
     internal static unsafe uint GetRetries(LoaderProperties* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 8 * PointerScale));
     }
 
     internal static unsafe uint AddRef(TIBLAlarmCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe void Reset(TIBLAlarmCallback* r)
@@ -3197,13 +3116,12 @@ internal partial class Module1
         *(nint*)((nint)r + 28 * PointerScale) = 0;
         *(nint*)((nint)r + 32 * PointerScale) = 0;
         *(nint*)((nint)r + 36 * PointerScale) = 0;
-        GcRootSet((px*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((AlarmDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TIBLAlarmCallback* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     /// <summary>
@@ -3291,7 +3209,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe px* GcRootCreate(px* r)
+    internal static unsafe AlarmDelegatesGcRoot* GcRootCreate(AlarmDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -3299,7 +3217,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(px* r)
+    internal static unsafe void GcRootFree(AlarmDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -3308,7 +3226,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe px* GcRootSet(px* r, TAlarmDelegates t)
+    internal static unsafe AlarmDelegatesGcRoot* GcRootSet(AlarmDelegatesGcRoot* r, TAlarmDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -3318,14 +3236,12 @@ internal partial class Module1
 
     internal static unsafe IBLBase* GetBase(SubscribeProperties* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe uint AddRef(SubscribeProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -3500,8 +3416,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe tm* GmTime(long* _Time)
     {
-        var result = _gmtime64(_Time);
-        return result;
+        return _gmtime64(_Time);
     }
 
     /// <summary>
@@ -3509,14 +3424,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe long MkGmTime(tm* _Tm)
     {
-        var result = _mkgmtime64(_Tm);
-        return result;
+        return _mkgmtime64(_Tm);
     }
 
     internal static unsafe uint GetId(BlockConnectionInfo* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 8 * PointerScale));
     }
 
     internal static unsafe uint GetProfile(BlockConnectionInfo* r, ushort* pProfile)
@@ -3562,8 +3475,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(BlockConnectionInfo* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -3578,14 +3490,12 @@ internal partial class Module1
             delete(r);
         }
 
-        var result = (uint)num;
-        return result;
+        return (uint)num;
     }
 
     internal static unsafe uint AddRef(BlockIdentification* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetProfile(BlockIdentification* r, ushort* pProfile)
@@ -3622,14 +3532,12 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TPCObserverImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe IBLBase* GetBase(TPCObserverImpl* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe void Reset(TPCObserverImpl* r)
@@ -3638,7 +3546,7 @@ internal partial class Module1
         *(nint*)((nint)r + 16 * PointerScale) = 0;
         *(nint*)((nint)r + 20 * PointerScale) = 0;
         *(nint*)((nint)r + 24 * PointerScale) = 0;
-        GcRootSet((ub*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((PCObserverDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     /// <summary>
@@ -3690,7 +3598,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ub* GcRootCreate(ub* r)
+    internal static unsafe PCObserverDelegatesGcRoot* GcRootCreate(PCObserverDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -3698,7 +3606,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(ub* r)
+    internal static unsafe void GcRootFree(PCObserverDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -3707,7 +3615,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ub* GcRootSet(ub* r, TPCObserverDelegates t)
+    internal static unsafe PCObserverDelegatesGcRoot* GcRootSet(PCObserverDelegatesGcRoot* r, TPCObserverDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -3717,14 +3625,12 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(uk* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetValue(uk* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 8 * PointerScale));
     }
 
     internal static unsafe uint Clear(uk* r)
@@ -3732,8 +3638,7 @@ internal partial class Module1
         Lock((CExclusiveSection*)((nint)r + 20 * PointerScale));
         *(int*)((nint)r + 16 * PointerScale) = 0;
         Unlock((CExclusiveSection*)((nint)r + 20 * PointerScale));
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint GetCffRevision(DevIdentification* r, byte* pCFFRev)
@@ -3818,8 +3723,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(DevIdentification* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -3833,26 +3737,23 @@ internal partial class Module1
             delete(r);
         }
 
-        var result = (uint)num;
-        return result;
+        return (uint)num;
     }
 
     internal static unsafe uint AddRef(TDescriptionObserverImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe IBLBase* GetBase(TDescriptionObserverImpl* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe void Reset(TDescriptionObserverImpl* r)
     {
         *(nint*)((nint)r + 12 * PointerScale) = 0;
-        GcRootSet((vv*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((DescriptionObserverDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     /// <summary>
@@ -3868,7 +3769,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe vv* GcRootCreate(vv* r)
+    internal static unsafe DescriptionObserverDelegatesGcRoot* GcRootCreate(DescriptionObserverDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -3876,7 +3777,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(vv* r)
+    internal static unsafe void GcRootFree(DescriptionObserverDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -3885,7 +3786,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe vv* GcRootSet(vv* r, TDescriptionObserverDelegates t)
+    internal static unsafe DescriptionObserverDelegatesGcRoot* GcRootSet(DescriptionObserverDelegatesGcRoot* r, TDescriptionObserverDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -3895,40 +3796,34 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(DDSAddress* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetSize(DDSAddress* r)
     {
-        var result = (uint)(*(int*)((nint)r + 24 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 24 * PointerScale));
     }
 
     internal static unsafe int GetAddressType(DDSAddress* r)
     {
         // The address type and the sub-index are returned as signed values; the other fields are
         // unsigned.
-        var result = *(int*)((nint)r + 8 * PointerScale);
-        return result;
+        return *(int*)((nint)r + 8 * PointerScale);
     }
 
     internal static unsafe uint GetIndex(DDSAddress* r)
     {
-        var result = (uint)(*(int*)((nint)r + 12 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 12 * PointerScale));
     }
 
     internal static unsafe uint GetOffset(DDSAddress* r)
     {
-        var result = (uint)(*(int*)((nint)r + 20 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 20 * PointerScale));
     }
 
     internal static unsafe int GetSubIndex(DDSAddress* r)
     {
-        var result = *(int*)((nint)r + 16 * PointerScale);
-        return result;
+        return *(int*)((nint)r + 16 * PointerScale);
     }
 
     /// <summary>
@@ -3942,14 +3837,12 @@ internal partial class Module1
             delete(r);
         }
 
-        var result = (uint)num;
-        return result;
+        return (uint)num;
     }
 
     internal static unsafe uint AddRef(TMethodPresenterImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe void Reset(TMethodPresenterImpl* r)
@@ -3961,13 +3854,12 @@ internal partial class Module1
         *(nint*)((nint)r + 28 * PointerScale) = 0;
         *(nint*)((nint)r + 32 * PointerScale) = 0;
         *(nint*)((nint)r + 36 * PointerScale) = 0;
-        GcRootSet((yi*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((MethodPresenterDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TMethodPresenterImpl* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     /// <summary>
@@ -4083,8 +3975,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TMethodExecutionNotifyImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe void Reset(TMethodExecutionNotifyImpl* r)
@@ -4092,13 +3983,12 @@ internal partial class Module1
         *(nint*)((nint)r + 12 * PointerScale) = 0;
         *(nint*)((nint)r + 16 * PointerScale) = 0;
         *(nint*)((nint)r + 20 * PointerScale) = 0;
-        GcRootSet((yj*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((MethodExecutionDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TMethodExecutionNotifyImpl* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     /// <summary>
@@ -4138,7 +4028,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe yi* GcRootCreate(yi* r)
+    internal static unsafe MethodPresenterDelegatesGcRoot* GcRootCreate(MethodPresenterDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -4146,7 +4036,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(yi* r)
+    internal static unsafe void GcRootFree(MethodPresenterDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4155,7 +4045,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe yi* GcRootSet(yi* r, TMethodPresenterDelegates t)
+    internal static unsafe MethodPresenterDelegatesGcRoot* GcRootSet(MethodPresenterDelegatesGcRoot* r, TMethodPresenterDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4164,7 +4054,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe yj* GcRootCreate(yj* r)
+    internal static unsafe MethodExecutionDelegatesGcRoot* GcRootCreate(MethodExecutionDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -4172,7 +4062,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(yj* r)
+    internal static unsafe void GcRootFree(MethodExecutionDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4181,7 +4071,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe yj* GcRootSet(yj* r, TMethodExecutionDelegates t)
+    internal static unsafe MethodExecutionDelegatesGcRoot* GcRootSet(MethodExecutionDelegatesGcRoot* r, TMethodExecutionDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4191,21 +4081,19 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TDDSFileInstanceObserverImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe IBLBase* GetBase(TDDSFileInstanceObserverImpl* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe void Reset(TDDSFileInstanceObserverImpl* r)
     {
         *(nint*)((nint)r + 12 * PointerScale) = 0;
         *(nint*)((nint)r + 16 * PointerScale) = 0;
-        GcRootSet((yz*) ((nint) r + 8 * PointerScale), null);
+        GcRootSet((FileInstanceObserverDelegatesGcRoot*) ((nint) r + 8 * PointerScale), null);
     }
 
     /// <summary>
@@ -4241,7 +4129,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe yz* GcRootCreate(yz* r)
+    internal static unsafe FileInstanceObserverDelegatesGcRoot* GcRootCreate(FileInstanceObserverDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -4249,7 +4137,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(yz* r)
+    internal static unsafe void GcRootFree(FileInstanceObserverDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4258,7 +4146,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe yz* GcRootSet(yz* r, TFileInstanceObserverDelegates t)
+    internal static unsafe FileInstanceObserverDelegatesGcRoot* GcRootSet(FileInstanceObserverDelegatesGcRoot* r, TFileInstanceObserverDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4268,14 +4156,12 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(abm* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetValue(abm* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 8 * PointerScale));
     }
 
     internal static unsafe uint Clear(abm* r)
@@ -4283,20 +4169,17 @@ internal partial class Module1
         Lock((CExclusiveSection*)((nint)r + 20 * PointerScale));
         *(int*)((nint)r + 16 * PointerScale) = 0;
         Unlock((CExclusiveSection*)((nint)r + 20 * PointerScale));
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint AddRef(TIBLSoftwareDownloadCallback* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe IBLBase* GetBase(TIBLSoftwareDownloadCallback* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe void Reset(TIBLSoftwareDownloadCallback* r)
@@ -4308,7 +4191,7 @@ internal partial class Module1
         *(nint*)((nint)r + 28 * PointerScale) = 0;
         *(nint*)((nint)r + 32 * PointerScale) = 0;
         *(nint*)((nint)r + 36 * PointerScale) = 0;
-        GcRootSet((aby*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((SoftwareDownloadDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     /// <summary>
@@ -4403,7 +4286,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe aby* GcRootCreate(aby* r)
+    internal static unsafe SoftwareDownloadDelegatesGcRoot* GcRootCreate(SoftwareDownloadDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -4411,7 +4294,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(aby* r)
+    internal static unsafe void GcRootFree(SoftwareDownloadDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4420,7 +4303,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe aby* GcRootSet(aby* r, TSoftwareDownloadDelegates t)
+    internal static unsafe SoftwareDownloadDelegatesGcRoot* GcRootSet(SoftwareDownloadDelegatesGcRoot* r, TSoftwareDownloadDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4430,14 +4313,12 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(TClearCBImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe IBLBase* GetBase(TClearCBImpl* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     /// <summary>
@@ -4451,7 +4332,7 @@ internal partial class Module1
         *(nint*)((nint)r + 20 * PointerScale) = 0;
         *(nint*)((nint)r + 24 * PointerScale) = 0;
         *(nint*)((nint)r + 28 * PointerScale) = 0;
-        GcRootSet((aco*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((ClearDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     /// <summary>
@@ -4518,14 +4399,14 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe aco* GcRootCreate(aco* r)
+    internal static unsafe ClearDelegatesGcRoot* GcRootCreate(ClearDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
         return r;
     }
 
-    internal static unsafe aco* GcRootCreate(aco* r, TClearDelegates t)
+    internal static unsafe ClearDelegatesGcRoot* GcRootCreate(ClearDelegatesGcRoot* r, TClearDelegates t)
     {
         var value = (nint)GCHandle.Alloc(t);
         *(nint*)r = value;
@@ -4533,7 +4414,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(aco* r)
+    internal static unsafe void GcRootFree(ClearDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4542,7 +4423,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe aco* GcRootSet(aco* r, TClearDelegates t)
+    internal static unsafe ClearDelegatesGcRoot* GcRootSet(ClearDelegatesGcRoot* r, TClearDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4554,7 +4435,7 @@ internal partial class Module1
     /// Copies only the target object from r into the existing handle of s. The two slots still hold
     /// separate handles, and each must be freed on its own.
     /// </summary>
-    internal static unsafe aco* GcRootCopy(aco* s, aco* r)
+    internal static unsafe ClearDelegatesGcRoot* GcRootCopy(ClearDelegatesGcRoot* s, ClearDelegatesGcRoot* r)
     {
         TClearDelegates target = null;
         target = GcRootGet(r);
@@ -4564,7 +4445,7 @@ internal partial class Module1
         return s;
     }
 
-    internal static unsafe TClearDelegates GcRootGet(aco* r)
+    internal static unsafe TClearDelegates GcRootGet(ClearDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4579,19 +4460,17 @@ internal partial class Module1
         *(nint*)((nint)r + 24 * PointerScale) = 0;
         *(nint*)((nint)r + 28 * PointerScale) = 0;
         *(nint*)((nint)r + 32 * PointerScale) = 0;
-        GcRootSet((ade*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((UploadDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TUploadCBImpl* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe uint AddRef(TUploadCBImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -4670,7 +4549,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ade* GcRootCreate(ade* r)
+    internal static unsafe UploadDelegatesGcRoot* GcRootCreate(UploadDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -4678,7 +4557,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(ade* r)
+    internal static unsafe void GcRootFree(UploadDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4687,7 +4566,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ade* GcRootSet(ade* r, TUploadDelegates t)
+    internal static unsafe UploadDelegatesGcRoot* GcRootSet(UploadDelegatesGcRoot* r, TUploadDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -4697,26 +4576,22 @@ internal partial class Module1
 
     internal static unsafe UPL_FILTER_TYPE GetFilterType(CUploadFilter* r)
     {
-        var result = (UPL_FILTER_TYPE)(*(int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (UPL_FILTER_TYPE)(*(int*)((nint)r + 8 * PointerScale));
     }
 
     internal static unsafe uint AddRef(CUploadOptions* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetOptions(CUploadOptions* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 8 * PointerScale));
     }
 
     internal static unsafe uint AddRef(CUploadFilter* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -4755,14 +4630,12 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(adt* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetValue(adt* r)
     {
-        var result = (uint)(*(int*)((nint)r + 8 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 8 * PointerScale));
     }
 
     internal static unsafe uint Clear(adt* r)
@@ -4770,14 +4643,12 @@ internal partial class Module1
         Lock((CExclusiveSection*)((nint)r + 20 * PointerScale));
         *(int*)((nint)r + 16 * PointerScale) = 0;
         Unlock((CExclusiveSection*)((nint)r + 20 * PointerScale));
-        var result = 0u;
-        return result;
+        return 0u;
     }
 
     internal static unsafe uint AddRef(H1AssignProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 40 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 40 * PointerScale));
     }
 
     /// <summary>
@@ -4793,8 +4664,7 @@ internal partial class Module1
             delete(r);
         }
 
-        var result = (uint)num;
-        return result;
+        return (uint)num;
     }
 
     internal static unsafe uint GetNode(H1AssignProperties* r, byte* puchNode)
@@ -4867,8 +4737,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(H1CLConnectionProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 12 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 12 * PointerScale));
     }
 
     /// <summary>
@@ -4883,8 +4752,7 @@ internal partial class Module1
             delete(r);
         }
 
-        var result = (uint)num;
-        return result;
+        return (uint)num;
     }
 
     internal static unsafe uint GetVfdNumber(H1CLConnectionProperties* r, byte* puchVFDNumber)
@@ -4955,19 +4823,17 @@ internal partial class Module1
         *(nint*)((nint)r + 60 * PointerScale) = 0;
         *(nint*)((nint)r + 64 * PointerScale) = 0;
         *(nint*)((nint)r + 68 * PointerScale) = 0;
-        GcRootSet((aer*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((H1CommLayerDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe IBLBase* GetBase(TH1CommLayerCBImpl* r)
     {
-        var result = (IBLBase*)r;
-        return result;
+        return (IBLBase*)r;
     }
 
     internal static unsafe uint AddRef(TH1CommLayerCBImpl* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -5162,7 +5028,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe aer* GcRootCreate(aer* r)
+    internal static unsafe H1CommLayerDelegatesGcRoot* GcRootCreate(H1CommLayerDelegatesGcRoot* r)
     {
         var value = (nint)GCHandle.Alloc(null);
         *(nint*)r = value;
@@ -5170,7 +5036,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(aer* r)
+    internal static unsafe void GcRootFree(H1CommLayerDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -5179,7 +5045,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe aer* GcRootSet(aer* r, TH1CommLayerDelegates t)
+    internal static unsafe H1CommLayerDelegatesGcRoot* GcRootSet(H1CommLayerDelegatesGcRoot* r, TH1CommLayerDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -5189,8 +5055,7 @@ internal partial class Module1
 
     internal static unsafe uint AddRef(H1FindTagProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -5204,8 +5069,7 @@ internal partial class Module1
             delete(r);
         }
 
-        var result = (uint)num;
-        return result;
+        return (uint)num;
     }
 
     internal static unsafe uint GetQueryType(H1FindTagProperties* r, H1CL_QUERY_TYPE* pQueryType)
@@ -5308,14 +5172,12 @@ internal partial class Module1
 
     internal static unsafe uint GetOptions(H1CLOpenProperties* r)
     {
-        var result = (uint)(*(int*)((nint)r + 44 * PointerScale));
-        return result;
+        return (uint)(*(int*)((nint)r + 44 * PointerScale));
     }
 
     internal static unsafe uint AddRef(H1CLOpenProperties* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     internal static unsafe uint GetLinkId(H1CLOpenProperties* r, ushort* punLinkID)
@@ -5533,13 +5395,12 @@ internal partial class Module1
     {
         *(nint*)((nint)r + 12 * PointerScale) = 0;
         *(nint*)((nint)r + 16 * PointerScale) = 0;
-        GcRootSet((afy*)((nint)r + 8 * PointerScale), null);
+        GcRootSet((MobiLinkParametersDelegatesGcRoot*)((nint)r + 8 * PointerScale), null);
     }
 
     internal static unsafe uint AddRef(TMobiLinkParameterHandler* r)
     {
-        var result = (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
-        return result;
+        return (uint)InterlockedIncrement((int*)((nint)r + 4 * PointerScale));
     }
 
     /// <summary>
@@ -5571,7 +5432,7 @@ internal partial class Module1
     /// <summary>
     /// Pins the given delegates immediately rather than creating an empty handle.
     /// </summary>
-    internal static unsafe afy* GcRootCreate(afy* r, TMobiLinkParametersDelegates t)
+    internal static unsafe MobiLinkParametersDelegatesGcRoot* GcRootCreate(MobiLinkParametersDelegatesGcRoot* r, TMobiLinkParametersDelegates t)
     {
         var value = (nint)GCHandle.Alloc(t);
         *(nint*)r = value;
@@ -5579,7 +5440,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void GcRootFree(afy* r)
+    internal static unsafe void GcRootFree(MobiLinkParametersDelegatesGcRoot* r)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;
@@ -5588,7 +5449,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe afy* GcRootSet(afy* r, TMobiLinkParametersDelegates t)
+    internal static unsafe MobiLinkParametersDelegatesGcRoot* GcRootSet(MobiLinkParametersDelegatesGcRoot* r, TMobiLinkParametersDelegates t)
     {
         var value = *(nint*)r;
         var gCHandle = (GCHandle)value;

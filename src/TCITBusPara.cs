@@ -27,8 +27,8 @@ namespace RENNELIX
                 _iblBusParaCb = (TLLBusParaCallback*)Module1.@new((nuint)(24 * Module1.PointerScale));
                 *(nint*)_iblBusParaCb = 0;
                 *(int*)((nint)_iblBusParaCb + 4 * Module1.PointerScale) = 1;
-                Module1.GcRootCreate((gk*)((nint)_iblBusParaCb + 8 * Module1.PointerScale));
-                Module1.GcRootSet((gk*)((nint)_iblBusParaCb + 8 * Module1.PointerScale), delegates);
+                Module1.GcRootCreate((BusParaDelegatesGcRoot*)((nint)_iblBusParaCb + 8 * Module1.PointerScale));
+                Module1.GcRootSet((BusParaDelegatesGcRoot*)((nint)_iblBusParaCb + 8 * Module1.PointerScale), delegates);
                 *(nint*)((nint)_iblBusParaCb + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnGetParameter);
                 *(nint*)((nint)_iblBusParaCb + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSetParameter);
                 *(nint*)((nint)_iblBusParaCb + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnExportComplete);
@@ -48,7 +48,7 @@ namespace RENNELIX
                 if (_iblBusParaCb != null)
                 {
                     Module1.Reset(_iblBusParaCb);
-                    Module1.GcRootFree((gk*)((nint)_iblBusParaCb + 8 * Module1.PointerScale));
+                    Module1.GcRootFree((BusParaDelegatesGcRoot*)((nint)_iblBusParaCb + 8 * Module1.PointerScale));
                     Module1.delete(_iblBusParaCb);
                     _iblBusParaCb = null;
                 }

@@ -34,8 +34,8 @@ namespace RENNELIX.Alarms
             this._iblAlarmObserver = (TIBLAlarmCallback*)Module1.@new((nuint)(40 * Module1.PointerScale));
             *(nint*)this._iblAlarmObserver = 0;
             *(int*)((nint)this._iblAlarmObserver + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((px*)((nint)this._iblAlarmObserver + 8 * Module1.PointerScale));
-            Module1.GcRootSet((px*)((nint)this._iblAlarmObserver + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((AlarmDelegatesGcRoot*)((nint)this._iblAlarmObserver + 8 * Module1.PointerScale));
+            Module1.GcRootSet((AlarmDelegatesGcRoot*)((nint)this._iblAlarmObserver + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)this._iblAlarmObserver + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSubscribe);
             *(nint*)((nint)this._iblAlarmObserver + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnUnSubscribe);
             *(nint*)((nint)this._iblAlarmObserver + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAcknowledge);
@@ -59,7 +59,7 @@ namespace RENNELIX.Alarms
             if (this._iblAlarmObserver != null)
             {
                 Module1.Reset(this._iblAlarmObserver);
-                Module1.GcRootFree((px*)((nint)this._iblAlarmObserver + 8 * Module1.PointerScale));
+                Module1.GcRootFree((AlarmDelegatesGcRoot*)((nint)this._iblAlarmObserver + 8 * Module1.PointerScale));
                 Module1.delete(this._iblAlarmObserver);
                 this._iblAlarmObserver = null;
             }

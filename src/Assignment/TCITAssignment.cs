@@ -215,8 +215,8 @@ namespace RENNELIX.Assignment
 			*(nint*)_iblError = 0;
 			*(nint*)((nint)_iblError + 4 * Module1.PointerScale) = 0;
 			*(int*)((nint)_iblError + 8 * Module1.PointerScale) = 1;
-			Module1.GcRootCreate((ky*)((nint)_iblError + 12 * Module1.PointerScale));
-			Module1.GcRootSet((ky*)((nint)_iblError + 12 * Module1.PointerScale), delegates);
+			Module1.GcRootCreate((AssignmentDelegatesGcRoot*)((nint)_iblError + 12 * Module1.PointerScale));
+			Module1.GcRootSet((AssignmentDelegatesGcRoot*)((nint)_iblError + 12 * Module1.PointerScale), delegates);
 			*(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnHSEDevicePresent);
 			*(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnHSEDevicePresent2);
 			*(nint*)((nint)_iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPortPresent);
@@ -248,7 +248,7 @@ namespace RENNELIX.Assignment
 			if (_iblError != null)
 			{
 				Module1.Reset(_iblError);
-				Module1.GcRootFree((ky*)((nint)_iblError + 12 * Module1.PointerScale));
+				Module1.GcRootFree((AssignmentDelegatesGcRoot*)((nint)_iblError + 12 * Module1.PointerScale));
 				Module1.delete(_iblError);
 				_iblError = null;
 			}

@@ -24,8 +24,8 @@ namespace RENNELIX.Clear
             _iblError = (TClearCBImpl*)Module1.@new((nuint)(32 * Module1.PointerScale));
             *(nint*)_iblError = 0;
             *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((aco*)((nint)_iblError + 8 * Module1.PointerScale));
-            Module1.GcRootSet((aco*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((ClearDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
+            Module1.GcRootSet((ClearDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearHSEDevice);
             *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearPort);
             *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearH1Device);
@@ -167,7 +167,7 @@ namespace RENNELIX.Clear
             if (_iblError != null)
             {
                 Module1.Reset(_iblError);
-                Module1.GcRootFree((aco*)((nint)_iblError + 8 * Module1.PointerScale));
+                Module1.GcRootFree((ClearDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
                 Module1.delete(_iblError);
                 _iblError = null;
             }

@@ -96,8 +96,8 @@ namespace RENNELIX.CommLayer {
             _iblError = (TCommLayerCBImpl*)Module1.@new((nuint)(84 * Module1.PointerScale));
             *(nint*)_iblError = 0;
             *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((du*)((nint)_iblError + 8 * Module1.PointerScale));
-            Module1.GcRootSet((du*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((CommLayerDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
+            Module1.GcRootSet((CommLayerDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignDevice);
             *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearDevice);
             *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnOpenConnection);
@@ -131,7 +131,7 @@ namespace RENNELIX.CommLayer {
         {
             if (_iblError != null) {
                 Module1.Reset(_iblError);
-                Module1.GcRootFree((du*)((nint)_iblError + 8 * Module1.PointerScale));
+                Module1.GcRootFree((CommLayerDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
                 Module1.delete(_iblError);
                 _iblError = null;
             }

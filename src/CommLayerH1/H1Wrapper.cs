@@ -546,8 +546,8 @@ namespace RENNELIX.CommLayerH1
             _iblCommLayerCBImpl = (TH1CommLayerCBImpl*)Module1.@new((nuint)(72 * Module1.PointerScale));
             *(nint*)_iblCommLayerCBImpl = 0;
             *(int*)((nint)_iblCommLayerCBImpl + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((aer*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale));
-            Module1.GcRootSet((aer*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((H1CommLayerDelegatesGcRoot*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale));
+            Module1.GcRootSet((H1CommLayerDelegatesGcRoot*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_iblCommLayerCBImpl + 12 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnAssignDevice);
             *(nint*)((nint)_iblCommLayerCBImpl + 16 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnClearDevice);
             *(nint*)((nint)_iblCommLayerCBImpl + 20 * Module1.PointerScale) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(delegates.OnOpenConnection);
@@ -581,7 +581,7 @@ namespace RENNELIX.CommLayerH1
             if (_iblCommLayerCBImpl != null)
             {
                 Module1.Reset(_iblCommLayerCBImpl);
-                Module1.GcRootFree((aer*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale));
+                Module1.GcRootFree((H1CommLayerDelegatesGcRoot*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale));
                 Module1.delete(_iblCommLayerCBImpl);
                 _iblCommLayerCBImpl = null;
             }

@@ -40,7 +40,7 @@ namespace RENNELIX.CommLayerH1 {
 			TMobiLinkParameterHandler* handler = (TMobiLinkParameterHandler*)Module1.@new((nuint)(20 * Module1.PointerScale));
 			*(nint*)handler = 0;
 			*(int*)((nint)handler + 4 * Module1.PointerScale) = 1;
-			Module1.GcRootCreate((afy*)((nint)handler + 8 * Module1.PointerScale), delegates);
+			Module1.GcRootCreate((MobiLinkParametersDelegatesGcRoot*)((nint)handler + 8 * Module1.PointerScale), delegates);
 			*(nint*)((nint)handler + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnGetMobiLinkParameterDelegate);
 			*(nint*)((nint)handler + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSetMobiLinkParameterDelegate);
 			_iblMobiLinkParameterHandler = handler;
@@ -57,7 +57,7 @@ namespace RENNELIX.CommLayerH1 {
 		unsafe private void TMobiLinkParameterNotifier_Cleanup_OwnObjects() {
 			if (_iblMobiLinkParameterHandler != null) {
 				Module1.Reset(_iblMobiLinkParameterHandler);
-				Module1.GcRootFree((afy*)((nint)_iblMobiLinkParameterHandler + 8 * Module1.PointerScale));
+				Module1.GcRootFree((MobiLinkParametersDelegatesGcRoot*)((nint)_iblMobiLinkParameterHandler + 8 * Module1.PointerScale));
 				Module1.delete(_iblMobiLinkParameterHandler);
 				_iblMobiLinkParameterHandler = null;
 			}

@@ -104,8 +104,8 @@ namespace RENNELIX.Common {
             _iblError = (TIBLErrorImpl*)Module1.@new((nuint)(24 * Module1.PointerScale));
             *(nint*)_iblError = 0;
             *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((cg*)((nint)_iblError + 8 * Module1.PointerScale));
-            Module1.GcRootSet((cg*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((MessageDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
+            Module1.GcRootSet((MessageDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Error);
             *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Warning);
             *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Information);
@@ -124,7 +124,7 @@ namespace RENNELIX.Common {
         {
             if (_iblError != null) {
                 Module1.Reset(_iblError);
-                Module1.GcRootFree((cg*)((nint)_iblError + 8 * Module1.PointerScale));
+                Module1.GcRootFree((MessageDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
                 Module1.delete(_iblError);
                 _iblError = null;
             }

@@ -546,8 +546,8 @@ namespace RENNELIX.Download
 			*(nint*)this._iblError = 0;
 			*(nint*)((nint)this._iblError + 4 * Module1.PointerScale) = 0;
 			*(int*)((nint)this._iblError + 8 * Module1.PointerScale) = 1;
-			Module1.GcRootCreate((ou*)((nint)this._iblError + 12 * Module1.PointerScale));
-			Module1.GcRootSet((ou*)((nint)this._iblError + 12 * Module1.PointerScale), delegates);
+			Module1.GcRootCreate((DownloadDelegatesGcRoot*)((nint)this._iblError + 12 * Module1.PointerScale));
+			Module1.GcRootSet((DownloadDelegatesGcRoot*)((nint)this._iblError + 12 * Module1.PointerScale), delegates);
 			*(nint*)((nint)this._iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadStart);
 			*(nint*)((nint)this._iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadItem);
 			*(nint*)((nint)this._iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadError);
@@ -571,7 +571,7 @@ namespace RENNELIX.Download
 			if (this._iblError != null)
 			{
 				Module1.Reset(this._iblError);
-				Module1.GcRootFree((ou*)((nint)this._iblError + 12 * Module1.PointerScale));
+				Module1.GcRootFree((DownloadDelegatesGcRoot*)((nint)this._iblError + 12 * Module1.PointerScale));
 				Module1.delete(this._iblError);
 				this._iblError = null;
 			}

@@ -49,8 +49,8 @@ namespace RENNELIX.LibraryManager
             _methodExecutionNotify = (TMethodExecutionNotifyImpl*)Module1.@new((nuint)(24 * Module1.PointerScale));
             *(nint*)_methodExecutionNotify = 0;
             *(int*)((nint)_methodExecutionNotify + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((yj*)((nint)_methodExecutionNotify + 8 * Module1.PointerScale));
-            Module1.GcRootSet((yj*)((nint)_methodExecutionNotify + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((MethodExecutionDelegatesGcRoot*)((nint)_methodExecutionNotify + 8 * Module1.PointerScale));
+            Module1.GcRootSet((MethodExecutionDelegatesGcRoot*)((nint)_methodExecutionNotify + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_methodExecutionNotify + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnMethodComplete);
             *(nint*)((nint)_methodExecutionNotify + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnMethodError);
             *(nint*)((nint)_methodExecutionNotify + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnMethodStart);
@@ -88,7 +88,7 @@ namespace RENNELIX.LibraryManager
         {
             if (_methodExecutionNotify != null) {
                 Module1.Reset(_methodExecutionNotify);
-                Module1.GcRootFree((yj*)((nint)_methodExecutionNotify + 8 * Module1.PointerScale));
+                Module1.GcRootFree((MethodExecutionDelegatesGcRoot*)((nint)_methodExecutionNotify + 8 * Module1.PointerScale));
                 Module1.delete(_methodExecutionNotify);
                 _methodExecutionNotify = null;
             }

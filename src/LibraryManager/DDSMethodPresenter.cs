@@ -76,8 +76,8 @@ namespace RENNELIX.LibraryManager
             _methodPresenterImpl = (TMethodPresenterImpl*)Module1.@new((nuint)(40 * Module1.PointerScale));
             *(nint*)_methodPresenterImpl = 0;
             *(int*)((nint)_methodPresenterImpl + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((yi*)((nint)_methodPresenterImpl + 8 * Module1.PointerScale));
-            Module1.GcRootSet((yi*)((nint)_methodPresenterImpl + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((MethodPresenterDelegatesGcRoot*)((nint)_methodPresenterImpl + 8 * Module1.PointerScale));
+            Module1.GcRootSet((MethodPresenterDelegatesGcRoot*)((nint)_methodPresenterImpl + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_methodPresenterImpl + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.DisplayDynamics);
             *(nint*)((nint)_methodPresenterImpl + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.DisplayMessage);
             *(nint*)((nint)_methodPresenterImpl + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.EditDeviceValue);
@@ -119,7 +119,7 @@ namespace RENNELIX.LibraryManager
         {
             if (_methodPresenterImpl != null) {
                 Module1.Reset(_methodPresenterImpl);
-                Module1.GcRootFree((yi*)((nint)_methodPresenterImpl + 8 * Module1.PointerScale));
+                Module1.GcRootFree((MethodPresenterDelegatesGcRoot*)((nint)_methodPresenterImpl + 8 * Module1.PointerScale));
                 Module1.delete(_methodPresenterImpl);
                 _methodPresenterImpl = null;
             }

@@ -231,8 +231,8 @@ namespace RENNELIX.LibraryManager
             _iblFileInstanceObserver = (TDDSFileInstanceObserverImpl*)Module1.@new((nuint)(20 * Module1.PointerScale));
             *(nint*)_iblFileInstanceObserver = 0;
             *(int*)((nint)_iblFileInstanceObserver + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((yz*)((nint)_iblFileInstanceObserver + 8 * Module1.PointerScale));
-            Module1.GcRootSet((yz*)((nint)_iblFileInstanceObserver + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((FileInstanceObserverDelegatesGcRoot*)((nint)_iblFileInstanceObserver + 8 * Module1.PointerScale));
+            Module1.GcRootSet((FileInstanceObserverDelegatesGcRoot*)((nint)_iblFileInstanceObserver + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_iblFileInstanceObserver + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Load);
             *(nint*)((nint)_iblFileInstanceObserver + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Save);
         }
@@ -269,7 +269,7 @@ namespace RENNELIX.LibraryManager
         {
             if (_iblFileInstanceObserver != null) {
                 Module1.Reset(_iblFileInstanceObserver);
-                Module1.GcRootFree((yz*)((nint)_iblFileInstanceObserver + 8 * Module1.PointerScale));
+                Module1.GcRootFree((FileInstanceObserverDelegatesGcRoot*)((nint)_iblFileInstanceObserver + 8 * Module1.PointerScale));
                 Module1.delete(_iblFileInstanceObserver);
                 _iblFileInstanceObserver = null;
             }

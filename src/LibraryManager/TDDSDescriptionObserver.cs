@@ -22,8 +22,8 @@ namespace RENNELIX.LibraryManager
             _iblDescriptionObserver = (TDescriptionObserverImpl*)Module1.@new((nuint)(16 * Module1.PointerScale));
             *(nint*)_iblDescriptionObserver = 0;
             *(int*)((nint)_iblDescriptionObserver + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((vv*)((nint)_iblDescriptionObserver + 8 * Module1.PointerScale));
-            Module1.GcRootSet((vv*)((nint)_iblDescriptionObserver + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((DescriptionObserverDelegatesGcRoot*)((nint)_iblDescriptionObserver + 8 * Module1.PointerScale));
+            Module1.GcRootSet((DescriptionObserverDelegatesGcRoot*)((nint)_iblDescriptionObserver + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_iblDescriptionObserver + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Update);
         }
 
@@ -54,7 +54,7 @@ namespace RENNELIX.LibraryManager
             if (_iblDescriptionObserver != null)
             {
                 Module1.Reset(_iblDescriptionObserver);
-                Module1.GcRootFree((vv*)((nint)_iblDescriptionObserver + 8 * Module1.PointerScale));
+                Module1.GcRootFree((DescriptionObserverDelegatesGcRoot*)((nint)_iblDescriptionObserver + 8 * Module1.PointerScale));
                 Module1.delete(_iblDescriptionObserver);
                 _iblDescriptionObserver = null;
             }

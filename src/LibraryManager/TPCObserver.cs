@@ -150,8 +150,8 @@ namespace RENNELIX.LibraryManager
 			this._iblTPCObserver = (TPCObserverImpl*)Module1.@new((nuint)(28 * Module1.PointerScale));
 			*(nint*)this._iblTPCObserver = 0;
 			*(int*)((nint)this._iblTPCObserver + 4 * Module1.PointerScale) = 1;
-			Module1.GcRootCreate((ub*)((nint)this._iblTPCObserver + 8 * Module1.PointerScale));
-			Module1.GcRootSet((ub*)((nint)this._iblTPCObserver + 8 * Module1.PointerScale), delegates);
+			Module1.GcRootCreate((PCObserverDelegatesGcRoot*)((nint)this._iblTPCObserver + 8 * Module1.PointerScale));
+			Module1.GcRootSet((PCObserverDelegatesGcRoot*)((nint)this._iblTPCObserver + 8 * Module1.PointerScale), delegates);
 			*(nint*)((nint)this._iblTPCObserver + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.Update);
 			*(nint*)((nint)this._iblTPCObserver + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.RevisedUpdatePeriod);
 			*(nint*)((nint)this._iblTPCObserver + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.UnitChanged);
@@ -204,7 +204,7 @@ namespace RENNELIX.LibraryManager
 			if (this._iblTPCObserver != null)
 			{
 				Module1.Reset(this._iblTPCObserver);
-				Module1.GcRootFree((ub*)((nint)this._iblTPCObserver + 8 * Module1.PointerScale));
+				Module1.GcRootFree((PCObserverDelegatesGcRoot*)((nint)this._iblTPCObserver + 8 * Module1.PointerScale));
 				Module1.delete(this._iblTPCObserver);
 				this._iblTPCObserver = null;
 			}

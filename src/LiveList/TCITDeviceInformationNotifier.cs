@@ -39,7 +39,7 @@ namespace RENNELIX.LiveList
             _iblDeviceInformationCb = (TDeviceInformationCallback*)Module1.@new((nuint)(16 * Module1.PointerScale));
             *(nint*)_iblDeviceInformationCb = 0;
             *(int*)((nint)_iblDeviceInformationCb + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((ha*)((nint)_iblDeviceInformationCb + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((DeviceInformationDelegatesGcRoot*)((nint)_iblDeviceInformationCb + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_iblDeviceInformationCb + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDeviceInformation);
         }
 
@@ -140,7 +140,7 @@ namespace RENNELIX.LiveList
             if (_iblDeviceInformationCb != null)
             {
                 Module1.Reset(_iblDeviceInformationCb);
-                Module1.GcRootFree((ha*)((nint)_iblDeviceInformationCb + 8 * Module1.PointerScale));
+                Module1.GcRootFree((DeviceInformationDelegatesGcRoot*)((nint)_iblDeviceInformationCb + 8 * Module1.PointerScale));
                 Module1.delete(_iblDeviceInformationCb);
                 _iblDeviceInformationCb = null;
             }

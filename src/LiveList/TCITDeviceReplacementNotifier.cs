@@ -45,7 +45,7 @@ namespace RENNELIX.LiveList
             _iblDeviceReplacementCb = (TDeviceReplacementCallback*)Module1.@new((nuint)(20 * Module1.PointerScale));
             *(nint*)_iblDeviceReplacementCb = 0;
             *(int*)((nint)_iblDeviceReplacementCb + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((hu*)((nint)_iblDeviceReplacementCb + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((DeviceReplacementDelegatesGcRoot*)((nint)_iblDeviceReplacementCb + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_iblDeviceReplacementCb + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnReplacementDevices);
             *(nint*)((nint)_iblDeviceReplacementCb + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDeviceReplaceable);
         }
@@ -138,7 +138,7 @@ namespace RENNELIX.LiveList
             if (_iblDeviceReplacementCb != null)
             {
                 Module1.Reset(_iblDeviceReplacementCb);
-                Module1.GcRootFree((hu*)((nint)_iblDeviceReplacementCb + 8 * Module1.PointerScale));
+                Module1.GcRootFree((DeviceReplacementDelegatesGcRoot*)((nint)_iblDeviceReplacementCb + 8 * Module1.PointerScale));
                 Module1.delete(_iblDeviceReplacementCb);
                 _iblDeviceReplacementCb = null;
             }

@@ -42,8 +42,8 @@ namespace RENNELIX.LiveList
             _iblResetDeviceCb = (TResetDeviceCallback*)Module1.@new((nuint)(20 * Module1.PointerScale));
             *(nint*)_iblResetDeviceCb = 0;
             *(int*)((nint)_iblResetDeviceCb + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((jl*)((nint)_iblResetDeviceCb + 8 * Module1.PointerScale));
-            Module1.GcRootSet((jl*)((nint)_iblResetDeviceCb + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((ResetDeviceDelegatesGcRoot*)((nint)_iblResetDeviceCb + 8 * Module1.PointerScale));
+            Module1.GcRootSet((ResetDeviceDelegatesGcRoot*)((nint)_iblResetDeviceCb + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_iblResetDeviceCb + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnResetDeviceComplete);
             *(nint*)((nint)_iblResetDeviceCb + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnResetDeviceError);
         }
@@ -152,7 +152,7 @@ namespace RENNELIX.LiveList
             if (_iblResetDeviceCb != null)
             {
                 Module1.Reset(_iblResetDeviceCb);
-                Module1.GcRootFree((jl*)((nint)_iblResetDeviceCb + 8 * Module1.PointerScale));
+                Module1.GcRootFree((ResetDeviceDelegatesGcRoot*)((nint)_iblResetDeviceCb + 8 * Module1.PointerScale));
                 Module1.delete(_iblResetDeviceCb);
                 _iblResetDeviceCb = null;
             }

@@ -24,8 +24,8 @@ namespace RENNELIX.LiveList
             *(nint*)_observer = 0;
             *(nint*)((nint)_observer + 4 * Module1.PointerScale) = 0;
             *(int*)((nint)_observer + 8 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((jb*)((nint)_observer + 12 * Module1.PointerScale));
-            Module1.GcRootSet((jb*)((nint)_observer + 12 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((LiveListDelegatesGcRoot*)((nint)_observer + 12 * Module1.PointerScale));
+            Module1.GcRootSet((LiveListDelegatesGcRoot*)((nint)_observer + 12 * Module1.PointerScale), delegates);
             *(nint*)((nint)_observer + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnLiveListChanged);
             *(nint*)((nint)_observer + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnUpdateLinkUnpollRangeComplete);
             *(nint*)((nint)_observer + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnUpdateLinkUnpollRangeError);

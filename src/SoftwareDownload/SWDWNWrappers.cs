@@ -723,8 +723,8 @@ namespace RENNELIX.SoftwareDownload
             _iblError = (TIBLSoftwareDownloadCallback*)Module1.@new((nuint)(40 * Module1.PointerScale));
             *(nint*)_iblError = 0;
             *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((aby*)((nint)_iblError + 8 * Module1.PointerScale));
-            Module1.GcRootSet((aby*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
+            Module1.GcRootCreate((SoftwareDownloadDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
+            Module1.GcRootSet((SoftwareDownloadDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
             *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPrepare);
             *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadProgress);
             *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadFileComplete);
@@ -753,7 +753,7 @@ namespace RENNELIX.SoftwareDownload
             if (_iblError != null)
             {
                 Module1.Reset(_iblError);
-                Module1.GcRootFree((aby*)((nint)_iblError + 8 * Module1.PointerScale));
+                Module1.GcRootFree((SoftwareDownloadDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
                 Module1.delete(_iblError);
                 _iblError = null;
             }

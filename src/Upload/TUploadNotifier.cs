@@ -25,8 +25,8 @@ namespace RENNELIX.Upload {
 			_iblUploadCBImpl = (TUploadCBImpl*)Module1.@new((nuint)(36 * Module1.PointerScale));
 			*(nint*)_iblUploadCBImpl = 0;
 			*(int*)((nint)_iblUploadCBImpl + 4 * Module1.PointerScale) = 1;
-			Module1.GcRootCreate((ade*)((nint)_iblUploadCBImpl + 8 * Module1.PointerScale));
-			Module1.GcRootSet((ade*)((nint)_iblUploadCBImpl + 8 * Module1.PointerScale), delegates);
+			Module1.GcRootCreate((UploadDelegatesGcRoot*)((nint)_iblUploadCBImpl + 8 * Module1.PointerScale));
+			Module1.GcRootSet((UploadDelegatesGcRoot*)((nint)_iblUploadCBImpl + 8 * Module1.PointerScale), delegates);
 			*(nint*)((nint)_iblUploadCBImpl + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnUploadStart);
 			*(nint*)((nint)_iblUploadCBImpl + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnUploadComplete);
 			*(nint*)((nint)_iblUploadCBImpl + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnTopologyUploadFinished);
@@ -46,7 +46,7 @@ namespace RENNELIX.Upload {
 		unsafe private void TUploadNotifier_Cleanup_OwnObjects() {
 			if (_iblUploadCBImpl != null) {
 				Module1.Reset(_iblUploadCBImpl);
-				Module1.GcRootFree((ade*)((nint)_iblUploadCBImpl + 8 * Module1.PointerScale));
+				Module1.GcRootFree((UploadDelegatesGcRoot*)((nint)_iblUploadCBImpl + 8 * Module1.PointerScale));
 				Module1.delete(_iblUploadCBImpl);
 				_iblUploadCBImpl = null;
 			}

@@ -3,7 +3,7 @@ namespace a
     /// <summary>
     /// GC root slot inside a native object: holds the GC handle to its TBusParaDelegates. Module1's GcRoot* functions read and write it.
     /// </summary>
-    internal struct gk
+    internal struct BusParaDelegatesGcRoot
     {
     }
 }
