@@ -641,8 +641,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe StringGcRoot* GcRootCreate(StringGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
@@ -653,9 +652,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(StringGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
@@ -666,17 +663,14 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe StringGcRoot* GcRootSet(StringGcRoot* r, string t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
     internal static unsafe string GcRootGet(StringGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        return (string)gCHandle.Target;
+        return (string)((GCHandle)(*(nint*)r)).Target;
     }
 
     /// <summary>
@@ -1272,26 +1266,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe MessageDelegatesGcRoot* GcRootCreate(MessageDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(MessageDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe MessageDelegatesGcRoot* GcRootSet(MessageDelegatesGcRoot* r, TMessageDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -1625,26 +1615,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe CommLayerDelegatesGcRoot* GcRootCreate(CommLayerDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(CommLayerDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe CommLayerDelegatesGcRoot* GcRootSet(CommLayerDelegatesGcRoot* r, TCommLayerDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -2003,26 +1989,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe BusParaDelegatesGcRoot* GcRootCreate(BusParaDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(BusParaDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe BusParaDelegatesGcRoot* GcRootSet(BusParaDelegatesGcRoot* r, TBusParaDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -2060,26 +2042,22 @@ internal partial class Module1
     /// </summary>
     internal static unsafe DeviceInformationDelegatesGcRoot* GcRootCreate(DeviceInformationDelegatesGcRoot* r, TDeviceInformationDelegates t)
     {
-        var value = (nint)GCHandle.Alloc(t);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(t);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(DeviceInformationDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe DeviceInformationDelegatesGcRoot* GcRootSet(DeviceInformationDelegatesGcRoot* r, TDeviceInformationDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -2184,26 +2162,22 @@ internal partial class Module1
 
     internal static unsafe DeviceReplacementDelegatesGcRoot* GcRootCreate(DeviceReplacementDelegatesGcRoot* r, TDeviceReplacementDelegates t)
     {
-        var value = (nint)GCHandle.Alloc(t);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(t);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(DeviceReplacementDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe DeviceReplacementDelegatesGcRoot* GcRootSet(DeviceReplacementDelegatesGcRoot* r, TDeviceReplacementDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -2324,26 +2298,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe LiveListDelegatesGcRoot* GcRootCreate(LiveListDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(LiveListDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe LiveListDelegatesGcRoot* GcRootSet(LiveListDelegatesGcRoot* r, TLiveListDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -2392,26 +2362,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe ResetDeviceDelegatesGcRoot* GcRootCreate(ResetDeviceDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(ResetDeviceDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe ResetDeviceDelegatesGcRoot* GcRootSet(ResetDeviceDelegatesGcRoot* r, TResetDeviceDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -2896,26 +2862,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe AssignmentDelegatesGcRoot* GcRootCreate(AssignmentDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(AssignmentDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe AssignmentDelegatesGcRoot* GcRootSet(AssignmentDelegatesGcRoot* r, TAssignmentDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -3031,26 +2993,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe DownloadDelegatesGcRoot* GcRootCreate(DownloadDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(DownloadDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe DownloadDelegatesGcRoot* GcRootSet(DownloadDelegatesGcRoot* r, TDownloadDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -3211,26 +3169,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe AlarmDelegatesGcRoot* GcRootCreate(AlarmDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(AlarmDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe AlarmDelegatesGcRoot* GcRootSet(AlarmDelegatesGcRoot* r, TAlarmDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -3600,26 +3554,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe PCObserverDelegatesGcRoot* GcRootCreate(PCObserverDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(PCObserverDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe PCObserverDelegatesGcRoot* GcRootSet(PCObserverDelegatesGcRoot* r, TPCObserverDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -3771,26 +3721,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe DescriptionObserverDelegatesGcRoot* GcRootCreate(DescriptionObserverDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(DescriptionObserverDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe DescriptionObserverDelegatesGcRoot* GcRootSet(DescriptionObserverDelegatesGcRoot* r, TDescriptionObserverDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -4030,52 +3976,44 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe MethodPresenterDelegatesGcRoot* GcRootCreate(MethodPresenterDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(MethodPresenterDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe MethodPresenterDelegatesGcRoot* GcRootSet(MethodPresenterDelegatesGcRoot* r, TMethodPresenterDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe MethodExecutionDelegatesGcRoot* GcRootCreate(MethodExecutionDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(MethodExecutionDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe MethodExecutionDelegatesGcRoot* GcRootSet(MethodExecutionDelegatesGcRoot* r, TMethodExecutionDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -4131,26 +4069,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe FileInstanceObserverDelegatesGcRoot* GcRootCreate(FileInstanceObserverDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(FileInstanceObserverDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe FileInstanceObserverDelegatesGcRoot* GcRootSet(FileInstanceObserverDelegatesGcRoot* r, TFileInstanceObserverDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -4288,26 +4222,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe SoftwareDownloadDelegatesGcRoot* GcRootCreate(SoftwareDownloadDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(SoftwareDownloadDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe SoftwareDownloadDelegatesGcRoot* GcRootSet(SoftwareDownloadDelegatesGcRoot* r, TSoftwareDownloadDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -4401,33 +4331,28 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe ClearDelegatesGcRoot* GcRootCreate(ClearDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     internal static unsafe ClearDelegatesGcRoot* GcRootCreate(ClearDelegatesGcRoot* r, TClearDelegates t)
     {
-        var value = (nint)GCHandle.Alloc(t);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(t);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(ClearDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe ClearDelegatesGcRoot* GcRootSet(ClearDelegatesGcRoot* r, TClearDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -4440,16 +4365,14 @@ internal partial class Module1
         TClearDelegates target = null;
         target = GcRootGet(r);
         var value = *(nint*)s;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = target;
+        var handle = (GCHandle)value;
+        handle.Target = target;
         return s;
     }
 
     internal static unsafe TClearDelegates GcRootGet(ClearDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        return (TClearDelegates)gCHandle.Target;
+        return (TClearDelegates)((GCHandle)(*(nint*)r)).Target;
     }
 
     internal static unsafe void Reset(TUploadCBImpl* r)
@@ -4551,26 +4474,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe UploadDelegatesGcRoot* GcRootCreate(UploadDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(UploadDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe UploadDelegatesGcRoot* GcRootSet(UploadDelegatesGcRoot* r, TUploadDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -5030,26 +4949,22 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe H1CommLayerDelegatesGcRoot* GcRootCreate(H1CommLayerDelegatesGcRoot* r)
     {
-        var value = (nint)GCHandle.Alloc(null);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(null);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(H1CommLayerDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe H1CommLayerDelegatesGcRoot* GcRootSet(H1CommLayerDelegatesGcRoot* r, TH1CommLayerDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 
@@ -5434,26 +5349,22 @@ internal partial class Module1
     /// </summary>
     internal static unsafe MobiLinkParametersDelegatesGcRoot* GcRootCreate(MobiLinkParametersDelegatesGcRoot* r, TMobiLinkParametersDelegates t)
     {
-        var value = (nint)GCHandle.Alloc(t);
-        *(nint*)r = value;
+        *(nint*)r = (nint)GCHandle.Alloc(t);
         return r;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void GcRootFree(MobiLinkParametersDelegatesGcRoot* r)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        ((GCHandle)(*(nint*)r)).Free();
         *(nint*)r = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe MobiLinkParametersDelegatesGcRoot* GcRootSet(MobiLinkParametersDelegatesGcRoot* r, TMobiLinkParametersDelegates t)
     {
-        var value = *(nint*)r;
-        var gCHandle = (GCHandle)value;
-        gCHandle.Target = t;
+        var handle = (GCHandle)(*(nint*)r);
+        handle.Target = t;
         return r;
     }
 }

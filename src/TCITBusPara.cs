@@ -117,11 +117,10 @@ namespace RENNELIX
             [System.Runtime.CompilerServices.SpecialName]
             protected void raise_MessageEvent(CNotififier value0)
             {
-                TBusParaHandler handler = null;
                 // Copies the delegate to a local first, so a handler removed on another thread
                 // after this point cannot cause a null call.
-                handler = m_TBusParaHandler;
-                if ((object)handler != null) { handler(value0); }
+                TBusParaHandler handler = m_TBusParaHandler;
+                if (handler != null) { handler(value0); }
             }
 
             /// <summary>
