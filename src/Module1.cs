@@ -4576,8 +4576,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint Release(H1AssignProperties* r)
     {
-        var num = 0;
-        num = InterlockedDecrement((int*)((nint)r + 40 * PointerScale));
+        var num = InterlockedDecrement((int*)((nint)r + 40 * PointerScale));
         if (num == 0)
         {
             delete(r);
@@ -4664,8 +4663,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint Release(H1CLConnectionProperties* r)
     {
-        var num = 0;
-        num = InterlockedDecrement((int*)((nint)r + 12 * PointerScale));
+        var num = InterlockedDecrement((int*)((nint)r + 12 * PointerScale));
         if (num == 0)
         {
             delete(r);

@@ -67,8 +67,7 @@ namespace RENNELIX
                     throw new TAPIException(TAPIError.InvalidPointer);
                 }
 
-                IBLBase* retVal = Module1.GetBase(_iblBusParaCb);
-                return retVal;
+                return Module1.GetBase(_iblBusParaCb);
             }
 
 

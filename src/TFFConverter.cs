@@ -139,8 +139,7 @@ namespace RENNELIX
                 {
                     throw new TAPIException(TAPIError.InvalidPointer);
                 }
-                IBLFFDeviceInfo* result = _iblFFConverterCommon;
-                return result;
+                return _iblFFConverterCommon;
             }
 
             protected override unsafe IBLBase* GetVersionBaseInterface()

@@ -50,8 +50,7 @@ namespace RENNELIX {
         public static bool StandardEnvironment {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                bool result = _forcedStandardEnvironment;
-                return result;
+                return _forcedStandardEnvironment;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set {

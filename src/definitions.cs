@@ -28,8 +28,7 @@ namespace RENNELIX
     /// </summary>
     public virtual TAPIError Error {
       get {
-        TAPIError result = _error;
-        return result;
+        return _error;
       }
     }
   }
@@ -228,8 +227,7 @@ namespace RENNELIX.Common
     /// </summary>
     public string DeviceID {
       get {
-        string result = _DeviceID;
-        return result;
+        return _DeviceID;
       }
       set {
         _DeviceID = value;
@@ -241,8 +239,7 @@ namespace RENNELIX.Common
     /// </summary>
      public string HostString {
       get {
-        string result = _HostString;
-        return result;
+        return _HostString;
       }
       set {
         _HostString = value;
@@ -254,8 +251,7 @@ namespace RENNELIX.Common
     /// </summary>
     public ushort LinkID {
       get {
-        ushort result = _LinkID;
-        return result;
+        return _LinkID;
       }
       set {
         _LinkID = value;
@@ -267,8 +263,7 @@ namespace RENNELIX.Common
     /// </summary>
     public byte Node {
       get {
-        byte result = _Node;
-        return result;
+        return _Node;
       }
       set {
         _Node = value;
@@ -280,8 +275,7 @@ namespace RENNELIX.Common
     /// </summary>
     public string PDDTag {
       get {
-        string result = _PDTag;
-        return result;
+        return _PDTag;
       }
       set {
         _PDTag = value;
@@ -293,8 +287,7 @@ namespace RENNELIX.Common
     /// </summary>
     public string HSETag {
       get {
-        string result = _HSETag;
-        return result;
+        return _HSETag;
       }
       set {
         _HSETag = value;
@@ -410,8 +403,7 @@ namespace RENNELIX.Common
     /// </summary>
     public byte ErrorClass {
       get {
-        byte result = _errorClass;
-        return result;
+        return _errorClass;
       }
     }
 
@@ -421,8 +413,7 @@ namespace RENNELIX.Common
     /// </summary>
     public byte ErrorCode {
       get {
-        byte result = _errorCode;
-        return result;
+        return _errorCode;
       }
     }
 
@@ -431,8 +422,7 @@ namespace RENNELIX.Common
     /// </summary>
     public byte AdditionalCode {
       get {
-        byte result = _additionalCode;
-        return result;
+        return _additionalCode;
       }
     }
 
@@ -442,8 +432,7 @@ namespace RENNELIX.Common
     /// </summary>
     public string AdditionalDescription {
       get {
-        string result = _additionalDescription;
-        return result;
+        return _additionalDescription;
       }
     }
     #endregion properties
@@ -453,8 +442,7 @@ namespace RENNELIX.Common
     public string DecodedErrorInformation {
       // Read-only; nothing shown assigns _decodedErrorInfo.
       get {
-        string result = _decodedErrorInfo;
-        return result;
+        return _decodedErrorInfo;
       }
     }
     #endregion Internal Properties
@@ -471,20 +459,17 @@ namespace RENNELIX.Common
     #region properties
     public string Description {
       get{
-        string result = _description;
-        return result;
+        return _description;
       }
     }
     public bool IsFMSError {
       get{
-        bool result = _isFMSError;
-        return result;
+        return _isFMSError;
       }
     }
     public TErrorInfo FMSError {
       get{
-        TErrorInfo result = _errorInfo;
-        return result;
+        return _errorInfo;
       }
     }
     #endregion properties
