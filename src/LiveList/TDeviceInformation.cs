@@ -62,7 +62,7 @@ namespace RENNELIX.LiveList
             }
             else
             {
-                csx();
+                ReleaseUnmanaged();
             }
         }
 
@@ -86,14 +86,14 @@ namespace RENNELIX.LiveList
                 this._notifier = null;
             }
 
-            this.csx();
+            this.ReleaseUnmanaged();
         }
 
         /// <summary>
         /// Releases the native side, once: unregisters the listener from the device information
         /// interface, then releases the interface. The notifier is DisposeManaged's.
         /// </summary>
-        private unsafe void csx()
+        private unsafe void ReleaseUnmanaged()
         {
             if (this._hasListener)
             {

@@ -86,7 +86,7 @@ namespace RENNELIX.LiveList
             }
             else
             {
-                csv();
+                ReleaseUnmanaged();
             }
         }
 
@@ -112,14 +112,14 @@ namespace RENNELIX.LiveList
                 this._citDeviceReplacement = null;
             }
 
-            this.csv();
+            this.ReleaseUnmanaged();
         }
 
         /// <summary>
         /// Releases the native side, once: unregisters the listener from the device replacement
         /// interface, then releases the interface. The notifier is DisposeManaged's.
         /// </summary>
-        private unsafe void csv()
+        private unsafe void ReleaseUnmanaged()
         {
             if (this._hasListener)
             {

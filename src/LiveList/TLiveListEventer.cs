@@ -193,20 +193,20 @@ namespace RENNELIX.LiveList
             }
             else
             {
-                cta();
+                ReleaseUnmanaged();
             }
         }
 
         private void DisposeManaged()
         {
-            cta();
+            ReleaseUnmanaged();
         }
 
         /// <summary>
         /// Drops this notifier's reference to the native observer once; the last reference clears
         /// its slots, frees its GC root and deletes it. A second call does nothing.
         /// </summary>
-        private unsafe void cta()
+        private unsafe void ReleaseUnmanaged()
         {
             if (_observer != null)
             {
