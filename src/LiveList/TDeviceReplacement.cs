@@ -28,11 +28,7 @@ namespace RENNELIX.LiveList
         /// </summary>
         public TCLAddressSpec NewHSEAddressSpecForIsDeviceReplaceable(string ipAddress, ushort linkID, byte node, string pdTag)
         {
-            var result = (TCLAddressSpec)(null);
-            result = null;
-            result = new TCLAddressSpec("", ipAddress, linkID, node, pdTag, "");
-            var nominated3 = result;
-            return nominated3;
+            return new TCLAddressSpec("", ipAddress, linkID, node, pdTag, "");
         }
 
         /// <summary>
@@ -40,11 +36,7 @@ namespace RENNELIX.LiveList
         /// </summary>
         public TCLAddressSpec NewH1AddressSpecForIsDeviceReplaceable(ushort linkID, byte node, string pdTag)
         {
-            var result = (TCLAddressSpec)(null);
-            result = null;
-            result = new TCLAddressSpec("", "", linkID, node, pdTag, "");
-            var nominated3 = result;
-            return nominated3;
+            return new TCLAddressSpec("", "", linkID, node, pdTag, "");
         }
 
         /// <summary>

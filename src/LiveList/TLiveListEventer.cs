@@ -41,8 +41,7 @@ namespace RENNELIX.LiveList
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
 
-            IBLBase* result2 = Module1.GetBase(_observer);
-            return result2;
+            return Module1.GetBase(_observer);
         }
 
         /// <summary>
@@ -148,11 +147,9 @@ namespace RENNELIX.LiveList
         /// </summary>
         protected void Notify(TUpdateLinkPollRangeResponse response)
         {
-            List<CNotififier> nominated = null;
-            nominated = null;
-            nominated = new List<CNotififier>();
-            nominated.Add(response);
-            raise_LiveListChangedEvent(nominated);
+            List<CNotififier> list = new List<CNotififier>();
+            list.Add(response);
+            raise_LiveListChangedEvent(list);
         }
 
         protected void Notify(List<CNotififier> list)

@@ -23,9 +23,7 @@ namespace RENNELIX.LiveList
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                var nominated = this._isHseFieldDevice;
-                var result = nominated;
-                return result;
+                return this._isHseFieldDevice;
             }
         }
         public bool IsLinkingDevice
@@ -33,9 +31,7 @@ namespace RENNELIX.LiveList
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                var nominated = this._isLinkingDevice;
-                var result = nominated;
-                return result;
+                return this._isLinkingDevice;
             }
         }
         public bool IsSecondary
@@ -43,9 +39,7 @@ namespace RENNELIX.LiveList
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                var nominated = this._isSecondary;
-                var result = nominated;
-                return result;
+                return this._isSecondary;
             }
         }
 
@@ -53,9 +47,7 @@ namespace RENNELIX.LiveList
         {
             get
             {
-                var nominated = this._deviceIndex;
-                var result = nominated;
-                return result;
+                return this._deviceIndex;
             }
         }
         /// <summary>
@@ -65,9 +57,7 @@ namespace RENNELIX.LiveList
         {
             get
             {
-                var nominated = this._hseRepeatTime;
-                var result = nominated;
-                return result;
+                return this._hseRepeatTime;
             }
         }
 

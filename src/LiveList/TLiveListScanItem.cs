@@ -21,18 +21,14 @@ namespace RENNELIX.LiveList
         [return: MarshalAs(UnmanagedType.U1)]
         public override bool IsInvokeIdValid()
         {
-            var result = false;
-
-            return result;
+            return false;
         }
 
         public uint OldUniqueID
         {
             get
             {
-                var nominated = this._oldUniqueId;
-                var result = nominated;
-                return result;
+                return this._oldUniqueId;
             }
             set
             {
@@ -43,9 +39,7 @@ namespace RENNELIX.LiveList
         {
             get
             {
-                var nominated = this._newUniqueId;
-                var result = nominated;
-                return result;
+                return this._newUniqueId;
             }
             set
             {
@@ -60,10 +54,7 @@ namespace RENNELIX.LiveList
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int nominated;
-                var result = !(_address == null) ? nominated = 1 : nominated = 0;
-                var nominated2 = (bool)((byte)result != 0);
-                return nominated2;
+                return _address != null;
             }
         }
 
@@ -71,9 +62,7 @@ namespace RENNELIX.LiveList
         {
             get
             {
-                var nominated = this._address;
-                var result = nominated;
-                return result;
+                return this._address;
             }
             set
             {
@@ -87,9 +76,7 @@ namespace RENNELIX.LiveList
         {
             get
             {
-                var nominated = this._itemType;
-                var result = nominated;
-                return result;
+                return this._itemType;
             }
         }
 

@@ -15,9 +15,7 @@ namespace RENNELIX.LiveList
         {
             get
             {
-                var nominated = this._linkNumber;
-                var result = nominated;
-                return result;
+                return this._linkNumber;
             }
         }
 

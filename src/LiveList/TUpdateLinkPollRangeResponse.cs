@@ -25,10 +25,7 @@ namespace RENNELIX.LiveList
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int nominated;
-                var result = !(_error == null) ? nominated = 1 : nominated = 0;
-                var nominated2 = (bool)((byte)result != 0);
-                return nominated2;
+                return _error != null;
             }
         }
 
@@ -36,9 +33,7 @@ namespace RENNELIX.LiveList
         {
             get
             {
-                var nominated = this._error;
-                var result = nominated;
-                return result;
+                return this._error;
             }
         }
 
