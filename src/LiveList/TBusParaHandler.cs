@@ -5,5 +5,5 @@ namespace RENNELIX.LiveList
 	/// <summary>
 	/// Receives bus parameter results (TCITBusPara.MessageEvent).
 	/// </summary>
-	public delegate void TBusParaHandler(CNotififier p0);
+	public delegate void TBusParaHandler(CNotififier notification);
 }

@@ -6,5 +6,5 @@ namespace RENNELIX.LiveList
 	/// <summary>
 	/// Receives the live list after a change (TLiveListEventer.LiveListChangedEvent).
 	/// </summary>
-	public delegate void TLiveListEventHandler(List<CNotififier> p0);
+	public delegate void TLiveListEventHandler(List<CNotififier> notifications);
 }

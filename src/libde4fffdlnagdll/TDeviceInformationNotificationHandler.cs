@@ -6,5 +6,5 @@ namespace libde4fffdlnagdll
 	/// <summary>
 	/// Receives device information results (TCITDeviceInformationNotifier).
 	/// </summary>
-	public delegate void TDeviceInformationNotificationHandler(TLiveListEvent p0);
+	public delegate void TDeviceInformationNotificationHandler(TLiveListEvent notification);
 }

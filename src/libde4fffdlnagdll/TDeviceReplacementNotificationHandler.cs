@@ -6,5 +6,5 @@ namespace libde4fffdlnagdll
 	/// <summary>
 	/// Receives device replacement results (TCITDeviceReplacementNotifier).
 	/// </summary>
-	public delegate void TDeviceReplacementNotificationHandler(TLiveListEvent p0);
+	public delegate void TDeviceReplacementNotificationHandler(TLiveListEvent notification);
 }

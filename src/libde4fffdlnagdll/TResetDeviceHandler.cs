@@ -6,5 +6,5 @@ namespace libde4fffdlnagdll
 	/// <summary>
 	/// Receives reset-device results (TCITResetDevice.MessageEvent).
 	/// </summary>
-	public delegate void TResetDeviceHandler(CNotififier p0);
+	public delegate void TResetDeviceHandler(CNotififier notification);
 }
