@@ -37,7 +37,7 @@ namespace RENNELIX.Tests
                 Module1.OnInfoReport(callback, 1, 16, 200, 4, (sbyte*)native.Bytes(0x3F, 0x80, 0, 0), 8, reportRecord);
                 Module1.OnTrend(callback, 1, 17, 300, 8, null);
 
-                // The trend handler of the first commit has an empty body: no notification.
+                // The trend handler has an empty body: no notification.
                 Assert.Equal(new[] { typeof(TOnSubscribe), typeof(TOnUnSubscribe), typeof(TOnAcknowledge), typeof(TOnError), typeof(TOnAlarm), typeof(TOnInfoReport) },
                     received.ConvertAll(m => m.GetType()));
                 Assert.Equal(new uint[] { 11, 12, 13, 14, 15, 16 }, received.ConvertAll(m => m.ulID));

@@ -47,7 +47,7 @@ namespace RENNELIX.Tests
                 Module1.OnPhysicalWrite(callback, 1, 30, 16);
                 Module1.OnRedundantDevices(callback, 1, 17, 3, (IBLBase*)address1, (IBLBase*)address2);
 
-                // The assign-device handler of the first commit has an empty body: no response.
+                // The assign-device handler has an empty body: no response.
                 Assert.Equal(new[] { typeof(TAssignmentClearDevice), typeof(TOpenConnectionResponse), typeof(TConnectionLostResponse),
                         typeof(TReadResponse), typeof(TWriteResponse), typeof(TDownloadResponse), typeof(TGetODResponse),
                         typeof(TIdentifyResponse), typeof(TIdentifyResponse), typeof(TTagReplyResponse), typeof(TErrorResponse),
