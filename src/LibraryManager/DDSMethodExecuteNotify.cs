@@ -57,12 +57,12 @@ namespace RENNELIX.LibraryManager
         }
 
         /// <summary>
-        /// Either path ends in cwo, releasing the native notify object.
+        /// Either path ends in ReleaseNativeObject, releasing the native notify object.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (!disposing) {
-                cwo();
+                ReleaseNativeObject();
             } else {
                 ReleaseManagedObjects();
             }
@@ -71,20 +71,20 @@ namespace RENNELIX.LibraryManager
         public void Dispose()
         {
             Dispose(true);
-            // Stops the finalizer from calling cwo again after an explicit Dispose.
+            // Stops the finalizer from calling ReleaseNativeObject again after an explicit Dispose.
             GC.SuppressFinalize(this);
         }
 
         private void ReleaseManagedObjects()
         {
-            cwo();
+            ReleaseNativeObject();
         }
 
         /// <summary>
         /// Releases the native method execution notify object once: clears its slots, frees its
         /// GC root and deletes it. A second call does nothing.
         /// </summary>
-        private unsafe void cwo()
+        private unsafe void ReleaseNativeObject()
         {
             if (_methodExecutionNotify != null) {
                 Module1.Reset(_methodExecutionNotify);

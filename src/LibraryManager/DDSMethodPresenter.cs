@@ -88,12 +88,12 @@ namespace RENNELIX.LibraryManager
         }
 
         /// <summary>
-        /// Either path ends in cwm, releasing the native presenter.
+        /// Either path ends in ReleaseNativeObject, releasing the native presenter.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (!disposing) {
-                cwm();
+                ReleaseNativeObject();
             } else {
                 ReleaseManagedObjects();
             }
@@ -102,20 +102,20 @@ namespace RENNELIX.LibraryManager
         public void Dispose()
         {
             Dispose(true);
-            // Stops the finalizer from calling cwm again after an explicit Dispose.
+            // Stops the finalizer from calling ReleaseNativeObject again after an explicit Dispose.
             GC.SuppressFinalize(this);
         }
 
         private void ReleaseManagedObjects()
         {
-            cwm();
+            ReleaseNativeObject();
         }
 
         /// <summary>
         /// Releases the native method presenter once: clears its slots, frees its GC root and deletes
         /// it. A second call does nothing.
         /// </summary>
-        private unsafe void cwm()
+        private unsafe void ReleaseNativeObject()
         {
             if (_methodPresenterImpl != null) {
                 Module1.Reset(_methodPresenterImpl);

@@ -238,12 +238,12 @@ namespace RENNELIX.LibraryManager
         }
 
         /// <summary>
-        /// Either path ends in cwt, releasing the native observer.
+        /// Either path ends in ReleaseNativeObject, releasing the native observer.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (!disposing) {
-                cwt();
+                ReleaseNativeObject();
             } else {
                 ReleaseManagedObjects();
             }
@@ -252,20 +252,20 @@ namespace RENNELIX.LibraryManager
         public void Dispose()
         {
             Dispose(true);
-            // Stops the finalizer from calling cwt again after an explicit Dispose.
+            // Stops the finalizer from calling ReleaseNativeObject again after an explicit Dispose.
             GC.SuppressFinalize(this);
         }
 
         private void ReleaseManagedObjects()
         {
-            cwt();
+            ReleaseNativeObject();
         }
 
         /// <summary>
         /// Releases the native file instance observer once: clears its slots, frees its GC root
         /// and deletes it. A second call does nothing.
         /// </summary>
-        private unsafe void cwt()
+        private unsafe void ReleaseNativeObject()
         {
             if (_iblFileInstanceObserver != null) {
                 Module1.Reset(_iblFileInstanceObserver);

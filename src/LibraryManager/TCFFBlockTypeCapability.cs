@@ -8,12 +8,12 @@ namespace RENNELIX.LibraryManager
         #region Constructor & Destructor
 
         /// <summary>
-        /// Either path ends in cwb, releasing the native capability object.
+        /// Either path ends in ReleaseNativeObject, releasing the native capability object.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (!disposing) {
-                cwb();
+                ReleaseNativeObject();
             } else {
                 ReleaseManagedObjects();
             }
@@ -22,19 +22,19 @@ namespace RENNELIX.LibraryManager
         public void Dispose()
         {
             Dispose(true);
-            // Stops the finalizer from calling cwb again after an explicit Dispose.
+            // Stops the finalizer from calling ReleaseNativeObject again after an explicit Dispose.
             GC.SuppressFinalize(this);
         }
 
         private void ReleaseManagedObjects()
         {
-            cwb();
+            ReleaseNativeObject();
         }
 
         /// <summary>
         /// Releases the native capability object once; later calls do nothing.
         /// </summary>
-        private unsafe void cwb()
+        private unsafe void ReleaseNativeObject()
         {
             if (_iblcffBlockTypeCapability != null) {
                 ((IBLBase*)_iblcffBlockTypeCapability)->Release();

@@ -8,12 +8,12 @@ namespace RENNELIX.LibraryManager
         #region Constructor & Destructor
 
         /// <summary>
-        /// Either path ends in cwd, releasing the native capability level.
+        /// Either path ends in ReleaseNativeObject, releasing the native capability level.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (!disposing) {
-                cwd();
+                ReleaseNativeObject();
             } else {
                 ReleaseManagedObjects();
             }
@@ -22,19 +22,19 @@ namespace RENNELIX.LibraryManager
         public void Dispose()
         {
             Dispose(true);
-            // Stops the finalizer from calling cwd again after an explicit Dispose.
+            // Stops the finalizer from calling ReleaseNativeObject again after an explicit Dispose.
             GC.SuppressFinalize(this);
         }
 
         private void ReleaseManagedObjects()
         {
-            cwd();
+            ReleaseNativeObject();
         }
 
         /// <summary>
         /// Releases the native capability level once; later calls do nothing.
         /// </summary>
-        private unsafe void cwd()
+        private unsafe void ReleaseNativeObject()
         {
             if (_iblcffCapabilityLevel != null) {
                 ((IBLBase*)_iblcffCapabilityLevel)->Release();

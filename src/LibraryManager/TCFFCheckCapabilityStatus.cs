@@ -8,13 +8,13 @@ namespace RENNELIX.LibraryManager
         #region Constructor & Destructor
 
         /// <summary>
-        /// Both paths call cvz, so the native object is released on Dispose and on finalization
+        /// Both paths call ReleaseNativeObject, so the native object is released on Dispose and on finalization
         /// alike.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (!disposing) {
-                cvz();
+                ReleaseNativeObject();
             } else {
                 ReleaseManagedObjects();
             }
@@ -23,19 +23,19 @@ namespace RENNELIX.LibraryManager
         public void Dispose()
         {
             Dispose(true);
-            // Stops the finalizer from calling cvz again after an explicit Dispose.
+            // Stops the finalizer from calling ReleaseNativeObject again after an explicit Dispose.
             GC.SuppressFinalize(this);
         }
 
         private void ReleaseManagedObjects()
         {
-            cvz();
+            ReleaseNativeObject();
         }
 
         /// <summary>
         /// Releases the native check status object once; later calls do nothing.
         /// </summary>
-        private unsafe void cvz()
+        private unsafe void ReleaseNativeObject()
         {
             if (_iblcffCheckCapabilityStatus != null) {
                 ((IBLBase*)_iblcffCheckCapabilityStatus)->Release();

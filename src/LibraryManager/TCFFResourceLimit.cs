@@ -8,12 +8,12 @@ namespace RENNELIX.LibraryManager
         #region Constructor & Destructor
 
         /// <summary>
-        /// Both paths end in cvx, so the native object is released whether disposed or finalized.
+        /// Both paths end in ReleaseNativeObject, so the native object is released whether disposed or finalized.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (!disposing) {
-                cvx();
+                ReleaseNativeObject();
             } else {
                 ReleaseManagedObjects();
             }
@@ -22,20 +22,20 @@ namespace RENNELIX.LibraryManager
         public void Dispose()
         {
             Dispose(true);
-            // Suppressing finalization after an explicit Dispose stops cvx being run a second time
+            // Suppressing finalization after an explicit Dispose stops ReleaseNativeObject being run a second time
             // by the finalizer.
             GC.SuppressFinalize(this);
         }
 
         private void ReleaseManagedObjects()
         {
-            cvx();
+            ReleaseNativeObject();
         }
 
         /// <summary>
         /// Releases the native resource limit once; later calls do nothing.
         /// </summary>
-        private unsafe void cvx()
+        private unsafe void ReleaseNativeObject()
         {
             if (_iblcffResourceLimit != null) {
                 ((IBLBase*)_iblcffResourceLimit)->Release();

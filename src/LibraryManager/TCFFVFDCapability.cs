@@ -8,12 +8,12 @@ namespace RENNELIX.LibraryManager
         #region Constructor & Destructor
 
         /// <summary>
-        /// Either path ends in cwf, releasing the native VFD capability.
+        /// Either path ends in ReleaseNativeObject, releasing the native VFD capability.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (!disposing) {
-                cwf();
+                ReleaseNativeObject();
             } else {
                 ReleaseManagedObjects();
             }
@@ -22,19 +22,19 @@ namespace RENNELIX.LibraryManager
         public void Dispose()
         {
             Dispose(true);
-            // Stops the finalizer from calling cwf again after an explicit Dispose.
+            // Stops the finalizer from calling ReleaseNativeObject again after an explicit Dispose.
             GC.SuppressFinalize(this);
         }
 
         private void ReleaseManagedObjects()
         {
-            cwf();
+            ReleaseNativeObject();
         }
 
         /// <summary>
         /// Releases the native VFD capability once; later calls do nothing.
         /// </summary>
-        private unsafe void cwf()
+        private unsafe void ReleaseNativeObject()
         {
             if (_iblcffVFDCapability != null) {
                 ((IBLBase*)_iblcffVFDCapability)->Release();

@@ -7,12 +7,12 @@ namespace RENNELIX.LibraryManager
     {
         #region Constructor & Destructor
         /// <summary>
-        /// Either path ends in cwv, releasing the native persistence manager.
+        /// Either path ends in ReleaseNativeObject, releasing the native persistence manager.
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (!disposing) {
-                cwv();
+                ReleaseNativeObject();
             } else {
                 ReleaseManagedObjects();
             }
@@ -21,19 +21,19 @@ namespace RENNELIX.LibraryManager
         public void Dispose()
         {
             Dispose(true);
-            // Stops the finalizer from calling cwv again after an explicit Dispose.
+            // Stops the finalizer from calling ReleaseNativeObject again after an explicit Dispose.
             GC.SuppressFinalize(this);
         }
 
         private void ReleaseManagedObjects()
         {
-            cwv();
+            ReleaseNativeObject();
         }
 
         /// <summary>
         /// Releases the native persistence manager once; later calls do nothing.
         /// </summary>
-        private unsafe void cwv()
+        private unsafe void ReleaseNativeObject()
         {
             if (_iblDDSPersistenceManager != null) {
                 ((IBLBase*)_iblDDSPersistenceManager)->Release();

@@ -71,15 +71,15 @@ namespace RENNELIX.LibraryManager
             i = i + 1;
           }
 
-          // cvu runs last, after the child wrappers are gone, and is also the only step the
+          // ReleaseNativeObject runs last, after the child wrappers are gone, and is also the only step the
           // finalizer path takes.
-          cvu();
+          ReleaseNativeObject();
         }
 
         /// <summary>
         /// Releases the native block query once; later calls do nothing.
         /// </summary>
-        private unsafe void cvu()
+        private unsafe void ReleaseNativeObject()
         {
           if (_iblDDSBlockQuery != null) {
             ((IBLBase*)_iblDDSBlockQuery)->Release();
@@ -285,13 +285,13 @@ namespace RENNELIX.LibraryManager
 
         protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
-          // On the finalizer path other managed objects may already be collected, so only cvu runs
+          // On the finalizer path other managed objects may already be collected, so only ReleaseNativeObject runs
           // and the child lists are left alone.
           if (!disposing) {
             try {
-              cvu();
+              ReleaseNativeObject();
             } finally {
-              // The finally makes the base class release its own state even if cvu throws.
+              // The finally makes the base class release its own state even if ReleaseNativeObject throws.
               base.Dispose(false);
             }
           }
