@@ -25,9 +25,9 @@ namespace RENNELIX.LibraryManager
 		/// <summary>
 		/// Managed and finalizer paths release the same native attributes interface.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (r)
+			if (disposing)
 			{
 				this.DisposeManaged();
 			}

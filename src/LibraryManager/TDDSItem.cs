@@ -57,9 +57,9 @@ namespace RENNELIX.LibraryManager
 		/// <summary>
 		/// Both branches end in the same native release, which runs only once.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (r)
+			if (disposing)
 			{
 				this.DisposeManaged();
 			}

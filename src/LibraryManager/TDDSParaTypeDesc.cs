@@ -70,9 +70,9 @@ namespace RENNELIX.LibraryManager
 		}
 
 
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (r)
+			if (disposing)
 			{
 				try
 				{

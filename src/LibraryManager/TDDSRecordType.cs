@@ -37,9 +37,9 @@ namespace RENNELIX.LibraryManager
 			return result;
 		}
 
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (r)
+			if (disposing)
 			{
 				try
 				{

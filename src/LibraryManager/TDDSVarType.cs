@@ -15,9 +15,9 @@ namespace RENNELIX.LibraryManager
 		/// <summary>
 		/// Only the base class releases anything here; this type owns no resources of its own.
 		/// </summary>
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (r)
+			if (disposing)
 			{
 				try
 				{

@@ -67,9 +67,9 @@ namespace RENNELIX.LibraryManager
 		/// Disposes only the cache's own native state; the observer exposed by Observer is not
 		/// disposed here.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (r)
+			if (disposing)
 			{
 				this.DisposeManaged();
 			}

@@ -132,9 +132,9 @@ namespace RENNELIX.LibraryManager
 		}
 
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (r)
+			if (disposing)
 			{
 				this.DisposeManaged();
 			}
