@@ -16,7 +16,7 @@ namespace RENNELIX.LibraryManager
 
 		public delegate void TRevisedUpdatePeriodDelegate(uint ulRevisedUpdatePeriod);
 
-		public unsafe delegate void TUnitChangedDelegate(uint p0, IBLBase* p1, IBLEnumerator* p2);
+		public unsafe delegate void TUnitChangedDelegate(uint iidValue, IBLBase* pIValue, IBLEnumerator* pEnum);
 
 		public unsafe delegate void TUpdateDelegate(uint iidAddress, IBLBase* pIAddress);
 
@@ -273,10 +273,10 @@ namespace RENNELIX.LibraryManager
 		}
 
 		/// <summary>
-		/// p1 is the new value (an IBLPCValue, borrowed: the TPCValue takes a reference of its own)
-		/// and p2 lists the addresses of the entries whose unit changed.
+		/// pIValue is the new value (an IBLPCValue, borrowed: the TPCValue takes a reference of its own)
+		/// and pEnum lists the addresses of the entries whose unit changed.
 		/// </summary>
-		protected unsafe virtual void HandleUnitChanged(uint p0, IBLBase* p1, IBLEnumerator* p2)
+		protected unsafe virtual void HandleUnitChanged(uint iidValue, IBLBase* pIValue, IBLEnumerator* pEnum)
 		{
 			TUnitChanged tUnitChanged;
 			TPCValue tPCValue;
@@ -286,9 +286,9 @@ namespace RENNELIX.LibraryManager
 			addressList = null;
 			try
 			{
-				p1->AddRef();
-				tPCValue = new TPCValue((IBLPCValue*)p1);
-				addressList = TNativeEnumerator.ToList<TDDSAddress>(p2, item => TDDSAddress.FromNative((IBLBase*)item));
+				pIValue->AddRef();
+				tPCValue = new TPCValue((IBLPCValue*)pIValue);
+				addressList = TNativeEnumerator.ToList<TDDSAddress>(pEnum, item => TDDSAddress.FromNative((IBLBase*)item));
 				tUnitChanged = new TUnitChanged(tPCValue, addressList.GetEnumerator());
 				this.raise_Event(tUnitChanged);
 			}

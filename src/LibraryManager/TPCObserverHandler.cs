@@ -5,5 +5,5 @@ namespace RENNELIX.LibraryManager
 	/// <summary>
 	/// Receives parameter cache changes (TPCObserver.Event).
 	/// </summary>
-	public delegate void TPCObserverHandler(CBlockCacheData p0);
+	public delegate void TPCObserverHandler(CBlockCacheData data);
 }

@@ -5,5 +5,5 @@ namespace RENNELIX.LibraryManager.Interop.Standard
 	/// <summary>
 	/// Receives file-instance load and save requests (TDDSFileInstanceObserver.Event).
 	/// </summary>
-	public delegate void TDDSFileInstanceObserverHandler(CPersistenceData p0);
+	public delegate void TDDSFileInstanceObserverHandler(CPersistenceData data);
 }
