@@ -14,16 +14,12 @@ namespace RENNELIX.LibraryManager
 
 		public TDDSAddress CondAddress()
 		{
-			TDDSAddress result;
-			result = this._condAddress;
-			return result;
+			return this._condAddress;
 		}
 
 		public TDDSAddress ItemAddress()
 		{
-			TDDSAddress result;
-			result = this._itemAddress;
-			return result;
+			return this._itemAddress;
 		}
 
 		private TDDSAddress _itemAddress;

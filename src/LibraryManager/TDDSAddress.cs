@@ -47,18 +47,14 @@ namespace RENNELIX.LibraryManager
 				return null;
 			}
 			DDSAddress* address = (DDSAddress*)pAddress;
-			TDDSAddress result;
-			result = new TDDSAddress((int)Module1.GetSize(address), Module1.GetIndex(address), Module1.GetSubIndex(address), Module1.GetOffset(address));
-			return result;
+			return new TDDSAddress((int)Module1.GetSize(address), Module1.GetIndex(address), Module1.GetSubIndex(address), Module1.GetOffset(address));
 		}
 
 		public int BlockHandle
 		{
 			get
 			{
-				int result;
-				result = this._hBlock;
-				return result;
+				return this._hBlock;
 			}
 		}
 
@@ -66,9 +62,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._ulItemId;
-				return result;
+				return this._ulItemId;
 			}
 		}
 
@@ -76,9 +70,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._ulMemberId;
-				return result;
+				return this._ulMemberId;
 			}
 		}
 
@@ -86,9 +78,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				int result;
-				result = this._iSubIndex;
-				return result;
+				return this._iSubIndex;
 			}
 		}
 
@@ -96,9 +86,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				E_DD_N_ITEM_ADDRESS_TYPE result;
-				result = this._ulAddressType;
-				return result;
+				return this._ulAddressType;
 			}
 		}
 

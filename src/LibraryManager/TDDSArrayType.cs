@@ -25,9 +25,7 @@ namespace RENNELIX.LibraryManager
 
 		public TDDSVarType GetVarType()
 		{
-			TDDSVarType result;
-			result = this._varType;
-			return result;
+			return this._varType;
 		}
 
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -32,9 +32,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._ulValue;
-				return result;
+				return this._ulValue;
 			}
 		}
 
@@ -42,9 +40,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				string result;
-				result = this._Description;
-				return result;
+				return this._Description;
 			}
 		}
 
@@ -52,9 +48,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				string result;
-				result = this._Help;
-				return result;
+				return this._Help;
 			}
 		}
 

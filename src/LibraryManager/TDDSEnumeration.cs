@@ -60,9 +60,7 @@ namespace RENNELIX.LibraryManager
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result;
-				result = this._IsBitEnum;
-				return result;
+				return this._IsBitEnum;
 			}
 		}
 
@@ -70,9 +68,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._ulBitEnumMask;
-				return result;
+				return this._ulBitEnumMask;
 			}
 		}
 
@@ -80,9 +76,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				List<TDDSEnumValue> result;
-				result = this._EnumValueList;
-				return result;
+				return this._EnumValueList;
 			}
 		}
 

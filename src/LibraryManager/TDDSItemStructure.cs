@@ -53,9 +53,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				TDDSAddress result;
-				result = this._Address;
-				return result;
+				return this._Address;
 			}
 		}
 
@@ -63,9 +61,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				int result;
-				result = this._BlockHandle;
-				return result;
+				return this._BlockHandle;
 			}
 		}
 
@@ -73,9 +69,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				E_DD_N_ITEM_TYPE result;
-				result = this._ItemType;
-				return result;
+				return this._ItemType;
 			}
 		}
 
@@ -95,9 +89,7 @@ namespace RENNELIX.LibraryManager
 					this._iblDDSItemStructure->GetChild(i, &child);
 					childs.Add(new TDDSItemStructure(child));
 				}
-				IEnumerator<TDDSItemStructure> result;
-				result = childs.GetEnumerator();
-				return result;
+				return childs.GetEnumerator();
 			}
 		}
 
@@ -160,9 +152,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				IBLDDSItemStructure* result;
-				result = this._iblDDSItemStructure;
-				return result;
+				return this._iblDDSItemStructure;
 			}
 		}
 

@@ -27,9 +27,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._TypeIID;
-				return result;
+				return this._TypeIID;
 			}
 			set
 			{
@@ -43,30 +41,22 @@ namespace RENNELIX.LibraryManager
 		/// </summary>
 		public virtual int GetType()
 		{
-			int result;
-			result = (-1);
-			return result;
+			return -1;
 		}
 
 		public virtual ushort GetSize()
 		{
-			ushort result;
-			result = 0;
-			return result;
+			return 0;
 		}
 
 		public virtual string GetID()
 		{
-			string result;
-			result = null;
-			return result;
+			return null;
 		}
 
 		public virtual string GetLabel()
 		{
-			string result;
-			result = null;
-			return result;
+			return null;
 		}
 
 

@@ -48,9 +48,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				TDDSParaTypeDesc result;
-				result = this._ParaTypeDesc;
-				return result;
+				return this._ParaTypeDesc;
 			}
 		}
 
@@ -58,9 +56,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				string result;
-				result = this._Name;
-				return result;
+				return this._Name;
 			}
 		}
 
@@ -68,9 +64,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._ulRelativeIndex;
-				return result;
+				return this._ulRelativeIndex;
 			}
 		}
 
@@ -79,9 +73,7 @@ namespace RENNELIX.LibraryManager
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result;
-				result = this._bRefInNoDownloadCollection;
-				return result;
+				return this._bRefInNoDownloadCollection;
 			}
 		}
 
@@ -91,9 +83,7 @@ namespace RENNELIX.LibraryManager
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool HasDefaultValue()
 		{
-			bool result;
-			result = this._bDefault;
-			return result;
+			return this._bDefault;
 		}
 
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

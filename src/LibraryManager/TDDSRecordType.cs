@@ -32,9 +32,7 @@ namespace RENNELIX.LibraryManager
 		/// </summary>
 		public List<TDDSVarType> CreateVarTypeEnumerator()
 		{
-			List<TDDSVarType> result;
-			result = this._varTypeList;
-			return result;
+			return this._varTypeList;
 		}
 
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -42,9 +42,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				string result;
-				result = this._Name;
-				return result;
+				return this._Name;
 			}
 		}
 
@@ -52,9 +50,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				string result;
-				result = this._Label;
-				return result;
+				return this._Label;
 			}
 		}
 
@@ -62,9 +58,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				int result;
-				result = this._iId;
-				return result;
+				return this._iId;
 			}
 		}
 
@@ -72,9 +66,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				int result;
-				result = this._iSubId;
-				return result;
+				return this._iSubId;
 			}
 		}
 
@@ -82,9 +74,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				List<TDDSViewParameter> result;
-				result = this._ViewParameterList;
-				return result;
+				return this._ViewParameterList;
 			}
 		}
 

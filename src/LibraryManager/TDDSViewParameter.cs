@@ -33,9 +33,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._Offset;
-				return result;
+				return this._Offset;
 			}
 		}
 
@@ -43,9 +41,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				TDDSParameter result;
-				result = this._DDSParameter;
-				return result;
+				return this._DDSParameter;
 			}
 		}
 

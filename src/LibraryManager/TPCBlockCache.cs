@@ -42,9 +42,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				TPCObserver result;
-				result = this._tpcObserver;
-				return result;
+				return this._tpcObserver;
 			}
 		}
 
@@ -56,9 +54,7 @@ namespace RENNELIX.LibraryManager
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				bool result;
-				result = this._updatingEnabled;
-				return result;
+				return this._updatingEnabled;
 			}
 		}
 

@@ -59,9 +59,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				TDDSAddress result;
-				result = this._Address;
-				return result;
+				return this._Address;
 			}
 		}
 
@@ -69,9 +67,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				int result;
-				result = this._iFFType;
-				return result;
+				return this._iFFType;
 			}
 		}
 
@@ -82,18 +78,14 @@ namespace RENNELIX.LibraryManager
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool IsHeadEntry()
 		{
-			bool result;
-			result = this._bIsHeadEntry;
-			return result;
+			return this._bIsHeadEntry;
 		}
 
 		public E_DD_N_ITEM_TYPE ItemType
 		{
 			get
 			{
-				E_DD_N_ITEM_TYPE result;
-				result = this._ItemType;
-				return result;
+				return this._ItemType;
 			}
 		}
 
@@ -105,9 +97,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._uiNumberOfElements;
-				return result;
+				return this._uiNumberOfElements;
 			}
 		}
 
@@ -115,9 +105,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._uiParameterID;
-				return result;
+				return this._uiParameterID;
 			}
 		}
 
@@ -125,9 +113,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._uiSize;
-				return result;
+				return this._uiSize;
 			}
 		}
 

@@ -48,9 +48,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				TDDSAddress result;
-				result = this._address;
-				return result;
+				return this._address;
 			}
 		}
 
@@ -68,9 +66,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				TDDSAddress result;
-				result = this._address;
-				return result;
+				return this._address;
 			}
 		}
 
@@ -88,9 +84,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				uint result;
-				result = this._ulRevisedUpdatePeriod;
-				return result;
+				return this._ulRevisedUpdatePeriod;
 			}
 		}
 
@@ -109,9 +103,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				TPCValue result;
-				result = this._Value;
-				return result;
+				return this._Value;
 			}
 		}
 
@@ -119,9 +111,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				IEnumerator<TDDSAddress> result;
-				result = this._AddressList;
-				return result;
+				return this._AddressList;
 			}
 		}
 

@@ -38,9 +38,7 @@ namespace RENNELIX.LibraryManager
 		{
 			get
 			{
-				IBLPCValue* result;
-				result = this._iblPCValue;
-				return result;
+				return this._iblPCValue;
 			}
 		}
 

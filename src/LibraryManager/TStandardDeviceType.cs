@@ -155,8 +155,7 @@ namespace RENNELIX.LibraryManager
 			// type's blocks.
 			result = new TDDSAddress(hBlock, ulItemId, iSubIndex, ulMemberId);
         
-			TDDSAddress result2 = result;
-			return result2;
+			return result;
 			
 		} 
 			

@@ -86,8 +86,7 @@ namespace RENNELIX.LibraryManager
                 throw new TAPIException(TAPIError.ItemNotFound);
             }
 
-            TODDescription odDescription1 = odDescription;
-            return odDescription1;
+            return odDescription;
         }
 
         public TCFFDirectoryObject GetDirectoryObject(E_CFF_N_DIRECTORY_TYPE dirtype)
@@ -115,8 +114,7 @@ namespace RENNELIX.LibraryManager
                 throw new TAPIException(TAPIError.InvalidArgument);
             }
 
-            TCFFDirectoryObject directoryObject1 = directoryObject;
-            return directoryObject1;
+            return directoryObject;
         }
         #endregion
 
