@@ -166,7 +166,7 @@ namespace RENNELIX.LibraryManager
 
             for (i = 0; i < _DDSBlockList.Count; i++)
             {
-                ddsBlock = (TDDSBlock)_DDSBlockList[i];
+                ddsBlock = _DDSBlockList[i];
                 if (ddsBlock.Handle == hBlock)
                 {
                     return (ddsBlock);
@@ -194,7 +194,7 @@ namespace RENNELIX.LibraryManager
                 {
                     if (_DDSBlockList[i].DDSBlockClass == DDS_N_BLOCK_CLASS.BLOCK_N_CLASS_RB)
                     {
-                        rBlock = (TDDSBlock)_DDSBlockList[i];
+                        rBlock = _DDSBlockList[i];
                         break;
                     }
                 }

@@ -58,7 +58,7 @@ namespace RENNELIX.LibraryManager
           while (i < _ParameterList.Count) {
             var parameter = _ParameterList[i];
             if (parameter != null)
-              ((IDisposable)parameter).Dispose();
+              parameter.Dispose();
             i = i + 1;
           }
           // Views are released only after every parameter has been disposed.
@@ -66,7 +66,7 @@ namespace RENNELIX.LibraryManager
           while (i < _ViewList.Count) {
             var view = _ViewList[i];
             if (view != null)
-              ((IDisposable)view).Dispose();
+              view.Dispose();
 
             i = i + 1;
           }

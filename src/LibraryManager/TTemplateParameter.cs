@@ -65,7 +65,7 @@ namespace RENNELIX.LibraryManager
             }
             finally
             {
-                ((IDisposable)paramStructure).Dispose();
+                paramStructure.Dispose();
             }
         }
 
@@ -78,13 +78,13 @@ namespace RENNELIX.LibraryManager
         {
             if (_value != null)
             {
-                ((IDisposable)_value).Dispose();
+                _value.Dispose();
                 _value = null;
             }
 
             if (_parameter != null)
             {
-                ((IDisposable)_parameter).Dispose();
+                _parameter.Dispose();
                 _parameter = null;
             }
 
@@ -249,37 +249,37 @@ namespace RENNELIX.LibraryManager
             }
             finally
             {
-                if ((IDisposable)memberStructure != null)
-                    ((IDisposable)memberStructure).Dispose();
+                if (memberStructure != null)
+                    memberStructure.Dispose();
                 memberStructure = null;
 
-                if ((IDisposable)member != null)
-                    ((IDisposable)member).Dispose();
+                if (member != null)
+                    member.Dispose();
                 member = null;
 
-                if ((IDisposable)recordMember != null)
-                    ((IDisposable)recordMember).Dispose();
+                if (recordMember != null)
+                    recordMember.Dispose();
                 recordMember = null;
 
-                if ((IDisposable)recordDefinitionSub != null)
-                    ((IDisposable)recordDefinitionSub).Dispose();
+                if (recordDefinitionSub != null)
+                    recordDefinitionSub.Dispose();
                 recordDefinitionSub = null;
 
-                if ((IDisposable)paramEnumerator != null)
+                if (paramEnumerator != null)
                 {
                     paramEnumerator.Reset();
                     paramEnumerator.Dispose();
                 }
                 paramEnumerator = null;
 
-                if ((IDisposable)endEnumerator != null)
+                if (endEnumerator != null)
                 {
                     endEnumerator.Reset();
                     endEnumerator.Dispose();
                 }
                 endEnumerator = null;
 
-                if ((IDisposable)memberEnumerator != null)
+                if (memberEnumerator != null)
                 {
                     memberEnumerator.Reset();
                     memberEnumerator.Dispose();
@@ -327,11 +327,11 @@ namespace RENNELIX.LibraryManager
             }
             finally
             {
-                if ((IDisposable)recordDefinition != null)
-                    ((IDisposable)recordDefinition).Dispose();
+                if (recordDefinition != null)
+                    recordDefinition.Dispose();
                 recordDefinition = null;
 
-                if ((IDisposable)paramEnumerator != null)
+                if (paramEnumerator != null)
                 {
                     paramEnumerator.Reset();
                     paramEnumerator.Dispose();
@@ -413,22 +413,22 @@ namespace RENNELIX.LibraryManager
             }
             finally
             {
-                if ((IDisposable)item != null)
-                    ((IDisposable)item).Dispose();
+                if (item != null)
+                    item.Dispose();
                 item = null;
 
-                if ((IDisposable)endRef != null)
-                    ((IDisposable)endRef).Dispose();
+                if (endRef != null)
+                    endRef.Dispose();
                 endRef = null;
 
-                if ((IDisposable)paramEnumerator != null)
+                if (paramEnumerator != null)
                 {
                     paramEnumerator.Reset();
                     paramEnumerator.Dispose();
                 }
                 paramEnumerator = null;
 
-                if ((IDisposable)endEnumerator != null)
+                if (endEnumerator != null)
                 {
                     endEnumerator.Reset();
                     endEnumerator.Dispose();
@@ -469,8 +469,8 @@ namespace RENNELIX.LibraryManager
             }
             finally
             {
-                if ((IDisposable)blockItem != null)
-                    ((IDisposable)blockItem).Dispose();
+                if (blockItem != null)
+                    blockItem.Dispose();
                 blockItem = null;
             }
         }

@@ -77,7 +77,7 @@ namespace RENNELIX.LibraryManager
 
             for (int i = 0; i < _templateParameters.Count; i++)
             {
-                parameter = (TTemplateParameter)_templateParameters[i];
+                parameter = _templateParameters[i];
                 if (parameter == null)
                     continue;
 
@@ -87,14 +87,14 @@ namespace RENNELIX.LibraryManager
 
                 if (currentAddress.Equals(address) == found)
                 {
-                    searchedParameter = (TTemplateParameter)parameter;
+                    searchedParameter = parameter;
                     break;
                 }
                 else
                     continue;
             }
 
-            return ((TTemplateParameter)searchedParameter);
+            return (searchedParameter);
         }
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
