@@ -40,11 +40,7 @@ namespace RENNELIX.Clear
         /// </summary>
         public TCLAddressSpec NewAddressSpecHSEDevice(string ipAddress, string deviceID)
         {
-            var result = (TCLAddressSpec)(null);
-            result = null;
-            result = new TCLAddressSpec(deviceID, ipAddress, 0, 0, "", "");
-            var nominated3 = result;
-            return nominated3;
+            return new TCLAddressSpec(deviceID, ipAddress, 0, 0, "", "");
         }
 
         /// <summary>
@@ -52,33 +48,21 @@ namespace RENNELIX.Clear
         /// </summary>
         public TCLAddressSpec NewAddressSpecPort(string ipAddress, string deviceID, ushort linkID)
         {
-            var result = (TCLAddressSpec)(null);
-            result = null;
-            result = new TCLAddressSpec(deviceID, ipAddress, linkID, 0, "", "");
-            var nominated3 = result;
-            return nominated3;
+            return new TCLAddressSpec(deviceID, ipAddress, linkID, 0, "", "");
         }
         /// <summary>
         /// An H1 device behind an HSE device, addressed by IP, link and node.
         /// </summary>
         public TCLAddressSpec NewHSEAddressSpecH1Device(string ipAddress, string deviceID, ushort linkID, byte node)
         {
-            var result = (TCLAddressSpec)(null);
-            result = null;
-            result = new TCLAddressSpec(deviceID, ipAddress, linkID, node, "", "");
-            var nominated3 = result;
-            return nominated3;
+            return new TCLAddressSpec(deviceID, ipAddress, linkID, node, "", "");
         }
         /// <summary>
         /// An H1 device reached directly, so the IP address is empty.
         /// </summary>
         public TCLAddressSpec NewH1AddressSpecH1Device(string deviceID, ushort linkID, byte node)
         {
-            var result = (TCLAddressSpec)(null);
-            result = null;
-            result = new TCLAddressSpec(deviceID, "", linkID, node, "", "");
-            var nominated3 = result;
-            return nominated3;
+            return new TCLAddressSpec(deviceID, "", linkID, node, "", "");
         }
 
         /// <summary>
@@ -86,12 +70,11 @@ namespace RENNELIX.Clear
         /// </summary>
         private void CheckDisposed()
         {
-            bool flag_true = true;
-            bool flag = false;
+            bool disposed = false;
             System.Threading.Monitor.Enter(this);
-            flag = this._disposed;
+            disposed = this._disposed;
             System.Threading.Monitor.Exit(this);
-            if (flag == flag_true)
+            if (disposed)
             {
                 throw new TAPIException(TAPIError.WrongState);
             }
@@ -109,7 +92,7 @@ namespace RENNELIX.Clear
             }
             else
             {
-                cst();
+                ReleaseUnmanaged();
             }
         }
 
@@ -121,14 +104,14 @@ namespace RENNELIX.Clear
             System.Threading.Monitor.Enter(this);
             this._disposed = true;
             System.Threading.Monitor.Exit(this);
-            this.cst();
+            this.ReleaseUnmanaged();
         }
 
         /// <summary>
         /// Releases what the clear component holds, once: unregisters its listener from the clear
         /// interface, disposes the TCITClear, then releases the interface.
         /// </summary>
-        private unsafe void cst()
+        private unsafe void ReleaseUnmanaged()
         {
             if (this._hasListener)
             {
