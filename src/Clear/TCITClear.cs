@@ -44,8 +44,7 @@ namespace RENNELIX.Clear
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
 
-            IBLBase* result = Module1.GetBase(_iblError);
-            return result;
+            return Module1.GetBase(_iblError);
         }
 
         /// <summary>
@@ -79,12 +78,12 @@ namespace RENNELIX.Clear
         /// </summary>
         protected virtual void HandleOnClearHSEDevice(uint ulInvokeID)
         {
-            TOnClearHSEDevice phandle = null;
+            TOnClearHSEDevice notification = null;
 
             try
             {
-                phandle = new TOnClearHSEDevice(ulInvokeID);
-                this.Notify(phandle);
+                notification = new TOnClearHSEDevice(ulInvokeID);
+                this.Notify(notification);
             }
             catch (Exception)
             {
@@ -93,12 +92,12 @@ namespace RENNELIX.Clear
 
         protected virtual void HandleOnClearPort(uint ulInvokeID)
         {
-            TOnClearPort phandle = null;
+            TOnClearPort notification = null;
 
             try
             {
-                phandle = new TOnClearPort(ulInvokeID);
-                this.Notify(phandle);
+                notification = new TOnClearPort(ulInvokeID);
+                this.Notify(notification);
             }
             catch (Exception)
             {
@@ -107,12 +106,12 @@ namespace RENNELIX.Clear
 
         protected virtual void HandleOnClearH1Device(uint ulInvokeID)
         {
-            TOnClearH1Device phandle = null;
+            TOnClearH1Device notification = null;
 
             try
             {
-                phandle = new TOnClearH1Device(ulInvokeID);
-                this.Notify(phandle);
+                notification = new TOnClearH1Device(ulInvokeID);
+                this.Notify(notification);
             }
             catch (Exception)
             {
@@ -121,12 +120,12 @@ namespace RENNELIX.Clear
 
         protected unsafe virtual void HandleOnClearError(uint ulInvokeID, IBLFFErrorInfo* pErrorInfo)
         {
-            TOnClearError phandle = null;
+            TOnClearError notification = null;
 
             try
             {
-                phandle = new TOnClearError(ulInvokeID, new TErrorInfo(pErrorInfo));
-                this.Notify(phandle);
+                notification = new TOnClearError(ulInvokeID, new TErrorInfo(pErrorInfo));
+                this.Notify(notification);
             }
             catch (Exception)
             {
@@ -155,14 +154,14 @@ namespace RENNELIX.Clear
 
         private void DisposeManaged()
         {
-            csr();
+            ReleaseUnmanaged();
         }
 
         /// <summary>
         /// Releases the native clear callback object once: clears its slots, frees its GC root and
         /// deletes it. A second call does nothing.
         /// </summary>
-        private unsafe void csr()
+        private unsafe void ReleaseUnmanaged()
         {
             if (_iblError != null)
             {
@@ -185,7 +184,7 @@ namespace RENNELIX.Clear
             }
             else
             {
-                csr();
+                ReleaseUnmanaged();
             }
         }
 
