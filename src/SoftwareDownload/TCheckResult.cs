@@ -99,9 +99,7 @@ namespace RENNELIX.SoftwareDownload {
 		/// </summary>
 		public E_SW_DL_CHECK_RESULT Result {
 			get {
-				E_SW_DL_CHECK_RESULT funcResult_ = default(E_SW_DL_CHECK_RESULT);
-				funcResult_ = _Result;
-				return funcResult_;
+				return _Result;
 			}
 		}
 
@@ -110,65 +108,49 @@ namespace RENNELIX.SoftwareDownload {
 		/// </summary>
 		public TInconsistentManufacturer_Name_Header InconsistentManufacturer_Name_Header {
 			get {
-				TInconsistentManufacturer_Name_Header funcResult_ = default(TInconsistentManufacturer_Name_Header);
-				funcResult_ = _InconsistentManufacturer_Name_Header;
-				return funcResult_;
+				return _InconsistentManufacturer_Name_Header;
 			}
 		}
 
 		public TInconsistentDeviceFamily_Name_Header InconsistentDeviceFamily_Name_Header {
 			get {
-				TInconsistentDeviceFamily_Name_Header funcResult_ = default(TInconsistentDeviceFamily_Name_Header);
-				funcResult_ = _InconsistentDeviceFamily_Name_Header;
-				return funcResult_;
+				return _InconsistentDeviceFamily_Name_Header;
 			}
 		}
 
 		public TInconsistentDeviceType_Name_Header InconsistentDeviceType_Name_Header {
 			get {
-				TInconsistentDeviceType_Name_Header funcResult_ = default(TInconsistentDeviceType_Name_Header);
-				funcResult_ = _InconsistentDeviceType_Name_Header;
-				return funcResult_;
+				return _InconsistentDeviceType_Name_Header;
 			}
 		}
 
 		public TInconsistentDomainName_Name_Header InconsistentDomainName_Name_Header {
 			get {
-				TInconsistentDomainName_Name_Header funcResult_ = default(TInconsistentDomainName_Name_Header);
-				funcResult_ = _InconsistentDomainName_Name_Header;
-				return funcResult_;
+				return _InconsistentDomainName_Name_Header;
 			}
 		}
 
 		public TInconsistentSoftwareName_Name_Header InconsistentSoftwareName_Name_Header {
 			get {
-				TInconsistentSoftwareName_Name_Header funcResult_ = default(TInconsistentSoftwareName_Name_Header);
-				funcResult_ = _InconsistentSoftwareName_Name_Header;
-				return funcResult_;
+				return _InconsistentSoftwareName_Name_Header;
 			}
 		}
 
 		public TInconsistentSoftwareRevision_Name_Header InconsistentSoftwareRevision_Name_Header {
 			get {
-				TInconsistentSoftwareRevision_Name_Header funcResult_ = default(TInconsistentSoftwareRevision_Name_Header);
-				funcResult_ = _InconsistentSoftwareRevision_Name_Header;
-				return funcResult_;
+				return _InconsistentSoftwareRevision_Name_Header;
 			}
 		}
 
 		public TInconsistentDeviceID_Name_Device InconsistentDeviceID_Name_Device {
 			get {
-				TInconsistentDeviceID_Name_Device funcResult_ = default(TInconsistentDeviceID_Name_Device);
-				funcResult_ = _InconsistentDeviceID_Name_Device;
-				return funcResult_;
+				return _InconsistentDeviceID_Name_Device;
 			}
 		}
 
 		public TInvalidDomainName InvalidDomainName {
 			get {
-				TInvalidDomainName funcResult_ = default(TInvalidDomainName);
-				funcResult_ = _InvalidDomainName;
-				return funcResult_;
+				return _InvalidDomainName;
 			}
 		}
 
@@ -177,57 +159,43 @@ namespace RENNELIX.SoftwareDownload {
 		/// </summary>
 		public TInconsistentManufacturer_Name_Descriptor InconsistentManufacturer_Name_Descriptor {
 			get {
-				TInconsistentManufacturer_Name_Descriptor funcResult_ = default(TInconsistentManufacturer_Name_Descriptor);
-				funcResult_ = _InconsistentManufacturer_Name_Descriptor;
-				return funcResult_;
+				return _InconsistentManufacturer_Name_Descriptor;
 			}
 		}
 
 		public TInconsistentDeviceFamily_Name_Descriptor InconsistentDeviceFamily_Name_Descriptor {
 			get {
-				TInconsistentDeviceFamily_Name_Descriptor funcResult_ = default(TInconsistentDeviceFamily_Name_Descriptor);
-				funcResult_ = _InconsistentDeviceFamily_Name_Descriptor;
-				return funcResult_;
+				return _InconsistentDeviceFamily_Name_Descriptor;
 			}
 		}
 
 		public TInconsistentDeviceType_Name_Descriptor InconsistentDeviceType_Name_Descriptor {
 			get {
-				TInconsistentDeviceType_Name_Descriptor funcResult_ = default(TInconsistentDeviceType_Name_Descriptor);
-				funcResult_ = _InconsistentDeviceType_Name_Descriptor;
-				return funcResult_;
+				return _InconsistentDeviceType_Name_Descriptor;
 			}
 		}
 
 		public TInconsistentSoftwareRevision_Name_Descriptor InconsistentSoftwareRevision_Name_Descriptor {
 			get {
-				TInconsistentSoftwareRevision_Name_Descriptor funcResult_ = default(TInconsistentSoftwareRevision_Name_Descriptor);
-				funcResult_ = _InconsistentSoftwareRevision_Name_Descriptor;
-				return funcResult_;
+				return _InconsistentSoftwareRevision_Name_Descriptor;
 			}
 		}
 
 		public TInconsistentSoftwareName_Name_Descriptor InconsistentSoftwareName_Name_Descriptor {
 			get {
-				TInconsistentSoftwareName_Name_Descriptor funcResult_ = default(TInconsistentSoftwareName_Name_Descriptor);
-				funcResult_ = _InconsistentSoftwareName_Name_Descriptor;
-				return funcResult_;
+				return _InconsistentSoftwareName_Name_Descriptor;
 			}
 		}
 
 		public TInconsistentDeviceRevision_Header_Descriptor InconsistentDeviceRevision_Header_Descriptor {
 			get {
-				TInconsistentDeviceRevision_Header_Descriptor funcResult_ = default(TInconsistentDeviceRevision_Header_Descriptor);
-				funcResult_ = _InconsistentDeviceRevision_Header_Descriptor;
-				return funcResult_;
+				return _InconsistentDeviceRevision_Header_Descriptor;
 			}
 		}
 
 		public TInconsistentDDRevision_Header_Descriptor InconsistentDDRevision_Header_Descriptor {
 			get {
-				TInconsistentDDRevision_Header_Descriptor funcResult_ = default(TInconsistentDDRevision_Header_Descriptor);
-				funcResult_ = _InconsistentDDRevision_Header_Descriptor;
-				return funcResult_;
+				return _InconsistentDDRevision_Header_Descriptor;
 			}
 		}
 

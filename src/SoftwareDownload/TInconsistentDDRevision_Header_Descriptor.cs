@@ -21,17 +21,13 @@ namespace RENNELIX.SoftwareDownload {
 
 		public Byte DDRevisionHeader {
 			get {
-				Byte funcResult_ = default(Byte);
-				funcResult_ = _uchDDRevisionHeader;
-				return funcResult_;
+				return _uchDDRevisionHeader;
 			}
 		}
 
 		public Byte DDRevisionDeviceDescriptor {
 			get {
-				Byte funcResult_ = default(Byte);
-				funcResult_ = _uchDDRevisionDeviceDescriptor;
-				return funcResult_;
+				return _uchDDRevisionDeviceDescriptor;
 			}
 		}
 

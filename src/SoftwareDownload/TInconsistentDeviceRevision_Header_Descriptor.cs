@@ -21,17 +21,13 @@ namespace RENNELIX.SoftwareDownload {
 
 		public Byte DeviceRevisionHeader {
 			get {
-				Byte funcResult_ = default(Byte);
-				funcResult_ = _uchDeviceRevisionHeader;
-				return funcResult_;
+				return _uchDeviceRevisionHeader;
 			}
 		}
 
 		public Byte DeviceRevisionDeviceDescriptor {
 			get {
-				Byte funcResult_ = default(Byte);
-				funcResult_ = _uchDeviceRevisionDeviceDescriptor;
-				return funcResult_;
+				return _uchDeviceRevisionDeviceDescriptor;
 			}
 		}
 

@@ -21,17 +21,13 @@ namespace RENNELIX.SoftwareDownload {
 
 		public string SoftwareNameFileName {
 			get {
-				string funcResult_ = default(string);
-				funcResult_ = _strSoftwareNameFileName;
-				return funcResult_;
+				return _strSoftwareNameFileName;
 			}
 		}
 
 		public string SoftwareNameDomainDescriptor {
 			get {
-				string funcResult_ = default(string);
-				funcResult_ = _strSoftwareNameDomainDescriptor;
-				return funcResult_;
+				return _strSoftwareNameDomainDescriptor;
 			}
 		}
 

@@ -21,17 +21,13 @@ namespace RENNELIX.SoftwareDownload {
 
 		public string SoftwareRevisionFileName {
 			get {
-				string funcResult_ = default(string);
-				funcResult_ = _strSoftwareRevisionFileName;
-				return funcResult_;
+				return _strSoftwareRevisionFileName;
 			}
 		}
 
 		public string SoftwareRevisionDomainDescriptor {
 			get {
-				string funcResult_ = default(string);
-				funcResult_ = _strSoftwareRevisionDomainDescriptor;
-				return funcResult_;
+				return _strSoftwareRevisionDomainDescriptor;
 			}
 		}
 

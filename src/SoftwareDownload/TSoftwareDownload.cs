@@ -85,23 +85,18 @@ namespace RENNELIX.SoftwareDownload {
 			if (_iblSoftwareDownload == null) {
 				throw new TAPIException(TAPIError.InvalidPointer);
 			}
-			IBLSoftwareDownload* funcResult_ = _iblSoftwareDownload;
-			return funcResult_;
+			return _iblSoftwareDownload;
 		} //GetSoftwareDownloadInterface
 
 		public TCITSoftwareDownload pSoftwareDownload {
 			get {
-				TCITSoftwareDownload funcResult_ = default(TCITSoftwareDownload);
-				funcResult_ = _softwaredownload;
-				return funcResult_;
+				return _softwaredownload;
 			}
 		}
 
 		public TCITMessager Messager {
 			get {
-				TCITMessager funcResult_ = default(TCITMessager);
-				funcResult_ = _messager;
-				return funcResult_;
+				return _messager;
 			}
 		}
 
@@ -110,11 +105,7 @@ namespace RENNELIX.SoftwareDownload {
 		/// shared component base uses to query the version.
 		/// </summary>
 		protected unsafe override IBLBase* GetVersionBaseInterface() {
-			IBLBase* funcResult_ = default(IBLBase*);
-			IBLSoftwareDownload* lpICITSoftwareDownload = null;
-			lpICITSoftwareDownload = GetSoftwareDownloadInterface();
-			funcResult_ = (IBLBase*)lpICITSoftwareDownload;
-			return funcResult_;
+			return (IBLBase*)GetSoftwareDownloadInterface();
 		} //GetVersionBaseInterface
 
 		/// <summary>
