@@ -47,7 +47,7 @@ namespace RENNELIX.SoftwareDownload {
 		} //TSoftwareDownload
 
 		private void TSoftwareDownload_Cleanup() {
-			TCITSoftwareDownload_Cleanup_OwnObjects();
+			TSoftwareDownload_Cleanup_OwnObjects();
 		} //TSoftwareDownload_Cleanup
 
 		/// <summary>
@@ -55,7 +55,7 @@ namespace RENNELIX.SoftwareDownload {
 		/// listener from the software download interface, disposes the messager and the
 		/// TCITSoftwareDownload, then releases the interface.
 		/// </summary>
-		unsafe private void TCITSoftwareDownload_Cleanup_OwnObjects() {
+		unsafe private void TSoftwareDownload_Cleanup_OwnObjects() {
 			if (_iblErrorCB != null) {
 				_iblSoftwareDownload->RemoveListener(_iblErrorCB);
 				_iblErrorCB = null;
@@ -76,7 +76,7 @@ namespace RENNELIX.SoftwareDownload {
 				((IBLBase*)_iblSoftwareDownload)->Release();
 				_iblSoftwareDownload = null;
 			}
-		} //TCITSoftwareDownload_Cleanup_OwnObjects
+		} //TSoftwareDownload_Cleanup_OwnObjects
 
 		/// <summary>
 		/// The software download interface; throws InvalidPointer when there is none.
@@ -122,7 +122,7 @@ namespace RENNELIX.SoftwareDownload {
 
 			} else {
 				try {
-					TCITSoftwareDownload_Cleanup_OwnObjects();
+					TSoftwareDownload_Cleanup_OwnObjects();
 				} finally {
 					base.Dispose(false);
 				}
