@@ -79,23 +79,18 @@ namespace RENNELIX.Upload {
 			if (_iblUpload == null) {
 				throw new TAPIException(TAPIError.InvalidPointer);
 			}
-			IBLUpload* funcResult_ = _iblUpload;
-			return funcResult_;
+			return _iblUpload;
 		} //GetUploadInterface
 
 		public TUploadNotifier Notifier {
 			get {
-				TUploadNotifier funcResult_ = default(TUploadNotifier);
-				funcResult_ = _notifier;
-				return funcResult_;
+				return _notifier;
 			}
 		}
 
 		public TCITMessager Messager {
 			get {
-				TCITMessager funcResult_ = default(TCITMessager);
-				funcResult_ = _messager;
-				return funcResult_;
+				return _messager;
 			}
 		}
 
@@ -104,11 +99,7 @@ namespace RENNELIX.Upload {
 		/// query.
 		/// </summary>
 		protected unsafe override IBLBase* GetVersionBaseInterface() {
-			IBLBase* funcResult_ = default(IBLBase*);
-			IBLUpload* lpICITSoftwareUpload = null;
-			lpICITSoftwareUpload = GetUploadInterface();
-			funcResult_ = (IBLBase*)lpICITSoftwareUpload;
-			return funcResult_;
+			return (IBLBase*)GetUploadInterface();
 		} //GetVersionBaseInterface
 
 		/// <summary>

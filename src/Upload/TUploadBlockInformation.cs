@@ -28,33 +28,25 @@ namespace RENNELIX.Upload {
 
 		public UInt32 Index {
 			get {
-				UInt32 funcResult_ = default(UInt32);
-				funcResult_ = _index;
-				return funcResult_;
+				return _index;
 			}
 		}
 
 		public string ItemName {
 			get {
-				string funcResult_ = default(string);
-				funcResult_ = _itemName;
-				return funcResult_;
+				return _itemName;
 			}
 		}
 
 		public UInt32 SubIndex {
 			get {
-				UInt32 funcResult_ = default(UInt32);
-				funcResult_ = _subIndex;
-				return funcResult_;
+				return _subIndex;
 			}
 		}
 
 		public string TagName {
 			get {
-				string funcResult_ = default(string);
-				funcResult_ = _tagName;
-				return funcResult_;
+				return _tagName;
 			}
 		}
 

@@ -14,9 +14,7 @@ namespace RENNELIX.Upload {
 
 		public UInt32 ErrorCount {
 			get {
-				UInt32 funcResult_ = default(UInt32);
-				funcResult_ = _errorCount;
-				return funcResult_;
+				return _errorCount;
 			}
 		}
 	}

@@ -33,17 +33,13 @@ namespace RENNELIX.Upload {
 
 		public EnumUploadErrorType ErrorType {
 			get {
-				EnumUploadErrorType funcResult_ = default(EnumUploadErrorType);
-				funcResult_ = _errorType;
-				return funcResult_;
+				return _errorType;
 			}
 		}
 
 		public TCLAddressSpec Address {
 			get {
-				TCLAddressSpec funcResult_ = default(TCLAddressSpec);
-				funcResult_ = _address;
-				return funcResult_;
+				return _address;
 			}
 		}
 
@@ -52,17 +48,13 @@ namespace RENNELIX.Upload {
 		/// </summary>
 		public TUploadBlockInformation BlockInformation {
 			get {
-				TUploadBlockInformation funcResult_ = default(TUploadBlockInformation);
-				funcResult_ = _blockInfo;
-				return funcResult_;
+				return _blockInfo;
 			}
 		}
 
 		public TErrorInfo FmsErrorInfo {
 			get {
-				TErrorInfo funcResult_ = default(TErrorInfo);
-				funcResult_ = _fmsError;
-				return funcResult_;
+				return _fmsError;
 			}
 		}
 	}

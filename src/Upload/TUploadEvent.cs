@@ -15,9 +15,7 @@ namespace RENNELIX.Upload {
 
 		public UploadEventType Type {
 			get {
-				UploadEventType funcResult_ = default(UploadEventType);
-				funcResult_ = _type;
-				return funcResult_;
+				return _type;
 			}
 		}
 	}

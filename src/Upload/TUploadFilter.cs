@@ -37,17 +37,13 @@ namespace RENNELIX.Upload {
 
 		public UploadFilterType FilterType {
 			get {
-				UploadFilterType funcResult_ = default(UploadFilterType);
-				funcResult_ = _filterType;
-				return funcResult_;
+				return _filterType;
 			}
 		}
 
 		public string FilterDescription {
 			get {
-				string funcResult_ = default(string);
-				funcResult_ = _filterDescription;
-				return funcResult_;
+				return _filterDescription;
 			}
 		}
 
@@ -97,8 +93,6 @@ namespace RENNELIX.Upload {
 						funcResult_ = UploadFilterValidationResult.InvalidIPNull;
 						return funcResult_;
 					} else {
-						abParts = null;
-						abParts = new byte[4];
 						abParts = hostadd.GetAddressBytes();
 						// A first octet of 224 to 239 (top four bits 1110) is multicast.
 						if ((abParts[0] & 0XF0) == 0XE0) {

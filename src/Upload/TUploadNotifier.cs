@@ -70,13 +70,11 @@ namespace RENNELIX.Upload {
 		/// Throws if the native callback object was never created or has already been released.
 		/// </summary>
 		unsafe public IBLBase* GetBase() {
-			IBLBase* funcResult_ = default(IBLBase*);
 			if (_iblUploadCBImpl == null) {
 				throw new TAPIException(TAPIError.InvalidPointer);
 			}
 
-			funcResult_ = (IBLBase*)_iblUploadCBImpl;
-			return funcResult_;
+			return (IBLBase*)_iblUploadCBImpl;
 		} //GetBase
 
 		public void Notify(TUploadEvent uploadEvent) {

@@ -36,9 +36,7 @@ namespace RENNELIX.Upload {
 
 		public UploadContent Content {
 			get {
-				UploadContent funcResult_ = default(UploadContent);
-				funcResult_ = _content;
-				return funcResult_;
+				return _content;
 			}
 		}
 
@@ -47,9 +45,7 @@ namespace RENNELIX.Upload {
 		/// </summary>
 		public List<TUploadFilter> Filters {
 			get {
-				List<TUploadFilter> funcResult_ = default(List<TUploadFilter>);
-				funcResult_ = _filterList;
-				return funcResult_;
+				return _filterList;
 			}
 		}
 	}

@@ -14,9 +14,7 @@ namespace RENNELIX.Upload {
 
 		public float Progress {
 			get {
-				float funcResult_ = default(float);
-				funcResult_ = _progress;
-				return funcResult_;
+				return _progress;
 			}
 		}
 	}
