@@ -41,7 +41,7 @@ namespace RENNELIX.Upload {
 		} //TUpload
 
 		private void TUpload_Cleanup() {
-			TCITSoftwareUpload_Cleanup_OwnObjects();
+			TUpload_Cleanup_OwnObjects();
 		} //TUpload_Cleanup
 
 		/// <summary>
@@ -49,7 +49,7 @@ namespace RENNELIX.Upload {
 		/// callbacks from the upload interface, disposes the messager and the notifier, then
 		/// releases the interface.
 		/// </summary>
-		unsafe private void TCITSoftwareUpload_Cleanup_OwnObjects() {
+		unsafe private void TUpload_Cleanup_OwnObjects() {
 			if (_iblErrorCB != null) {
 				_iblUpload->RemoveListener(_iblErrorCB);
 				_iblErrorCB = null;
@@ -70,7 +70,7 @@ namespace RENNELIX.Upload {
 				((IBLBase*)_iblUpload)->Release();
 				_iblUpload = null;
 			}
-		} //TCITSoftwareUpload_Cleanup_OwnObjects
+		} //TUpload_Cleanup_OwnObjects
 
 		/// <summary>
 		/// The upload interface; throws InvalidPointer when there is none.
@@ -116,7 +116,7 @@ namespace RENNELIX.Upload {
 
 			} else {
 				try {
-					TCITSoftwareUpload_Cleanup_OwnObjects();
+					TUpload_Cleanup_OwnObjects();
 				} finally {
 					base.Dispose(false);
 				}
