@@ -585,8 +585,7 @@ namespace RENNELIX.Download
 			}
 			// Gives the native base interface of the callback object; it throws when the callback
 			// pointer is null, for example after the unmanaged resources are released.
-			IBLBase* result = Module1.GetBase(this._iblError);
-			return result;
+			return Module1.GetBase(this._iblError);
 		}
 
 		public void Notify(CNotififier message)

@@ -283,8 +283,6 @@ namespace RENNELIX.Download
 				TDifferenceDevice result;
 				Type right;
 				Type left = null;
-				right = null;
-				differenceItemBase = null;
 				left = typeof(TDifferenceDevice);
 				// The parent counts as a device only when its runtime type is exactly
 				// TDifferenceDevice; a subclass of it gives null.

@@ -124,13 +124,11 @@ namespace RENNELIX.Download
 		/// </summary>
 		internal unsafe IBLLoader* GetLoaderInterface()
 		{
-			IBLLoader* result;
 			if (this._iblLoader == null)
 			{
 				throw new TAPIException(TAPIError.InvalidPointer);
 			}
-			result = this._iblLoader;
-			return result;
+			return this._iblLoader;
 		}
 
 		/// <summary>
@@ -141,9 +139,7 @@ namespace RENNELIX.Download
 		{
 			get
 			{
-				DLD_OPTIONS result;
-				result = this._options;
-				return result;
+				return this._options;
 			}
 			set
 			{
@@ -159,9 +155,7 @@ namespace RENNELIX.Download
 		{
 			get
 			{
-				uint result;
-				result = this._connectRetries;
-				return result;
+				return this._connectRetries;
 			}
 			set
 			{
@@ -174,9 +168,7 @@ namespace RENNELIX.Download
 		{
 			get
 			{
-				TCITDownload result;
-				result = this._download;
-				return result;
+				return this._download;
 			}
 		}
 
@@ -184,9 +176,7 @@ namespace RENNELIX.Download
 		{
 			get
 			{
-				TCITMessager result;
-				result = this._messager;
-				return result;
+				return this._messager;
 			}
 		}
 
@@ -196,12 +186,7 @@ namespace RENNELIX.Download
 		/// </summary>
 		protected override unsafe IBLBase* GetVersionBaseInterface()
 		{
-			IBLBase* result;
-			IBLLoader* s;
-			s = null;
-			s = this.GetLoaderInterface();
-			result = ((IBLBase*)s);
-			return result;
+			return (IBLBase*)this.GetLoaderInterface();
 		}
 
 		/// <summary>
