@@ -351,8 +351,8 @@ namespace RENNELIX.Download
 				Type right;
 				Type left = null;
 				// Children is a copy, so each use of it in this loop allocates a new list.
-				int num = this.Children.Count;
-				for (index = 0; index < num; index++)
+				int count = this.Children.Count;
+				for (index = 0; index < count; index++)
 				{
 					differenceItemBase = this.Children[index];
 					if (differenceItemBase != null && differenceItemBase.ItemType == DifferenceItemType.ConnectionSource)
@@ -362,7 +362,7 @@ namespace RENNELIX.Download
 				}
 				// When the loop ends without a match, the last child looked at is discarded so
 				// that a non-source is never returned.
-				if (index >= num)
+				if (index >= count)
 				{
 					differenceItemBase = null;
 				}
@@ -400,8 +400,8 @@ namespace RENNELIX.Download
 			{
 				List<IDifferenceConnectionEndpoint> thisReturn = new List<IDifferenceConnectionEndpoint>();
 				Type left = typeof(TDifferenceConnectionEndpoint);
-				int num = this.Children.Count;
-				for (int index = 0; index < num; index++)
+				int count = this.Children.Count;
+				for (int index = 0; index < count; index++)
 				{
 					IDifferenceItemBase differenceItemBase = this.Children[index];
 					// Keeps every child of type exactly TDifferenceConnectionEndpoint tagged as a
@@ -659,10 +659,10 @@ namespace RENNELIX.Download
 			Type left = typeof(TDifferenceDevice);
 			Type left2 = typeof(TDifferenceConnection);
 			List<IDifferenceConnection> result = new List<IDifferenceConnection>();
-			int num2 = this._connectionEndpointList.Count;
-			for (int num = 0; num < num2; num++)
+			int count = this._connectionEndpointList.Count;
+			for (int index = 0; index < count; index++)
 			{
-				IDifferenceConnectionEndpoint endpoint = this._connectionEndpointList[num];
+				IDifferenceConnectionEndpoint endpoint = this._connectionEndpointList[index];
 				if (endpoint == null)
 				{
 					continue;
@@ -682,10 +682,10 @@ namespace RENNELIX.Download
 				{
 					continue;
 				}
-				TDifferenceDevice device2 = (TDifferenceDevice)differenceItemBase;
+				TDifferenceDevice blockDevice = (TDifferenceDevice)differenceItemBase;
 				// Matched with Equals, which for these classes compares by reference unless it is
 				// overridden.
-				if (!device2.Equals(device))
+				if (!blockDevice.Equals(device))
 				{
 					continue;
 				}
@@ -719,10 +719,10 @@ namespace RENNELIX.Download
 		public virtual List<IDifferenceConnectionEndpoint> FunctionBlockConnectionEndpoints(IDifferenceBlock block)
 		{
 			List<IDifferenceConnectionEndpoint> result = new List<IDifferenceConnectionEndpoint>();
-			int num2 = this._connectionEndpointList.Count;
-			for (int num = 0; num < num2; num++)
+			int count = this._connectionEndpointList.Count;
+			for (int index = 0; index < count; index++)
 			{
-				IDifferenceConnectionEndpoint endpoint = this._connectionEndpointList[num];
+				IDifferenceConnectionEndpoint endpoint = this._connectionEndpointList[index];
 				if (endpoint == null)
 				{
 					continue;
