@@ -93,29 +93,29 @@ namespace RENNELIX.CommLayer {
             delegates.OnPhysicalWrite = new TCommLayerDelegates.TOnPhysicalWriteDelegate(HandleOnPhysicalWrite);
             delegates.GetHandle = new TCommLayerDelegates.TGetHandleDelegate(HandleGetHandle);
             delegates.OnRedundantDevices = new TCommLayerDelegates.TOnRedundantDevicesDelegate(HandleOnRedundantDevices);
-            _iblError = (TCommLayerCBImpl*)Module1.@new((nuint)(84 * Module1.PointerScale));
-            *(nint*)_iblError = 0;
-            *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((CommLayerDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
-            Module1.GcRootSet((CommLayerDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
-            *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignDevice);
-            *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearDevice);
-            *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnOpenConnection);
-            *(nint*)((nint)_iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnConnectionLost);
-            *(nint*)((nint)_iblError + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnRead);
-            *(nint*)((nint)_iblError + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnWrite);
-            *(nint*)((nint)_iblError + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownload);
-            *(nint*)((nint)_iblError + 40 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnGetOd);
-            *(nint*)((nint)_iblError + 44 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDeviceAnnunciation);
-            *(nint*)((nint)_iblError + 48 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnIdentify);
-            *(nint*)((nint)_iblError + 52 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnTagReply);
-            *(nint*)((nint)_iblError + 56 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnError);
-            *(nint*)((nint)_iblError + 60 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnFmsIdentify);
-            *(nint*)((nint)_iblError + 64 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnFmsStatus);
-            *(nint*)((nint)_iblError + 68 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPhysicalRead);
-            *(nint*)((nint)_iblError + 72 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPhysicalWrite);
-            *(nint*)((nint)_iblError + 76 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.GetHandle);
-            *(nint*)((nint)_iblError + 80 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnRedundantDevices);
+            _iblCommLayerCBImpl = (TCommLayerCBImpl*)Module1.@new((nuint)(84 * Module1.PointerScale));
+            *(nint*)_iblCommLayerCBImpl = 0;
+            *(int*)((nint)_iblCommLayerCBImpl + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((CommLayerDelegatesGcRoot*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale));
+            Module1.GcRootSet((CommLayerDelegatesGcRoot*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblCommLayerCBImpl + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignDevice);
+            *(nint*)((nint)_iblCommLayerCBImpl + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearDevice);
+            *(nint*)((nint)_iblCommLayerCBImpl + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnOpenConnection);
+            *(nint*)((nint)_iblCommLayerCBImpl + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnConnectionLost);
+            *(nint*)((nint)_iblCommLayerCBImpl + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnRead);
+            *(nint*)((nint)_iblCommLayerCBImpl + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnWrite);
+            *(nint*)((nint)_iblCommLayerCBImpl + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownload);
+            *(nint*)((nint)_iblCommLayerCBImpl + 40 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnGetOd);
+            *(nint*)((nint)_iblCommLayerCBImpl + 44 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDeviceAnnunciation);
+            *(nint*)((nint)_iblCommLayerCBImpl + 48 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnIdentify);
+            *(nint*)((nint)_iblCommLayerCBImpl + 52 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnTagReply);
+            *(nint*)((nint)_iblCommLayerCBImpl + 56 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnError);
+            *(nint*)((nint)_iblCommLayerCBImpl + 60 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnFmsIdentify);
+            *(nint*)((nint)_iblCommLayerCBImpl + 64 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnFmsStatus);
+            *(nint*)((nint)_iblCommLayerCBImpl + 68 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPhysicalRead);
+            *(nint*)((nint)_iblCommLayerCBImpl + 72 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPhysicalWrite);
+            *(nint*)((nint)_iblCommLayerCBImpl + 76 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.GetHandle);
+            *(nint*)((nint)_iblCommLayerCBImpl + 80 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnRedundantDevices);
         }
         
         private void ReleaseResources()
@@ -129,29 +129,29 @@ namespace RENNELIX.CommLayer {
         /// </summary>
         private void ReleaseUnmanagedResources()
         {
-            if (_iblError != null) {
-                Module1.Reset(_iblError);
-                Module1.GcRootFree((CommLayerDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
-                Module1.delete(_iblError);
-                _iblError = null;
+            if (_iblCommLayerCBImpl != null) {
+                Module1.Reset(_iblCommLayerCBImpl);
+                Module1.GcRootFree((CommLayerDelegatesGcRoot*)((nint)_iblCommLayerCBImpl + 8 * Module1.PointerScale));
+                Module1.delete(_iblCommLayerCBImpl);
+                _iblCommLayerCBImpl = null;
             }
         }
         
         private TCITCommunicationHandler _event;
         
         /// <summary>
-        /// Despite the name, this points to the native communication callback implementation.
+        /// Points to the native communication callback implementation.
         /// </summary>
-        private TCommLayerCBImpl* _iblError;
+        private TCommLayerCBImpl* _iblCommLayerCBImpl;
         
         protected UInt32 _handle;
         
         public IBLBase* GetBase()
         {
-            if (_iblError == null) {
+            if (_iblCommLayerCBImpl == null) {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            IBLBase* result = Module1.GetBase(_iblError);
+            IBLBase* result = Module1.GetBase(_iblCommLayerCBImpl);
             return result;
         }
         
