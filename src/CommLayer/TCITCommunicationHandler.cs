@@ -5,5 +5,5 @@ namespace RENNELIX.CommLayer
 	/// <summary>
 	/// Receives HSE comm-layer notifications (TCITCommunication.MessageEvent).
 	/// </summary>
-	public delegate void TCITCommunicationHandler(CNotififier p0);
+	public delegate void TCITCommunicationHandler(CNotififier response);
 }
