@@ -36,8 +36,7 @@ namespace RENNELIX.CommLayer {
         {
             get
             {
-                UInt32 result = _handle;
-                return result;
+                return _handle;
             }
         }
         
@@ -45,8 +44,7 @@ namespace RENNELIX.CommLayer {
         {
             get
             {
-                uint result = _invokeId;
-                return result;
+                return _invokeId;
             }
         }
         
@@ -54,8 +52,7 @@ namespace RENNELIX.CommLayer {
         {
             get
             {
-                uint result = _commRef;
-                return result;
+                return _commRef;
             }
         }
         
@@ -151,8 +148,7 @@ namespace RENNELIX.CommLayer {
             if (_iblCommLayerCBImpl == null) {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            IBLBase* result = Module1.GetBase(_iblCommLayerCBImpl);
-            return result;
+            return Module1.GetBase(_iblCommLayerCBImpl);
         }
         
         public void Notify(CNotififier response)
@@ -164,8 +160,7 @@ namespace RENNELIX.CommLayer {
         {
             get
             {
-                uint result = _handle;
-                return result;
+                return _handle;
             }
             set
             {

@@ -31,8 +31,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string abortDetail = this._abortDetail;
-                return abortDetail;
+                return this._abortDetail;
             }
         }
 
@@ -40,8 +39,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte abortIdentifier = this._abortIdentifier;
-                return abortIdentifier;
+                return this._abortIdentifier;
             }
         }
 
@@ -49,8 +47,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte reasonCode = this._reasonCode;
-                return reasonCode;
+                return this._reasonCode;
             }
         }
 

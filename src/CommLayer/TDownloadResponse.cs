@@ -25,8 +25,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte finalResult = this._finalResult;
-                return finalResult;
+                return this._finalResult;
             }
         }
 

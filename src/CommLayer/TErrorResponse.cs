@@ -42,8 +42,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string ipAddress = this._ipAddress;
-                return ipAddress;
+                return this._ipAddress;
             }
         }
 
@@ -51,8 +50,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                uint fdaAddress = this._fdaAddress;
-                return fdaAddress;
+                return this._fdaAddress;
             }
         }
 
@@ -60,8 +58,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                TService service = this._service;
-                return service;
+                return this._service;
             }
         }
 
@@ -69,8 +66,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte errorClass = this._errorClass;
-                return errorClass;
+                return this._errorClass;
             }
         }
 
@@ -78,8 +74,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte errorCode = this._errorCode;
-                return errorCode;
+                return this._errorCode;
             }
         }
 
@@ -87,8 +82,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte additionalCode = this._additionalCode;
-                return additionalCode;
+                return this._additionalCode;
             }
         }
 
@@ -99,8 +93,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string additionalDescription = this._additionalDescription;
-                return additionalDescription;
+                return this._additionalDescription;
             }
         }
 

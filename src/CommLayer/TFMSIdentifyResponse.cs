@@ -30,8 +30,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string vendor = this._vendor;
-                return vendor;
+                return this._vendor;
             }
         }
 
@@ -39,8 +38,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string model = this._model;
-                return model;
+                return this._model;
             }
         }
 
@@ -48,8 +46,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string revision = this._revision;
-                return revision;
+                return this._revision;
             }
         }
 

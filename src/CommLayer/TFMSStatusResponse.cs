@@ -30,8 +30,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte logicalStatus = this._logicalStatus;
-                return logicalStatus;
+                return this._logicalStatus;
             }
         }
 
@@ -39,8 +38,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte physicalStatus = this._physicalStatus;
-                return physicalStatus;
+                return this._physicalStatus;
             }
         }
 
@@ -51,8 +49,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                TDataBuffer detail = this._detail;
-                return detail;
+                return this._detail;
             }
         }
 

@@ -34,8 +34,7 @@ namespace RENNELIX.CommLayer
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool moreFollows = this._moreFollows;
-                return moreFollows;
+                return this._moreFollows;
             }
         }
 
@@ -46,8 +45,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte odCount = this._odCount;
-                return odCount;
+                return this._odCount;
             }
         }
 
@@ -55,8 +53,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                TDataBuffer data = this._data;
-                return data;
+                return this._data;
             }
         }
 

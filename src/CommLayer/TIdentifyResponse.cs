@@ -66,8 +66,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string ipAddress = this._ipAddress;
-                return ipAddress;
+                return this._ipAddress;
             }
         }
 
@@ -75,8 +74,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                uint fdaAddress = this._fdaAddress;
-                return fdaAddress;
+                return this._fdaAddress;
             }
         }
 
@@ -84,8 +82,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte state = this._state;
-                return state;
+                return this._state;
             }
         }
 
@@ -93,8 +90,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte deviceType = this._deviceType;
-                return deviceType;
+                return this._deviceType;
             }
         }
 
@@ -102,8 +98,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte deviceRedundancyState = this._deviceRedundancyState;
-                return deviceRedundancyState;
+                return this._deviceRedundancyState;
             }
         }
 
@@ -111,8 +106,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte duplicateDetectionState = this._duplicateDetectionState;
-                return duplicateDetectionState;
+                return this._duplicateDetectionState;
             }
         }
 
@@ -120,8 +114,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                ushort deviceIndex = this._deviceIndex;
-                return deviceIndex;
+                return this._deviceIndex;
             }
         }
 
@@ -129,8 +122,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                ushort maxDeviceIndex = this._maxDeviceIndex;
-                return maxDeviceIndex;
+                return this._maxDeviceIndex;
             }
         }
 
@@ -138,8 +130,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string operationalIPAddress = this._operationalIPAddress;
-                return operationalIPAddress;
+                return this._operationalIPAddress;
             }
         }
 
@@ -147,8 +138,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string deviceId = this._deviceId;
-                return deviceId;
+                return this._deviceId;
             }
         }
 
@@ -156,8 +146,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string pDTag = this._pdTag;
-                return pDTag;
+                return this._pdTag;
             }
         }
 
@@ -165,8 +154,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                uint hSERepeatTime = this._hseRepeatTime;
-                return hSERepeatTime;
+                return this._hseRepeatTime;
             }
         }
 
@@ -174,8 +162,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                ushort lANRedundancyPort = this._lanRedundancyPort;
-                return lANRedundancyPort;
+                return this._lanRedundancyPort;
             }
         }
 
@@ -183,8 +170,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                uint annunciationVersionNumber = this._annunciationVersionNumber;
-                return annunciationVersionNumber;
+                return this._annunciationVersionNumber;
             }
         }
 
@@ -192,8 +178,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                uint hSEDeviceVersionNumber = this._hseDeviceVersionNumber;
-                return hSEDeviceVersionNumber;
+                return this._hseDeviceVersionNumber;
             }
         }
 
@@ -207,8 +192,7 @@ namespace RENNELIX.CommLayer
             {
                 // Copying allocates on every call, so callers looping over the entries should read
                 // this property once.
-                List<TIdentifyResponseEntry> entries = new List<TIdentifyResponseEntry>(this._entries);
-                return entries;
+                return new List<TIdentifyResponseEntry>(this._entries);
             }
         }
 

@@ -30,8 +30,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                ushort linkId = this._linkId;
-                return linkId;
+                return this._linkId;
             }
         }
 
@@ -39,8 +38,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte nodeId = this._nodeId;
-                return nodeId;
+                return this._nodeId;
             }
         }
 
@@ -48,8 +46,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte version = this._version;
-                return version;
+                return this._version;
             }
         }
 

@@ -28,8 +28,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                short versionODCalled = this._versionODCalled;
-                return versionODCalled;
+                return this._versionODCalled;
             }
         }
 
@@ -37,8 +36,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                ushort profileNumberCalled = this._profileNumberCalled;
-                return profileNumberCalled;
+                return this._profileNumberCalled;
             }
         }
 

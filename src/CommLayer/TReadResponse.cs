@@ -29,8 +29,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                TDataBuffer data = this._data;
-                return data;
+                return this._data;
             }
         }
 

@@ -32,8 +32,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                ushort status = this._status;
-                return status;
+                return this._status;
             }
         }
 
@@ -41,8 +40,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                TCLAddressSpec address1 = this._address1;
-                return address1;
+                return this._address1;
             }
         }
 
@@ -50,8 +48,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                TCLAddressSpec address = this._address2;
-                return address;
+                return this._address2;
             }
         }
 

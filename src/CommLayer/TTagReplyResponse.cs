@@ -56,8 +56,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string ipAddress = this._ipAddress;
-                return ipAddress;
+                return this._ipAddress;
             }
         }
 
@@ -65,8 +64,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                uint fdaAddress = this._fdaAddress;
-                return fdaAddress;
+                return this._fdaAddress;
             }
         }
 
@@ -74,8 +72,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                TQueryType queryType = this._queryType;
-                return queryType;
+                return this._queryType;
             }
         }
 
@@ -83,8 +80,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte nodeId = this._nodeId;
-                return nodeId;
+                return this._nodeId;
             }
         }
 
@@ -92,8 +88,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                ushort linkId = this._linkId;
-                return linkId;
+                return this._linkId;
             }
         }
 
@@ -101,8 +96,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                uint vfdReference = this._vfdReference;
-                return vfdReference;
+                return this._vfdReference;
             }
         }
 
@@ -110,8 +104,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                uint objectIndex = this._objectIndex;
-                return objectIndex;
+                return this._objectIndex;
             }
         }
 
@@ -119,8 +112,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                uint odVersion = this._odVersion;
-                return odVersion;
+                return this._odVersion;
             }
         }
 
@@ -128,8 +120,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string deviceId = this._deviceId;
-                return deviceId;
+                return this._deviceId;
             }
         }
 
@@ -137,8 +128,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                string pDTag = this._pdTag;
-                return pDTag;
+                return this._pdTag;
             }
         }
 
@@ -146,8 +136,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                byte duplicateDetectionState = this._duplicateDetectionState;
-                return duplicateDetectionState;
+                return this._duplicateDetectionState;
             }
         }
 
@@ -159,8 +148,7 @@ namespace RENNELIX.CommLayer
         {
             get
             {
-                List<ushort> selectors = new List<ushort>(this._selectors);
-                return selectors;
+                return new List<ushort>(this._selectors);
             }
         }
 
