@@ -12,9 +12,7 @@ namespace RENNELIX.CommLayerH1 {
 
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public override bool IsFFusbValidationResult() {
-			bool funcResult_ = default(bool);
-			funcResult_ = true;
-			return funcResult_;
+			return true;
 		}
 	}
 }

@@ -114,9 +114,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public bool AutomaticVCRConfiguration
 		{
-			// Getters copy the field to a local before returning; for value types this is
-			// equivalent to returning the field.
-			get { bool _autoVCRConfiguration_cp = _autoVCRConfiguration; return _autoVCRConfiguration_cp; }
+			get { return _autoVCRConfiguration; }
 			set { _autoVCRConfiguration = value; }
 		}
     
@@ -125,7 +123,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public byte FirstUnpolledNode
 		{
-			get { byte _firstUnpolledNode_cp = _firstUnpolledNode; return _firstUnpolledNode_cp; }
+			get { return _firstUnpolledNode; }
 			set { _firstUnpolledNode = value; }
 		}
     
@@ -135,7 +133,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public ushort LinkId
 		{
-			get { ushort _LinkId_cp = _LinkId; return _LinkId_cp; }
+			get { return _LinkId; }
 			set { _LinkId = value; }
 		}
     
@@ -144,7 +142,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public uint LiveListPollTime
 		{
-			get { uint _liveListPollTime_cp = _liveListPollTime; return _liveListPollTime_cp; }
+			get { return _liveListPollTime; }
 			set { _liveListPollTime = value; }
 		}
     
@@ -153,7 +151,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public byte MaxResponseDelay
 		{
-			get { byte _maxResponseDelay_cp = _maxResponseDelay; return _maxResponseDelay_cp; }
+			get { return _maxResponseDelay; }
 			set { _maxResponseDelay = value; }
 		}
     
@@ -162,7 +160,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public byte MinInterPDUDelay
 		{
-			get { byte _minInterPDUDelay_cp = _minInterPDUDelay; return _minInterPDUDelay_cp; }
+			get { return _minInterPDUDelay; }
 			set { _minInterPDUDelay = value; }
 		}
     
@@ -171,7 +169,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public byte NodeAddress
 		{
-			get { byte _nodeAddress_cp = _nodeAddress; return _nodeAddress_cp; }
+			get { return _nodeAddress; }
 			set { _nodeAddress = value; }
 		}
     
@@ -180,7 +178,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public byte NumUnpolledNodes
 		{
-			get { byte _numUnpolledNodes_cp = _numUnpolledNodes; return _numUnpolledNodes_cp; }
+			get { return _numUnpolledNodes; }
 			set { _numUnpolledNodes = value; }
 		}
 
@@ -189,7 +187,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public string PhysicalDeviceTag
 		{
-			get { string _physicalDeviceTag_cp = _physicalDeviceTag; return _physicalDeviceTag_cp; }
+			get { return _physicalDeviceTag; }
 			set { _physicalDeviceTag = value; }
 		}
     
@@ -198,7 +196,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public ushort SlotTime
 		{
-			get { ushort _slotTime_cp = _slotTime; return _slotTime_cp; }
+			get { return _slotTime; }
 			set { _slotTime = value; }
 		}
 
@@ -206,7 +204,7 @@ namespace RENNELIX.CommLayerH1
 		/// <summary>
 		///  Channel
 		/// </summary>
-		public uint Channel { get { uint _channel_cp = _channel; return _channel_cp; } }
+		public uint Channel { get { return _channel; } }
 
 
 		/// <summary>

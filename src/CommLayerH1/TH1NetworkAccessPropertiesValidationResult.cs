@@ -31,16 +31,12 @@ namespace RENNELIX.CommLayerH1 {
 
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public override bool IsH1ValidationResult() {
-			bool funcResult_ = default(bool);
-			funcResult_ = true;
-			return funcResult_;
+			return true;
 		}
 
 		public EnumH1NetworkAccessPropertiesValidationResult Result {
 			get {
-				EnumH1NetworkAccessPropertiesValidationResult funcResult_ = default(EnumH1NetworkAccessPropertiesValidationResult);
-				funcResult_ = _resultCode;
-				return funcResult_;
+				return _resultCode;
 			}
 		}
 	} // TH1NetworkAccessPropertiesValidationResult

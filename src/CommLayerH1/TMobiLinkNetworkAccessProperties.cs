@@ -32,9 +32,7 @@ namespace RENNELIX.CommLayerH1 {
 
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public override bool IsMobiLinkProperties() {
-			bool funcResult_ = default(bool);
-			funcResult_ = true;
-			return funcResult_;
+			return true;
 		}
 
 		/// <summary>
@@ -48,9 +46,7 @@ namespace RENNELIX.CommLayerH1 {
 
 		public UInt32 SerialNumber {
 			get {
-				UInt32 funcResult_ = default(UInt32);
-				funcResult_ = _serialNumber;
-				return funcResult_;
+				return _serialNumber;
 			}
 			set {
 				_serialNumber = value;
@@ -59,9 +55,7 @@ namespace RENNELIX.CommLayerH1 {
 
 		public EnumH1InterfaceType H1InterfaceType {
 			get {
-				EnumH1InterfaceType funcResult_ = default(EnumH1InterfaceType);
-				funcResult_ = _h1InterfaceType;
-				return funcResult_;
+				return _h1InterfaceType;
 			}
 			set {
 				_h1InterfaceType = value;

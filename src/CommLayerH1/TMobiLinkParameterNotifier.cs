@@ -64,13 +64,11 @@ namespace RENNELIX.CommLayerH1 {
 		}
 
 		unsafe public IBLBase* GetBase() {
-			IBLBase* funcResult_ = default(IBLBase*);
 			if (_iblMobiLinkParameterHandler == null) {
 				throw new TAPIException(TAPIError.InvalidPointer);
 			}
 
-			funcResult_ = (IBLBase*)_iblMobiLinkParameterHandler;
-			return funcResult_;
+			return (IBLBase*)_iblMobiLinkParameterHandler;
 		}
 
 		/// <summary>

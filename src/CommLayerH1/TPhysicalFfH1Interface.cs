@@ -67,7 +67,7 @@ namespace RENNELIX.CommLayerH1
 		public EnumH1InterfaceType InterfaceType
 		{
 			// Read-only; the boot block and firmware fields have no accessors here.
-			get { EnumH1InterfaceType _interfaceType_cp = _interfaceType; return _interfaceType_cp; }
+			get { return _interfaceType; }
 		}
 
 		/// <summary>
@@ -75,7 +75,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public EnumH1InterfaceConnectionType ConnectionType
 		{
-			get { EnumH1InterfaceConnectionType _connectionType_cp = _connectionType; return _connectionType_cp; }
+			get { return _connectionType; }
 		}
 
 		/// <summary>
@@ -83,7 +83,7 @@ namespace RENNELIX.CommLayerH1
 		/// </summary>
 		public uint SerialNumber
 		{
-			get { uint _serialNumber_cp = _serialNumber; return _serialNumber_cp; }
+			get { return _serialNumber; }
 		}
 		#endregion
 	}
