@@ -181,8 +181,7 @@ namespace RENNELIX.CommLayer {
         [SpecialName()]
         unsafe protected void raise_MessageEvent(CNotififier value0)
         {
-            TCITCommunicationHandler eh = null;
-            eh = _event;
+            TCITCommunicationHandler eh = _event;
             if (eh != null) {
                 eh(value0);
             }
@@ -229,19 +228,19 @@ namespace RENNELIX.CommLayer {
             byte abortIdentifier,
             byte reasonCode)
         {
-            uint start;
+            uint length;
             String _abortDetail;
 
             TConnectionLostResponse _response = null;
             
             try {
-                start = 0;
+                length = 0;
                 // Scans at most 16 bytes for a zero terminator. For example "ABC\0..." gives
                 // length 3, and 16 bytes with no zero give length 16.
-                while (start < 16 && abortDetail[start] != 0) {
-                    start += 1;
+                while (length < 16 && abortDetail[length] != 0) {
+                    length += 1;
                 }
-                _abortDetail = new String(abortDetail, 0, ((int)(start)));
+                _abortDetail = new String(abortDetail, 0, ((int)(length)));
                 _response = new TConnectionLostResponse(handle, invokeId, commRef, _abortDetail, abortIdentifier, reasonCode);
                 Notify(_response);
             }
@@ -303,8 +302,6 @@ namespace RENNELIX.CommLayer {
             uint dataLength,
             [In()] byte* data)
         {
-            byte _moreFollows;
-
             TGetODResponse _response = null;
 
             TDataBuffer _data = null;
@@ -312,13 +309,7 @@ namespace RENNELIX.CommLayer {
             try {
                 _data = new TDataBuffer(((IntPtr)(data)), dataLength);
                 // Normalises any nonzero byte to true.
-                if (moreFollows != 0) {
-                    _moreFollows = 1;
-                }
-                else {
-                    _moreFollows = 0;
-                }
-                _response = new TGetODResponse(handle, invokeId, commRef, _moreFollows != 0, numberOfObjectDescr, _data);
+                _response = new TGetODResponse(handle, invokeId, commRef, moreFollows != 0, numberOfObjectDescr, _data);
                 Notify(_response);
             }
             catch (Exception) {
@@ -704,7 +695,7 @@ namespace RENNELIX.CommLayer {
         {
             UInt32 _retVal;
             try {
-                phCLHandle[0] = ((uint)(_handle));
+                phCLHandle[0] = _handle;
                 _retVal = 0;
             }
             catch (Exception) {
