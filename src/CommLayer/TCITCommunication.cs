@@ -360,13 +360,6 @@ namespace RENNELIX.CommLayer {
 
             TIdentifyResponse _response = null;
             
-            _ipAddress = null;
-            _opIPAddress = null;
-            _deviceId = null;
-            _PdTag = null;
-            _entries = null;
-            _itr = null;
-            _response = null;
             try {
                 _ipAddress = new String(ipAddress);
                 _opIPAddress = new String(opIPAddress);
@@ -456,13 +449,6 @@ namespace RENNELIX.CommLayer {
 
             TIdentifyResponse _response = null;
             
-            _ipAddress = null;
-            _opIPAddress = null;
-            _deviceId = null;
-            _pdTag = null;
-            _entries = null;
-            _itr = null;
-            _response = null;
             try {
                 _ipAddress = new String(ipAddress);
                 _opIPAddress = new String(opIPAddress);
@@ -526,11 +512,6 @@ namespace RENNELIX.CommLayer {
 
             TTagReplyResponse _response = null;
             
-            _ipAddress = null;
-            _deviceId = null;
-            _pdTag = null;
-            _selectors = null;
-            _response = null;
             try {
                 _ipAddress = new String(ipAddress);
                 _deviceId = new String(((sbyte*)(deviceId)), 0, 32);
@@ -565,10 +546,6 @@ namespace RENNELIX.CommLayer {
 
             String _Revision = null;
             TFMSIdentifyResponse _response = null;
-            _vendorName = null;
-            _modelName = null;
-            _Revision = null;
-            _response = null;
             try {
                 _vendorName = new String(vendorName);
                 _modelName = new String(modelName);
