@@ -83,7 +83,6 @@ namespace RENNELIX.CommLayerH1 {
 			if (_onGetMobiLinkParameterHandler != null) {
 
 				//Get the data (assuming there is any):
-				data = null;
 				data = new Byte[dataLength];
 				for (i = 0U; i < dataLength; i++) {
 					// Reads dataLength bytes from the pointer with no bounds check, so the native
