@@ -87,7 +87,7 @@ namespace RENNELIX.Assignment
         /// Releases what the assignment holds, once: unregisters its listener, disposes the
         /// TCITAssignment, then releases the assignment interfaces.
         /// </summary>
-        private unsafe void csm()
+        private unsafe void ReleaseUnmanaged()
         {
             this.RemoveListener();
             if (this._assignment != null)
@@ -123,12 +123,11 @@ namespace RENNELIX.Assignment
         /// </summary>
         private void CheckDisposed()
         {
-            bool flag_true = true;
             bool disposed = false;
             System.Threading.Monitor.Enter(this);
             disposed = this._disposed;
             System.Threading.Monitor.Exit(this);
-            if (disposed == flag_true)
+            if (disposed)
             {
                 throw new TAPIException(TAPIError.WrongState);
             }
@@ -154,7 +153,7 @@ namespace RENNELIX.Assignment
             }
             else
             {
-                this.csm();
+                this.ReleaseUnmanaged();
             }
         }
 
@@ -167,7 +166,7 @@ namespace RENNELIX.Assignment
             System.Threading.Monitor.Enter(this);
             this._disposed = true;
             System.Threading.Monitor.Exit(this);
-            this.csm();
+            this.ReleaseUnmanaged();
         }
 
         public void Dispose()

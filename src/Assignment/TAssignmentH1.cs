@@ -29,11 +29,7 @@ namespace RENNELIX.Assignment
         /// </summary>
         public TCLAddressSpec NewAddressSpecForIsPortPresent(string deviceID, ushort linkID)
         {
-            TCLAddressSpec tAddressSpec = null;
-            tAddressSpec = null;
-            tAddressSpec = new TCLAddressSpec(deviceID, "", linkID, 0, "", "");
-            TCLAddressSpec result = tAddressSpec;
-            return result;
+            return new TCLAddressSpec(deviceID, "", linkID, 0, "", "");
         }
 
         /// <summary>
@@ -41,10 +37,7 @@ namespace RENNELIX.Assignment
         /// </summary>
         public TCLAddressSpec NewAddressSpecForIsDevicePresent(ushort linkID, string deviceID, byte node)
         {
-            TCLAddressSpec tCLAddressSpec = null;
-            tCLAddressSpec = null;
-            tCLAddressSpec = new TCLAddressSpec(deviceID, "", linkID, node, "", "");
-            return tCLAddressSpec;
+            return new TCLAddressSpec(deviceID, "", linkID, node, "", "");
         }
 
         /// <summary>
@@ -53,10 +46,7 @@ namespace RENNELIX.Assignment
         /// </summary>
         public TCLAddressSpec NewAddressSpecForClearAssignDevice(string deviceID, ushort linkID)
         {
-            TCLAddressSpec tCLAddressSpec = null;
-            tCLAddressSpec = null;
-            tCLAddressSpec = new TCLAddressSpec(deviceID, "", linkID, 0, "", "");
-            return tCLAddressSpec;
+            return new TCLAddressSpec(deviceID, "", linkID, 0, "", "");
         }
 
         /// <summary>
@@ -65,12 +55,11 @@ namespace RENNELIX.Assignment
         /// </summary>
         private void CheckDisposed()
         {
-            bool flag_true = true;
-            bool flag = false;
+            bool disposed = false;
             System.Threading.Monitor.Enter(this);
-            flag = this._disposed;
+            disposed = this._disposed;
             System.Threading.Monitor.Exit(this);
-            if (flag == flag_true)
+            if (disposed)
             {
                 throw new TAPIException(TAPIError.WrongState);
             }
@@ -96,7 +85,7 @@ namespace RENNELIX.Assignment
             }
             else
             {
-                this.cso();
+                this.ReleaseUnmanaged();
             }
         }
 
@@ -109,14 +98,14 @@ namespace RENNELIX.Assignment
             System.Threading.Monitor.Enter(this);
             this._disposed = true;
             System.Threading.Monitor.Exit(this);
-            this.cso();
+            this.ReleaseUnmanaged();
         }
 
         /// <summary>
         /// Releases what the H1 assignment holds, once: unregisters its listener from the H1
         /// assignment interface, disposes the TCITAssignment, then releases the interface.
         /// </summary>
-        private unsafe void cso()
+        private unsafe void ReleaseUnmanaged()
         {
             if (this._hasListener)
             {
