@@ -186,7 +186,7 @@ namespace RENNELIX.Assignment
 		private CommLayer.TCommLayer _commlayer;
 		private CommLayerH1.TH1CommLayer _commlayerH1;
 		// Unmanaged object
-		private unsafe TAssignmentCBImpl* _iblError;
+		private unsafe TAssignmentCBImpl* _iblAssignmentCBImpl;
 		#endregion
 			
 		#region Member functions
@@ -211,24 +211,24 @@ namespace RENNELIX.Assignment
 			delegates.OnClearDevice = new TAssignmentDelegates.TOnClearDeviceDelegate(HandleOnClearDevice);
 			delegates.CLOnError = new TAssignmentDelegates.TCLOnErrorDelegate(HandleCLOnError);
 			delegates.CLGetHandle = new TAssignmentDelegates.TCLGetHandleDelegate(HandleCLGetHandle);
-			_iblError = (TAssignmentCBImpl*)Module1.@new((nuint)(64 * Module1.PointerScale));
-			*(nint*)_iblError = 0;
-			*(nint*)((nint)_iblError + 4 * Module1.PointerScale) = 0;
-			*(int*)((nint)_iblError + 8 * Module1.PointerScale) = 1;
-			Module1.GcRootCreate((AssignmentDelegatesGcRoot*)((nint)_iblError + 12 * Module1.PointerScale));
-			Module1.GcRootSet((AssignmentDelegatesGcRoot*)((nint)_iblError + 12 * Module1.PointerScale), delegates);
-			*(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnHSEDevicePresent);
-			*(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnHSEDevicePresent2);
-			*(nint*)((nint)_iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPortPresent);
-			*(nint*)((nint)_iblError + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnH1DevicePresent);
-			*(nint*)((nint)_iblError + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnH1DevicePresent2);
-			*(nint*)((nint)_iblError + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignHSEDevice);
-			*(nint*)((nint)_iblError + 40 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignPort);
-			*(nint*)((nint)_iblError + 44 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignH1Device);
-			*(nint*)((nint)_iblError + 48 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnError);
-			*(nint*)((nint)_iblError + 52 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearDevice);
-			*(nint*)((nint)_iblError + 56 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.CLOnError);
-			*(nint*)((nint)_iblError + 60 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.CLGetHandle);
+			_iblAssignmentCBImpl = (TAssignmentCBImpl*)Module1.@new((nuint)(64 * Module1.PointerScale));
+			*(nint*)_iblAssignmentCBImpl = 0;
+			*(nint*)((nint)_iblAssignmentCBImpl + 4 * Module1.PointerScale) = 0;
+			*(int*)((nint)_iblAssignmentCBImpl + 8 * Module1.PointerScale) = 1;
+			Module1.GcRootCreate((AssignmentDelegatesGcRoot*)((nint)_iblAssignmentCBImpl + 12 * Module1.PointerScale));
+			Module1.GcRootSet((AssignmentDelegatesGcRoot*)((nint)_iblAssignmentCBImpl + 12 * Module1.PointerScale), delegates);
+			*(nint*)((nint)_iblAssignmentCBImpl + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnHSEDevicePresent);
+			*(nint*)((nint)_iblAssignmentCBImpl + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnHSEDevicePresent2);
+			*(nint*)((nint)_iblAssignmentCBImpl + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPortPresent);
+			*(nint*)((nint)_iblAssignmentCBImpl + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnH1DevicePresent);
+			*(nint*)((nint)_iblAssignmentCBImpl + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnH1DevicePresent2);
+			*(nint*)((nint)_iblAssignmentCBImpl + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignHSEDevice);
+			*(nint*)((nint)_iblAssignmentCBImpl + 40 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignPort);
+			*(nint*)((nint)_iblAssignmentCBImpl + 44 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnAssignH1Device);
+			*(nint*)((nint)_iblAssignmentCBImpl + 48 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnError);
+			*(nint*)((nint)_iblAssignmentCBImpl + 52 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearDevice);
+			*(nint*)((nint)_iblAssignmentCBImpl + 56 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.CLOnError);
+			*(nint*)((nint)_iblAssignmentCBImpl + 60 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.CLGetHandle);
 		}
 
 		/// <summary>
@@ -245,12 +245,12 @@ namespace RENNELIX.Assignment
 		/// </summary>
 		private unsafe void ReleaseResources()
 		{
-			if (_iblError != null)
+			if (_iblAssignmentCBImpl != null)
 			{
-				Module1.Reset(_iblError);
-				Module1.GcRootFree((AssignmentDelegatesGcRoot*)((nint)_iblError + 12 * Module1.PointerScale));
-				Module1.delete(_iblError);
-				_iblError = null;
+				Module1.Reset(_iblAssignmentCBImpl);
+				Module1.GcRootFree((AssignmentDelegatesGcRoot*)((nint)_iblAssignmentCBImpl + 12 * Module1.PointerScale));
+				Module1.delete(_iblAssignmentCBImpl);
+				_iblAssignmentCBImpl = null;
 			}
 		}
 
@@ -261,12 +261,12 @@ namespace RENNELIX.Assignment
         public unsafe IBLBase* GetBase()
         {
             // Throws InvalidPointer rather than upcasting a null native object.
-            if (this._iblError == null)
+            if (this._iblAssignmentCBImpl == null)
                 throw( new TAPIException(TAPIError.InvalidPointer) );
 
             // The numeric argument selects which interface the native upcast returns; GetBaseH1
             // passes a different value for the H1 interface.
-            return Module1.QueryInterface(_iblError, 26u);
+            return Module1.QueryInterface(_iblAssignmentCBImpl, 26u);
         }
 
 		/// <summary>
@@ -275,10 +275,10 @@ namespace RENNELIX.Assignment
 		/// <returns>Unmanaged IBLBase* pointer to the TAssignmentCBImpl Component.</returns>
 		public unsafe IBLBase* GetBaseH1()
 		{
-			if (this._iblError == null)
+			if (this._iblAssignmentCBImpl == null)
 				throw( new TAPIException(TAPIError.InvalidPointer) );
 
-			return Module1.QueryInterface(_iblError, 221u);
+			return Module1.QueryInterface(_iblAssignmentCBImpl, 221u);
 		}
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace RENNELIX.Assignment
         /// <returns>Unmanaged TAssignmentCBImpl* pointer to the TAssignmentCBImpl object</returns>
         public unsafe TAssignmentCBImpl* GetCBImpl()
         {
-            return _iblError;
+            return _iblAssignmentCBImpl;
         }
 
 		public void Notify(CNotififier notification)
@@ -352,11 +352,10 @@ namespace RENNELIX.Assignment
 
 		protected void raise_MessageEvent(CNotififier value0)
 		{
-			TCITAssignmentHandler handler;
 			// Copying to a local avoids a race where the last subscriber unsubscribes between the
 			// null check and the call.
-			handler = this._messageEvent;
-			if ((object)handler != null) {
+			TCITAssignmentHandler handler = this._messageEvent;
+			if (handler != null) {
 				handler(value0);
 			}
 		}
