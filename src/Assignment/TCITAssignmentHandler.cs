@@ -5,5 +5,5 @@ namespace RENNELIX.Assignment
 	/// <summary>
 	/// Receives assignment notifications (TCITAssignment.MessageEvent).
 	/// </summary>
-	public delegate void TCITAssignmentHandler(CNotififier p0);
+	public delegate void TCITAssignmentHandler(CNotififier notification);
 }

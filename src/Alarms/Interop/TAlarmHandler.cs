@@ -6,5 +6,5 @@ namespace RENNELIX.Alarms.Interop
 	/// <summary>
 	/// Receives subscription results, alarms and information reports (TCITAlarm.MessageEvent).
 	/// </summary>
-	public delegate void TAlarmHandler(CNotififier p0);
+	public delegate void TAlarmHandler(CNotififier message);
 }
