@@ -28,8 +28,7 @@ namespace RENNELIX.Alarms
         {
             get
             {
-                uint hCLHandle = this._hCLHandle;
-                return hCLHandle;
+                return this._hCLHandle;
             }
         }
 
@@ -37,8 +36,7 @@ namespace RENNELIX.Alarms
         {
             get
             {
-                uint ulID = this._ulID;
-                return ulID;
+                return this._ulID;
             }
         }
 

@@ -72,8 +72,7 @@ namespace RENNELIX.Alarms
             {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            IBLBase* blPtr = Module1.GetBase(this._iblAlarmObserver);
-            return blPtr;
+            return Module1.GetBase(this._iblAlarmObserver);
         }
 
         public void Notify(CNotififier message)
@@ -100,11 +99,9 @@ namespace RENNELIX.Alarms
         [SpecialName]
         protected void raise_MessageEvent(CNotififier value0)
         {
-            TAlarmHandler messageEvent = null;
-
             // Reads the field once into a local so a concurrent unsubscribe cannot make it null
             // between the check and the call.
-            messageEvent = this._MessageEvent;
+            TAlarmHandler messageEvent = this._MessageEvent;
 
             if (messageEvent != null)
             {

@@ -29,9 +29,7 @@ namespace RENNELIX.Alarms
 		{
 			get
 			{
-				string result;
-				result = this._IPAddress;
-				return result;
+				return this._IPAddress;
 			}
 		}
 
@@ -39,9 +37,7 @@ namespace RENNELIX.Alarms
 		{
 			get
 			{
-				ushort result;
-				result = this._unLinkID;
-				return result;
+				return this._unLinkID;
 			}
 		}
 
@@ -49,9 +45,7 @@ namespace RENNELIX.Alarms
 		{
 			get
 			{
-				byte result;
-				result = this._uchNode;
-				return result;
+				return this._uchNode;
 			}
 		}
 
@@ -59,9 +53,7 @@ namespace RENNELIX.Alarms
 		{
 			get
 			{
-				byte result;
-				result = this._uchSelector;
-				return result;
+				return this._uchSelector;
 			}
 		}
 
@@ -69,9 +61,7 @@ namespace RENNELIX.Alarms
 		{
 			get
 			{
-				uint result;
-				result = this._ulIndex;
-				return result;
+				return this._ulIndex;
 			}
 		}
 
@@ -79,9 +69,7 @@ namespace RENNELIX.Alarms
 		{
 			get
 			{
-				string result;
-				result = this._MulticastAddress;
-				return result;
+				return this._MulticastAddress;
 			}
 		}
 
@@ -92,9 +80,7 @@ namespace RENNELIX.Alarms
 		{
 			get
 			{
-				short result;
-				result = this._nPort;
-				return result;
+				return this._nPort;
 			}
 		}
 
@@ -102,9 +88,7 @@ namespace RENNELIX.Alarms
 		{
 			get
 			{
-				ushort result;
-				result = this._unMsgHdrOptions;
-				return result;
+				return this._unMsgHdrOptions;
 			}
 		}
 
@@ -112,9 +96,7 @@ namespace RENNELIX.Alarms
 		{
 			get
 			{
-				string result;
-				result = this._SubnetMask;
-				return result;
+				return this._SubnetMask;
 			}
 		}
 

@@ -16,7 +16,7 @@ namespace RENNELIX.Alarms
         {
             // The flag is set only after every field is assigned; if an assignment throws, the
             // finally block disposes the base so a partly built object is still cleaned up.
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this._service = service;
@@ -25,11 +25,11 @@ namespace RENNELIX.Alarms
                 // The additional code is stored, but no property exposes it.
                 this._nAddCode = nAddCode;
                 this._strAddDescr = strAddDescr;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -44,8 +44,7 @@ namespace RENNELIX.Alarms
         {
             get
             {
-                E_CL_SUBSCRIPTION_SERVICE service = this._service;
-                return service;
+                return this._service;
             }
         }
 
@@ -53,8 +52,7 @@ namespace RENNELIX.Alarms
         {
             get
             {
-                byte nErrorClass = this._nErrorClass;
-                return nErrorClass;
+                return this._nErrorClass;
             }
         }
 
@@ -62,8 +60,7 @@ namespace RENNELIX.Alarms
         {
             get
             {
-                byte nErrorCode = this._nErrorCode;
-                return nErrorCode;
+                return this._nErrorCode;
             }
         }
 
@@ -71,8 +68,7 @@ namespace RENNELIX.Alarms
         {
             get
             {
-                string strAddDescr = this._strAddDescr;
-                return strAddDescr;
+                return this._strAddDescr;
             }
         }
 
