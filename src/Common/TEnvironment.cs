@@ -46,8 +46,7 @@ namespace RENNELIX.Common {
         {
             get
             {
-                String result = _componentPath;
-                return result;
+                return _componentPath;
             }
             set
             {
@@ -59,8 +58,7 @@ namespace RENNELIX.Common {
         {
             get
             {
-                String result = _commonDataPath;
-                return result;
+                return _commonDataPath;
             }
             set
             {
@@ -72,8 +70,7 @@ namespace RENNELIX.Common {
         {
             get
             {
-                String result = _userDataPath;
-                return result;
+                return _userDataPath;
             }
             set
             {
@@ -85,8 +82,7 @@ namespace RENNELIX.Common {
         {
             get
             {
-                String result = _defaultConfigFilePath;
-                return result;
+                return _defaultConfigFilePath;
             }
             set
             {

@@ -39,8 +39,7 @@ namespace RENNELIX.Common {
         {
             get
             {
-                String result = _appId;
-                return result;
+                return _appId;
             }
         }
         
@@ -48,8 +47,7 @@ namespace RENNELIX.Common {
         {
             get
             {
-                String result = _description;
-                return result;
+                return _description;
             }
         }
         
@@ -57,8 +55,7 @@ namespace RENNELIX.Common {
         {
             get
             {
-                UInt32 result = _code;
-                return result;
+                return _code;
             }
         }
         
@@ -66,8 +63,7 @@ namespace RENNELIX.Common {
         {
             get
             {
-                TCITMessageCategory result = _category;
-                return result;
+                return _category;
             }
         }
         
@@ -139,8 +135,7 @@ namespace RENNELIX.Common {
             if (_iblError == null) {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            IBLBase* result = Module1.GetBase(_iblError);
-            return result;
+            return Module1.GetBase(_iblError);
         }
         
         public void Notify(TCITMessage message)
@@ -167,8 +162,7 @@ namespace RENNELIX.Common {
         {
             // The handler is copied into a local first so an unsubscribe between the null check
             // and the call cannot cause a null invocation.
-            TMessageHandler eh = null;
-            eh = _event;
+            TMessageHandler eh = _event;
             if (eh != null) {
                 eh(value0);
             }

@@ -32,22 +32,19 @@ namespace RENNELIX.Common {
         [return: MarshalAs(UnmanagedType.U1)]
         virtual public bool IsMobiLinkProperties()
         {
-            bool result = false;
-            return result;
+            return false;
         }
         
         [return: MarshalAs(UnmanagedType.U1)]
         virtual public bool IsFFusbProperties()
         {
-            bool result = false;
-            return result;
+            return false;
         }
         
         [return: MarshalAs(UnmanagedType.U1)]
         virtual public bool IsHseProperties()
         {
-            bool result = false;
-            return result;
+            return false;
         }
         
         /// <summary>
@@ -93,29 +90,25 @@ namespace RENNELIX.Common {
         [return: MarshalAs(UnmanagedType.U1)]
         virtual public bool IsHseValidationResult()
         {
-            bool result = false;
-            return result;
+            return false;
         }
         
         [return: MarshalAs(UnmanagedType.U1)]
         virtual public bool IsFFusbValidationResult()
         {
-            bool result = false;
-            return result;
+            return false;
         }
         
         [return: MarshalAs(UnmanagedType.U1)]
         virtual public bool IsMobiLinkValidationResult()
         {
-            bool result = false;
-            return result;
+            return false;
         }
         
         [return: MarshalAs(UnmanagedType.U1)]
         virtual public bool IsH1ValidationResult()
         {
-            bool result = false;
-            return result;
+            return false;
         }
         
         /// <summary>
