@@ -56,8 +56,7 @@ namespace RENNELIX.FFConverter
         {
             get
             {
-                List<TRecordField> fields = this._fields;
-                return fields;
+                return this._fields;
             }
         }
     }

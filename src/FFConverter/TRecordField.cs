@@ -35,8 +35,7 @@ namespace RENNELIX.FFConverter
         {
             get
             {
-                int iFFType = this._iFFType;
-                return iFFType;
+                return this._iFFType;
             }
         }
 
@@ -44,8 +43,7 @@ namespace RENNELIX.FFConverter
         {
             get
             {
-                uint size = this._size;
-                return size;
+                return this._size;
             }
         }
 
@@ -53,8 +51,7 @@ namespace RENNELIX.FFConverter
         {
             get
             {
-                string name = this._name;
-                return name;
+                return this._name;
             }
         }
 
@@ -66,8 +63,7 @@ namespace RENNELIX.FFConverter
         {
             get
             {
-                TDataBuffer data = this._data;
-                return data;
+                return this._data;
             }
         }
     }

@@ -63,8 +63,7 @@ namespace RENNELIX.FFConverter
       if (status != 0) {
         throw new TAPIException((TAPIError)status);
       }
-      TDataBuffer result = new TDataBuffer((IntPtr)data, size);
-      return result;
+      return new TDataBuffer((IntPtr)data, size);
     }
 
     #region IDisposable methods
@@ -275,8 +274,7 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public uint ulMilliSeconds {
       get {
-        uint result = _ulMilliSeconds;
-        return result;
+        return _ulMilliSeconds;
       }
     }
 
@@ -285,8 +283,7 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public ushort unDays {
       get {
-        ushort result = _unDays;
-        return result;
+        return _unDays;
       }
     }
     #endregion properties
@@ -307,15 +304,9 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public bool Equals(TTimeOfDay tod)
     {
-      bool result;
       // A null argument throws NullReferenceException. Equality needs both the millisecond count
       // and the day count to match.
-      if ((_ulMilliSeconds == tod.ulMilliSeconds) && (_unDays == tod.unDays)) {
-        result = true;
-      } else {
-        result = false;
-      }
-      return result;
+      return (_ulMilliSeconds == tod.ulMilliSeconds) && (_unDays == tod.unDays);
     }
   }
 
@@ -408,8 +399,7 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public ushort unMilliSeconds {
       get {
-        ushort result = _unMilliSeconds;
-        return result;
+        return _unMilliSeconds;
       }
     }
 
@@ -418,21 +408,15 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public int Seconds {
       get {
-        int result;
         // Integer division drops the remainder. Example: 12345 gives 12 seconds.
-        int seconds = _unMilliSeconds / 1000;
-        result = seconds;
-        return result;
+        return _unMilliSeconds / 1000;
       }
     }
 
     public int MilliSeconds {
       get {
-        int result;
         // The remainder left after whole seconds. Example: 12345 gives 345.
-        int milliseconds = _unMilliSeconds % 1000;
-        result = milliseconds;
-        return result;
+        return _unMilliSeconds % 1000;
       }
     }
 
@@ -441,8 +425,7 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public byte Minutes {
       get {
-        byte result = _minutes;
-        return result;
+        return _minutes;
       }
     }
 
@@ -451,8 +434,7 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public byte Hours {
       get {
-        byte result = _hours;
-        return result;
+        return _hours;
       }
     }
 
@@ -461,8 +443,7 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public byte Days {
       get {
-        byte result = _days;
-        return result;
+        return _days;
       }
     }
 
@@ -471,8 +452,7 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public byte DayOfWeek {
       get {
-        byte result = _dayOfWeek;
-        return result;
+        return _dayOfWeek;
       }
     }
 
@@ -481,8 +461,7 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public byte Months {
       get {
-        byte result = _months;
-        return result;
+        return _months;
       }
     }
 
@@ -491,8 +470,7 @@ namespace RENNELIX.FFConverter
     /// </summary>
     public byte Years {
       get {
-        byte result = _years;
-        return result;
+        return _years;
       }
     }
     #endregion
@@ -515,22 +493,16 @@ namespace RENNELIX.FFConverter
     [return: MarshalAs(UnmanagedType.U1)]
     public bool Equals(TDate date)
     {
-      bool result;
       // A null argument throws NullReferenceException on the first property read. Every field
       // takes part in the comparison, so two objects whose dayOfWeek values differ are unequal
       // even when all other fields match.
-      if ((_unMilliSeconds == date.unMilliSeconds) &&
+      return (_unMilliSeconds == date.unMilliSeconds) &&
           (_minutes == date.Minutes) &&
           (_hours == date.Hours) &&
           (_days == date.Days) &&
           (_dayOfWeek == date.DayOfWeek) &&
           (_months == date.Months) &&
-          (_years == date.Years)) {
-        result = true;
-      } else {
-        result = false;
-      }
-      return result;
+          (_years == date.Years);
     }
 
     #region helper functions
@@ -547,8 +519,7 @@ namespace RENNELIX.FFConverter
       // value is still accepted if the total stays in range, for example 1 s and -500 ms give 500.
       if (calc < 0 || calc > 59999)
         throw new TAPIException(TAPIError.InvalidArgument);
-      ushort result = (ushort)calc;
-      return result;
+      return (ushort)calc;
     }
     #endregion
     #endregion
