@@ -43,8 +43,7 @@ namespace RENNELIX.DDImport
         {
             get
             {
-                String ret = _filePath;
-                return ret;
+                return _filePath;
             }
         }
 
@@ -52,8 +51,7 @@ namespace RENNELIX.DDImport
         {
             get
             {
-                E_LM_N_STATION_TYPE_FAMILY ret = _stationTypeFamily;
-                return ret;
+                return _stationTypeFamily;
             }
         }
 
@@ -61,8 +59,7 @@ namespace RENNELIX.DDImport
         {
             get
             {
-                UInt32 ret = _manufacId;
-                return ret;
+                return _manufacId;
             }
         }
 
@@ -70,8 +67,7 @@ namespace RENNELIX.DDImport
         {
             get
             {
-                UInt16 ret = _deviceType;
-                return ret;
+                return _deviceType;
             }
         }
 
@@ -80,8 +76,7 @@ namespace RENNELIX.DDImport
         /// </summary>
         public Boolean IsDeviceInfoDefined()
         {
-            Boolean ret = _deviceInfoDefined;
-            return ret;
+            return _deviceInfoDefined;
         }
     }
 

@@ -36,8 +36,7 @@ namespace RENNELIX.DDImport
         {
             get
             {
-                TCITMessager ret = _messager;
-                return ret;
+                return _messager;
             }
         }
 
@@ -73,8 +72,7 @@ namespace RENNELIX.DDImport
             {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            IBLCFF2 *ret = _iblCFF;
-            return ret;
+            return _iblCFF;
         }
 
         /// <summary>
@@ -82,10 +80,7 @@ namespace RENNELIX.DDImport
         /// </summary>
         unsafe protected override IBLBase *GetVersionBaseInterface()
         {
-            IBLBase *ret;
-            IBLCFF2 *vBase = GetCFFInterface();
-            ret = ((IBLBase *)(vBase));
-            return ret;
+            return (IBLBase *)GetCFFInterface();
         }
 
         /// <summary>
@@ -94,7 +89,7 @@ namespace RENNELIX.DDImport
         /// </summary>
         protected override void Dispose(Boolean disposing)
         {
-            if (disposing == true)
+            if (disposing)
             {
                 try
                 {
