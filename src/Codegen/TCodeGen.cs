@@ -349,12 +349,12 @@ namespace RENNELIX.Codegen
 		/// Overrides dispose method of TComponentBase.
 		/// Required to free all unmanaged resources that are consumed by TCodeGen
 		/// </summary>
-		/// <param name="r">Indicates whether managed resources are released as well</param>
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool r)
+		/// <param name="disposing">Indicates whether managed resources are released as well</param>
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// When disposing, the managed path also releases the unmanaged interfaces, so both
 			// paths free native resources; only the flag passed to the base differs.
-			if (r)
+			if (disposing)
 			{
 				try
 				{
