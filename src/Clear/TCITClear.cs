@@ -21,16 +21,16 @@ namespace RENNELIX.Clear
             delegates.OnClearH1Device = new TClearDelegates.TOnClearH1DeviceDelegate(HandleOnClearH1Device);
             delegates.OnClearError = new TClearDelegates.TOnClearErrorDelegate(HandleOnClearError);
             delegates.CLGetHandle = new TClearDelegates.TCLGetHandleDelegate(HandleCLGetHandle);
-            _iblError = (TClearCBImpl*)Module1.@new((nuint)(32 * Module1.PointerScale));
-            *(nint*)_iblError = 0;
-            *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((ClearDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
-            Module1.GcRootSet((ClearDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
-            *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearHSEDevice);
-            *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearPort);
-            *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearH1Device);
-            *(nint*)((nint)_iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearError);
-            *(nint*)((nint)_iblError + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.CLGetHandle);
+            _iblClearCBImpl = (TClearCBImpl*)Module1.@new((nuint)(32 * Module1.PointerScale));
+            *(nint*)_iblClearCBImpl = 0;
+            *(int*)((nint)_iblClearCBImpl + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((ClearDelegatesGcRoot*)((nint)_iblClearCBImpl + 8 * Module1.PointerScale));
+            Module1.GcRootSet((ClearDelegatesGcRoot*)((nint)_iblClearCBImpl + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblClearCBImpl + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearHSEDevice);
+            *(nint*)((nint)_iblClearCBImpl + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearPort);
+            *(nint*)((nint)_iblClearCBImpl + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearH1Device);
+            *(nint*)((nint)_iblClearCBImpl + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnClearError);
+            *(nint*)((nint)_iblClearCBImpl + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.CLGetHandle);
         }
 
         /// <summary>
@@ -39,12 +39,12 @@ namespace RENNELIX.Clear
         /// </summary>
         public unsafe IBLBase* GetBase()
         {
-            if (_iblError == null)
+            if (_iblClearCBImpl == null)
             {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
 
-            return Module1.GetBase(_iblError);
+            return Module1.GetBase(_iblClearCBImpl);
         }
 
         /// <summary>
@@ -163,12 +163,12 @@ namespace RENNELIX.Clear
         /// </summary>
         private unsafe void ReleaseUnmanaged()
         {
-            if (_iblError != null)
+            if (_iblClearCBImpl != null)
             {
-                Module1.Reset(_iblError);
-                Module1.GcRootFree((ClearDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
-                Module1.delete(_iblError);
-                _iblError = null;
+                Module1.Reset(_iblClearCBImpl);
+                Module1.GcRootFree((ClearDelegatesGcRoot*)((nint)_iblClearCBImpl + 8 * Module1.PointerScale));
+                Module1.delete(_iblClearCBImpl);
+                _iblClearCBImpl = null;
             }
         }
 
@@ -195,7 +195,7 @@ namespace RENNELIX.Clear
         }
 
         private TCITClearHandler OnMessageEvent;
-        private unsafe TClearCBImpl* _iblError;
+        private unsafe TClearCBImpl* _iblClearCBImpl;
 
     }
 }

@@ -5,5 +5,5 @@ namespace RENNELIX.Clear
 	/// <summary>
 	/// Receives clear notifications (TCITClear.MessageEvent).
 	/// </summary>
-	public delegate void TCITClearHandler(CNotifier p0);
+	public delegate void TCITClearHandler(CNotifier notification);
 }

@@ -542,19 +542,19 @@ namespace RENNELIX.Download
 			delegates.OnDownloadComplete = new TDownloadDelegates.TOnDownloadCompleteDelegate(this.HandleOnDownloadComplete);
 			delegates.OnDownloadSection = new TDownloadDelegates.TOnDownloadSectionDelegate(this.HandleOnDownloadSection);
 			delegates.OnLoadedDataDiffComplete = new TDownloadDelegates.TOnLoadedDataDiffCompleteDelegate(this.HandleOnLoadedDataDiffComplete);
-			this._iblError = (TIBLDownloadCallback*)Module1.@new((nuint)(44 * Module1.PointerScale));
-			*(nint*)this._iblError = 0;
-			*(nint*)((nint)this._iblError + 4 * Module1.PointerScale) = 0;
-			*(int*)((nint)this._iblError + 8 * Module1.PointerScale) = 1;
-			Module1.GcRootCreate((DownloadDelegatesGcRoot*)((nint)this._iblError + 12 * Module1.PointerScale));
-			Module1.GcRootSet((DownloadDelegatesGcRoot*)((nint)this._iblError + 12 * Module1.PointerScale), delegates);
-			*(nint*)((nint)this._iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadStart);
-			*(nint*)((nint)this._iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadItem);
-			*(nint*)((nint)this._iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadError);
-			*(nint*)((nint)this._iblError + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadProgress);
-			*(nint*)((nint)this._iblError + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadComplete);
-			*(nint*)((nint)this._iblError + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadSection);
-			*(nint*)((nint)this._iblError + 40 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnLoadedDataDiffComplete);
+			this._iblDownloadCallback = (TIBLDownloadCallback*)Module1.@new((nuint)(44 * Module1.PointerScale));
+			*(nint*)this._iblDownloadCallback = 0;
+			*(nint*)((nint)this._iblDownloadCallback + 4 * Module1.PointerScale) = 0;
+			*(int*)((nint)this._iblDownloadCallback + 8 * Module1.PointerScale) = 1;
+			Module1.GcRootCreate((DownloadDelegatesGcRoot*)((nint)this._iblDownloadCallback + 12 * Module1.PointerScale));
+			Module1.GcRootSet((DownloadDelegatesGcRoot*)((nint)this._iblDownloadCallback + 12 * Module1.PointerScale), delegates);
+			*(nint*)((nint)this._iblDownloadCallback + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadStart);
+			*(nint*)((nint)this._iblDownloadCallback + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadItem);
+			*(nint*)((nint)this._iblDownloadCallback + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadError);
+			*(nint*)((nint)this._iblDownloadCallback + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadProgress);
+			*(nint*)((nint)this._iblDownloadCallback + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadComplete);
+			*(nint*)((nint)this._iblDownloadCallback + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnDownloadSection);
+			*(nint*)((nint)this._iblDownloadCallback + 40 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnLoadedDataDiffComplete);
 		}
 
 		private void DisposeManagedResources()
@@ -568,24 +568,24 @@ namespace RENNELIX.Download
 		/// </summary>
 		private unsafe void ReleaseUnmanagedResources()
 		{
-			if (this._iblError != null)
+			if (this._iblDownloadCallback != null)
 			{
-				Module1.Reset(this._iblError);
-				Module1.GcRootFree((DownloadDelegatesGcRoot*)((nint)this._iblError + 12 * Module1.PointerScale));
-				Module1.delete(this._iblError);
-				this._iblError = null;
+				Module1.Reset(this._iblDownloadCallback);
+				Module1.GcRootFree((DownloadDelegatesGcRoot*)((nint)this._iblDownloadCallback + 12 * Module1.PointerScale));
+				Module1.delete(this._iblDownloadCallback);
+				this._iblDownloadCallback = null;
 			}
 		}
 
 		public unsafe IBLBase* GetBase()
 		{
-			if (this._iblError == null)
+			if (this._iblDownloadCallback == null)
 			{
 				throw new TAPIException(TAPIError.InvalidPointer);
 			}
 			// Gives the native base interface of the callback object; it throws when the callback
 			// pointer is null, for example after the unmanaged resources are released.
-			return Module1.GetBase(this._iblError);
+			return Module1.GetBase(this._iblDownloadCallback);
 		}
 
 		public void Notify(CNotififier message)
@@ -785,6 +785,6 @@ namespace RENNELIX.Download
 		}
 
 		private TDownloadHandler _messageEvent;
-		private unsafe TIBLDownloadCallback* _iblError;
+		private unsafe TIBLDownloadCallback* _iblDownloadCallback;
 	}
 }

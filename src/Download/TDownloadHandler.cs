@@ -5,5 +5,5 @@ namespace RENNELIX.Download
 	/// <summary>
 	/// Receives download notifications (TCITDownload.MessageEvent).
 	/// </summary>
-	public delegate void TDownloadHandler(CNotififier p0);
+	public delegate void TDownloadHandler(CNotififier notification);
 }

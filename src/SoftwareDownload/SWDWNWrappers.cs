@@ -703,7 +703,7 @@ namespace RENNELIX.SoftwareDownload
     {
         TSoftwareDownloadHandler _notifier;
 
-        unsafe TIBLSoftwareDownloadCallback* _iblError;
+        unsafe TIBLSoftwareDownloadCallback* _iblSoftwareDownloadCallback;
 
 
         /// <summary>
@@ -720,18 +720,18 @@ namespace RENNELIX.SoftwareDownload
             delegates.OnSoftwareDownloadError = new TSoftwareDownloadDelegates.TOnSoftwareDownloadErrorDelegate(HandleOnSoftwareDownloadError);
             delegates.OnCancel = new TSoftwareDownloadDelegates.TOnCancelDelegate(HandleOnCancel);
             delegates.OnFinish = new TSoftwareDownloadDelegates.TOnFinishDelegate(HandleOnFinish);
-            _iblError = (TIBLSoftwareDownloadCallback*)Module1.@new((nuint)(40 * Module1.PointerScale));
-            *(nint*)_iblError = 0;
-            *(int*)((nint)_iblError + 4 * Module1.PointerScale) = 1;
-            Module1.GcRootCreate((SoftwareDownloadDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
-            Module1.GcRootSet((SoftwareDownloadDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale), delegates);
-            *(nint*)((nint)_iblError + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPrepare);
-            *(nint*)((nint)_iblError + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadProgress);
-            *(nint*)((nint)_iblError + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadFileComplete);
-            *(nint*)((nint)_iblError + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadComplete);
-            *(nint*)((nint)_iblError + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadError);
-            *(nint*)((nint)_iblError + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnCancel);
-            *(nint*)((nint)_iblError + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnFinish);
+            _iblSoftwareDownloadCallback = (TIBLSoftwareDownloadCallback*)Module1.@new((nuint)(40 * Module1.PointerScale));
+            *(nint*)_iblSoftwareDownloadCallback = 0;
+            *(int*)((nint)_iblSoftwareDownloadCallback + 4 * Module1.PointerScale) = 1;
+            Module1.GcRootCreate((SoftwareDownloadDelegatesGcRoot*)((nint)_iblSoftwareDownloadCallback + 8 * Module1.PointerScale));
+            Module1.GcRootSet((SoftwareDownloadDelegatesGcRoot*)((nint)_iblSoftwareDownloadCallback + 8 * Module1.PointerScale), delegates);
+            *(nint*)((nint)_iblSoftwareDownloadCallback + 12 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnPrepare);
+            *(nint*)((nint)_iblSoftwareDownloadCallback + 16 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadProgress);
+            *(nint*)((nint)_iblSoftwareDownloadCallback + 20 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadFileComplete);
+            *(nint*)((nint)_iblSoftwareDownloadCallback + 24 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadComplete);
+            *(nint*)((nint)_iblSoftwareDownloadCallback + 28 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnSoftwareDownloadError);
+            *(nint*)((nint)_iblSoftwareDownloadCallback + 32 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnCancel);
+            *(nint*)((nint)_iblSoftwareDownloadCallback + 36 * Module1.PointerScale) = Marshal.GetFunctionPointerForDelegate(delegates.OnFinish);
         }
 
 
@@ -750,12 +750,12 @@ namespace RENNELIX.SoftwareDownload
         /// </summary>
         private unsafe void ReleaseCallback()
         {
-            if (_iblError != null)
+            if (_iblSoftwareDownloadCallback != null)
             {
-                Module1.Reset(_iblError);
-                Module1.GcRootFree((SoftwareDownloadDelegatesGcRoot*)((nint)_iblError + 8 * Module1.PointerScale));
-                Module1.delete(_iblError);
-                _iblError = null;
+                Module1.Reset(_iblSoftwareDownloadCallback);
+                Module1.GcRootFree((SoftwareDownloadDelegatesGcRoot*)((nint)_iblSoftwareDownloadCallback + 8 * Module1.PointerScale));
+                Module1.delete(_iblSoftwareDownloadCallback);
+                _iblSoftwareDownloadCallback = null;
             }
         }
 
@@ -769,11 +769,11 @@ namespace RENNELIX.SoftwareDownload
             // The callback pointer is null before the native callback has been set up, and may be
             // null again once it is released; asking for its base interface then raises an API
             // error instead of dereferencing null.
-            if (_iblError == null)
+            if (_iblSoftwareDownloadCallback == null)
             {
                 throw new TAPIException(TAPIError.InvalidPointer);
             }
-            return Module1.GetBase(_iblError);
+            return Module1.GetBase(_iblSoftwareDownloadCallback);
         }
 
 
